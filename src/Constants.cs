@@ -1,0 +1,448 @@
+using PureMVC.Patterns.Proxy;
+using PureMVC.Patterns.Observer;
+using UnityEngine;
+using System.Security.Cryptography;
+using com.lorritra.game;
+
+/// <summary>
+/// CMD 类型枚举
+/// </summary>
+public enum CommandType
+{
+	/// <summary>
+	/// These numbers are the request codes the server expects, so no member may change value; add
+	/// new members at the end instead of inserting them.
+	/// </summary>
+	GIVE_THING = 0, //游戏测试
+	CREATE_EVENT, //创建事件
+	INIT_TEMPLE, //试炼教堂创建事件
+	START_GUIDE, //游戏引导
+	COMPLETE_GUIDE, //完成游戏引导
+	LAZY_LOGIN_DATA, //游客登陆
+	
+	/// <summary>
+	/// Each explicit value equals what implicit numbering already gives (LAZY_LOGIN_DATA is 5, so
+	/// this is 6). Inserting a member before one shifts later codes and makes the explicit value
+	/// repeat an existing number, which C# accepts silently.
+	/// </summary>
+	START_BUILDING = 6, //建筑相关
+	UPGRADE, 
+	UPGRADE_COMPLETE, 
+	CANCEL_BUILDING, 
+	SPEEDUP_BUILDING, 
+	SPEEDUP_BUILDING_WITH_BUY, 
+	GET_RESOURCE_PRODUCE, 
+	
+	RECRUIT_SOLDIER = 13, //征兵相关
+	DISMISS_SOLDIER, 
+	CANCEL_RECRUIT, 
+	COMPLETE_RECRUIT, 
+	GET_SOLDIER, 
+	SPEEDUP_RECRUIT, 
+	SPEEDUP_RECRUIT_WITH_BUY, 
+	APPOINT, 
+	CANCEL_APPOINT, 
+	AUTO_APPOINT,
+	BUY_CASTLE_APPEARANCE,
+	CASTLE_APPEARANCE,
+	
+	START_TECHNOLOGY = 25, //科技相关
+	UPGRADE_TECHNOLOGY, 
+	COMPLETE_TECHNOLOGY, 
+	CANCEL_TECHNOLOGY, 
+	SPEEDUP_TECHNOLOGY, 
+	SPEEDUP_TECHNOLOGY_WITH_BUY, 
+
+	NORMAL_CALL_HERO = 31, //英雄召唤
+	TEN_NORMAL_CALL_HERO, 
+	ADVANCE_CALL_HERO,
+	TEN_ADVANCE_CALL_HERO, 
+	GET_LUCK_HERO, 
+	GET_HERO, 
+	UPGRADE_HERO,
+	UPGRADE_HERO_STAR, 
+	UPGRADE_HERO_QUALITY, 
+	
+	/// <summary>
+	/// This group has no explicit value and continues from UPGRADE_HERO_QUALITY at 39, so
+	/// HEAL_SOLDIER is 40.
+	/// </summary>
+	HEAL_SOLDIER, 
+	DISMISS_WOUNDED_SOLDIER, 
+	COMPLETE_HEAL_SOLDIER, 
+	CANCEL_HEAL_SOLDIER, 
+	GET_WOUNDED_SOLDIER, 
+	SPEEDUP_HEAL, 
+	SPEEDUP_HEAL_WITH_BUY, 
+	
+	/// <summary>
+	/// FORGE_ARMOR comes out at 47 and FUSE_TREASURE at 60, just below the explicit 61.
+	/// </summary>
+	FORGE_ARMOR, //锻造相关
+	COMPLETE_FORGE_ARMOR, 
+	CANCEL_FORGE, 
+	DISMANTLE_ARMOR, 
+	FUSE_MATERIAL, 
+	DIVIDE_MATERIAL, 
+	FUSE_GEM,
+	DIVIDE_GEM,
+	INLAY_GEM,
+	EXTRACT_GEM,
+	GET_FORGE_ARMOR, 
+	SPEEDUP_FORGE, 
+	SPEEDUP_FORGE_WITH_BUY, 
+	FUSE_TREASURE, 
+
+	SPEED_UP_DIG_TREASURE = 61, 
+	SPEED_UP_DIG_TREASURE_WITH_BUY, 
+	
+	INIT_MARKET, //市场
+	REFRESH_MARKET, 
+	LOCK_MARKET_THING,
+	BUY_MARKET_THING, 
+	INIT_ADCANCE_MARKET, 
+	REFRESH_ADVANCE_MARKET, 
+	LOCK_ADVANCE_MARKET_THING, 
+	BUY_ADVANCE_MARKET_THING, 
+	
+	EXTINGUISH_FIRE, //世界要塞相关
+	REPAIR_WALL, 
+	RECRUIT_DRAGON, 
+	UPGRADE_DRAGON, 
+	UPGRADE_DRAGON_AURA, 
+	DRAGON_PAY_TRIBUTE, 
+	APPOINT_DRAGON, 
+	ATTACK_EVIL_DRAGON,
+	ACTIVE_DRAGON_AURA, 
+	
+	BUY_GOODS = 80, //使用道具
+	DIRECT_USE_GOODS, 
+	BUY_AND_DIRECT_USE_GOODS, 
+	BUY_GOODS_FROM_UNION, 
+	
+	KILL_PRISONER = 84, //踢死魔族
+	RELEASE_PRISONER, 
+	SET_RANSOM, 
+	LOCK_PRISONER_FIGURE, 
+	
+	LOAD_USER_INFO = 88,//玩家基础数据相关
+	LOAD_USERS_INFO, 
+	CATCH_USER_ROLE, 
+	GET_EVENT_AWARD, 
+	
+	/// <summary>
+	/// From 92 no member is pinned until MODIFY_SETTINGS = 202, which RECEIVE_SIGLE_AWARD at 201
+	/// meets exactly. Any change in between moves every code up to that point.
+	/// </summary>
+	CREATE_UNION = 92, //联盟相关
+	APPLY_JOIN,
+	LEAVE_UNION, 
+	DISBAND_UNION, 
+	LOAD_UNION_MEMBERS, 
+	PROMOTE_MEMBERS, 
+	DEMOTE_MEMBERS, 
+	KICK_MEMBERS, 
+	APPOINT_OFFICER, 
+	CANCEL_APPOINT_OFFICER, 
+	EDIT_UNION_PRIVILEGE, 
+	EDIT_UNION_INFO, 
+	EDIT_UNION_INTRO, 
+	EDIT_UNION_ANNOUNCEMENT,
+	EDIT_UNION_RECRUITMENT_LIMIT, 
+	ACCEPT_APPLICATION, 
+	REFUSE_APPLICATION, 
+	WRITE_UNION_DIPLOMACY, 
+	DELETE_UNION_DIPLOMACY, 
+	OPEN_UNION_GIFT, 
+	DELETE_UNION_GIFT, 
+	LOAD_UNION_GIFT_LOG,
+	DONATE_UNION_TECHNOLOGY, 
+	RESET_DONATION_TIMES, 
+	RECOMMEND_UNION_TECHNOLOGY, 
+	CANCEL_RECOMMEND_UNION_TECHNOLOGY,
+	RESEARCH_UNION_TECHNOLOGY, 
+	ASK_UNION_HELP, 
+	DO_UNION_HELP,
+	START_IDENTIFY_BARBARIAN_GOODS, 
+	OPEN_BARBARIAN_GOODS,
+	SPEED_UP_BARBARIAN_GOODS, 
+	DELETE_BARBARIAN_GOODS, 
+	
+	INVITE_TO_UNION,
+	ACCEPT_INVITE, 
+	TRANSFER_LEADER, 
+	APPLY_OFFICER, 
+	SEARCH_UNIONS, 
+	
+	DEPLOY_UNION_CASTLE, //联盟堡垒相关
+	DESTROY_UNION_CASTLE, 
+	REPLACE_UNION_CASTLE_COMMANDER, 
+	
+	REFRESH_UNION_DAILY, 
+	
+	SUMMON_VERTEX, //战报相关
+	GET_ALERT_DETAIL, 
+	SET_ALERT_FILTER, 
+	SEND_BACK_REINFORCE_TROOPS, 
+	SEND_BACK_ALL_REINFORCE_TROOPS, 
+	PUBLISH_RESOURCE_NEED, 
+	CANCEL_RESOURCE_NEED, 
+	TRANSPORT, 
+	
+	EQUIP_ARMOR,//装备盔甲
+	UNEQUIP_ARMOR, 
+	
+	SUICIDE, // 砍君
+	COMPLETE_REVIVE, 
+	PAY_RANSOM, 
+	POST_REWARD, 
+	
+	SET_TALENT_POINT,  //天赋
+	RESET_TALENT_POINT, 
+	APPLY_TALENT, 
+	SET_TALENT_MEMORY_NAME, 
+	APPLY_ARMOR_MEMORY, 
+	CLEAR_ARMOR_MEMORY, 
+	SET_ARMOR_MEMEORY, 
+	SET_ARMOR_MEMORY_NAME, 
+	
+	UPGRADE_NOBILITY,
+	LOAD_USER_INFO_FOR_LEADER,
+	
+	SET_USER_ROLE_HERO, 
+	CHANGE_USER_NAME, 
+	IN_BLACK_LIST, 
+	OUT_BLACK_LIST, 
+	SET_BATTALION_SAVER, 
+	SET_BATTALION_SAVER_NAME, 
+	SEND_BACK_MY_TROOPS, //召回我的出征部队
+
+	START_MARCH, //出征相关
+	SCOUT, 
+	END_COLLECT, 
+	END_DIGG, 
+	CANCEL_RALLY, 
+	JOIN_RALLY, 
+	LEAVE_MAP, 
+	TRANSFER, 
+	SPEEDUP_TROOPS, 
+	SPEEDUP_TROOPS_WITH_BUY, 
+	
+	REFRESH_TIME_TASK, //联盟定时任务
+	START_TIME_TASK, 
+	GET_TIME_TASK_REWARD, 
+	GET_TASK_AWARD, 
+	COMPLETE_TIME_TASK, 
+	SPEEDUP_TIME_TASK, 
+	SPEEDUP_TIME_TASK_WITH_BUY,
+	
+	SEND_PERSON_MAIL, //邮件相关
+	SEND_UNION_MAIL, 
+	READ_MAIL_AND_GET_REWARD, 
+	REPLY_MAIL, 
+	DELETE_MAIL, 
+	FAVOR_MAIL, 
+	TRANSLATE, 
+	BATTLE_DETAIL, 
+	CREATE_BOOKMARK, 
+	EDIT_BOOKMARK, 
+	DELETE_BOOKMARK, 
+	
+	START_CHALLENGE, //过关相关
+	COLLECT_AFK_AWARD, 
+	
+	ACTIVE_EXTRA_BUILDING_QUEUE, //启动额外队列
+	
+	RECEIVE_ONLINE_PACK, //授权礼包
+	
+	AUTO_REFRESH_WHEEL, //大转盘
+	REFRESH_WHEEL, 
+	PLAY_WHEEL, 
+	GET_WHEEL_LATEST_LOG, 
+	RECEIVE_SIGLE_AWARD, 
+	
+	MODIFY_SETTINGS = 202, //修改玩家设置
+	GET_RANK_LIST, //战力排行榜
+	SET_NOTIFICATION, //修改玩家通知开关
+	SEND_CHAT, //发言
+	
+	AWARD_TITLE, 
+	CANCEL_AWARD_TITLE,
+	KINGDOM_ANNOUNCE, 
+	DECREE, 
+	GIVE_LARGESS, 
+	WORSHIP,
+	
+	/// <summary>
+	/// After MODIFY_SETTINGS this comes out as 212, and REMOVE_MINE as 213.
+	/// </summary>
+	PURCHARSE_CALLBACK, //苹果充值返回
+	
+	REMOVE_MINE,
+}
+
+/// <summary>
+/// 一堆常量
+/// </summary>
+public static class Constants 
+{
+	public const string SERVER_IP1 = "game1.example";
+	public const string SERVER_IP2 = "203.0.113.10";
+	public const string SERVER_IP3 = "203.0.113.10";
+	public const int SERVER_PORT = 1024;
+	
+	/// <summary>
+	/// Both test flags are const, so code branching on them is fixed at build time and switching
+	/// needs a rebuild.
+	/// </summary>
+	public const bool IAP_TEST = false;//是否测试 苹果支付
+	
+	public const string MAITAIN_URL = "http://log.example:8080";
+	
+	public const string CDN_HOST = "http://cdn.example/game";
+	
+	public const string FLIST_HOST = "http://log.example:8080";
+	
+	public const string FLIST_HOST2 = "http://cdn.example/game";
+	
+	public const bool IS_TEST_APK = false;//是否为 测试APK
+	
+	/// <summary>
+	/// All three socket timeouts are in milliseconds, so the connect wait is five times the send or
+	/// receive wait.
+	/// </summary>
+	public const int SOCKET_SENT_TIMEOUT = 1000;//socket 发送超时 毫秒
+	
+	public const int SOCKET_RECEIVE_TIMEOUT = 1000;//socket 接受超时 毫秒
+	
+	public const int SOCKET_CONNECT_TIMEOUT = 5000;//socket 连接超时 毫秒
+	
+	public const int SOCKET_READ_BUFFER_SIZE = 1024;//socket 读取字节长度
+	
+	public const float LONG_TIME_IDLE = 50;//长时间闲置时间
+	
+	public const int MAX_LOADED_UI_PACKAGE = 20;
+	
+	/// <summary>
+	/// Language codes are separated by commas with no spaces, so reading them means splitting on
+	/// the comma alone.
+	/// </summary>
+	public const string SUPPORT_LANGUAGE = "en,zhs,zht";
+	public const int HEART_BEAT_TIME = 35;
+	public const float REQUEST_WAIT_TIMEOUT = 0.3f;//请求等待超时
+	public const float originalFov = 18;
+}
+
+ public enum DataType
+{
+	/// <summary>
+	/// Zero is taken by DATA_CHANGE_END, so data kinds start at 1.
+	/// </summary>
+	DATA_CHANGE_END = 0,
+	USER = 1,
+	USER_RESOURCE,
+	USER_ROLE,
+	CITY,
+	USER_POWER,
+
+	HERO_CALL_LOG,
+	EVIL_DRAGON_LOG,
+	MARKET_REFRESH_LOG,
+	
+	/// <summary>
+	/// This matches implicit numbering too (MARKET_REFRESH_LOG is 8), so the same append-only rule
+	/// holds.
+	/// </summary>
+	WALL_STATE = 9,
+	
+	ALERT_FILTER,
+	USER_DONATION_LOG,
+	TASK_REFRESH_LOG,
+	USER_HELP_LOG,
+	USER_CHALLENGE_LOG,
+	USER_DATA_STATISTICS,
+	RELIEF_RESOURCE,
+	USER_PERSONAL_DATA,
+	
+	DAILY_LOG = 18,
+	USER_FIRST_LOG,
+	
+	BUILDINGS = 20,
+	RESOURCE_PRODUCES,
+	
+	SOLDIERS = 22,
+	SOLDIER_RECRUITS,
+	
+	CITY_APPEARANCES = 24,
+	CITY_OFFICERS,
+	
+	GOODSS = 26,
+	HEROS,
+	TECHNOLOGYS,
+	HERO_FRAGMENTS,
+	ARMORS,
+	GEMS,
+	MATERIALS,
+	DRAGONS,
+	SOLDIER_HEALS,
+	TREASURE_FRAGMENTS,
+	TREASURES,
+	TREASURE_LOGS,
+	USER_BUFFS,
+	USER_BUFF_TEMPORARYS,
+	USER_LEADER_BUFFS,
+	
+	MARKETS = 41,
+	ADVANCE_MARKETS,
+	DRAGON_SKILLS,
+	
+	PRISONERS = 44,
+	GOODS_SHOP_LOGS,
+	
+	ROLE_KILL_LOGS = 46,
+	ROLE_KILLED_BY_LOGS,
+	ARMOR_MEMORYS,
+	TROOPSS,
+	USER_TASK_STATISTICSS,
+	TALENTS,
+	TALENT_MEMORYS,
+	
+	TIME_TASKS = 53,
+	BARBARIAN_GOODSS,
+	TARGET_TROOPSS,
+	TASKS,
+	USER_BLACKLISTS,
+	BOOKMARKS,
+	USER_OFFICER_APPLYS,
+	USER_POINT_EVENTS,
+	BATTALION_SAVERS,
+	
+	USER_VASSAL_TITLES = 62,
+	USER_UNION_GIFTS,
+	NOTIFICATION_DISABLEDS,
+	EVENT_AWARD_LOGS,
+	GUIDES,
+	
+	UNION = 67,
+	UNION_BIG_GIFT,
+	UNION_CASTLE,
+	UNION_DAILY,
+	UNION_PRIVILEGES,
+	RALLY_TASKS,
+	UNION_APPLYS,
+	UNION_TECHNOLOGYS,
+	UNION_HELPS,
+	RESOURCE_NEEDS,
+	REINFORCE_TASKS,
+	VORTEXS,
+	UNION_TERRITORYS,
+	
+	
+	/// <summary>
+	/// UNION_TERRITORYS comes out at 79, so this follows with no gap, and MARQUEES is 83.
+	/// </summary>
+	COMMON_SWITCH = 80,
+	COMMON_EVENTS,
+	KINGDOM_BUFFS,
+	MARQUEES,
+}   

@@ -1,0 +1,29 @@
+namespace UI.components
+{
+	/// <summary>
+	/// Upward corner connector, with light as controller 0 and direction as controller 1.
+	/// </summary>
+	public class UICornerUp : FairyGUI.GComponent
+	{
+		public FairyGUI.Controller light;
+		public FairyGUI.Controller direction;
+		public const string URL = "ui://p6z618ofplvp3i";
+        
+		public static UICornerUp CreateInstance()
+		{
+            manager.UIManager.Inst.AddPackage(typeof(UICornerUp).Namespace);
+            return (UICornerUp)FairyGUI.UIPackage.CreateObject("components", "CornerUp");
+		}
+        
+		/// <summary>
+		/// Both controllers are fetched by index, so their order in the package matters.
+		/// </summary>
+		public override void ConstructFromXML(FairyGUI.Utils.XML xml)
+		{
+			base.ConstructFromXML(xml);
+            
+			light = GetControllerAt(0);
+			direction = GetControllerAt(1);
+		}
+	}
+}

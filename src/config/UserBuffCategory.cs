@@ -1,0 +1,67 @@
+using UnityEngine;
+
+namespace config
+{ 
+	// 对应 UserBuffCategory.json
+	public sealed class UserBuffCategory : BaseConfig
+	{
+        /// <summary>
+        /// 编辑器模式
+        /// </summary>
+        public UserBuffCategory()
+        {
+            // Both steps run with null so the editor can create a blank instance.
+            _init(null);
+			_initI18n(null);
+        }
+
+        /// <summary>
+        /// 反射模式
+        /// </summary>
+        /// <param name="jsonData">json数据</param>
+        public UserBuffCategory(LitJson.JsonData jsonData)
+        {
+            // Without localized data, Title is never assigned and stays null.
+            _init(jsonData);
+        }
+
+        /// <summary>
+        /// 反射模式
+        /// </summary>
+        /// <param name="jsonData">json数据</param>
+        /// <param name="jsonDataI18n">json数据 国际化</param>
+        public UserBuffCategory(LitJson.JsonData jsonData, LitJson.JsonData jsonDataI18n)
+        {
+            // The base fields are filled first, then Title.
+            _init(jsonData);
+			_initI18n(jsonDataI18n);
+        }
+
+
+		public string Id { get; private set; }
+
+		// i18n 标题
+		public string Title { get; private set; }
+
+		// 在角色面板中是否显示
+		public int IsShowRoleBuff { get; private set; }
+
+
+
+
+		private void _init(LitJson.JsonData jsonData)
+		{
+			Id = ConvertUtils.GetDictStringNotNull("id", jsonData);
+			// IsShowRoleBuff is an int flag read from the base JSON.
+			IsShowRoleBuff = ConvertUtils.GetDictIntNotNull("isShowRoleBuff", jsonData);
+		}
+
+		/// <summary>
+		/// Title must be present in the localized part.
+		/// </summary>
+		private void _initI18n(LitJson.JsonData jsonDataI18n)
+		{
+			Title = ConvertUtils.GetDictStringNotNull("title", jsonDataI18n);
+        }
+    }
+}

@@ -1,0 +1,20 @@
+using System;
+using ProtoBuf;
+
+namespace nornera.proto {
+  #region OnDemandUnionData
+  /// <summary>
+  /// Declares no fields. Any fields a peer sends are kept in extensionObject and written back
+  /// unchanged.
+  /// </summary>
+  [global::System.Serializable, ProtoBuf.ProtoContract(Name=@"OnDemandUnionData")]
+  public class OnDemandUnionData : ProtoBuf.IExtensible {
+    private ProtoBuf.IExtension extensionObject;
+  
+    ProtoBuf.IExtension ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+      { return ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+  }
+
+  #endregion
+
+}
