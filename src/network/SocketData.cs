@@ -1,5 +1,5 @@
 using System.IO;
-using Unity.IO.Compression;
+using System.IO.Compression;
 namespace network {
     public class SocketData {
         private byte msgType;
@@ -80,14 +80,14 @@ namespace network {
         }
         public static byte[] Compress( byte[] rawData ) {
             MemoryStream compressedMS = new MemoryStream();
-            GZipStream compressedzipStream = new GZipStream( compressedMS, Unity.IO.Compression.CompressionMode.Compress, true );
+            GZipStream compressedzipStream = new GZipStream( compressedMS, CompressionMode.Compress, true );
             compressedzipStream.Write( rawData, 0, rawData.Length );
             compressedzipStream.Close();
             return compressedMS.ToArray();
         }
         public static byte[] Decompress( byte[] zippedData ) {
             MemoryStream ms = new MemoryStream( zippedData );
-            GZipStream compressedzipStream = new GZipStream( ms, Unity.IO.Compression.CompressionMode.Decompress );
+            GZipStream compressedzipStream = new GZipStream( ms, CompressionMode.Decompress );
             MemoryStream outBuffer = new MemoryStream();
             byte[] block = new byte[ZIP_LENGTH];
             while ( true ) {
