@@ -31,7 +31,7 @@ public class AcademyCommon
 
         // A technology already in the queue blocks new research and is reported as the first
         // condition.
-        Technology researchingTechnology = GetTechnologyInQueue();
+        nornera.proto.Technology researchingTechnology = GetTechnologyInQueue();
         if (researchingTechnology != null)
         {
             ResearchCondition param1 = new ResearchCondition
@@ -43,7 +43,7 @@ public class AcademyCommon
             conditionParamsList.Add(param1);
         }
 
-        Technology tech = data.Data.Inst.TechnologyByTid(tid);
+        nornera.proto.Technology tech = data.Data.Inst.TechnologyByTid(tid);
         int level = (tech == null) ? 0 : tech.level;
         // Clamped so a maxed or unknown technology still indexes a valid upgrade row: level 0 for
         // none, and max-1 at max level.
@@ -80,7 +80,7 @@ public class AcademyCommon
         int preTidsCount = (string.IsNullOrEmpty(preTechnologyTidsStr)) ? 0 : preTechnologyTidsArray.Length;
         for (int i = 0; i < preTidsCount; i++)
         {
-            Technology tech2 = data.Data.Inst.TechnologyByTid(preTechnologyTidsArray[i]);
+            nornera.proto.Technology tech2 = data.Data.Inst.TechnologyByTid(preTechnologyTidsArray[i]);
             int currentPreLevel = GetTechnologyLevel(preTechnologyTidsArray[i]);
             int preLevel = int.Parse(preTechnologyTidsLevelsArray[i]);
             if (tech2 == null || currentPreLevel < preLevel)
@@ -163,7 +163,7 @@ public class AcademyCommon
     /// 获取某种科技当前等级
     public int GetTechnologyLevel(string tid)
     {
-        Technology tech = data.Data.Inst.TechnologyByTid(tid);
+        nornera.proto.Technology tech = data.Data.Inst.TechnologyByTid(tid);
         if (tech != null)
         {
             return tech.level;
@@ -178,11 +178,11 @@ public class AcademyCommon
     }
 
     /// 获取正在研究的科技
-    public Technology GetTechnologyInQueue()
+    public nornera.proto.Technology GetTechnologyInQueue()
     {
         // Returns the first technology not in PENDING state, so only one is expected in research
         // at a time.
-        foreach (Technology tech in Data.Inst.Technologys)
+        foreach (nornera.proto.Technology tech in Data.Inst.Technologys)
         {
             if (tech.state != TechnologyState.PENDING)
             {
@@ -195,7 +195,7 @@ public class AcademyCommon
     /// 科技是否正在研究中
     public bool IsResearching(string tid)
     {
-        Technology tech = Data.Inst.TechnologyByTid(tid);
+        nornera.proto.Technology tech = Data.Inst.TechnologyByTid(tid);
         if (tech != null && tech.state != TechnologyState.PENDING)
         {
             return true;
@@ -205,7 +205,7 @@ public class AcademyCommon
 
     public bool IsResearching(int technologyId)
     {
-        Technology tech = Data.Inst.TechnologyById(technologyId);
+        nornera.proto.Technology tech = Data.Inst.TechnologyById(technologyId);
         if (tech != null && tech.state != TechnologyState.PENDING)
         {
             return true;
@@ -216,7 +216,7 @@ public class AcademyCommon
     /// 根据静态表tid获取科技Id
     public int GetTechnologyId(string tid)
     {
-        Technology tech = Data.Inst.TechnologyByTid(tid);
+        nornera.proto.Technology tech = Data.Inst.TechnologyByTid(tid);
         if (tech != null)
         {
             return tech.id;
@@ -267,7 +267,7 @@ public class AcademyCommon
         int preTidsCount = (string.IsNullOrEmpty(preTechnologyTidsStr)) ? 0 : preTechnologyTidsArray.Length;
         for (int i = 0; i < preTidsCount; i++)
         {
-            Technology tech = data.Data.Inst.TechnologyByTid(preTechnologyTidsArray[i]);
+            nornera.proto.Technology tech = data.Data.Inst.TechnologyByTid(preTechnologyTidsArray[i]);
             int currentPreLevel = GetTechnologyLevel(preTechnologyTidsArray[i]);
             int preLevel = int.Parse(preTechnologyTidsLevelsArray[i]);
             if (tech == null || currentPreLevel < preLevel)
@@ -291,7 +291,7 @@ public class AcademyCommon
         int preBuildingsCount = (string.IsNullOrEmpty(preBuildingsBidsStr)) ? 0 : preBuildingsBidsArray.Length;
         for (int i = 0; i < preBuildingsCount; i++)
         {
-            List<Building> bs = data.Data.Inst.GetBuildingsByBid(preBuildingsBidsArray[i]);
+            List<nornera.proto.Building> bs = data.Data.Inst.GetBuildingsByBid(preBuildingsBidsArray[i]);
             int maxPreLevel = BuildingCommon.Inst.GetBuildingMaxLevel(preBuildingsBidsArray[i]);
             int preLevel = int.Parse(preBuildingsBidsLevelsArray[i]);
             // Uses the highest level among all buildings of that bid. Having no building of that

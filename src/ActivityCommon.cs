@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using config;
 using data;
-using nornera.data;
 using nornera.proto;
 
 /// <summary>

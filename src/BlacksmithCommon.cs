@@ -155,8 +155,8 @@ public class BlacksmithCommon
     /// Collects the whole upgrade chain of a material: the given one, every NextMaterial after it
     /// and every entry found before it through nextMaterialDict.
     /// </summary>
-    public List<Material> GetSameMaterials(Material cfgMaterial, int sortDirection = 1) {
-        List<Material> list = new List<Material>();
+    public List<config.Material> GetSameMaterials(config.Material cfgMaterial, int sortDirection = 1) {
+        List<config.Material> list = new List<config.Material>();
         list.Add(cfgMaterial);
         int times = 1;
         bool findPre = false;
@@ -168,7 +168,7 @@ public class BlacksmithCommon
             if (!findPre && !string.IsNullOrEmpty(cfgMaterial.NextMaterial)) {
                 string tmpId = cfgMaterial.NextMaterial;
                 while (!string.IsNullOrEmpty(tmpId)) {
-                    Material next = Config.Inst.MaterialHash[tmpId];
+                    config.Material next = Config.Inst.MaterialHash[tmpId];
                     list.Add(next);
                     ++count;
                     tmpId = next.NextMaterial;
@@ -176,7 +176,7 @@ public class BlacksmithCommon
                 findPre = true;
             }
             else if (!findLater) {
-                Material pre;
+                config.Material pre;
                 Config.Inst.nextMaterialDict.TryGetValue(cfgMaterial.Id, out pre);
                 while (pre != null) {
                     list.Add(pre);
@@ -208,8 +208,8 @@ public class BlacksmithCommon
     /// <summary>
     /// Same chain walk as GetSameMaterials but over gems, sorted by level ascending.
     /// </summary>
-    public List<Gem> GetSameGems(Gem cfgGem) {
-        var list = new List<Gem>();
+    public List<config.Gem> GetSameGems(config.Gem cfgGem) {
+        var list = new List<config.Gem>();
         list.Add(cfgGem);
         int times = 1;
         bool findPre = false;
@@ -219,7 +219,7 @@ public class BlacksmithCommon
             if (!findPre && !string.IsNullOrEmpty(cfgGem.NextGemId)) {
                 string tmpId = cfgGem.NextGemId;
                 while (!string.IsNullOrEmpty(tmpId)) {
-                    Gem next = Config.Inst.GemHash[tmpId];
+                    config.Gem next = Config.Inst.GemHash[tmpId];
                     list.Add(next);
                     ++count;
                     tmpId = next.NextGemId;
@@ -228,7 +228,7 @@ public class BlacksmithCommon
                 findPre = true;
             }
             else if (!findLater) {
-                Gem pre;
+                config.Gem pre;
                 Config.Inst.nextGemDict.TryGetValue(cfgGem.Id, out pre);
                 while (pre != null) {
                     list.Add(pre);
@@ -305,8 +305,8 @@ public class BlacksmithCommon
     /// </summary>
     public int FuseMaterialCount (string mid) {
         int count = 0;
-        Material cfgMaterial = Config.Inst.MaterialHash[mid];
-        List<Material> list = GetSameMaterials(cfgMaterial, 1);
+        config.Material cfgMaterial = Config.Inst.MaterialHash[mid];
+        List<config.Material> list = GetSameMaterials(cfgMaterial, 1);
         Dictionary<string, int> dict = new Dictionary<string, int>();
         foreach (var item in list) {
             if (!string.IsNullOrEmpty(item.NextMaterial)) {
@@ -336,8 +336,8 @@ public class BlacksmithCommon
     public int DivideMaterialCount (string mid)
     {
         int count = 0;
-        Material cfgMaterial = Config.Inst.MaterialHash[mid];
-        List<Material> list = GetSameMaterials(cfgMaterial, -1);
+        config.Material cfgMaterial = Config.Inst.MaterialHash[mid];
+        List<config.Material> list = GetSameMaterials(cfgMaterial, -1);
         Dictionary<string, int> dict = new Dictionary<string, int>();
         foreach (var item in list) {
             if (!string.IsNullOrEmpty(item.NextMaterial)) {

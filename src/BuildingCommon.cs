@@ -7,11 +7,7 @@ using UI.building;
 using LitJson;
 using nornera.proto;
 using buff;
-using proto;
 using DG.Tweening;
-using gpbproto;
-using NewbieGuide;
-using NewbieGuard;
 
 public class BuildingCommon {
 
@@ -40,7 +36,7 @@ public class BuildingCommon {
         List<string> soldierUnlockTechs = new List<string>();
         foreach(string sid in Config.Inst.SoldierHash.Keys())
         {
-            Soldier soldier = Config.Inst.SoldierHash[sid];
+            config.Soldier soldier = Config.Inst.SoldierHash[sid];
             if(soldier.Type.Equals("infantry") && soldier.Star >= 2)
             {
                 soldierUnlockTechs.Add(soldier.UnlockTech);
@@ -683,7 +679,7 @@ public class BuildingCommon {
         foreach (global::nornera.proto.Building build in Data.Inst.Buildings)
 		{
 			// Any state other than NORMAL uses a build queue.
-			if (build.state != global::nornera.proto.Building.BuildingState.NORMAL)
+			if (build.state != global::nornera.proto.Building.BuildingState.STATE_NORMAL)
 			{
 				ret.Add(build);
 			}

@@ -162,7 +162,7 @@ public class CameraControl : MonoBehaviour
     private bool _movePlacement(float focusX, float focusY)
     {
         var worldSceneLogic = ObjectUtils.WorldSceneLogic();
-        if (worldSceneLogic != null && worldSceneLogic.placeMode != WorldSceneLogic.PlaceMode.NONE)
+        if (worldSceneLogic != null && worldSceneLogic.placeMode != PlaceMode.NONE)
         {
             RaycastHit hit;
             Ray ray = Camera.main.ScreenPointToRay(new Vector3(focusX, focusY, 0));
@@ -177,7 +177,7 @@ public class CameraControl : MonoBehaviour
     private void _endMovePlacement()
     {
         var worldSceneLogic = ObjectUtils.WorldSceneLogic();
-        if (worldSceneLogic != null && worldSceneLogic.placeMode != WorldSceneLogic.PlaceMode.NONE)
+        if (worldSceneLogic != null && worldSceneLogic.placeMode != PlaceMode.NONE)
         {
             worldSceneLogic.EndMovePlacement();
         }

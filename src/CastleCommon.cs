@@ -544,7 +544,7 @@ public class CastleCommon
     }
 
     //判断任命时，任意槽位是否可用
-    public bool OfficerAppointAvailable(CityOfficer.OfficerPosition position, int grooveIndex, bool allGroove = false)
+    public bool OfficerAppointAvailable(CityOfficer.OfficerPosition position, int grooveIndex = 0, bool allGroove = false)
     {
         // True only when the target slot is unlocked and empty and at least one hero holds no
         // post. With allGroove either slot will do and grooveIndex is ignored.

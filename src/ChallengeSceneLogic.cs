@@ -8,7 +8,6 @@ using FairyGUI;
 using DG.Tweening;
 using UnityEngine.SceneManagement;
 using UI.main;
-using UI.battle_end;
 using UI.components;
 
 public class ChallengeSceneLogic : MonoBehaviour
@@ -306,7 +305,7 @@ public class ChallengeSceneLogic : MonoBehaviour
             // uses the target yaw.
             cameraFinalAngles = angle;
             Camera.main.transform.DORotate(angle, duration).OnComplete(() => {
-                GameNotification.Inst.SendNotifiaction(NotificationType.CAMERA_FRUSTUM, new Params {
+                GameNotification.Inst.SendNotifiaction(NotificationType.CHECK_FORCE_GUIDE, new Params {
                     { "sceneName", SceneManager.GetActiveScene().name }
                 });
             });

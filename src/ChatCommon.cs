@@ -191,9 +191,9 @@ public class ChatCommon
             case nornera.proto.ChatType.RALLY:
                 {
                     // A rally without a location yields an empty message.
-                    if (chatData.rally != null && chatData.rally.Location != null)
+                    if (chatData.rally != null && chatData.rally.location != null)
                     {
-                        nornera.proto.LocationMessage location = chatData.rally.Location;
+                        nornera.proto.LocationMessage location = chatData.rally.location;
                         msg = Locale.Text(LocaleKey.Chat_rally, userInfo.userName, FormatLocation(location, false, false));
                     }
                 }

@@ -1,8 +1,5 @@
-using PureMVC.Patterns.Proxy;
-using PureMVC.Patterns.Observer;
 using UnityEngine;
 using System.Security.Cryptography;
-using com.lorritra.game;
 
 /// <summary>
 /// CMD 类型枚举

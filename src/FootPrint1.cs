@@ -155,16 +155,16 @@ public class FootPrint1 : MonoBehaviour {
 	public void _changeMaterial(FootType footType){
 		switch (footType) {
 		case FootType.SELF:
-			render.material = Resources.Load<Material> ("Materials/fp");
+			render.material = Resources.Load<UnityEngine.Material> ("Materials/fp");
 			break;
 		case FootType.UNION:
-			render.material = Resources.Load<Material> ("Materials/fp_green");
+			render.material = Resources.Load<UnityEngine.Material> ("Materials/fp_green");
 			break;
 		case FootType.ENEMY:
-			render.material = Resources.Load<Material> ("Materials/fp_red");
+			render.material = Resources.Load<UnityEngine.Material> ("Materials/fp_red");
 			break;
 		case FootType.OTHER:
-			render.material = Resources.Load<Material> ("Materials/fp_orange");
+			render.material = Resources.Load<UnityEngine.Material> ("Materials/fp_orange");
 			break;
 		}
 		// The scroll speed follows the fastest army of the colour now shown. This relies on

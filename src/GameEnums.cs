@@ -106,6 +106,7 @@ public enum LocaleKey
     Barracks_recruiting,
     Barracks_unlock,
     BatchUse_outOfNeed,
+    BatchUse_useValue,
     BattleReport_exp,
     BattleReport_reward,
     Building_batteryLevel,

@@ -45,8 +45,8 @@ public class HospitalCommon
 
     public int TotalOriginWoundedCapacity() {
         int totalCapacity = 0;
-        List<Building> list = Data.Inst.GetBuildingsByBid(Config.Inst.BuildingIds.HospitalId);
-        foreach (Building _building in list)
+        List<nornera.proto.Building> list = Data.Inst.GetBuildingsByBid(Config.Inst.BuildingIds.HospitalId);
+        foreach (nornera.proto.Building _building in list)
         {
             if (_building.level > 0)
             {

@@ -103,7 +103,7 @@ public class NotificationService
             {
                 RegisteredTokenReq protoc = new RegisteredTokenReq();
                 protoc.token = tokenString;
-                _networkManager.HandleProcess((short)4163, ProtoUtils.ToArray(protoc));
+                _networkManager.HandleProcess((short)MsgId.ID_REGISTERED_TOKEN, ProtoUtils.ToArray(protoc));
             }
         }
     }
@@ -236,9 +236,9 @@ public class NotificationService
                     CreateRecruitNot(recruit);
                 }
 
-                foreach (Armor armor in data.Data.Inst.Armors)
+                foreach (nornera.proto.Armor armor in data.Data.Inst.Armors)
                 {
-                    if(armor.state == Armor.ArmorState.STATE_FORGING)
+                    if(armor.state == nornera.proto.Armor.ArmorState.STATE_FORGING)
                     {
                         CreateArmorNot(armor);
                     }
@@ -292,7 +292,7 @@ public class NotificationService
         SendNotification(recruit.id, seconds, NoticationKey.Train, new object[] { name });
     }
 
-    private void CreateArmorNot(Armor armor)
+    private void CreateArmorNot(nornera.proto.Armor armor)
     {
         int seconds = armor.stateEndTime - GameUtils.NowUTC();
         string name = config.Config.Inst.ArmorHash[armor.aid].Name;

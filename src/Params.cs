@@ -3,6 +3,30 @@ using System.Collections.Generic;
 // 封装一些简便的取参数方法
 public class Params : Dictionary<string, object>
 {
+    public Params()
+    {
+    }
+
+    public Params(IDictionary<string, object> src) : base(src)
+    {
+    }
+
+    // 按 key, value, key, value ... 的顺序传入
+    public Params(params object[] keyValues)
+    {
+        for (int i = 0; i + 1 < keyValues.Length; i += 2)
+        {
+            base.Add((string) keyValues[i], keyValues[i + 1]);
+        }
+    }
+
+    // 返回自身, 可以连续调用
+    public new Params Add(string key, object value)
+    {
+        base.Add(key, value);
+        return this;
+    }
+
     public string GetString(string key)
     {
         object value;

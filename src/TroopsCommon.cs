@@ -104,7 +104,7 @@ public class TroopsCommon
 
 		if(heroId > 0)
 		{
-			var totalAttr = HeroCommon.Inst.HeroTotalAttrParams(Data.Inst.HeroById(heroId).hid, Hero.HeroQuality.QUALITY_WHITE);
+			var totalAttr = HeroCommon.Inst.HeroTotalAttrParams(Data.Inst.HeroById(heroId).hid, nornera.proto.Hero.HeroQuality.QUALITY_WHITE);
 
 			// Leadership adds to the castle base; it is floored, so 12.9 adds 12.
 			maxLeadNum += Mathf.FloorToInt(totalAttr.GetFloat("leadership"));
@@ -181,7 +181,7 @@ public class TroopsCommon
 
 	public int CalcTroopsMarchTime(int heroId, string task, float distance, string soldiers="", string rallyTimeId="", bool isRally=false)
 	{
-		Constants constant = Config.Inst.Constants;
+		config.Constants constant = Config.Inst.Constants;
 		if(task.Equals(Troops.TroopTask.TASK_SCOUT.ToString()))
 		{
 			return Mathf.CeilToInt(distance * constant.ScoutTimeRate);
@@ -237,7 +237,7 @@ public class TroopsCommon
 			{
 				string sid = soldierPairList[i*2];
 				int soldierCount = int.Parse(soldierPairList[i*2+1]);
-				Soldier soldier = Config.Inst.SoldierHash[sid];
+				config.Soldier soldier = Config.Inst.SoldierHash[sid];
 				// Types with zero soldiers do not slow the troop.
 				if(soldierCount > 0)
 				{
@@ -456,7 +456,7 @@ public class TroopsCommon
 	}
 
 	/////------common--------////
-	public int MarchHeroCompare(string task, Hero heroA, Hero heroB, string resourceId="", MAP_TYPE targeMapType = MAP_TYPE.BLANK)
+	public int MarchHeroCompare(string task, nornera.proto.Hero heroA, nornera.proto.Hero heroB, string resourceId="", MAP_TYPE targeMapType = MAP_TYPE.BLANK)
 	{
 		int result = 0;
 		if(task.Equals(Troops.TroopTask.TASK_COLLECT.ToString()))

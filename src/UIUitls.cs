@@ -8,7 +8,7 @@ using UI;
 /// </summary>
 public static class UIUitls
 {
-    public static void Set(GLabel textField, string text)
+    public static void Set(this GLabel textField, string text)
     {
         if (textField is UITextScroll)
         {
@@ -31,7 +31,7 @@ public static class UIUitls
     /// <summary>
     /// Number labels take the raw value. Plain labels get thousand-separated text.
     /// </summary>
-    public static void Set(GLabel textField, int intValue)
+    public static void Set(this GLabel textField, int intValue)
     {
         if (textField is UINumberLabel)
         {
@@ -47,7 +47,7 @@ public static class UIUitls
         }
     }
 
-    public static void Set(GLabel textField, long longValue)
+    public static void Set(this GLabel textField, long longValue)
     {
         if (textField is UINumberLabel)
         {
@@ -67,7 +67,7 @@ public static class UIUitls
     /// Number labels only take an int, so the float is truncated toward zero: 12.9 shows as 12 and
     /// -3.7 as -3.
     /// </summary>
-    public static void Set(GLabel textField, float floatValue)
+    public static void Set(this GLabel textField, float floatValue)
     {
         if (textField is UINumberLabel)
         {
@@ -83,27 +83,27 @@ public static class UIUitls
         }
     }
 
-    public static void Set(GTextField textField, string text)
+    public static void Set(this GTextField textField, string text)
     {
         textField.text = text;
     }
 
-    public static void Set(GTextField textField, int intValue)
+    public static void Set(this GTextField textField, int intValue)
     {
         textField.text = GameUtils.FormatThousandNumber(intValue);
     }
 
-    public static void Set(GTextField textField,float floatValue)
+    public static void Set(this GTextField textField,float floatValue)
     {
         textField.text = GameUtils.FormatThousandNumber(floatValue);
     }
 
-    public static void Set(GTextField textField, long longValue)
+    public static void Set(this GTextField textField, long longValue)
     {
         textField.text = GameUtils.FormatThousandNumber(longValue);
     }
 
-    public static void Set(GTextInput textInput, string text)
+    public static void Set(this GTextInput textInput, string text)
     {
         textInput.text = text;
     }
@@ -127,7 +127,7 @@ public static class UIUitls
     /// The renderer is assigned before SetVirtual so virtual items can be drawn. The click handler
     /// is added, not replaced, so calling this twice on one list registers it twice.
     /// </summary>
-    public static void SetList(GList list, ListItemRenderer itemRender, EventCallback1 itemClick, bool isVirtual = false)
+    public static void SetList(this GList list, ListItemRenderer itemRender, EventCallback1 itemClick = null, bool isVirtual = false)
     {
         list.itemRenderer = itemRender;
         list.onClickItem.Add(itemClick);

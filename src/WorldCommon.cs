@@ -37,7 +37,7 @@ public class WorldCommon
   /// </summary>
   public bool Is4Grid(MAP_TYPE mapType)
   {
-    return mapType == MAP_TYPE.CITY ||
+    return mapType == MAP_TYPE.CASTLE ||
       mapType == MAP_TYPE.UNION_CASTLE ||
       mapType == MAP_TYPE.MONSTER;
   }
@@ -398,7 +398,7 @@ public class WorldCommon
 
     if (troops.heroId > 0)
     {
-      Hero hero = Data.Inst.HeroById(troops.heroId);
+      nornera.proto.Hero hero = Data.Inst.HeroById(troops.heroId);
       if (hero != null)
       {
         marchingTroops.hid = hero.hid;
@@ -407,7 +407,7 @@ public class WorldCommon
 
     if (troops.dragonId > 0)
     {
-      Dragon dragon = Data.Inst.DragonById(troops.dragonId);
+      nornera.proto.Dragon dragon = Data.Inst.DragonById(troops.dragonId);
       if (dragon != null)
       {
         marchingTroops.gid = dragon.gid;

@@ -438,7 +438,7 @@ public class WorldSceneLogic : MonoBehaviour {
             manager.UIManager.Inst.ConfirmTip(Locale.Text(LocaleKey.World_beatedToFly), () =>
             {
                 var req = new nornera.proto.PositionUserReq();
-                networkManager.HandleProcess((short)nornera.proto.MsgType.MSG_POSITION_USER_REQ, ProtoUtils.ToArray<nornera.proto.PositionUserReq>(req), 
+                networkManager.HandleProcess((short)MsgId.ID_POSITION_USER, ProtoUtils.ToArray<nornera.proto.PositionUserReq>(req), 
                     (byte[] pbByteArray) =>
                     {
                         networkReturn = true;
@@ -449,7 +449,7 @@ public class WorldSceneLogic : MonoBehaviour {
         else
         {
             var req = new nornera.proto.PositionUserReq();
-            networkManager.HandleProcess((short)nornera.proto.MsgType.MSG_POSITION_USER_REQ, ProtoUtils.ToArray<nornera.proto.PositionUserReq>(req),
+            networkManager.HandleProcess((short)MsgId.ID_POSITION_USER, ProtoUtils.ToArray<nornera.proto.PositionUserReq>(req),
                 (byte[] pbByteArray) =>
                 {
                     networkReturn = true;
@@ -1048,7 +1048,7 @@ public class WorldSceneLogic : MonoBehaviour {
         if (req.xys.Count > 0)
         {
             bool respDone = false;
-            this.networkManager.HandleProcess((short)nornera.proto.MsgType.MSG_GET_MAP_ELEMENTS_REQ, ProtoUtils.ToArray<GetMapElementsReq>(req), 
+            this.networkManager.HandleProcess((short)MsgId.ID_GET_MAP_ELEMENTS, ProtoUtils.ToArray<GetMapElementsReq>(req), 
                 (byte[] pbByteArray) =>
                 {
                     respDone = true;

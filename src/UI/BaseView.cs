@@ -1,10 +1,6 @@
 using FairyGUI;
 using nornera;
-using nornera.config;
-using nornera.constants;
-using nornera.data;
 using nornera.proto;
-using nornera.utils;
 using System;
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
@@ -135,12 +131,12 @@ namespace UI
 
         }
 
-        protected void SendCommand(constants.CommandType commandType)
+        protected void SendCommand(CommandType commandType)
         {
             ControllerManager.SendCommand(commandType);
         }
 
-        protected void SendCommand(constants.CommandType commandType, Params _params)
+        protected void SendCommand(CommandType commandType, Params _params)
         {
             ControllerManager.SendCommand(commandType, _params);
         }
@@ -149,7 +145,7 @@ namespace UI
         /// onClick.Set replaces any earlier handler, so registering the same button twice leaves
         /// only the last command. Multi-touch clicks are dropped.
         /// </summary>
-        protected void RegisterButton(GButton button, constants.CommandType commandType)
+        protected void RegisterButton(GButton button, CommandType commandType)
         {
             button.onClick.Set((EventContext context) =>
             {
@@ -158,7 +154,7 @@ namespace UI
             });
         }
 
-        protected void RegisterButton(GButton button, constants.CommandType commandType, Params _params)
+        protected void RegisterButton(GButton button, CommandType commandType, Params _params)
         {
             button.onClick.Set((EventContext context) =>
             {
@@ -234,9 +230,9 @@ namespace UI
             if (!(this is IViewWorld))
             {
                 // 窗口或者全屏界面打开则发送此消息
-                GameNotification.Inst.SendNotifiaction(NotificationType.VIEW_OPEN,
+                GameNotification.Inst.SendNotifiaction(NotificationType.CHECK_FORCE_GUIDE,
                     new Params().Add("view", this));
-                GameNotification.Inst.SendNotifiaction(NotificationType.VIEW_OPENED,
+                GameNotification.Inst.SendNotifiaction(NotificationType.CHECK_TRIGGER_GUIDE,
                     new Params().Add("view", this));
             }
             _isTouchClosable = true;
@@ -363,6 +359,16 @@ namespace UI
         protected void HandleProcess(short msgId, byte[] pbBytes)
         {
             NetworkManager.HandleProcess(msgId, pbBytes);
+        }
+
+        protected void HandleProcess(MsgId msgId, byte[] pbBytes, manager.NetMsgHandlerFunc netMsgHandlerFunc)
+        {
+            HandleProcess((short)msgId, pbBytes, netMsgHandlerFunc);
+        }
+
+        protected void HandleProcess(MsgId msgId, byte[] pbBytes)
+        {
+            HandleProcess((short)msgId, pbBytes);
         }
 
         protected void Popup(PopupKey key, GObject target, params object[] args)

@@ -21,7 +21,7 @@ namespace UI
         {
         }
 
-        public virtual void Init(Vector3 worldPosition, Params _viewParams)
+        public virtual void Init(Vector3 worldPosition, Params _viewParams = null)
         {
             _worldPosition = worldPosition;
             base.Init(_viewParams);

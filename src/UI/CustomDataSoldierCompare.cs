@@ -3,7 +3,6 @@ using nornera;
 using nornera.proto;
 using config;
 using manager;
-using main;
 using UnityEngine;
 using FairyGUI;
 

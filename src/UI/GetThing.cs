@@ -3,7 +3,6 @@ using DG.Tweening;
 using FairyGUI;
 using UI.building;
 using UI.main;
-using UI.task;
 using UnityEngine;
 
 namespace UI
@@ -27,7 +26,7 @@ namespace UI
         {
             data.DataNotification.Inst.AddObservers(new[]
             {
-                DataType.AFTER_PROTOS_UPDATE
+                DataType.DATA_CHANGE_END
             }, DataChange);
             data.DataNotification.Inst.AddBeforeChangeObservers(new[]
             {
@@ -66,14 +65,6 @@ namespace UI
         /// </summary>
         private HashSet<short> msgIdWhiteList = new HashSet<short>
         {
-            (short) qarp.stone_chaos_box,
-            (short) qarp.stone_open_chaos_box,
-            (short) qarp.stone_buy_chaos_box,
-            (short) qarp.stone_buy_chaos_box_batch,
-            (short) qarp.sweep,
-            (short) qarp.sweep_all,
-            (short) qarp.sweep_forward,
-            (short) qarp.sweep_forward_batch,
         };
         private short msgId;
 
@@ -83,7 +74,7 @@ namespace UI
         /// <param name="dataType"></param>
         private void DataChange(DataType dataType)
         {
-            if (dataType == DataType.AFTER_PROTOS_UPDATE)
+            if (dataType == DataType.DATA_CHANGE_END)
             {
                 if (awardIds.Count > 0)
                 {
@@ -250,7 +241,7 @@ namespace UI
             }
         }
         
-        public void GetRewards(List<string> ids, Vector2? flyPos)
+        public void GetRewards(List<string> ids, Vector2? flyPos = null)
         {
             // A zero size makes InitRewardAniClipSize return scale 1, so clips fly at their
             // natural size.
@@ -403,6 +394,54 @@ namespace UI
             return clip;
         }
         
+        /// <summary>
+        /// Builds the clip for id and picks the top-bar icon it flies to: power, diamond, the five
+        /// resources, hero fragments, and the bag for everything else.
+        /// </summary>
+        private UIRewardAniClip ConstructClip(string id, ref Vector2 pos, ref GObject endIcon)
+        {
+            var clip = ConstructClipById(id);
+            var res = config.Config.Inst.ResourceIds;
+            if (_isPower(id))
+            {
+                endIcon = ui.power;
+            }
+            else if (id == res.DiamondId)
+            {
+                endIcon = ui.diamond;
+            }
+            else if (id == res.FoodId)
+            {
+                endIcon = ui.food;
+            }
+            else if (id == res.WoodId)
+            {
+                endIcon = ui.wood;
+            }
+            else if (id == res.RockId)
+            {
+                endIcon = ui.rock;
+            }
+            else if (id == res.IronId)
+            {
+                endIcon = ui.iron;
+            }
+            else if (id == res.CrystalId)
+            {
+                endIcon = ui.crystal;
+            }
+            else if (config.Config.Inst.HeroHash.Contains(id))
+            {
+                endIcon = ui.hero;
+            }
+            else
+            {
+                endIcon = ui.bag;
+            }
+            pos = endIcon.xy;
+            return clip;
+        }
+
         private bool _isPower(string thingId)
         {
             return thingId == config.Config.Inst.Constants.PowerId || thingId == config.Config.Inst.ResourceIds.ExpId;
@@ -489,7 +528,7 @@ namespace UI
                 });
         }
 
-        public void BezierMove(float iconOriWidth, float iconOriHeight, UIRewardAniClip clip, Vector2 p0, Vector2 p1, Vector2 c, float time, GObject endIcon)
+        public void BezierMove(float iconOriWidth, float iconOriHeight, UIRewardAniClip clip, Vector2 p0, Vector2 p1, Vector2 c, float time, GObject endIcon = null)
         {
             // The icon starts at the caller's size and shrinks linearly to scale 1 on arrival. If
             // width 80 is passed for a 40-wide clip, endScale is 2 and scaleAdd is 1: scale 2 at t

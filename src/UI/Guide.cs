@@ -9,7 +9,6 @@ using Spine.Unity;
 using data;
 using config;
 using manager;
-using mission;
 
 using UI.guide;
 namespace UI
@@ -192,9 +191,9 @@ namespace UI
                     this.currentGuideId = null;
                     FairyGUI.Timers.inst.Remove(this._checkTimeTick);
                     ui.RemoveFromParent();
-                    if (UI.manager.UIManager.Inst.MainView != null)
+                    if (manager.UIManager.Inst.MainView != null)
                     {
-                        UI.manager.UIManager.Inst.MainView.UI.recommendTask.visible = true;
+                        manager.UIManager.Inst.MainView.UI.recommendTask.visible = true;
                     }
                 });
             }
@@ -244,7 +243,7 @@ namespace UI
             
             if (_params.ContainsKey("bid"))
             {
-                UI.manager.UIManager.Inst.CloseAll();
+                manager.UIManager.Inst.CloseAll();
                 string bid = _params.GetString("bid");
                 string action = _params.GetString("action");
                 _trigByUnlockBuilding(bid, action);
@@ -313,7 +312,7 @@ namespace UI
                             // for the leader-exchange hint to make sense.
                             foreach (nornera.proto.Hero hero in Data.Inst.Heros)
                             {
-                                if (hero.hid != Data.Inst.UserRole.leader && hero.state == global::HeroState.NORMAL)//除队长外的可使用英雄数
+                                if (hero.hid != Data.Inst.UserRole.leader && hero.state == nornera.proto.Hero.HeroState.STATE_FREE)//除队长外的可使用英雄数
                                 {
                                     heroCount++;
                                 }
@@ -350,8 +349,8 @@ namespace UI
                     }
                     else if (view is UI.main.ChallengeAtkView)
                     {
-                        Hero initFirstHero = Data.Inst.HeroById(LocalCache.Inst.ChallengeHeroId);
-                        Hero now = Data.Inst.HeroByHid(Config.Inst.Constants.FirstCallHero);
+                        nornera.proto.Hero initFirstHero = Data.Inst.HeroById(LocalCache.Inst.ChallengeHeroId);
+                        nornera.proto.Hero now = Data.Inst.HeroByHid(Config.Inst.Constants.FirstCallHero);
                         if (initFirstHero != null && now != null 
                             && initFirstHero.hid == Config.Inst.Constants.InitHero)
                         {
@@ -399,7 +398,7 @@ namespace UI
                 }
                 else
                 {
-                    UI.manager.UIManager.Inst.CloseAll();
+                    manager.UIManager.Inst.CloseAll();
                 }
 
                 bool trigImmediately = _params.GetBool("trigImmediately");
@@ -595,7 +594,7 @@ namespace UI
                     {
                         buildingId = buildingId.Split(new char[]{'|'})[1];
                     }
-                    Building building = _buildingData(buildingId);
+                    nornera.proto.Building building = _buildingData(buildingId);
                     if(building != null)
                     {
                         GameObject go = GameObject.Find("building_" + building.id);
@@ -822,13 +821,13 @@ namespace UI
             // Main-UI steps target whichever main view is open, the city one before the world one.
             if (guideData.type == GuideType.MainUI)
             {
-                if (UI.manager.UIManager.Inst.MainView != null)
+                if (manager.UIManager.Inst.MainView != null)
                 {
-                    currentView = UI.manager.UIManager.Inst.MainView;
+                    currentView = manager.UIManager.Inst.MainView;
                 }
-                else if (UI.manager.UIManager.Inst.WorldMainView != null)
+                else if (manager.UIManager.Inst.WorldMainView != null)
                 {
-                    currentView = UI.manager.UIManager.Inst.WorldMainView;
+                    currentView = manager.UIManager.Inst.WorldMainView;
                 }
             }
             
@@ -968,7 +967,7 @@ namespace UI
                 req.guideId = stepId;
                 req.type = SaveGuideReq.GuideType.TYPE_NOVICE;
                 var nwMgr = GameSystem.Inst.GetManager<NetworkManager>();
-                nwMgr.HandleProcess((short)ReqId.ID_SAVE_GUIDES , ProtoUtils.ToArray(req));
+                nwMgr.HandleProcess((short)MsgId.ID_SAVE_GUIDE , ProtoUtils.ToArray(req));
             }
             else
             {
@@ -979,7 +978,7 @@ namespace UI
                 req.guideId = stepId;
                 req.type = SaveGuideReq.GuideType.TYPE_TRIGGER;
                 var nwMgr = GameSystem.Inst.GetManager<NetworkManager>();
-                nwMgr.HandleProcess((short)ReqId.ID_SAVE_GUIDES , ProtoUtils.ToArray(req));
+                nwMgr.HandleProcess((short)MsgId.ID_SAVE_GUIDE , ProtoUtils.ToArray(req));
             }
         }
 
@@ -1078,7 +1077,7 @@ namespace UI
 
                     if (nextStepId != null)
                     {
-                        UI.manager.UIManager.Inst.CloseAll();
+                        manager.UIManager.Inst.CloseAll();
                         currentGuideId = nextStepId;
                         Trig(true);
                     }
@@ -1514,7 +1513,7 @@ namespace UI
             // screen is closed and the guide moves on without waiting for the player.
             if (guideData.TimeTickNextGuide())
             {
-                UI.manager.UIManager.Inst.CloseAll();
+                manager.UIManager.Inst.CloseAll();
                 // UI steps attach a click handler to a view object in _openUIGuide. It is detached
                 // here so a late click on that object cannot advance the guide a second time.
                 if (guideData.type == GuideType.UI)
@@ -1544,13 +1543,13 @@ namespace UI
             
         }
         
-        Building _buildingData(string bid)
+        nornera.proto.Building _buildingData(string bid)
         {
             int maxLevel = -1;
-            Building building = null;
+            nornera.proto.Building building = null;
             
-            List<Building> buildingList = Data.Inst.GetBuildingsByBid(bid);
-            foreach (Building child in buildingList)
+            List<nornera.proto.Building> buildingList = Data.Inst.GetBuildingsByBid(bid);
+            foreach (nornera.proto.Building child in buildingList)
             {
                 if (child.level > maxLevel)
                 {
@@ -1564,7 +1563,7 @@ namespace UI
 
         void _pointToBuilding(string bid)
         {
-            Building building = null;
+            nornera.proto.Building building = null;
             
             if (bid.StartsWith(">Collect", StringComparison.Ordinal))
             {
@@ -1578,9 +1577,9 @@ namespace UI
                     bid == Config.Inst.BuildingIds.ResourceWoodId ||
                     bid == Config.Inst.BuildingIds.ResourceCrystalId)
                 {
-                    List<Building> buildings = Data.Inst.GetBuildingsByBid(bid);
+                    List<nornera.proto.Building> buildings = Data.Inst.GetBuildingsByBid(bid);
                     int now = GameUtils.NowUTC();
-                    foreach (Building child in buildings)
+                    foreach (nornera.proto.Building child in buildings)
                     {
                         ResourceProduce resourceProduce = Data.Inst.ResourceProduceByBuildingId(child.id);
                         if (resourceProduce != null && (now - resourceProduce.startTime > Config.Inst.Constants.MinResourceTime))
@@ -1592,9 +1591,9 @@ namespace UI
                 }
                 else if (bid == Config.Inst.BuildingIds.BarracksId)
                 {
-                    List<Building> buildings = Data.Inst.GetBuildingsByBid(bid);
+                    List<nornera.proto.Building> buildings = Data.Inst.GetBuildingsByBid(bid);
                     int now = GameUtils.NowUTC();
-                    foreach (Building child in buildings)
+                    foreach (nornera.proto.Building child in buildings)
                     {
                         SoldierRecruit soldierRecruit = Data.Inst.SoldierRecruitByBuildingId(child.id);
                         if (soldierRecruit != null && soldierRecruit.stateEndTime > 0 && soldierRecruit.stateEndTime < now)
@@ -1755,7 +1754,7 @@ namespace UI
                 }   
             }
             
-            var mainView = UI.manager.UIManager.Inst.MainView;
+            var mainView = manager.UIManager.Inst.MainView;
             if (mainView != null)
             {
                 float xr1 = ui.circle.x - ui.circle.actualWidth / 2;
@@ -1800,7 +1799,7 @@ namespace UI
                 ObjectUtils.CitySceneLogic().stroyLineFlyDragon();
                 cc.GotoPosition(go.transform.position, delegate()
                 {  
-                    UI.manager.UIManager.Inst.OpenFull<UI.guide.GameStroyLineView>();
+                    manager.UIManager.Inst.OpenFull<UI.guide.GameStroyLineView>();
                 });
             }
         }

@@ -64,7 +64,7 @@ namespace UI
             }
         }
 
-        public void DoListAnimation(GList list, int glistNewNumItems, float yOffset)
+        public void DoListAnimation(GList list, int glistNewNumItems, float yOffset = 0f)
         {
             // A new handler is added on every call, so repeated calls stack handlers.
             list.onRemovedFromStage.Add(()=>{

@@ -1,6 +1,5 @@
 using FairyGUI;
 using FairyGUI.Utils;
-using nornera.config;
 using UI;
 
 namespace UI

@@ -2,66 +2,27 @@ using System;
 using UnityEngine;
 using System.Collections.Generic;
 using nornera.proto;
-using SocketProtocol;
 using UI.bag;
-using UI.camp;
 using UI.castle;
-using UI.cavern;
 using UI.city;
-using UI.common;
-using UI.dialog;
-using UI.havestpage;
-using UI.pubs;
 using UI.role;
 using UI.union;
 using UI.vip;
 using data;
 using config;
 using bundleload;
-using UI.techPage;
 using UI.technology;
 using manager;
-using UI.statueTreasure;
-using UI.arena;
-using card;
-using gs.proto;
-using game.proto;
-using UI.betting;
-using UI.challenge;
 using UnityEngine.SceneManagement;
-using UI.onceTreasureCave;
-using UI.dragonCave;
-using UI.dragonCave.pages;
-using UI.killRanking;
 using UI.components;
 using UI.guide;
 using UI.chat;
 using FairyGUI;
-using UI.arena.pager;
 using DG.Tweening;
-using UI.news;
-using game;
-using UI.gift;
-using newc.proto;
-using newgs.proto;
-using UI.fundLevelPage;
-using UI.unionBuilding;
-using UI.first_recharge;
 using UI.blacksmith;
-using UI.trialLand;
-using UI.holy_land;
-using UI.hotPlc;
-using UI.firstpage;
-using UI.invitePage;
 
 namespace UI
 {
-    public enum BackgroundOption {
-        NON,
-        BLACK,
-        DIAMOND
-    }
-
     public class UICommon
     {
         
@@ -1041,7 +1002,7 @@ namespace UI
                                     alertInfo.alertType = AlertType.SCOUT;
                                     add = true;
                                 }
-                                else if (troops.task != MarchingTroops.TroopTask.TASK_BACK && troops.task != MarchingTroops.TroopTask.TASK_REINFORCE && troops.task != MarchingTroops.TroopTask.TASK_RALLY)
+                                else if (troops.task != MarchingTroops.TroopTask.TASK_CAPTURE_RETURN && troops.task != MarchingTroops.TroopTask.TASK_REINFORCE && troops.task != MarchingTroops.TroopTask.TASK_RALLY)
                                 {
                                     add = true;
                                     if (troops.unionId > 0 && troops.unionId == Data.Inst.Union.unionId)
@@ -1549,7 +1510,7 @@ namespace UI
 			UIManager.Inst.CloseCurrent ();
 			Params _param = new Params ();
 			_param ["name"] = Data.Inst.User.name;
-			_param ["type"] = (int)CMD.CMD_CGC.RENAME;
+			_param ["type"] = (int)CommandType.CHANGE_USER_NAME;
 			_param ["minLength"] = Config.Inst.Constants.MinUserNameLength;
 			_param ["maxLength"] = Config.Inst.Constants.MaxUserNameLength;
 			Params sendParams = new Params ();

@@ -5,7 +5,6 @@ using FairyGUI;
 using UI.components;
 using UI.main;
 using UI.role;
-using UI.sys;
 using UnityEngine;
 
 namespace UI

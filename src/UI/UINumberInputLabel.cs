@@ -1,7 +1,5 @@
-using core.common;
 using FairyGUI;
 using FairyGUI.Utils;
-using main;
 using manager;
 using System;
 using UI.components;

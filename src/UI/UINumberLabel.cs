@@ -1,10 +1,9 @@
 using DG.Tweening;
 using FairyGUI;
 using FairyGUI.Utils;
-using nornera.utils;
 using System;
 using UI;
-using UI.manager;
+using manager;
 
 namespace UI
 {

@@ -1,5 +1,4 @@
 using FairyGUI;
-using nornera.utils;
 using System;
 using UI;
 
@@ -106,11 +105,11 @@ namespace UI
         {
             if (isBadge)
             {
-                UI.manager.UIManager.Inst.RemoveBadge(targetHash);
+                manager.UIManager.Inst.RemoveBadge(targetHash);
             }
             else
             {
-                UI.manager.UIManager.Inst.RemoveRedDot(targetHash);
+                manager.UIManager.Inst.RemoveRedDot(targetHash);
             }
             base.Dispose();
         }

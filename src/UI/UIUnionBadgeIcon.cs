@@ -60,7 +60,7 @@ namespace UI
         }
         public void InitMyUnion()
         {
-            InitWithFlag(data.Data.Inst.Union.flag);
+            InitWithFlag(global::data.Data.Inst.Union.flag);
         }
 
         public void InitBadgeShape(string shapeId)

@@ -49,7 +49,7 @@ namespace UI
                     {
                         LoadUserInfoReq r = new LoadUserInfoReq();
                         r.searchUid = Data.Inst.Union.leader;
-                        HandleProcess(528, r.ToArray(), pbByteArray =>
+                        HandleProcess(MsgId.ID_LOAD_USER_INFO, r.ToArray(), pbByteArray =>
                         {
                             LoadUserInfoResp resp = pbByteArray.ParseFrom<LoadUserInfoResp>();
                             if (resp.code == 0)
@@ -133,7 +133,7 @@ namespace UI
                     }
                     else
                     {
-                        int cmd = (int)CommandType.JOIN_UNION;
+                        int cmd = (int)CommandType.APPLY_JOIN;
                         SendCommand((CommandType)cmd, new Params("unionId", _unionId));
                     }
                 });
@@ -184,7 +184,7 @@ namespace UI
                     {
                         unionId = _unionId
                     };
-                    HandleProcess(1557, r.ToArray(), pbByteArray =>
+                    HandleProcess(MsgId.ID_LOAD_UNION_INFO, r.ToArray(), pbByteArray =>
                      {
                          LoadUnionInfoResp resp = pbByteArray.ParseFrom<LoadUnionInfoResp>();
                          if (resp.code == 0)
@@ -256,7 +256,7 @@ namespace UI
                     {
                         searchUid = Data.Inst.Union.leader
                     };
-                    HandleProcess(528, r.ToArray(), pbByteArray =>
+                    HandleProcess(MsgId.ID_LOAD_USER_INFO, r.ToArray(), pbByteArray =>
                      {
                          LoadUserInfoResp resp = pbByteArray.ParseFrom<LoadUserInfoResp>();
                          if (resp.code == 0)
@@ -347,7 +347,7 @@ namespace UI
                 }
                 TranslateReq req = new TranslateReq();
                 req.text = original;
-                HandleProcess(535, req.ToArray(), delegate (byte[] stream)
+                HandleProcess(MsgId.ID_TRANSLATE, req.ToArray(), delegate (byte[] stream)
                 {
                     TranslateResp resp = stream.ParseFrom<TranslateResp>();
                     if (resp.code == 0)

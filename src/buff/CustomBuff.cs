@@ -1,8 +1,5 @@
 using System;
 using UnityEngine;
-using UI.alert;
-using UI.detailinfo;
-using UI.popup;
 
 namespace buff
 {

@@ -265,19 +265,19 @@ namespace bundleload {
 
         public string DownLoadMaintainUrl() {
             LocaleManager mgr = GameSystem.Inst.GetManager<LocaleManager>();
-            return "http://log-server.example:8080/maintain.epicwar." + mgr.Language;
+            return (Environment.GetEnvironmentVariable("GAME_WEB") ?? "http://log-server.example:8080") + "/maintain.epicwar." + mgr.Language;
         }
 
         public string DownLoadFlistUrl() {
             if (_flistTryCount == 0) {
-                return "http://log-server.example:8080/epicwar-" + TARGET_PLATFORM + ".flist";
+                return (Environment.GetEnvironmentVariable("GAME_WEB") ?? "http://log-server.example:8080") + "/epicwar-" + TARGET_PLATFORM + ".flist";
             } else {
-                return "http://cdn-server.example/epicwar/epicwar-" + TARGET_PLATFORM + ".flist";
+                return (Environment.GetEnvironmentVariable("GAME_WEB") ?? "http://cdn-server.example") + "/epicwar/epicwar-" + TARGET_PLATFORM + ".flist";
             }
         }
 
         public string DownLoadZipUrl(string zipName) {
-            return "http://cdn-server.example/epicwar/" + zipName;
+            return (Environment.GetEnvironmentVariable("GAME_WEB") ?? "http://cdn-server.example") + "/epicwar/" + zipName;
         }
 
         /// <summary>

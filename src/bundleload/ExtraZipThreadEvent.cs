@@ -3,7 +3,6 @@ using System;
 
 using System.IO;
 using UnityEngine;
-using lzip.integration;
 
 namespace bundleload
 {

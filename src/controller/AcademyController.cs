@@ -42,10 +42,10 @@ namespace controller
                 _req.tid = _tid;
                 _req.immediately = _immediately;
 
-                HandleProcess(784, ProtoUtils.ToArray(_req), (byte[] pbByteArray) =>
+                HandleProcess(MsgId.ID_START_TECHNOLOGY, ProtoUtils.ToArray(_req), (byte[] pbByteArray) =>
                 {
                     CommonResp _resp = ProtoUtils.ParseFrom<CommonResp>(pbByteArray);
-                    if (_resp.code == RetCode.OK)
+                    if (_resp.code == RetCode.SUCCESS)
                     {
                         // The view is looked up again when the reply arrives, because the player
                         // may have closed the research screen while waiting.
@@ -107,10 +107,10 @@ namespace controller
                     _req.technologyId = _params.GetInt("technologyId");
                     _req.immediately = _params.GetBool("immediately");
 
-                    HandleProcess(785, ProtoUtils.ToArray(_req), (byte[] pbByteArray) =>
+                    HandleProcess(MsgId.ID_UPGRADE_TECHNOLOGY, ProtoUtils.ToArray(_req), (byte[] pbByteArray) =>
                     {
                         CommonResp _resp = ProtoUtils.ParseFrom<CommonResp>(pbByteArray);
-                        if (_resp.code == RetCode.OK)
+                        if (_resp.code == RetCode.SUCCESS)
                         {
                             TechnologyResearchView view = UIManager.GetCurrentView<TechnologyResearchView>();
                             if (view != null)
@@ -168,10 +168,10 @@ namespace controller
                     {
                         CompleteTechnologyReq _req = new CompleteTechnologyReq { technologyId = _params.GetInt("technologyId") };
 
-                        HandleProcess(786, ProtoUtils.ToArray(_req), (byte[] pbByteArray) =>
+                        HandleProcess(MsgId.ID_COMPLETE_TECHNOLOGY, ProtoUtils.ToArray(_req), (byte[] pbByteArray) =>
                         {
                             CommonResp _resp = ProtoUtils.ParseFrom<CommonResp>(pbByteArray);
-                            if (_resp.code == RetCode.OK)
+                            if (_resp.code == RetCode.SUCCESS)
                             {
                                 CloseCurrent();
                                 MusicUtils.PlaySound("complete_succ", 1f);
@@ -198,10 +198,10 @@ namespace controller
         {
             CancelTechnologyReq _req = new CancelTechnologyReq { technologyId = _params.GetInt("technologyId") };
 
-            HandleProcess(787, ProtoUtils.ToArray(_req), (byte[] pbByteArray) =>
+            HandleProcess(MsgId.ID_CANCEL_TECHNOLOGY, ProtoUtils.ToArray(_req), (byte[] pbByteArray) =>
             {
                 CommonResp _resp = ProtoUtils.ParseFrom<CommonResp>(pbByteArray);
-                if (_resp.code == RetCode.OK)
+                if (_resp.code == RetCode.SUCCESS)
                 {
                     LogUtils.D("resp code: " + _resp.code);
                 }
@@ -229,10 +229,10 @@ namespace controller
                     goodsId = _goodsId,
                     number = _number
                 };
-                HandleProcess(789, ProtoUtils.ToArray(_req), (byte[] pbByteData) =>
+                HandleProcess(MsgId.ID_SPEED_UP_TECHNOLOGY, ProtoUtils.ToArray(_req), (byte[] pbByteData) =>
                 {
                     CommonResp ret = ProtoUtils.ParseFrom<CommonResp>(pbByteData);
-                    if (ret.code == RetCode.OK)
+                    if (ret.code == RetCode.SUCCESS)
                     {
                         // The batch-use dialog is closed only if it is the current view, so other
                         // screens stay open.
@@ -276,10 +276,10 @@ namespace controller
                         technologyId = _technologyId,
                         sid = _sid
                     };
-                    HandleProcess(790, ProtoUtils.ToArray(_req), (byte[] pbByteData) =>
+                    HandleProcess(MsgId.ID_SPEED_UP_TECHNOLOGY_WITH_BUY, ProtoUtils.ToArray(_req), (byte[] pbByteData) =>
                     {
                         CommonResp ret = ProtoUtils.ParseFrom<CommonResp>(pbByteData);
-                        if (ret.code == RetCode.OK)
+                        if (ret.code == RetCode.SUCCESS)
                         {
                         }
                         else
@@ -305,7 +305,7 @@ namespace controller
             List<nornera.proto.Building> _buildingList = Data.Inst.GetBuildingsByBid(Config.Inst.BuildingIds.AcademyId);
             foreach (nornera.proto.Building _item in _buildingList)
             {
-                if (_item.state != BuildingState.BUILDING_STATE_NORMAL)
+                if (_item.state != nornera.proto.Building.BuildingState.STATE_NORMAL)
                 {
                     _isUnstable = true;
                     break;

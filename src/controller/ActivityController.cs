@@ -18,10 +18,10 @@ namespace controller
             PlayWheelReq _req = new PlayWheelReq();
             _req.batch = _batch;
 
-            HandleProcess(576, ProtoUtils.ToArray(_req), (byte[] pbByteArray) =>
+            HandleProcess(MsgId.ID_PLAY_WHEEL, ProtoUtils.ToArray(_req), (byte[] pbByteArray) =>
             {
                 ThingsResp _resp = ProtoUtils.ParseFrom<ThingsResp>(pbByteArray);
-                if (_resp.code == RetCode.OK)
+                if (_resp.code == RetCode.SUCCESS)
                 {
                     LuckyWheelView view = UIManager.GetCurrentView<LuckyWheelView>();
                     if (view != null)
@@ -51,10 +51,10 @@ namespace controller
         {
             AutoRefreshWheelReq _req = new AutoRefreshWheelReq();
 
-            HandleProcess(568, ProtoUtils.ToArray(_req), (byte[] pbByteArray) =>
+            HandleProcess(MsgId.ID_AUTO_REFRESH_WHEEL, ProtoUtils.ToArray(_req), (byte[] pbByteArray) =>
             {
                 CommonResp _resp = ProtoUtils.ParseFrom<CommonResp>(pbByteArray);
-                if (_resp.code == RetCode.OK)
+                if (_resp.code == RetCode.SUCCESS)
                 {
                     LuckyWheelView view = UIManager.GetCurrentView<LuckyWheelView>();
                     if (view != null)
@@ -78,10 +78,10 @@ namespace controller
         {
             ReceiveSignAwardReq _req = new ReceiveSignAwardReq();
 
-            HandleProcess(578, ProtoUtils.ToArray(_req), (byte[] pbByteArray) =>
+            HandleProcess(MsgId.ID_RECEIVE_SIGN_AWARD, ProtoUtils.ToArray(_req), (byte[] pbByteArray) =>
             {
                 CommonResp _resp = ProtoUtils.ParseFrom<CommonResp>(pbByteArray);
-                if (_resp.code == RetCode.OK)
+                if (_resp.code == RetCode.SUCCESS)
                 {
                     DailyRewardView view = UIManager.GetCurrentView<DailyRewardView>();
                     if (view != null)
@@ -101,10 +101,10 @@ namespace controller
         {
             GetWheelLatestLogReq _req = new GetWheelLatestLogReq();
 
-            HandleProcess(577, ProtoUtils.ToArray(_req), (byte[] pbByteArray) =>
+            HandleProcess(MsgId.ID_GET_WHEEL_LATEST_LOG, ProtoUtils.ToArray(_req), (byte[] pbByteArray) =>
             {
                 GetWheelLatestLogResp _resp = ProtoUtils.ParseFrom<GetWheelLatestLogResp>(pbByteArray);
-                if (_resp.code == RetCode.OK)
+                if (_resp.code == RetCode.SUCCESS)
                 {
                     LuckyWheelView view = UIManager.GetCurrentView<LuckyWheelView>();
                     if (view != null)
@@ -142,10 +142,10 @@ namespace controller
             {
                 RefreshWheelReq _req = new RefreshWheelReq();
 
-                HandleProcess(569, ProtoUtils.ToArray(_req), (byte[] pbByteArray) =>
+                HandleProcess(MsgId.ID_REFRESH_WHEEL, ProtoUtils.ToArray(_req), (byte[] pbByteArray) =>
                 {
                     CommonResp _resp = ProtoUtils.ParseFrom<CommonResp>(pbByteArray);
-                    if (_resp.code == RetCode.OK)
+                    if (_resp.code == RetCode.SUCCESS)
                     {
                         LuckyWheelView view = UIManager.GetCurrentView<LuckyWheelView>();
                         if (view != null)
@@ -165,10 +165,10 @@ namespace controller
         {
             ReceiveOnlinePackReq _req = new ReceiveOnlinePackReq();
 
-            HandleProcess(567, ProtoUtils.ToArray(_req), (byte[] pbByteArray) =>
+            HandleProcess(MsgId.ID_RECEIVE_ONLINE_PACK, ProtoUtils.ToArray(_req), (byte[] pbByteArray) =>
             {
                 CommonResp _resp = ProtoUtils.ParseFrom<CommonResp>(pbByteArray);
-                if (_resp.code == RetCode.OK)
+                if (_resp.code == RetCode.SUCCESS)
                 {
                     OnlineRewardView view = UIManager.GetCurrentView<OnlineRewardView>();
                     if (view != null)

@@ -43,10 +43,10 @@ namespace controller
                     sid = _sid,
                     number = _number
                 };
-                HandleProcess(544, ProtoUtils.ToArray(_req), (byte[] pbByteArray) =>
+                HandleProcess(MsgId.ID_BUY_GOODS, ProtoUtils.ToArray(_req), (byte[] pbByteArray) =>
                 {
                     CommonResp _resp = ProtoUtils.ParseFrom<CommonResp>(pbByteArray);
-                    if (_resp.code == RetCode.OK)
+                    if (_resp.code == RetCode.SUCCESS)
                     {
                         BuyGoodsView _view = GetCurrentView<BuyGoodsView>();
                         if (_view != null)
@@ -82,10 +82,10 @@ namespace controller
                     goodsId = _goodsId,
                     number = _number
                 };
-                HandleProcess(545, ProtoUtils.ToArray(_req), (byte[] pbByteArray) =>
+                HandleProcess(MsgId.ID_DIRECT_USE_GOODS, ProtoUtils.ToArray(_req), (byte[] pbByteArray) =>
                 {
                     ThingsResp _resp = ProtoUtils.ParseFrom<ThingsResp>(pbByteArray);
-                    if (_resp.code == RetCode.OK)
+                    if (_resp.code == RetCode.SUCCESS)
                     {
                         BatchUseView _batchUseView = GetCurrentView<BatchUseView>();
                         UseGoodsView _useGoodsView = GetCurrentView<UseGoodsView>();
@@ -144,10 +144,10 @@ namespace controller
                     sid = _sid,
                     number = _number
                 };
-                HandleProcess(546, ProtoUtils.ToArray(_req), (byte[] pbByteArray) =>
+                HandleProcess(MsgId.ID_BUY_AND_DIRECT_USE_GOODS, ProtoUtils.ToArray(_req), (byte[] pbByteArray) =>
                 {
                     ThingsResp _resp = ProtoUtils.ParseFrom<ThingsResp>(pbByteArray);
-                    if (_resp.code == RetCode.OK)
+                    if (_resp.code == RetCode.SUCCESS)
                     {
                         BuyGoodsView _buyView = GetCurrentView<BuyGoodsView>();
                         BuffGoodsListView _buffListView = GetCurrentView<BuffGoodsListView>();
@@ -198,10 +198,10 @@ namespace controller
                 sid = _sid,
                 number = _number
             };
-            HandleProcess(547, ProtoUtils.ToArray(_req), (byte[] pbByteArray) =>
+            HandleProcess(MsgId.ID_BUY_GOODS_FROM_UNION, ProtoUtils.ToArray(_req), (byte[] pbByteArray) =>
             {
                 CommonResp _resp = ProtoUtils.ParseFrom<CommonResp>(pbByteArray);
-                if (_resp.code == RetCode.OK)
+                if (_resp.code == RetCode.SUCCESS)
                 {
                     BuyGoodsView _view = GetCurrentView<BuyGoodsView>();
                     if (_view != null)

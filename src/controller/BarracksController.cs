@@ -56,11 +56,11 @@ namespace controller
                 };
 
                 // 注册响应处理方法并发送
-                HandleProcess((short)MsgID.recruitSoldierCmd, ProtoUtils.ToArray<RecruitSoldierReq>(request), (byte[] pbByteArray) =>
+                HandleProcess((short)MsgId.ID_RECRUIT_SOLDIER, ProtoUtils.ToArray<RecruitSoldierReq>(request), (byte[] pbByteArray) =>
                 {
                     CommonResp _response = ProtoUtils.ParseFrom<CommonResp>(pbByteArray);
 
-                    if (_response.code == RetCode.OK)
+                    if (_response.code == RetCode.SUCCESS)
                     {
                         MusicUtils.PlaySound("train_soldiers", 1f);
 
@@ -150,11 +150,11 @@ namespace controller
             };
 
             // 注册响应处理方法并发送
-            HandleProcess((short)MsgID.dismissSoldierCmd, ProtoUtils.ToArray<DismissSoldierReq>(request), (byte[] pbByteArray) =>
+            HandleProcess((short)MsgId.ID_DISMISS_SOLDIER, ProtoUtils.ToArray<DismissSoldierReq>(request), (byte[] pbByteArray) =>
             {
                 CommonResp _response = ProtoUtils.ParseFrom<CommonResp>(pbByteArray);
 
-                if (_response.code == RetCode.OK)
+                if (_response.code == RetCode.SUCCESS)
                 {
 
                 }
@@ -176,11 +176,11 @@ namespace controller
             };
 
             // 注册响应处理方法并发送
-            HandleProcess((short)MsgID.cancelRecruitCmd, ProtoUtils.ToArray<CancelRecruitReq>(request), (byte[] pbByteArray) =>
+            HandleProcess((short)MsgId.ID_CANCEL_RECRUIT, ProtoUtils.ToArray<CancelRecruitReq>(request), (byte[] pbByteArray) =>
             {
                 CommonResp _response = ProtoUtils.ParseFrom<CommonResp>(pbByteArray);
 
-                if (_response.code == RetCode.OK)
+                if (_response.code == RetCode.SUCCESS)
                 {
                 }
                 else
@@ -228,11 +228,11 @@ namespace controller
                     };
 
                     // 注册响应处理方法并发送
-                    HandleProcess((short)MsgID.completeRecruitCmd, ProtoUtils.ToArray<CompleteRecruitReq>(request), (byte[] pbByteArray) =>
+                    HandleProcess((short)MsgId.ID_COMPLETE_RECRUIT, ProtoUtils.ToArray<CompleteRecruitReq>(request), (byte[] pbByteArray) =>
                     {
                         CommonResp _response = ProtoUtils.ParseFrom<CommonResp>(pbByteArray);
 
-                        if (_response.code == RetCode.OK)
+                        if (_response.code == RetCode.SUCCESS)
                         {
                             // 并给出提示 "训练了哥布林战士*100"
                             if (config.Config.Inst.SoldierHash.Contains(_sid) && _count > 0)
@@ -275,11 +275,11 @@ namespace controller
                 };
 
                 // 注册响应处理方法并发送
-                HandleProcess((short)MsgID.getSoldierCmd, ProtoUtils.ToArray<GetSoldierReq>(request), (byte[] pbByteArray) =>
+                HandleProcess((short)MsgId.ID_GET_SOLDIER, ProtoUtils.ToArray<GetSoldierReq>(request), (byte[] pbByteArray) =>
                 {
                     CommonResp _response = ProtoUtils.ParseFrom<CommonResp>(pbByteArray);
 
-                    if (_response.code == RetCode.OK)
+                    if (_response.code == RetCode.SUCCESS)
                     {
                         // 并给出提示 "训练了哥布林战士*100"
                         string _soldierName = config.Config.Inst.SoldierHash[_sid].Name;
@@ -337,11 +337,11 @@ namespace controller
                 };
 
                 // 注册响应处理方法并发送
-                HandleProcess((short)MsgID.speedUpRecruitCmd, ProtoUtils.ToArray<SpeedUpRecruitReq>(request), (byte[] pbByteData) =>
+                HandleProcess((short)MsgId.ID_SPEED_UP_RECRUIT, ProtoUtils.ToArray<SpeedUpRecruitReq>(request), (byte[] pbByteData) =>
                 {
                     CommonResp _response = ProtoUtils.ParseFrom<CommonResp>(pbByteData);
 
-                    if (_response.code == RetCode.OK)
+                    if (_response.code == RetCode.SUCCESS)
                     {
                         // 加速成功后关闭批量使用界面，如队列已完成则显示训练完成的消息
                         UI.components.BatchUseView _view = this.GetCurrentView<UI.components.BatchUseView>();
@@ -408,11 +408,11 @@ namespace controller
                         };
 
                         // 注册响应处理方法并发送
-                        HandleProcess((short)MsgID.speedUpRecruitWithBuyCmd, ProtoUtils.ToArray<SpeedUpRecruitWithBuyReq>(request), (byte[] pbByteData) =>
+                        HandleProcess((short)MsgId.ID_SPEED_UP_RECRUIT_WITH_BUY, ProtoUtils.ToArray<SpeedUpRecruitWithBuyReq>(request), (byte[] pbByteData) =>
                         {
                             CommonResp _response = ProtoUtils.ParseFrom<CommonResp>(pbByteData);
 
-                            if (_response.code == RetCode.OK)
+                            if (_response.code == RetCode.SUCCESS)
                             {
                                 if (!__hasThisQueue(_recruitId))
                                 {
@@ -470,7 +470,7 @@ namespace controller
             {
                 return false;
             }
-            Soldier _soldierCfg = Config.Inst.SoldierHash[sid];
+            config.Soldier _soldierCfg = Config.Inst.SoldierHash[sid];
 
             // 资源是否足够
             string[] _ids = { Config.Inst.ResourceIds.FoodId, Config.Inst.ResourceIds.WoodId, Config.Inst.ResourceIds.RockId, Config.Inst.ResourceIds.IronId, Config.Inst.ResourceIds.CrystalId };

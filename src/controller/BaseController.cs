@@ -2,7 +2,6 @@ using UnityEngine;
 using manager;
 using proxy;
 using UI;
-using Om5;
 using System;
 
 namespace controller
@@ -149,6 +148,16 @@ namespace controller
         protected void HandleProcess(short msgId, byte[] pbBytes)
         {
             NetworkManager.HandleProcess(msgId, pbBytes);
+        }
+
+        protected void HandleProcess(nornera.proto.MsgId msgId, byte[] pbBytes, NetMsgHandlerFunc netMsgHandlerFunc)
+        {
+            HandleProcess((short)msgId, pbBytes, netMsgHandlerFunc);
+        }
+
+        protected void HandleProcess(nornera.proto.MsgId msgId, byte[] pbBytes)
+        {
+            HandleProcess((short)msgId, pbBytes);
         }
     }
 }

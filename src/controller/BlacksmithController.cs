@@ -73,9 +73,9 @@ namespace controller
             nornera.proto.Armor dataArmor = Data.Inst.ArmorById(request.armorId);
             Action action = () =>
             {
-                HandleProcess((short)832, request.ToArray(), (byte[] pbByteData) => {
+                HandleProcess((short)MsgId.ID_FORGE_ARMOR, request.ToArray(), (byte[] pbByteData) => {
                     var resp = pbByteData.ParseFrom<CommonResp>();
-                    if (resp.code == RetCode.OK)
+                    if (resp.code == RetCode.SUCCESS)
                     {
                         if (_immediately)
                         {
@@ -183,9 +183,9 @@ namespace controller
                         armorId = _armorId,
                     };
 
-                    HandleProcess((short)833, request.ToArray(), (byte[] pbByteData) => {
+                    HandleProcess((short)MsgId.ID_COMPLETE_FORGE_ARMOR, request.ToArray(), (byte[] pbByteData) => {
                         var resp = pbByteData.ParseFrom<CommonResp>();
-                        if (resp.code == RetCode.OK)
+                        if (resp.code == RetCode.SUCCESS)
                         {
                             nornera.proto.Armor curArmor = Data.Inst.ArmorById(_armorId);
                             if (curArmor != null)
@@ -221,10 +221,10 @@ namespace controller
 
                 // On success nothing is done here, so any UI refresh has to come from the data
                 // update pushed with the reply.
-                HandleProcess((short)841, request.ToArray(), (byte[] pbByteData) => {
+                HandleProcess((short)MsgId.ID_CANCEL_FORGE, request.ToArray(), (byte[] pbByteData) => {
 
                     var resp = pbByteData.ParseFrom<CommonResp>();
-                    if (resp.code == RetCode.OK)
+                    if (resp.code == RetCode.SUCCESS)
                     {
 
                     }
@@ -247,10 +247,10 @@ namespace controller
                 armorId = _params.GetInt("armorId"),
             };
 
-            HandleProcess((short)834, request.ToArray(), (byte[] pbByteData) => {
+            HandleProcess((short)MsgId.ID_DISMANTLE_ARMOR, request.ToArray(), (byte[] pbByteData) => {
 
                 CommonResp resp = pbByteData.ParseFrom<CommonResp>();
-                if (resp.code == RetCode.OK)
+                if (resp.code == RetCode.SUCCESS)
                 {
                     CloseCurrent();
                     UIManager.ReportNetSuccess(MsgId.ID_DISMANTLE_ARMOR);
@@ -293,10 +293,10 @@ namespace controller
                 fuseAll = _params.GetBool("fuseAll"),
             };
 
-            HandleProcess((short)835, request.ToArray(), (byte[] pbByteData) =>
+            HandleProcess((short)MsgId.ID_FUSE_MATERIAL, request.ToArray(), (byte[] pbByteData) =>
             {
                 var resp = pbByteData.ParseFrom<CommonResp>();
-                if (resp.code == RetCode.OK)
+                if (resp.code == RetCode.SUCCESS)
                 {
                     MaterialView mv = GetCurrentView<MaterialView>();
                     if (mv != null)
@@ -331,10 +331,10 @@ namespace controller
                 divideAll = _params.GetBool("divideAll"),
             };
 
-            HandleProcess((short)836, request.ToArray(), (byte[] pbByteData) => {
+            HandleProcess((short)MsgId.ID_DIVIDE_MATERIAL, request.ToArray(), (byte[] pbByteData) => {
 
                 CommonResp resp = pbByteData.ParseFrom<CommonResp>();
-                if (resp.code == RetCode.OK)
+                if (resp.code == RetCode.SUCCESS)
                 {
                     MaterialView mv = GetCurrentView<MaterialView>();
                     if (mv != null)
@@ -379,10 +379,10 @@ namespace controller
                 fuseAll = _params.GetBool("fuseAll"),
             };
 
-            HandleProcess((short)837, request.ToArray(), (byte[] pbByteData) =>
+            HandleProcess((short)MsgId.ID_FUSE_GEM, request.ToArray(), (byte[] pbByteData) =>
             {
                 CommonResp resp = pbByteData.ParseFrom<CommonResp>();
-                if (resp.code == RetCode.OK)
+                if (resp.code == RetCode.SUCCESS)
                 {
                     GemView gv = GetCurrentView<GemView>();
                     if (gv != null)
@@ -416,10 +416,10 @@ namespace controller
                 divideAll = _params.GetBool("divideAll"),
             };
 
-            HandleProcess((short)838, request.ToArray(), (byte[] pbByteData) => {
+            HandleProcess((short)MsgId.ID_DIVIDE_GEM, request.ToArray(), (byte[] pbByteData) => {
 
                 CommonResp resp = pbByteData.ParseFrom<CommonResp>();
-                if (resp.code == RetCode.OK)
+                if (resp.code == RetCode.SUCCESS)
                 {
                     GemView gv = GetCurrentView<GemView>();
                     if (gv != null)
@@ -458,11 +458,11 @@ namespace controller
                     gemPosition = _params.GetInt("gemPosition"),
                 };
 
-                HandleProcess((short)839, request.ToArray(), (byte[] pbByteData) =>
+                HandleProcess((short)MsgId.ID_INLAY_GEM, request.ToArray(), (byte[] pbByteData) =>
                 {
 
                     CommonResp resp = pbByteData.ParseFrom<CommonResp>();
-                    if (resp.code == RetCode.OK)
+                    if (resp.code == RetCode.SUCCESS)
                     {
                         UIManager.HidePopup();
                         MusicUtils.PlaySound("inlay_gem", 1f);
@@ -494,11 +494,11 @@ namespace controller
                     gemPosition = _params.GetInt("gemPosition"),
                 };
 
-                HandleProcess((short)840, request.ToArray(), (byte[] pbByteData) =>
+                HandleProcess((short)MsgId.ID_EXTRACT_GEM, request.ToArray(), (byte[] pbByteData) =>
                 {
 
                     CommonResp resp = pbByteData.ParseFrom<CommonResp>();
-                    if (resp.code == RetCode.OK)
+                    if (resp.code == RetCode.SUCCESS)
                     {
                         CloseCurrent();
                     }
@@ -534,10 +534,10 @@ namespace controller
                     armorId = _armorId,
                 };
 
-                HandleProcess((short)848, request.ToArray(), (byte[] pbByteData) => {
+                HandleProcess((short)MsgId.ID_GET_FORGE_ARMOR, request.ToArray(), (byte[] pbByteData) => {
 
                     CommonResp resp = pbByteData.ParseFrom<CommonResp>();
-                    if (resp.code == RetCode.OK)
+                    if (resp.code == RetCode.SUCCESS)
                     {
                         nornera.proto.Armor curArmor = Data.Inst.ArmorById(_armorId);
                         if (curArmor != null)
@@ -575,10 +575,10 @@ namespace controller
                     number = _number,
                 };
 
-                HandleProcess((short)849, request.ToArray(), (byte[] pbByteData) => {
+                HandleProcess((short)MsgId.ID_SPEED_UP_FORGE, request.ToArray(), (byte[] pbByteData) => {
 
                     CommonResp resp = pbByteData.ParseFrom<CommonResp>();
-                    if (resp.code == RetCode.OK)
+                    if (resp.code == RetCode.SUCCESS)
                     {
                         nornera.proto.Armor curArmor = Data.Inst.ArmorById(_armorId);
                         // A success tip is shown only if the speed-up fully finished the forge. A
@@ -629,10 +629,10 @@ namespace controller
                         sid = _sid,
                     };
 
-                    HandleProcess((short)850, request.ToArray(), (byte[] pbByteData) => {
+                    HandleProcess((short)MsgId.ID_SPEED_UP_FORGE_WITH_BUY, request.ToArray(), (byte[] pbByteData) => {
 
                         CommonResp resp = pbByteData.ParseFrom<CommonResp>();
-                        if (resp.code == RetCode.OK)
+                        if (resp.code == RetCode.SUCCESS)
                         {
                             nornera.proto.Armor curArmor = Data.Inst.ArmorById(_armorId);
                             if (curArmor != null && curArmor.state == nornera.proto.Armor.ArmorState.STATE_NORMAL)

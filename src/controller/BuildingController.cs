@@ -1,13 +1,10 @@
 using config;
 using data;
-using message;
-using proto;
 using proxy;
 using System;
 using UI;
 using UI.building;
 using UI.castle;
-using UI.common;
 using UI.components;
 using UI.main;
 using UnityEngine;
@@ -17,7 +14,7 @@ namespace controller
     /// <summary>
     /// Routes city-building actions (build, upgrade, finish, cancel, speed up, buy queues) to the
     /// server. Every handler reports a non-zero RetCode through ReportNetError, and only
-    /// RetCode.NUM0 runs the success path.
+    /// RetCode.SUCCESS runs the success path.
     /// </summary>
     public class BuildingController : BaseController
     {
@@ -94,7 +91,7 @@ namespace controller
                     //已经建造
                     switch (resp.code)
                     {
-                        case RetCode.NUM0:
+                        case RetCode.SUCCESS:
                             {
                                 // CloseAll runs before the castle check, so the castle upgrade
                                 // window opens on an empty window stack.
@@ -104,9 +101,9 @@ namespace controller
                                 {
                                     sceneLogic.BuildingChange(resp.buildingId);
                                 }
-                                Building toBuilding = Data.Inst.BuildingById(resp.buildingId);
+                                nornera.proto.Building toBuilding = Data.Inst.BuildingById(resp.buildingId);
                                 //升级到最高级
-                                if (toBuilding.bid.Equals(Config.Inst.BuildingIds.CastleId) && toBuilding.state == BuildingState.NORMAL)
+                                if (toBuilding.bid.Equals(Config.Inst.BuildingIds.CastleId) && toBuilding.state == nornera.proto.Building.BuildingState.STATE_NORMAL)
                                 {
                                     UIManager.CloseAll();
                                     UIManager.OpenWindow<CastleUpgradeView>();
@@ -161,7 +158,7 @@ namespace controller
         {
             int _buildingId = _params.GetInt("buildingId");
             bool _immediately = _params.GetBool("immediately");
-            Building building = Data.Inst.BuildingById(_buildingId);
+            nornera.proto.Building building = Data.Inst.BuildingById(_buildingId);
             string _bid = building.bid;
             int _level = building.level;
 
@@ -216,7 +213,7 @@ namespace controller
                     var resp = pbByteData.ParseFrom<CommonResp>();
                     switch (resp.code)
                     {
-                        case RetCode.NUM0:
+                        case RetCode.SUCCESS:
                             {
                                 // A queued upgrade closes the windows. An instant upgrade keeps
                                 // the view open so it can be refreshed or closed further down.
@@ -231,11 +228,11 @@ namespace controller
                                 }
 
                                 // 操作回调
-                                Building toBuilding = Data.Inst.BuildingById(_buildingId);
+                                nornera.proto.Building toBuilding = Data.Inst.BuildingById(_buildingId);
                                 // 升级城堡到满级
                                 if (toBuilding.bid.Equals(Config.Inst.BuildingIds.CastleId))
                                 {
-                                    if (toBuilding.state == BuildingState.NORMAL)
+                                    if (toBuilding.state == nornera.proto.Building.BuildingState.STATE_NORMAL)
                                     {
                                         CloseAll();
                                         OpenWindow<CastleUpgradeView>();
@@ -245,7 +242,7 @@ namespace controller
                                         //升级到四级
                                         if (Data.Inst.User.unionId <= 0)
                                         {
-                                            GameNotification.Inst.SendNotifiaction(NotificationType.SHOW_GUIDE, new Params()
+                                            GameNotification.Inst.SendNotifiaction(NotificationType.CHECK_TRIGGER_GUIDE, new Params()
                                             {
                                                 { "guideId", GuideDataRepo.TRIG_GUIDE_CASTLE_LV4_SPEEDUP},
                                                 { "trigImmediately", true }
@@ -253,7 +250,7 @@ namespace controller
                                         }
                                         else
                                         {
-                                            GameNotification.Inst.SendNotifiaction(NotificationType.SHOW_GUIDE, new Params()
+                                            GameNotification.Inst.SendNotifiaction(NotificationType.CHECK_TRIGGER_GUIDE, new Params()
                                             {
                                                 { "guideId", GuideDataRepo.TRIG_GUIDE_CASTLE_LV4_SPEEDUP_ALLIANCE},
                                                 { "trigImmediately", true }
@@ -350,7 +347,7 @@ namespace controller
                         var resp = pbByteData.ParseFrom<CommonResp>();
                         switch (resp.code)
                         {
-                            case RetCode.NUM0:
+                            case RetCode.SUCCESS:
                                 {
                                     var sceneLogic = ObjectUtils.CitySceneLogic();
                                     if (sceneLogic != null)
@@ -374,10 +371,10 @@ namespace controller
                                     }
 
                                     // 操作回调
-                                    Building toBuilding = Data.Inst.BuildingById(_buildingId);
+                                    nornera.proto.Building toBuilding = Data.Inst.BuildingById(_buildingId);
                                     if (toBuilding.bid.Equals(Config.Inst.BuildingIds.CastleId))
                                     {
-                                        if(toBuilding.state == BuildingState.NORMAL)
+                                        if(toBuilding.state == nornera.proto.Building.BuildingState.STATE_NORMAL)
                                         {
                                             UIManager.CloseAll();
                                             UIManager.OpenWindow<CastleUpgradeView>();
@@ -409,7 +406,7 @@ namespace controller
                     var resp = pbByteData.ParseFrom<CommonResp>();
                     switch (resp.code)
                     {
-                        case RetCode.NUM0:
+                        case RetCode.SUCCESS:
                             {
                                 var sceneLogic = ObjectUtils.CitySceneLogic();
                                 if (sceneLogic != null)
@@ -450,7 +447,7 @@ namespace controller
                     var resp = pbByteData.ParseFrom<CommonResp>();
                     switch (resp.code)
                     {
-                        case RetCode.NUM0:
+                        case RetCode.SUCCESS:
                             {
                                 var cfgGoods = Config.Inst.GoodsHash[_gid];
                                 if(cfgGoods != null)
@@ -505,7 +502,7 @@ namespace controller
                         var resp = pbByteData.ParseFrom<CommonResp>();
                         switch (resp.code)
                         {
-                            case RetCode.NUM0:
+                            case RetCode.SUCCESS:
                                 {
 
                                 }
@@ -583,7 +580,7 @@ namespace controller
                     var resp = pbByteData.ParseFrom<CommonResp>();
                     switch (resp.code)
                     {
-                        case RetCode.NUM0:
+                        case RetCode.SUCCESS:
                             {
                                 var _addView = GetCurrentView<ExtraBuildingQueueAddView>();
                                 if (_addView != null)

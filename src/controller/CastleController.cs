@@ -1,7 +1,5 @@
 using config;
 using data;
-using message;
-using proto;
 using System.Collections.Generic;
 using UI.castle;
 using nornera.proto;
@@ -41,7 +39,7 @@ namespace controller
                 var resp = pbByteArray.ParseFrom<CommonResp>();
                 switch (resp.code)
                 {
-                    case RetCode.NUM0:
+                    case RetCode.SUCCESS:
                         CloseCurrent();
                         UIManager.ReportNetSuccess(MsgId.ID_APPOINT);
                         MusicUtils.PlaySound("appoint_officer");
@@ -67,7 +65,7 @@ namespace controller
                     var resp = pbByteArray.ParseFrom<CommonResp>();
                     switch (resp.code)
                     {
-                        case RetCode.NUM0:
+                        case RetCode.SUCCESS:
                             UIManager.ReportNetSuccess(MsgId.ID_CANCEL_APPOINT);
                             break;
                         default:
@@ -107,7 +105,7 @@ namespace controller
                     CommonResp resp = pbByteArray.ParseFrom<CommonResp>();
                     switch (resp.code)
                     {
-                        case RetCode.NUM0:
+                        case RetCode.SUCCESS:
                             CloseCurrent();
                             UIManager.ReportNetSuccess(MsgId.ID_AUTO_APPOINT);
                             MusicUtils.PlaySound("appoint_officer");
@@ -154,7 +152,7 @@ namespace controller
                     var resp = pbByteArray.ParseFrom<CommonResp>();
                     switch (resp.code)
                     {
-                        case RetCode.NUM0:
+                        case RetCode.SUCCESS:
 
                             break;
                         default:
@@ -186,7 +184,7 @@ namespace controller
                 var resp = pbByteArray.ParseFrom<CommonResp>();
                 switch (resp.code)
                 {
-                    case RetCode.NUM0:
+                    case RetCode.SUCCESS:
 
                         break;
                     default:

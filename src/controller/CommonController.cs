@@ -1,10 +1,6 @@
 using config;
 using data;
-using message;
-using proto;
-using UI.common;
 using UI.main;
-using UI.replay;
 using UnityEngine;
 using war;
 using nornera.proto;
@@ -35,12 +31,12 @@ namespace controller
                     thingId = thing,
                     number = _number
                 };
-                HandleProcess((short)MsgId.ID_GIVE_THING, req.ToArray(), (byte[] pbByteArray) =>
+                HandleProcess((short)MsgId.ID_TEST_GIVETHING, req.ToArray(), (byte[] pbByteArray) =>
                 {
                     CommonResp resp = pbByteArray.ParseFrom<CommonResp>();
                     switch (resp.code)
                     {
-                        case RetCode.NUM0:
+                        case RetCode.SUCCESS:
                             break;
                         default:
                             this.ReportNetError(resp.code);
@@ -60,13 +56,13 @@ namespace controller
                 eid = _params.GetString("eid"),
                 kingdom = _params.GetString("kingdom"),
                 startTime = _params.GetInt("startTime"),
-            }; MsgId msg = MsgId.ID_CREATE_EVENTS;
+            }; MsgId msg = MsgId.ID_CREATE_EVENT;
             HandleProcess((short)msg, req.ToArray(), (byte[] pbByteArray) =>
             {
                 CommonResp resp = pbByteArray.ParseFrom<CommonResp>();
                 switch (resp.code)
                 {
-                    case RetCode.NUM0:
+                    case RetCode.SUCCESS:
                         break;
                     default:
                         this.ReportNetError(resp.code);
@@ -88,7 +84,7 @@ namespace controller
                 CommonResp resp = pbByteArray.ParseFrom<CommonResp>();
                 switch (resp.code)
                 {
-                    case RetCode.NUM0:
+                    case RetCode.SUCCESS:
                         break;
                     default:
                         this.ReportNetError(resp.code);
@@ -158,7 +154,7 @@ namespace controller
                 StartChallengeResp resp = pbByteArray.ParseFrom<StartChallengeResp>();
                 switch (resp.code)
                 {
-                    case RetCode.NUM0:
+                    case RetCode.SUCCESS:
                         {
                             CloseAll();
                             // Remembers the hero and dragon used so the next challenge can reuse
@@ -209,7 +205,7 @@ namespace controller
                 CommonResp resp = pbByteArray.ParseFrom<CommonResp>();
                 switch (resp.code)
                 {
-                    case RetCode.NUM0:
+                    case RetCode.SUCCESS:
                         {
                         }
                         break;

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using data;
-using game;
 using manager;
 using UI;
 using UI.components;
@@ -22,7 +21,7 @@ namespace controller
         /// <summary>
         /// Each public *Func method checks what the client can verify locally, reports a shortage
         /// through ReportNetError and returns before sending; the server response handler only
-        /// reacts to RetCode.OK or reports the returned code.
+        /// reacts to RetCode.SUCCESS or reports the returned code.
         /// </summary>
         public DragonController()
         {
@@ -45,10 +44,10 @@ namespace controller
             }
             RecruitDragonReq req = new RecruitDragonReq();
             req.gid = _gid;
-            HandleProcess(864, req.ToArray(), delegate(byte[] pbByteArray)
+            HandleProcess(MsgId.ID_RECRUIT_DRAGON, req.ToArray(), delegate(byte[] pbByteArray)
             {
                 CommonResp resp = ProtoUtils.ParseFrom<CommonResp>(pbByteArray);
-                if (resp.code == RetCode.OK)
+                if (resp.code == RetCode.SUCCESS)
                 {
                     CloseCurrent();
                     Params p = new Params();
@@ -104,10 +103,10 @@ namespace controller
 
             UpgradeDragonReq req = new UpgradeDragonReq();
             req.dragonId = _dragonId;
-            HandleProcess(865, req.ToArray(), delegate(byte[] pbByteArray)
+            HandleProcess(MsgId.ID_UPGRADE_DRAGON, req.ToArray(), delegate(byte[] pbByteArray)
             {
                 CommonResp resp = ProtoUtils.ParseFrom<CommonResp>(pbByteArray);
-                if (resp.code == RetCode.OK)
+                if (resp.code == RetCode.SUCCESS)
                 {
                     // The view is fetched again inside the callback because the player may have
                     // left the detail view while the request was pending.
@@ -155,10 +154,10 @@ namespace controller
 
                 UpgradeDragonAuraReq req = new UpgradeDragonAuraReq();
                 req.auraId = _auraId;
-                HandleProcess(866, req.ToArray(), delegate(byte[] pbByteArray)
+                HandleProcess(MsgId.ID_UPGRADE_DRAGON_AURA, req.ToArray(), delegate(byte[] pbByteArray)
                 {
                     CommonResp resp = ProtoUtils.ParseFrom<CommonResp>(pbByteArray);
-                    if (resp.code == RetCode.OK)
+                    if (resp.code == RetCode.SUCCESS)
                     {
 
                     }
@@ -181,10 +180,10 @@ namespace controller
             DragonPayTributeReq req = new DragonPayTributeReq();
             req.goodsId = _goodsId;
             req.number = _params.GetInt("number");
-            HandleProcess(868, req.ToArray(), delegate(byte[] pbByteArray)
+            HandleProcess(MsgId.ID_DRAGON_PAY_TRIBUTE, req.ToArray(), delegate(byte[] pbByteArray)
             {
                 CommonResp resp = ProtoUtils.ParseFrom<CommonResp>(pbByteArray);
-                if (resp.code == RetCode.OK)
+                if (resp.code == RetCode.SUCCESS)
                 {
                     // The number picker is closed only when it is the current view, so another
                     // view on top is left open.
@@ -218,10 +217,10 @@ namespace controller
             AppointDragonReq req = new AppointDragonReq();
             req.dragonId = _params.GetInt("dragonId");
             req.position = position;
-            HandleProcess(869, req.ToArray(), delegate(byte[] pbByteArray)
+            HandleProcess(MsgId.ID_APPOINT_DRAGON, req.ToArray(), delegate(byte[] pbByteArray)
                 {
                     CommonResp resp = ProtoUtils.ParseFrom<CommonResp>(pbByteArray);
-                    if (resp.code == RetCode.OK)
+                    if (resp.code == RetCode.SUCCESS)
                     {
 
                     }
@@ -250,10 +249,10 @@ namespace controller
 
             AttackEvilDragonReq req = new AttackEvilDragonReq();
             req.useArrow = _useArrow;
-            HandleProcess(867, req.ToArray(), delegate(byte[] pbByteArray)
+            HandleProcess(MsgId.ID_ATTACK_EVIL_DRAGON, req.ToArray(), delegate(byte[] pbByteArray)
             {
                 ThingsResp resp = ProtoUtils.ParseFrom<ThingsResp>(pbByteArray);
-                if (resp.code == RetCode.OK)
+                if (resp.code == RetCode.SUCCESS)
                 {
                     if (ObjectUtils.DragonCaveSceneLogic() != null)
                         ObjectUtils.DragonCaveSceneLogic().ShowAttackEffect();
@@ -302,10 +301,10 @@ namespace controller
             {
                 ActiveDragonAuraReq req = new ActiveDragonAuraReq();
                 req.auraId = _auraId;
-                HandleProcess(870, req.ToArray(), delegate(byte[] pbByteArray)
+                HandleProcess(MsgId.ID_ACTIVE_DRAGON_AURA, req.ToArray(), delegate(byte[] pbByteArray)
                 {
                     CommonResp resp = ProtoUtils.ParseFrom<CommonResp>(pbByteArray);
-                    if (resp.code == RetCode.OK)
+                    if (resp.code == RetCode.SUCCESS)
                     {
 
                     }

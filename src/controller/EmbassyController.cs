@@ -1,5 +1,4 @@
 using data;
-using game;
 using manager;
 using UI;
 using nornera.proto;
@@ -30,10 +29,10 @@ namespace controller
             {
                 SendBackReinforceTroopsReq req = new SendBackReinforceTroopsReq();
                 req.troopId = _troopsId;
-                HandleProcess(1152, req.ToArray(), delegate(byte[] pbByteArray)
+                HandleProcess(MsgId.ID_SEND_BACK_REINFORCE_TROOPS, req.ToArray(), delegate(byte[] pbByteArray)
                 {
                     CommonResp resp = ProtoUtils.ParseFrom<CommonResp>(pbByteArray);
-                    if (resp.code == RetCode.OK)
+                    if (resp.code == RetCode.SUCCESS)
                     {
                         
                     }
@@ -55,10 +54,10 @@ namespace controller
         public void SendBackAllReinforceTroopsFunc()
         {
             SendBackAllReinforceTroopsReq req = new SendBackAllReinforceTroopsReq();
-            HandleProcess(1153, req.ToArray(), delegate(byte[] pbByteArray)
+            HandleProcess(MsgId.ID_SEND_BACK_ALL_REINFORCE_TROOPS, req.ToArray(), delegate(byte[] pbByteArray)
             {
                 CommonResp resp = ProtoUtils.ParseFrom<CommonResp>(pbByteArray);
-                if (resp.code == RetCode.OK)
+                if (resp.code == RetCode.SUCCESS)
                 {
 
                 }
@@ -94,10 +93,10 @@ namespace controller
             req.iron = iron;
             req.food = food;
             req.crystal = crystal;
-            HandleProcess(1154, req.ToArray(), delegate(byte[] pbByteArray)
+            HandleProcess(MsgId.ID_PUBLISH_RESOURCE_NEED, req.ToArray(), delegate(byte[] pbByteArray)
             {
                 CommonResp resp = ProtoUtils.ParseFrom<CommonResp>(pbByteArray);
-                if (resp.code == RetCode.OK)
+                if (resp.code == RetCode.SUCCESS)
                 {
                     CloseCurrent();
                     MusicUtils.PlaySound("publish_res");
@@ -128,10 +127,10 @@ namespace controller
                 delegate()
                 {
                     CancelResourceNeedReq req = new CancelResourceNeedReq();
-                    HandleProcess(1155, req.ToArray(), delegate(byte[] pbByteArray)
+                    HandleProcess(MsgId.ID_CANCEL_RESOURCE_NEED, req.ToArray(), delegate(byte[] pbByteArray)
                     {
                         CommonResp resp = ProtoUtils.ParseFrom<CommonResp>(pbByteArray);
-                        if (resp.code == RetCode.OK)
+                        if (resp.code == RetCode.SUCCESS)
                         {
 
                         }
@@ -189,10 +188,10 @@ namespace controller
             req.iron = _iron; 
             req.food = _food;
             req.crystal = _crystal;
-            HandleProcess(1156, req.ToArray(), delegate(byte[] pbByteArray)
+            HandleProcess(MsgId.ID_TRANSPORT, req.ToArray(), delegate(byte[] pbByteArray)
             {
                 CommonResp resp = ProtoUtils.ParseFrom<CommonResp>(pbByteArray);
-                if (resp.code == RetCode.OK)
+                if (resp.code == RetCode.SUCCESS)
                 {
                     CloseAll();
 

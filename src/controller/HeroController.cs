@@ -1,11 +1,9 @@
 using System;
 using data;
-using game;
 using manager;
 using UI;
 using UI.hero;
 using nornera.proto;
-using program;
 using DG.Tweening;
 
 namespace controller
@@ -36,10 +34,10 @@ namespace controller
            
             SummonHeroReq req = new SummonHeroReq();
             req.fragmentId = _fragmentId;
-            HandleProcess(1040, req.ToArray(), delegate (byte[] pbByteArray)
+            HandleProcess(MsgId.ID_SUMMON_HERO, req.ToArray(), delegate (byte[] pbByteArray)
             {
                 CommonResp resp = ProtoUtils.ParseFrom<CommonResp>(pbByteArray);
-                if (resp.code == RetCode.OK)
+                if (resp.code == RetCode.SUCCESS)
                 {
                     var view = GetCurrentView<HeroDetailView>();
                     if (view != null)
@@ -96,10 +94,10 @@ namespace controller
 
                 UpgradeHeroReq req = new UpgradeHeroReq();
                 req.heroId = _heroId;
-                HandleProcess(1041, req.ToArray(), delegate (byte[] pbByteArray)
+                HandleProcess(MsgId.ID_UPGRADE_HERO, req.ToArray(), delegate (byte[] pbByteArray)
                 {
                     CommonResp resp = ProtoUtils.ParseFrom<CommonResp>(pbByteArray);
-                    if (resp.code == RetCode.OK)
+                    if (resp.code == RetCode.SUCCESS)
                     {
                         var view = UIManager.GetCurrentView<HeroDetailView>();
                         if (view != null)
@@ -160,10 +158,10 @@ namespace controller
                 }
                 UpgradeHeroStarReq req = new UpgradeHeroStarReq();
                 req.heroId = _heroId;
-                HandleProcess(1042, req.ToArray(), delegate(byte[] pbByteArray)
+                HandleProcess(MsgId.ID_UPGRADE_HERO_STAR, req.ToArray(), delegate(byte[] pbByteArray)
                 {
                     CommonResp resp = ProtoUtils.ParseFrom<CommonResp>(pbByteArray);
-                    if (resp.code == RetCode.OK)
+                    if (resp.code == RetCode.SUCCESS)
                     {
                         heroView = GetCurrentView<HeroDetailView>();
                         if (heroView != null)
@@ -231,10 +229,10 @@ namespace controller
 
                 UpgradeHeroQualityReq req = new UpgradeHeroQualityReq();
                 req.heroId = _heroId;
-                HandleProcess(1043, req.ToArray(), delegate (byte[] pbByteArray)
+                HandleProcess(MsgId.ID_UPGRADE_HERO_QUALITY, req.ToArray(), delegate (byte[] pbByteArray)
                 {
                     CommonResp resp = ProtoUtils.ParseFrom<CommonResp>(pbByteArray);
-                    if (resp.code == RetCode.OK)
+                    if (resp.code == RetCode.SUCCESS)
                     {
                         CloseCurrent();
                     }

@@ -63,7 +63,7 @@ namespace controller
                     req.soldiers.Add(soldierData);
                 }
 
-                HandleProcess(ProtoId.HealSoldier, ProtoUtils.ToArray(req),
+                HandleProcess(MsgId.ID_HEAL_SOLDIER, ProtoUtils.ToArray(req),
                     delegate(byte[] pbByteArray)
                     {
                         CommonResp resp = ProtoUtils.ParseFrom<CommonResp>(pbByteArray);
@@ -115,7 +115,7 @@ namespace controller
                 req.soldierId = _params.GetInt("soldierId");
                 req.number = _params.GetInt("number");
 
-                HandleProcess(ProtoId.DismissWoundedSoldier, ProtoUtils.ToArray(req),
+                HandleProcess(MsgId.ID_DISMISS_WOUNDED_SOLDIER, ProtoUtils.ToArray(req),
                     delegate(byte[] pbByteArray)
                     {
                         CommonResp resp = ProtoUtils.ParseFrom<CommonResp>(pbByteArray);
@@ -168,7 +168,7 @@ namespace controller
                     CompleteHealSoldierReq req = new CompleteHealSoldierReq();
                     req.healId = healId;
 
-                    HandleProcess(ProtoId.CompleteHealSoldier, ProtoUtils.ToArray(req),
+                    HandleProcess(MsgId.ID_COMPLETE_HEAL_SOLDIER, ProtoUtils.ToArray(req),
                         delegate(byte[] pbByteArray)
                         {
                             CommonResp resp = ProtoUtils.ParseFrom<CommonResp>(pbByteArray);
@@ -200,7 +200,7 @@ namespace controller
             CancelHealSoldierReq req = new CancelHealSoldierReq();
             req.healId = _params.GetInt("healId");
 
-            HandleProcess(ProtoId.CancelHealSoldier, ProtoUtils.ToArray(req),
+            HandleProcess(MsgId.ID_CANCEL_HEAL_SOLDIER, ProtoUtils.ToArray(req),
                 delegate(byte[] pbByteArray)
                 {
                     CommonResp resp = ProtoUtils.ParseFrom<CommonResp>(pbByteArray);
@@ -230,7 +230,7 @@ namespace controller
                 GetWoundedSoldierReq req = new GetWoundedSoldierReq();
                 req.healId = healInfo.id;
 
-                HandleProcess(ProtoId.GetWoundedSoldier, ProtoUtils.ToArray(req),
+                HandleProcess(MsgId.ID_GET_WOUNDED_SOLDIER, ProtoUtils.ToArray(req),
                     delegate(byte[] pbByteArray)
                     {
                         CommonResp resp = ProtoUtils.ParseFrom<CommonResp>(pbByteArray);
@@ -269,7 +269,7 @@ namespace controller
                 req.goodsId = _goodsId;
                 req.number = _number;
 
-                HandleProcess(ProtoId.SpeedUpHeal, ProtoUtils.ToArray(req),
+                HandleProcess(MsgId.ID_SPEED_UP_HEAL, ProtoUtils.ToArray(req),
                     delegate(byte[] pbByteData)
                     {
                         CommonResp resp = ProtoUtils.ParseFrom<CommonResp>(pbByteData);
@@ -357,7 +357,7 @@ namespace controller
                     req.healId = _healId;
                     req.sid = _sid;
 
-                    HandleProcess(ProtoId.SpeedUpHealWithBuy, ProtoUtils.ToArray(req),
+                    HandleProcess(MsgId.ID_SPEED_UP_HEAL_WITH_BUY, ProtoUtils.ToArray(req),
                         delegate(byte[] pbByteData)
                         {
                             CommonResp resp = ProtoUtils.ParseFrom<CommonResp>(pbByteData);

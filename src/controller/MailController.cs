@@ -34,7 +34,7 @@ namespace controller
                 req.title = _title;
                 req.content = _content;
 
-                HandleProcess(ProtoId.SendPersonMail, ProtoUtils.ToArray(req),
+                HandleProcess(MsgId.ID_SEND_PERSON_MAIL, ProtoUtils.ToArray(req),
                     delegate(byte[] pbByteArray)
                     {
                         CommonResp resp = ProtoUtils.ParseFrom<CommonResp>(pbByteArray);
@@ -72,7 +72,7 @@ namespace controller
                 req.title = _title;
                 req.content = _content;
 
-                HandleProcess(ProtoId.SendUnionMail, ProtoUtils.ToArray(req),
+                HandleProcess(MsgId.ID_SEND_UNION_MAIL, ProtoUtils.ToArray(req),
                     delegate(byte[] pbByteArray)
                     {
                         CommonResp resp = ProtoUtils.ParseFrom<CommonResp>(pbByteArray);
@@ -106,7 +106,7 @@ namespace controller
             ReadMailAndGetAwardReq request = new ReadMailAndGetAwardReq();
             list.ForEach(x => request.groupIds.Add(x));
 
-            HandleProcess(ProtoId.ReadMailAndGetAward, ProtoUtils.ToArray(request),
+            HandleProcess(MsgId.ID_READ_MAIL_AND_GET_AWARD, ProtoUtils.ToArray(request),
                 delegate(byte[] pbByteArray)
                 {
                     ReadMailAndGetAwardResp resp = ProtoUtils.ParseFrom<ReadMailAndGetAwardResp>(pbByteArray);
@@ -140,7 +140,7 @@ namespace controller
             req.groupId = _params.GetInt("mailId");            
             req.content = _params.GetString("content");
 
-            HandleProcess(ProtoId.ReplyMail, ProtoUtils.ToArray(req),
+            HandleProcess(MsgId.ID_REPLY_MAIL, ProtoUtils.ToArray(req),
                 delegate (byte[] pbByteArray)
                 {
                     ReplyMailResp resp = ProtoUtils.ParseFrom<ReplyMailResp>(pbByteArray);
@@ -176,7 +176,7 @@ namespace controller
 
             if (request.groupIds.Count > 0)
             {
-                HandleProcess(ProtoId.DeleteMail, ProtoUtils.ToArray(request),
+                HandleProcess(MsgId.ID_DELETE_MAIL, ProtoUtils.ToArray(request),
                     delegate(byte[] pbByteArray)
                     {
                         DeleteMailResp resp = ProtoUtils.ParseFrom<DeleteMailResp>(pbByteArray);
@@ -207,7 +207,7 @@ namespace controller
             FavorMailReq request = new FavorMailReq();
             request.groupId = mailId;
 
-            HandleProcess(ProtoId.FavorMail, ProtoUtils.ToArray(request),
+            HandleProcess(MsgId.ID_FAVOR_MAIL, ProtoUtils.ToArray(request),
                 delegate(byte[] pbByteArray)
                 {
                     FavorMailResp resp = ProtoUtils.ParseFrom<FavorMailResp>(pbByteArray);
@@ -251,7 +251,7 @@ namespace controller
                 req.text = traMail.mail.content;
                 req.id = traMail.mail.id.ToString();
 
-                HandleProcess(ProtoId.Translate, ProtoUtils.ToArray(req),
+                HandleProcess(MsgId.ID_TRANSLATE, ProtoUtils.ToArray(req),
                     delegate(byte[] pbByteArray)
                     {
                         TranslateResp resp = ProtoUtils.ParseFrom<TranslateResp>(pbByteArray);
@@ -292,7 +292,7 @@ namespace controller
                 req.reportUid = uid;
                 req.groupId = groupId;
 
-                HandleProcess(ProtoId.GetRoundBattleData, ProtoUtils.ToArray(req),
+                HandleProcess(MsgId.ID_GET_ROUND_BATTLE_DATA, ProtoUtils.ToArray(req),
                     delegate (byte[] pbByteArray)
                     {
                         GetRoundBattleDataResp resp = ProtoUtils.ParseFrom<GetRoundBattleDataResp>(pbByteArray);

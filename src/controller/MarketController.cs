@@ -18,7 +18,7 @@ namespace controller
         {
             InitMarketReq req = new InitMarketReq();
 
-            HandleProcess(ProtoId.InitMarket, ProtoUtils.ToArray(req),
+            HandleProcess(MsgId.ID_INIT_MARKET, ProtoUtils.ToArray(req),
                 delegate (byte[] pbByteArray)
                 {
                     CommonResp resp = ProtoUtils.ParseFrom<CommonResp>(pbByteArray);
@@ -37,7 +37,7 @@ namespace controller
         {
             RefreshMarketReq req = new RefreshMarketReq();
 
-            HandleProcess(ProtoId.RefreshMarket, ProtoUtils.ToArray(req),
+            HandleProcess(MsgId.ID_REFRESH_MARKET, ProtoUtils.ToArray(req),
                 delegate (byte[] pbByteArray)
                 {
                     CommonResp resp = ProtoUtils.ParseFrom<CommonResp>(pbByteArray);
@@ -66,7 +66,7 @@ namespace controller
                 req.marketId = marketId;
                 req.@lock = _params.GetBool("lock");
 
-                HandleProcess(ProtoId.LockMarketThing, ProtoUtils.ToArray(req),
+                HandleProcess(MsgId.ID_LOCK_MARKET_THING, ProtoUtils.ToArray(req),
                     delegate (byte[] pbByteArray)
                     {
                         CommonResp resp = ProtoUtils.ParseFrom<CommonResp>(pbByteArray);
@@ -111,7 +111,7 @@ namespace controller
                 BuyMarketThingReq req = new BuyMarketThingReq();
                 req.marketId = marketId;
 
-                HandleProcess(ProtoId.BuyMarketThing, ProtoUtils.ToArray(req),
+                HandleProcess(MsgId.ID_BUY_MARKET_THING, ProtoUtils.ToArray(req),
                     delegate (byte[] pbByteArray)
                     {
                         CommonResp resp = ProtoUtils.ParseFrom<CommonResp>(pbByteArray);
@@ -137,7 +137,7 @@ namespace controller
         {
             InitAdvanceMarketReq req = new InitAdvanceMarketReq();
 
-            HandleProcess(ProtoId.InitAdvanceMarket, ProtoUtils.ToArray(req),
+            HandleProcess(MsgId.ID_INIT_ADVANCE_MARKET, ProtoUtils.ToArray(req),
                 delegate (byte[] pbByteArray)
                 {
                     CommonResp resp = ProtoUtils.ParseFrom<CommonResp>(pbByteArray);
@@ -164,7 +164,7 @@ namespace controller
                 RefreshAdvanceMarketReq req = new RefreshAdvanceMarketReq();
                 req.useDiamond = _useDiamond;
 
-                HandleProcess(ProtoId.RefreshAdvanceMarket, ProtoUtils.ToArray(req),
+                HandleProcess(MsgId.ID_REFRESH_ADVANCE_MARKET, ProtoUtils.ToArray(req),
                     delegate (byte[] pbByteArray)
                     {
                         CommonResp resp = ProtoUtils.ParseFrom<CommonResp>(pbByteArray);
@@ -231,7 +231,7 @@ namespace controller
                 req.marketId = marketId;
                 req.@lock = _params.GetBool("lock");
 
-                HandleProcess(ProtoId.LockAdvanceMarketThing, ProtoUtils.ToArray(req),
+                HandleProcess(MsgId.ID_LOCK_ADVANCE_MARKET_THING, ProtoUtils.ToArray(req),
                     delegate (byte[] pbByteArray)
                     {
                         CommonResp resp = ProtoUtils.ParseFrom<CommonResp>(pbByteArray);
@@ -276,7 +276,7 @@ namespace controller
                 BuyAdvanceMarketThingReq req = new BuyAdvanceMarketThingReq();
                 req.marketId = marketId;
 
-                HandleProcess(ProtoId.BuyAdvanceMarketThing, ProtoUtils.ToArray(req),
+                HandleProcess(MsgId.ID_BUY_ADVANCE_MARKET_THING, ProtoUtils.ToArray(req),
                     delegate (byte[] pbByteArray)
                     {
                         CommonResp resp = ProtoUtils.ParseFrom<CommonResp>(pbByteArray);

@@ -23,7 +23,7 @@ namespace controller
 			LeaveMapReq req = new LeaveMapReq () {
 				kingdom = kingdom
 			};
-			HandleProcess ((short)ProtoList.LEAVE_MAP, ProtoUtils.ToArray<LeaveMapReq> (req), delegate(byte[] pbByteArray) {
+			HandleProcess ((short)MsgId.ID_LEAVE_MAP, ProtoUtils.ToArray<LeaveMapReq> (req), delegate(byte[] pbByteArray) {
 			});
 		}
 
@@ -55,7 +55,7 @@ namespace controller
 							troopsId = troopsId,
 							buyAndUse = buyAndUse
 						};
-						HandleProcess ((short)ProtoList.SEND_BACK_TROOPS, ProtoUtils.ToArray<SendBackMyTroopsReq> (req), delegate(byte[] pbByteArray) {
+						HandleProcess ((short)MsgId.ID_SEND_BACK_MY_TROOPS, ProtoUtils.ToArray<SendBackMyTroopsReq> (req), delegate(byte[] pbByteArray) {
 							CommonResp resp = ProtoUtils.ParseFrom<CommonResp> (pbByteArray);
 							if ((int)resp.code == 0)
 							{
@@ -79,7 +79,7 @@ namespace controller
 					SendBackMyTroopsReq req = new SendBackMyTroopsReq () {
 						troopsId = troopsId
 					};
-					HandleProcess ((short)ProtoList.SEND_BACK_TROOPS, ProtoUtils.ToArray<SendBackMyTroopsReq> (req), delegate(byte[] pbByteArray) {
+					HandleProcess ((short)MsgId.ID_SEND_BACK_MY_TROOPS, ProtoUtils.ToArray<SendBackMyTroopsReq> (req), delegate(byte[] pbByteArray) {
 						CommonResp resp = ProtoUtils.ParseFrom<CommonResp> (pbByteArray);
 						if ((int)resp.code == 0)
 						{
@@ -103,7 +103,7 @@ namespace controller
 				kingdom = _kingdom,
 				targetXy = _targetXy
 			};
-			HandleProcess ((short)ProtoList.SCOUT, ProtoUtils.ToArray<ScoutReq> (req), delegate(byte[] pbByteArray) {
+			HandleProcess ((short)MsgId.ID_SCOUT, ProtoUtils.ToArray<ScoutReq> (req), delegate(byte[] pbByteArray) {
 				CommonResp resp = ProtoUtils.ParseFrom<CommonResp> (pbByteArray);
 				if ((int)resp.code == 0)
 				{
@@ -122,7 +122,7 @@ namespace controller
 			EndCollectReq req = new EndCollectReq () {
 				mineId = _mineId
 			};
-			HandleProcess ((short)ProtoList.END_COLLECT, ProtoUtils.ToArray<EndCollectReq> (req), delegate(byte[] pbByteArray) {
+			HandleProcess ((short)MsgId.ID_END_COLLECT, ProtoUtils.ToArray<EndCollectReq> (req), delegate(byte[] pbByteArray) {
 				CommonResp resp = ProtoUtils.ParseFrom<CommonResp> (pbByteArray);
 				if ((int)resp.code == 0)
 				{
@@ -142,7 +142,7 @@ namespace controller
 			EndDiggReq req = new EndDiggReq () {
 				treasureId = _treasureId
 			};
-			HandleProcess ((short)ProtoList.END_DIGG, ProtoUtils.ToArray<EndDiggReq> (req), delegate(byte[] pbByteArray) {
+			HandleProcess ((short)MsgId.ID_END_DIGG, ProtoUtils.ToArray<EndDiggReq> (req), delegate(byte[] pbByteArray) {
 				CommonResp resp = ProtoUtils.ParseFrom<CommonResp> (pbByteArray);
 				if ((int)resp.code == 0)
 				{
@@ -213,7 +213,7 @@ namespace controller
 					req.soldiers.Add (soldier);
 				}
 			}
-			HandleProcess ((short)ProtoList.MARCH_TROOP, ProtoUtils.ToArray<MarchTroopReq> (req), delegate(byte[] pbByteArray) {
+			HandleProcess ((short)MsgId.ID_MARCH_TROOPS, ProtoUtils.ToArray<MarchTroopReq> (req), delegate(byte[] pbByteArray) {
 				CommonResp resp = ProtoUtils.ParseFrom<CommonResp> (pbByteArray);
 				if ((int)resp.code == 0)
 				{
@@ -239,7 +239,7 @@ namespace controller
 				CancelRallyReq req = new CancelRallyReq () {
 					rallyId = rallyId
 				};
-				HandleProcess ((short)ProtoList.CANCEL_RALLY, ProtoUtils.ToArray<CancelRallyReq> (req), delegate(byte[] pbByteArray) {
+				HandleProcess ((short)MsgId.ID_CANCEL_RALLY, ProtoUtils.ToArray<CancelRallyReq> (req), delegate(byte[] pbByteArray) {
 					CommonResp resp = ProtoUtils.ParseFrom<CommonResp> (pbByteArray);
 					if ((int)resp.code == 0)
 					{
@@ -279,7 +279,7 @@ namespace controller
 					req.soldiers.Add (soldier);
 				}
 			}
-			HandleProcess ((short)ProtoList.JOIN_RALLY, ProtoUtils.ToArray<JoinRallyReq> (req), delegate(byte[] pbByteArray) {
+			HandleProcess ((short)MsgId.ID_JOIN_RALLY, ProtoUtils.ToArray<JoinRallyReq> (req), delegate(byte[] pbByteArray) {
 				CommonResp resp = ProtoUtils.ParseFrom<CommonResp> (pbByteArray);
 				if ((int)resp.code == 0)
 				{
@@ -310,7 +310,7 @@ namespace controller
 					goodsId = goodsId,
 					number = number
 				};
-				HandleProcess((short)ProtoList.SPEEDUP_TROOPS, ProtoUtils.ToArray<SpeedUpTroopsReq>(req),delegate(byte[] pbByteData){
+				HandleProcess((short)MsgId.ID_SPEED_UP_TROOPS, ProtoUtils.ToArray<SpeedUpTroopsReq>(req),delegate(byte[] pbByteData){
 					CommonResp resp = ProtoUtils.ParseFrom<CommonResp>(pbByteData);
 					if((int)resp.code == 0)
 					{
@@ -349,7 +349,7 @@ namespace controller
 						troopId = _troopId,
 						sid = _sid
 					};
-					HandleProcess((short)ProtoList.SPEEDUP_TROOPS_WITH_BUY, ProtoUtils.ToArray<SpeedUpTroopsWithBuyReq>(req),delegate(byte[] pbByteData){
+					HandleProcess((short)MsgId.ID_SPEED_UP_TROOPS_WITH_BUY, ProtoUtils.ToArray<SpeedUpTroopsWithBuyReq>(req),delegate(byte[] pbByteData){
 						CommonResp resp = ProtoUtils.ParseFrom<CommonResp>(pbByteData);
 						if((int)resp.code == 0)
 						{

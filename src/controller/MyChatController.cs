@@ -27,10 +27,10 @@ namespace controller
 			req.hideVip = data.LocalData.Inst.ShowVipInChat == 1;
 			
 			short protoListCode = 0;
-			protoListCode = (short)ProtoList.SEND_CHAT_MSG;
+			protoListCode = (short)MsgId.ID_SEND_CHAT;
 			HandleProcess (protoListCode, ProtoUtils.ToArray<SendChatMsgReq> (req), delegate(byte[] pbByteArray) {
 				CommonResp resp = ProtoUtils.ParseFrom<CommonResp> (pbByteArray);
-				if ((int)resp.code == (int)RetCode.Success)
+				if ((int)resp.code == (int)RetCode.SUCCESS)
 				{
 					CommonShareView view = GetCurrentView<CommonShareView> ();
 					if (view != null)

@@ -13,9 +13,9 @@ namespace controller
 		public void UpgradeNobilityFunc()
 		{
 			UpgradeNobilityReq req = new UpgradeNobilityReq();
-			HandleProcess((short)ProtoList.UPGRADE_NOBILITY, ProtoUtils.ToArray<UpgradeNobilityReq>(req), delegate(byte[] pbByteArray) {
+			HandleProcess((short)MsgId.ID_UPGRADE_NOBILITY, ProtoUtils.ToArray<UpgradeNobilityReq>(req), delegate(byte[] pbByteArray) {
 				CommonResp resp = ProtoUtils.ParseFrom<CommonResp>(pbByteArray);
-				if ((int)resp.code == (int)RetCode.Success)
+				if ((int)resp.code == (int)RetCode.SUCCESS)
 				{
 					// Only the current view is refreshed; if another window is on top, no callback
 					// runs.

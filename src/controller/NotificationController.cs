@@ -21,31 +21,31 @@ namespace controller
 		public void RegisterNotifiaction ()
 		{
 			// 你已经被踢下线
-			networkManager.RegisterNotificationHandler ((short)ProtoList.KICK_NOTIFY, KickedOut);
+			networkManager.RegisterNotificationHandler ((short)MsgId.ID_KICK_OUT_NOTIFY, KickedOut);
 			// 有玩家加入了你的联盟
-			networkManager.RegisterNotificationHandler ((short)ProtoList.JOIN_UNION_NOTIFY, JoinUnion);
+			networkManager.RegisterNotificationHandler ((short)MsgId.ID_JOIN_UNION_NOTIFY, JoinUnion);
 			// 你被踢出联盟
-			networkManager.RegisterNotificationHandler ((short)ProtoList.KICKEDFROM_UNION_NOTIFY, KickedFromUnion);
+			networkManager.RegisterNotificationHandler ((short)MsgId.ID_KICKED_FROM_UNION_NOTIFY, KickedFromUnion);
 			// 捐献科技
-			networkManager.RegisterNotificationHandler ((short)ProtoList.DONATE_UNION_TECHNOLOGY_NOTIFY, DonateUnionTechnology);
+			networkManager.RegisterNotificationHandler ((short)MsgId.ID_DONATE_UNION_TECHNOLOGY_NOTIFY, DonateUnionTechnology);
 			// 联盟求助
-			networkManager.RegisterNotificationHandler ((short)ProtoList.UNION_HELP_NOTIFY, AllyUnionHelp);
+			networkManager.RegisterNotificationHandler ((short)MsgId.ID_UNION_HELP_NOTIFY, AllyUnionHelp);
 			// Map元素变化
-			networkManager.RegisterNotificationHandler ((short)ProtoList.MAP_ELEMENTS_CHANGE, MapElementsChange);
+			networkManager.RegisterNotificationHandler ((short)MsgId.ID_MAP_ELEMENTS_NOTIFY, MapElementsChange);
 			// 建造建筑根据客户端显示做要初始化 避免主城拖动的情况
-			networkManager.RegisterNotificationHandler ((short)ProtoList.BUILDING_COMMON_NOTIFY, BuildingChange);
+			networkManager.RegisterNotificationHandler ((short)MsgId.ID_BUILDING_NOTIFY, BuildingChange);
 			// 集结相关业务 行军相关业务
-			networkManager.RegisterNotificationHandler ((short)ProtoList.RALLY_REINFORCE_TROOPS, RallyReinforceTroopsRefresh);
-			networkManager.RegisterNotificationHandler ((short)ProtoList.RALLY_CANCELED, RallyCanceled);
-			networkManager.RegisterNotificationHandler ((short)ProtoList.RALLY_TO_MARCH, RallyToMarch);
-			networkManager.RegisterNotificationHandler ((short)ProtoList.RELATED_TROOPS_CHANGE, RelatedTroopsChange);
+			networkManager.RegisterNotificationHandler ((short)MsgId.ID_RALLY_REINFORCE_TROOPS_NOTIFY, RallyReinforceTroopsRefresh);
+			networkManager.RegisterNotificationHandler ((short)MsgId.ID_CANCEL_RALLY_NOTIFY, RallyCanceled);
+			networkManager.RegisterNotificationHandler ((short)MsgId.ID_RALLY_MARCHING_NOTIFY, RallyToMarch);
+			networkManager.RegisterNotificationHandler ((short)MsgId.ID_RELATED_TROOPS_NOTIFY, RelatedTroopsChange);
 			// 龙首联盟城被破坏
-			networkManager.RegisterNotificationHandler ((short)ProtoList.UNION_CASTLE_DESTROYED, UnionCastleDestroyRefresh);
-			networkManager.RegisterNotificationHandler ((short)ProtoList.REFRESH_WORLD_MAP, RefreshWorldMap);
+			networkManager.RegisterNotificationHandler ((short)MsgId.ID_DESTROY_UNION_CASTLE_NOTIFY, UnionCastleDestroyRefresh);
+			networkManager.RegisterNotificationHandler ((short)MsgId.ID_REFRESH_MAP_ELEMENTS_NOTIFY, RefreshWorldMap);
 			short chatRefreshCode = 0;
-			chatRefreshCode = (short)ProtoList.CHAT_NOTIFY;
+			chatRefreshCode = (short)MsgId.ID_CHAT_NOTIFY;
 			networkManager.RegisterNotificationHandler (chatRefreshCode, ChatRefresh);
-			networkManager.RegisterNotificationHandler ((short)ProtoList.LAZY_DATA_UPDATE, LazyDataUpdate);
+			networkManager.RegisterNotificationHandler ((short)MsgId.ID_LAZY_DATA_UPDATE_NOTIFY, LazyDataUpdate);
 		}
 
 		// 你已经被踢下线
@@ -235,9 +235,9 @@ namespace controller
 				rallyId = rallyTaskId
 			};
 			
-			HandleProcess ((short)ProtoList.GET_RALLY_TROOPS, ProtoUtils.ToArray<GetRallyTroopsReq> (req), delegate(byte[] pbByteArr) {
+			HandleProcess ((short)MsgId.ID_GET_RALLY_TROOPS, ProtoUtils.ToArray<GetRallyTroopsReq> (req), delegate(byte[] pbByteArr) {
 				GetRallyTroopsResp resp = ProtoUtils.ParseFrom<GetRallyTroopsResp> (pbByteArr);
-				if ((int)resp.code == (int)RetCode.Success)
+				if ((int)resp.code == (int)RetCode.SUCCESS)
 				{
 					if (resp.troopsDatas != null)
 					{
@@ -268,9 +268,9 @@ namespace controller
 				reinforceId = reinforceTaskId
 			};
 			
-			HandleProcess ((short)ProtoList.GET_REINFORCE_TROOPS, ProtoUtils.ToArray<GetReinforceTroopsReq> (req), delegate(byte[] pbByteArr) {
+			HandleProcess ((short)MsgId.ID_GET_REINFORCE_TROOPS, ProtoUtils.ToArray<GetReinforceTroopsReq> (req), delegate(byte[] pbByteArr) {
 				GetReinforceTroopsResp resp = ProtoUtils.ParseFrom<GetReinforceTroopsResp> (pbByteArr);
-				if ((int)resp.code == (int)RetCode.Success)
+				if ((int)resp.code == (int)RetCode.SUCCESS)
 				{
 					if (resp.troopsDatas != null)
 					{
@@ -299,9 +299,9 @@ namespace controller
 				tempId = templeId
 			};
 			
-			HandleProcess ((short)ProtoList.TEMPLE_TROOPSDATAS, ProtoUtils.ToArray<TempleTroopsReq> (req), delegate(byte[] pbByteArr) {
+			HandleProcess ((short)MsgId.ID_TEMPLE_TROOPS, ProtoUtils.ToArray<TempleTroopsReq> (req), delegate(byte[] pbByteArr) {
 				TempleTroopsResp resp = ProtoUtils.ParseFrom<TempleTroopsResp> (pbByteArr);
-				if ((int)resp.code == (int)RetCode.Success)
+				if ((int)resp.code == (int)RetCode.SUCCESS)
 				{
 					// Unlike the rally and reinforce fetches, troopsDatas is passed without a null
 					// check.
@@ -341,9 +341,9 @@ namespace controller
 				unionId = unionCastleUnionId
 			};
 			
-			HandleProcess ((short)ProtoList.UNION_CASTLE_INFO, ProtoUtils.ToArray<UnionCastleInfoReq> (req), delegate(byte[] pbByteArray) {
+			HandleProcess ((short)MsgId.ID_UNION_CASTLE_INFO, ProtoUtils.ToArray<UnionCastleInfoReq> (req), delegate(byte[] pbByteArray) {
 				UnionCastleInfoResp resp = ProtoUtils.ParseFrom<UnionCastleInfoResp> (pbByteArray);
-				if ((int)resp.code == (int)RetCode.Success)
+				if ((int)resp.code == (int)RetCode.SUCCESS)
 				{
 					UI.components.TroopsSpeedView troopsSpeedView = UIManager.GetOpenedView<UI.components.TroopsSpeedView> ();
 					if (troopsSpeedView != null)

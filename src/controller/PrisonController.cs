@@ -50,7 +50,7 @@ namespace controller
                 prisonerUid = prisonerUid,
                 immediately = immediately
             };
-            HandleProcess((short)Msg.MsgId.M_KILL_PRISONER, req.ToArray(),
+            HandleProcess((short)MsgId.ID_KILL_PRISONER, req.ToArray(),
                 delegate (byte[] pbByteArray)
                 {
 
@@ -98,7 +98,7 @@ namespace controller
             {
                 prisonerUid = prisonerUid
             };
-            HandleProcess((short)Msg.MsgId.M_RELEASE_PRISONER, req.ToArray(),
+            HandleProcess((short)MsgId.ID_RELEASE_PRISONER, req.ToArray(),
                 delegate (byte[] pbByteArray)
                 {
 
@@ -138,7 +138,7 @@ namespace controller
                 prisonerUid = prisonerUid,
                 crystal = crystal
             };
-            HandleProcess((short)Msg.MsgId.M_SET_RANSOM, req.ToArray(),
+            HandleProcess((short)MsgId.ID_SET_RANSOM, req.ToArray(),
                 delegate (byte[] pbByteArray)
                 {
 
@@ -186,7 +186,7 @@ namespace controller
                 prisonerUid = prisonerUid,
                 fid = fid
             };
-            HandleProcess((short)Msg.MsgId.M_LOCK_PRISONER_FIGURE, req.ToArray(),
+            HandleProcess((short)MsgId.ID_LOCK_PRISONER_FIGURE, req.ToArray(),
                 delegate (byte[] pbByteArray)
                 {
 

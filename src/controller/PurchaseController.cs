@@ -23,7 +23,7 @@ namespace controller
                 purchaseKey = _params.GetString("purchaseKey"),
                 receipt = _params.GetString("receipt")
             };
-            HandleProcess((short)Msg.MsgId.M_UNITY_PURCHASE_VERIFY, req.ToArray(),
+            HandleProcess((short)MsgId.ID_UNITY_PURCHASE_VERIFY, req.ToArray(),
                 delegate (byte[] pbByteArray)
                 {
                     UnityPurchaseVerifyResp resp = ProtoUtils.ParseFrom<UnityPurchaseVerifyResp>(pbByteArray);

@@ -25,7 +25,7 @@ namespace controller
             StartTimeTaskReq req = new StartTimeTaskReq();
             req.taskId = taskId;
 
-            HandleProcess((short)Msg.MsgId.M_START_TIME_TASK, req.ToArray(),
+            HandleProcess((short)MsgId.ID_START_TIME_TASK, req.ToArray(),
                 delegate (byte[] pbByteArray)
                 {
                     CommonResp resp = ProtoUtils.ParseFrom<CommonResp>(pbByteArray);
@@ -45,11 +45,11 @@ namespace controller
         public void GetTimeTaskRewardFunc(Params _params)
         {
             // A null or wrongly typed task is ignored and no request is sent.
-            TimeTask task = _params.GetObject("task") as TimeTask;
+            nornera.proto.TimeTask task = _params.GetObject("task") as nornera.proto.TimeTask;
             if (task == null) return;
             GetTimeTaskRewardReq req = new GetTimeTaskRewardReq();
             req.taskId = task.id;
-            HandleProcess((short)Msg.MsgId.M_GET_TIME_TASK_REWARD, req.ToArray(),
+            HandleProcess((short)MsgId.ID_GET_TIME_TASK_REWARD, req.ToArray(),
                 delegate (byte[] pbByteArray)
                 {
                     CommonResp resp = ProtoUtils.ParseFrom<CommonResp>(pbByteArray);
@@ -71,7 +71,7 @@ namespace controller
         public void RefreshTimeTaskFunc()
         {
             RefreshTimeTaskReq req = new RefreshTimeTaskReq();
-            HandleProcess((short)Msg.MsgId.M_REFRESH_TIME_TASK, req.ToArray(),
+            HandleProcess((short)MsgId.ID_REFRESH_TIME_TASK, req.ToArray(),
                 delegate (byte[] pbByteArray)
                 {
                     CommonResp resp = ProtoUtils.ParseFrom<CommonResp>(pbByteArray);
@@ -91,11 +91,11 @@ namespace controller
             object flyPos = _params.GetObject("flyPos");
             // Unlike the time-task handlers, there is no null check. A missing task throws at
             // task.id.
-            Task task = _params.GetObject("task") as Task;
+            nornera.proto.Task task = _params.GetObject("task") as nornera.proto.Task;
             GetTaskAwardReq req = new GetTaskAwardReq();
             req.taskId = task.id;
 
-            HandleProcess((short)Msg.MsgId.M_GET_TASK_AWARD, req.ToArray(),
+            HandleProcess((short)MsgId.ID_GET_TASK_AWARD, req.ToArray(),
                 delegate (byte[] pbByteArray)
                 {
                     CommonResp resp = ProtoUtils.ParseFrom<CommonResp>(pbByteArray);
@@ -132,7 +132,7 @@ namespace controller
         //清除时间限制
         public void CompleteTimeTaskFunc(Params _params)
         {
-            TimeTask task = _params.GetObject("task") as TimeTask;
+            nornera.proto.TimeTask task = _params.GetObject("task") as nornera.proto.TimeTask;
             if (task != null)
             {
                 // The remaining time is clamped at zero, so an expired task is priced as zero
@@ -154,7 +154,7 @@ namespace controller
                     CompleteTimeTaskReq req = new CompleteTimeTaskReq();
                     req.taskId = task.id;
 
-                    HandleProcess((short)Msg.MsgId.M_COMPLETE_TIME_TASK, req.ToArray(),
+                    HandleProcess((short)MsgId.ID_COMPLETE_TIME_TASK, req.ToArray(),
                         delegate (byte[] pbByteArray)
                         {
                             CommonResp resp = ProtoUtils.ParseFrom<CommonResp>(pbByteArray);
@@ -189,7 +189,7 @@ namespace controller
             {
                 // The task is captured before the request so that completion can be detected
                 // afterwards.
-                TimeTask bTask = Data.Inst.TimeTaskById(_taskId);
+                nornera.proto.TimeTask bTask = Data.Inst.TimeTaskById(_taskId);
 
                 SpeedUpTimeTaskReq req = new SpeedUpTimeTaskReq()
                 {
@@ -198,7 +198,7 @@ namespace controller
                     number = number,
                 };
 
-                HandleProcess((short)Msg.MsgId.M_SPEED_UP_TIME_TASK, req.ToArray(),
+                HandleProcess((short)MsgId.ID_SPEED_UP_TIME_TASK, req.ToArray(),
                     delegate (byte[] pbByteData)
                     {
                         CommonResp resp = ProtoUtils.ParseFrom<CommonResp>(pbByteData);
@@ -213,7 +213,7 @@ namespace controller
                                 CloseCurrent();
                             }
 
-                            TimeTask task = Data.Inst.TimeTaskById(_taskId);
+                            nornera.proto.TimeTask task = Data.Inst.TimeTaskById(_taskId);
                             // If the task existed before and is gone after success, the speed-up
                             // finished it. Then the detail view is closed and the claim tip shown.
                             if (task == null && bTask != null)
@@ -243,7 +243,7 @@ namespace controller
             string _sid = _params.GetString("sid");
             if (_taskId > 0)
             {
-                TimeTask bTask = Data.Inst.TimeTaskById(_taskId);
+                nornera.proto.TimeTask bTask = Data.Inst.TimeTaskById(_taskId);
 
                 // The price comes from the shop config for sid. An unknown sid throws before any
                 // check.
@@ -262,13 +262,13 @@ namespace controller
                         sid = _sid,
                     };
 
-                    HandleProcess((short)Msg.MsgId.M_SPEED_UP_TIME_TASK_WITH_BUY, req.ToArray(),
+                    HandleProcess((short)MsgId.ID_SPEED_UP_TIME_TASK_WITH_BUY, req.ToArray(),
                         delegate (byte[] pbByteData)
                         {
                             CommonResp resp = ProtoUtils.ParseFrom<CommonResp>(pbByteData);
                             if (resp.code == RetCode.SUCCESS)
                             {
-                                TimeTask task = Data.Inst.TimeTaskById(_taskId);
+                                nornera.proto.TimeTask task = Data.Inst.TimeTaskById(_taskId);
                                 if (task == null && bTask != null)
                                 {
                                     UIManager.CloseCurrent();

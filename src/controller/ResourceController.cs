@@ -17,7 +17,7 @@ namespace controller
         {
             int buildingId = _params.GetInt("buildingId");
 
-            Building building = Data.Inst.BuildingById(buildingId);
+            nornera.proto.Building building = Data.Inst.BuildingById(buildingId);
             if (building != null)
             {
                 GetResourceProduceReq req = new GetResourceProduceReq()
@@ -63,7 +63,7 @@ namespace controller
                 }
                 #endregion
 
-                HandleProcess((short)Msg.MsgId.M_GET_RESOURCE_PRODUCE, req.ToArray(),
+                HandleProcess((short)MsgId.ID_GET_RESOURCE_PRODUCE, req.ToArray(),
                     delegate (byte[] pbByteArray)
                     {
                         CommonResp resp = ProtoUtils.ParseFrom<CommonResp>(pbByteArray);

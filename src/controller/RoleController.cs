@@ -25,9 +25,9 @@ namespace controller
 			if (id > 0) {
 				EquipReq request = new EquipReq ();
 				request.armorId = id;
-				HandleProcess ((Int16)MsgTypes.EnumType.EQUIP_REQ, ProtoUtils.ToArray (request), delegate(Byte[] pbByteArray) {
+				HandleProcess ((Int16)MsgId.ID_EQUIP, ProtoUtils.ToArray (request), delegate(Byte[] pbByteArray) {
 					CommonResp result = ProtoUtils.ParseFrom<CommonResp> (pbByteArray);
-					if (result.code == RetCode.OK) {
+					if (result.code == RetCode.SUCCESS) {
 						ChangeArmorView view = UIManager.GetCurrentView<ChangeArmorView>();
 						if(view != null) {
 							// False marks an equip, true an unequip; the view is refreshed only if
@@ -51,9 +51,9 @@ namespace controller
 			if (id > 0) {
 				UnEquipReq request = new UnEquipReq ();
 				request.armorId = id;
-				HandleProcess ((Int16)MsgTypes.EnumType.UNEQUIP_REQ, ProtoUtils.ToArray (request), delegate(Byte[] pbByteArray) {
+				HandleProcess ((Int16)MsgId.ID_UN_EQUIP, ProtoUtils.ToArray (request), delegate(Byte[] pbByteArray) {
 					CommonResp result = ProtoUtils.ParseFrom<CommonResp> (pbByteArray);
-					if (result.code == RetCode.OK) {
+					if (result.code == RetCode.SUCCESS) {
 						ChangeArmorView view = UIManager.GetCurrentView<ChangeArmorView>();
 						if(view != null) {
 							view.BuffChangeCallBack(true);
@@ -85,18 +85,18 @@ namespace controller
 			// applies to.
 			string gid = config.Config.Inst.GoodsIds.SuicideGoodsId;
 			GetSuicideGoodsReq request = new GetSuicideGoodsReq ();
-			HandleProcess ((Int16)MsgTypes.EnumType.GET_SUICIDE_GOODS_REQ, ProtoUtils.ToArray (request), delegate(Byte[] pbByteArray) {
+			HandleProcess ((Int16)MsgId.ID_GET_SUICIDE_GOODS, ProtoUtils.ToArray (request), delegate(Byte[] pbByteArray) {
 				GetSuicideGoodsResp result = ProtoUtils.ParseFrom<GetSuicideGoodsResp> (pbByteArray);
-				if (result.code == RetCode.OK) {
+				if (result.code == RetCode.SUCCESS) {
 					Params _p = new Params ();
 					_p ["targetId"] = gid;
 					// The needed count comes from the server reply, not from config.
 					_p ["needNum"] = result.number;
 					Action _action = delegate() {
 						SuicideReq _req = new SuicideReq ();
-						HandleProcess ((Int16)MsgTypes.EnumType.SUICIDE_REQ, ProtoUtils.ToArray (_req), delegate(Byte[] _pbByteArray) {
+						HandleProcess ((Int16)MsgId.ID_SUICIDE, ProtoUtils.ToArray (_req), delegate(Byte[] _pbByteArray) {
 							CommonResp _result = ProtoUtils.ParseFrom<CommonResp> (_pbByteArray);
-							if (_result.code == RetCode.OK) {
+							if (_result.code == RetCode.SUCCESS) {
 								CloseCurrent ();
 							} else {
 								ReportNetError (_result.code);
@@ -118,10 +118,10 @@ namespace controller
 		public void CompleteReviveFunc(Params tempParams){
 			string state = tempParams.GetString ("state");
 			if (state.Equals("free")) {
-				CompleteRecruitReq request = new CompleteRecruitReq ();
-				HandleProcess ((Int16)MsgTypes.EnumType.COMPLETE_RECRUIT_REQ, ProtoUtils.ToArray (request), delegate(Byte[] pbByteArray) {
+				CompleteReviveReq request = new CompleteReviveReq ();
+				HandleProcess ((Int16)MsgId.ID_COMPLETE_REVIVE, ProtoUtils.ToArray (request), delegate(Byte[] pbByteArray) {
 					CommonResp result = ProtoUtils.ParseFrom<CommonResp> (pbByteArray);
-					if (result.code == RetCode.OK) {
+					if (result.code == RetCode.SUCCESS) {
 						MusicUtils.PlaySound("relive_lord", 1); 
 					} else {
 						ReportNetError (result.code);
@@ -133,10 +133,10 @@ namespace controller
 				_p ["type"] = "goods";
 				_p ["targetId"] = gid;
 				Action _action = delegate() {
-					CompleteRecruitReq request = new CompleteRecruitReq ();
-					HandleProcess ((Int16)MsgTypes.EnumType.COMPLETE_RECRUIT_REQ, ProtoUtils.ToArray (request), delegate(Byte[] pbByteArray) {
+					CompleteReviveReq request = new CompleteReviveReq ();
+					HandleProcess ((Int16)MsgId.ID_COMPLETE_REVIVE, ProtoUtils.ToArray (request), delegate(Byte[] pbByteArray) {
 						CommonResp result = ProtoUtils.ParseFrom<CommonResp> (pbByteArray);
-						if (result.code == RetCode.OK) {
+						if (result.code == RetCode.SUCCESS) {
 							// Only the paid path closes a window, the prompt opened below; the
 							// free path opens none.
 							CloseCurrent ();
@@ -158,9 +158,9 @@ namespace controller
 			// the server would, without a round trip.
 			if (currentCrystal >= ransom) {
 				PayRansomReq request = new PayRansomReq ();
-				HandleProcess ((Int16)MsgTypes.EnumType.PAY_RANSOM_REQ, ProtoUtils.ToArray (request), delegate(Byte[] pbByteArray) {
+				HandleProcess ((Int16)MsgId.ID_PAY_RANSOM, ProtoUtils.ToArray (request), delegate(Byte[] pbByteArray) {
 					CommonResp result = ProtoUtils.ParseFrom<CommonResp> (pbByteArray);
-					if (result.code == RetCode.OK) {
+					if (result.code == RetCode.SUCCESS) {
 					} else {
 						ReportNetError (result.code);
 					}
@@ -178,9 +178,9 @@ namespace controller
 			if (currentCrystal >= crystal) {
 				PostRewardReq request = new PostRewardReq ();
 				request.crystal = crystal;
-				HandleProcess ((Int16)MsgTypes.EnumType.POST_REWARD_REQ, ProtoUtils.ToArray (request), delegate(Byte[] pbByteArray) {
+				HandleProcess ((Int16)MsgId.ID_POST_REWARD, ProtoUtils.ToArray (request), delegate(Byte[] pbByteArray) {
 					CommonResp result = ProtoUtils.ParseFrom<CommonResp> (pbByteArray);
-					if (result.code == RetCode.OK) {
+					if (result.code == RetCode.SUCCESS) {
 						UIManager.CloseCurrent();
 					} else {
 						ReportNetError (result.code);
@@ -199,9 +199,9 @@ namespace controller
 			request.talentGroup = talentGroup;
 			request.tid = tid;
 			request.addPoint = addPoint;
-			HandleProcess ((Int16)MsgTypes.EnumType.SET_TALENT_POINT_REQ, ProtoUtils.ToArray (request), delegate(Byte[] pbByteArray) {
+			HandleProcess ((Int16)MsgId.ID_SET_TALENT_POINT, ProtoUtils.ToArray (request), delegate(Byte[] pbByteArray) {
 				CommonResp result = ProtoUtils.ParseFrom<CommonResp> (pbByteArray);
-				if (result.code == RetCode.OK) {
+				if (result.code == RetCode.SUCCESS) {
 					// Looks the talent up only after success; a tid missing from the table throws
 					// a KeyNotFoundException inside the reply handler.
 					config.Talent tempTalent = config.Config.Inst.TalentHash [tid];
@@ -224,9 +224,9 @@ namespace controller
 			Action _action = delegate() {
 				ResetTalentPointReq request = new ResetTalentPointReq ();
 				request.talentGroup = talentGroup;
-				HandleProcess ((Int16)MsgTypes.EnumType.RESET_TALENT_POINT_REQ, ProtoUtils.ToArray (request), delegate(Byte[] pbByteArray) {
+				HandleProcess ((Int16)MsgId.ID_RESET_TALENT_POINT, ProtoUtils.ToArray (request), delegate(Byte[] pbByteArray) {
 					CommonResp result = ProtoUtils.ParseFrom<CommonResp> (pbByteArray);
-					if (result.code == RetCode.OK) {
+					if (result.code == RetCode.SUCCESS) {
 						// Closes the goods prompt first so the talent view underneath becomes
 						// current and can be refreshed.
 						CloseCurrent ();
@@ -264,9 +264,9 @@ namespace controller
 			{
 				ApplyTalentReq request = new ApplyTalentReq();
 				request.talentGroup = talentGroup;
-				HandleProcess((short)MsgTypes.EnumType.APPLY_TALENT_REQ, ProtoUtils.ToArray(request), delegate(byte[] pbByteArray) {
+				HandleProcess((short)MsgId.ID_APPLY_TALENT, ProtoUtils.ToArray(request), delegate(byte[] pbByteArray) {
 					CommonResp result = ProtoUtils.ParseFrom<CommonResp>(pbByteArray);
-					if (result.code == RetCode.OK) {
+					if (result.code == RetCode.SUCCESS) {
 						UIManager.CloseCurrent();
 					}
 					else {
@@ -280,9 +280,9 @@ namespace controller
 				Action _action = delegate() {
 					ApplyTalentReq request = new ApplyTalentReq();
 					request.talentGroup = talentGroup;
-					HandleProcess((short)MsgTypes.EnumType.APPLY_TALENT_REQ, ProtoUtils.ToArray(request), delegate(byte[] pbByteArray) {
+					HandleProcess((short)MsgId.ID_APPLY_TALENT, ProtoUtils.ToArray(request), delegate(byte[] pbByteArray) {
 						CommonResp result = ProtoUtils.ParseFrom<CommonResp>(pbByteArray);
-						if (result.code == RetCode.OK) {
+						if (result.code == RetCode.SUCCESS) {
 							UIManager.CloseCurrent();
 						}
 						else {
@@ -301,9 +301,9 @@ namespace controller
 			SetTalentMemoryNameReq request = new SetTalentMemoryNameReq ();
 			request.talentGroup = talentGroup;
 			request.name = name;
-			HandleProcess ((Int16)MsgTypes.EnumType.SET_TALENT_MEMORY_NAME_REQ, ProtoUtils.ToArray (request), delegate(Byte[] pbByteArray) {
+			HandleProcess ((Int16)MsgId.ID_SET_TALENT_MEMORY_NAME, ProtoUtils.ToArray (request), delegate(Byte[] pbByteArray) {
 				CommonResp result = ProtoUtils.ParseFrom<CommonResp> (pbByteArray);
-				if (result.code == RetCode.OK) {
+				if (result.code == RetCode.SUCCESS) {
 					CloseCurrent();
 				} else {
 					ReportNetError (result.code);
@@ -315,9 +315,9 @@ namespace controller
 			int memoryId = _params.GetInt("memoryId");
 			ApplyArmorMemoryReq request = new ApplyArmorMemoryReq ();
 			request.memoryId = memoryId;
-			HandleProcess ((Int16)MsgTypes.EnumType.APPLY_ARMOR_MEMORY_REQ, ProtoUtils.ToArray (request), delegate(Byte[] pbByteArray) {
+			HandleProcess ((Int16)MsgId.ID_APPLY_ARMOR_MEMORY, ProtoUtils.ToArray (request), delegate(Byte[] pbByteArray) {
 				CommonResp result = ProtoUtils.ParseFrom<CommonResp> (pbByteArray);
-				if (result.code == RetCode.OK) {
+				if (result.code == RetCode.SUCCESS) {
 					TalentConfigView tempView = UIManager.GetCurrentView<TalentConfigView>();
 					if(tempView != null){
 						tempView.RefreshData();
@@ -337,9 +337,9 @@ namespace controller
 			Action _action = delegate() {
 				ClearArmorMemoryReq request = new ClearArmorMemoryReq ();
 				request.memoryId = memoryId;
-				HandleProcess ((Int16)MsgTypes.EnumType.CLEAR_ARMOR_MEMORY_REQ, ProtoUtils.ToArray (request), delegate(Byte[] pbByteArray) {
+				HandleProcess ((Int16)MsgId.ID_CLEAR_ARMOR_MEMORY, ProtoUtils.ToArray (request), delegate(Byte[] pbByteArray) {
 					CommonResp result = ProtoUtils.ParseFrom<CommonResp> (pbByteArray);
-					if (result.code == RetCode.OK) {
+					if (result.code == RetCode.SUCCESS) {
 						CloseCurrent();
 					} else {
 						ReportNetError (result.code);
@@ -356,9 +356,9 @@ namespace controller
 			SetArmorMemoryReq request = new SetArmorMemoryReq ();
 			request.memoryId = memoryId;
 			request.armorId = armorId;
-			HandleProcess ((Int16)MsgTypes.EnumType.SET_ARMOR_MEMORY_REQ, ProtoUtils.ToArray (request), delegate(Byte[] pbByteArray) {
+			HandleProcess ((Int16)MsgId.ID_SET_ARMOR_MEMORY, ProtoUtils.ToArray (request), delegate(Byte[] pbByteArray) {
 				CommonResp result = ProtoUtils.ParseFrom<CommonResp> (pbByteArray);
-				if (result.code == RetCode.OK) {
+				if (result.code == RetCode.SUCCESS) {
 					UIManager.CloseCurrent();
 				} else {
 					ReportNetError (result.code);
@@ -372,9 +372,9 @@ namespace controller
 			SetArmorMemoryNameReq request = new SetArmorMemoryNameReq ();
 			request.memoryId = memoryId;
 			request.name = name;
-			HandleProcess ((Int16)MsgTypes.EnumType.SET_ARMOR_MEMORY_NAME_REQ, ProtoUtils.ToArray (request), delegate(Byte[] pbByteArray) {
+			HandleProcess ((Int16)MsgId.ID_SET_ARMOR_MEMORY_NAME, ProtoUtils.ToArray (request), delegate(Byte[] pbByteArray) {
 				CommonResp result = ProtoUtils.ParseFrom<CommonResp> (pbByteArray);
-				if (result.code == RetCode.OK) {
+				if (result.code == RetCode.SUCCESS) {
 					CloseCurrent();
 				} else {
 					ReportNetError (result.code);
@@ -385,9 +385,9 @@ namespace controller
 			int heroId = _params.GetInt ("heroId");
 			SetUserRoleHeroReq request = new SetUserRoleHeroReq ();
 			request.heroId = heroId;
-			HandleProcess ((Int16)MsgTypes.EnumType.SET_USER_ROLE_HERO_REQ, ProtoUtils.ToArray (request), delegate(Byte[] pbByteArray) {
+			HandleProcess ((Int16)MsgId.ID_SET_USER_ROLE_HERO, ProtoUtils.ToArray (request), delegate(Byte[] pbByteArray) {
 				CommonResp result = ProtoUtils.ParseFrom<CommonResp> (pbByteArray);
-				if (result.code == RetCode.OK) {
+				if (result.code == RetCode.SUCCESS) {
 					UIManager.CloseCurrent();
 				} else {
 					ReportNetError (result.code);
@@ -399,9 +399,9 @@ namespace controller
 			string name = _params.GetString("name");
 			ChangeUserNameReq request = new ChangeUserNameReq ();
 			request.userName = name;
-			HandleProcess ((Int16)MsgTypes.EnumType.CHANGE_USER_NAME_REQ, ProtoUtils.ToArray (request), delegate(Byte[] pbByteArray) {
+			HandleProcess ((Int16)MsgId.ID_CHANGE_USER_NAME, ProtoUtils.ToArray (request), delegate(Byte[] pbByteArray) {
 				CommonResp result = ProtoUtils.ParseFrom<CommonResp> (pbByteArray);
-				if (result.code == RetCode.OK) {
+				if (result.code == RetCode.SUCCESS) {
 					CloseCurrent();
 					data.LocalData.Inst.SetRoleRenamed ();
 				} else {
@@ -418,9 +418,9 @@ namespace controller
 			bool _closePop = _parmas.GetBool ("closePop");
 			BlacklistedUserReq request = new BlacklistedUserReq ();
 			request.targetUid = _parmas.GetInt ("uid");
-			HandleProcess ((Int16)MsgTypes.EnumType.BLACKLISTED_USER_REQ, ProtoUtils.ToArray (request), delegate(Byte[] pbByteArray) {
+			HandleProcess ((Int16)MsgId.ID_BLACKLISTED_USER, ProtoUtils.ToArray (request), delegate(Byte[] pbByteArray) {
 				CommonResp result = ProtoUtils.ParseFrom<CommonResp> (pbByteArray);
-				if (result.code == RetCode.OK) {
+				if (result.code == RetCode.SUCCESS) {
 					Tips(MessageKey.RoleInfo_inBlack, GameTips.TIPSICON.NORMAL, _userName);
 					// Only closes the popup when the caller asks, so a caller that keeps its popup
 					// open can pass false.
@@ -438,9 +438,9 @@ namespace controller
 			bool _closePop = _params.GetBool ("closePop");
 			UnBlacklistedUserReq request = new UnBlacklistedUserReq ();
 			request.blacklistId = _params.GetInt ("blackId");
-			HandleProcess ((Int16)MsgTypes.EnumType.UN_BLACKLISTED_USER_REQ, ProtoUtils.ToArray (request), delegate(Byte[] pbByteArray) {
+			HandleProcess ((Int16)MsgId.ID_UN_BLACKLISTED_USER, ProtoUtils.ToArray (request), delegate(Byte[] pbByteArray) {
 				CommonResp result = ProtoUtils.ParseFrom<CommonResp> (pbByteArray);
-				if (result.code == RetCode.OK) {
+				if (result.code == RetCode.SUCCESS) {
 					Tips(MessageKey.RoleInfo_outBlack, GameTips.TIPSICON.NORMAL, _userName);
 					if(_closePop == true){
 						UIManager.HidePopup();
@@ -474,9 +474,9 @@ namespace controller
 					request.soldiers.Add(soldier);
 				}
 			}
-			HandleProcess ((Int16)MsgTypes.EnumType.SET_BATTALION_SAVER_REQ, ProtoUtils.ToArray (request), delegate(Byte[] pbByteArray) {
+			HandleProcess ((Int16)MsgId.ID_SET_BATTALION_SAVER, ProtoUtils.ToArray (request), delegate(Byte[] pbByteArray) {
 				CommonResp result = ProtoUtils.ParseFrom<CommonResp> (pbByteArray);
-				if (result.code == RetCode.OK) {
+				if (result.code == RetCode.SUCCESS) {
 					// Stores the owner uid before the record so the local preset flags are kept
 					// per user.
 					data.LocalData.Inst.LocalUid = data.Data.Inst.User.uid;
@@ -504,9 +504,9 @@ namespace controller
 					battalionSaverId = _saverId,
 					name = _name
 				};
-				HandleProcess ((Int16)MsgTypes.EnumType.SET_BATTALION_SAVER_NAME_REQ, ProtoUtils.ToArray (request), delegate(Byte[] pbByteArray) {
+				HandleProcess ((Int16)MsgId.ID_SET_BATTALION_SAVER_NAME, ProtoUtils.ToArray (request), delegate(Byte[] pbByteArray) {
 					CommonResp result = ProtoUtils.ParseFrom<CommonResp> (pbByteArray);
-					if (result.code == RetCode.OK) {
+					if (result.code == RetCode.SUCCESS) {
 						CloseCurrent();
 					} else {
 						ReportNetError (result.code);

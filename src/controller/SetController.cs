@@ -21,9 +21,9 @@ namespace controller
 			request.language = language;
 			
 			// Nothing is updated locally on success; only failures are reported.
-			HandleProcess ((Int16)MsgTypes.EnumType.MODIFY_SETTINGS_REQ, ProtoUtils.ToArray (request), delegate(Byte[] pbByteArray) {
+			HandleProcess ((Int16)MsgId.ID_MODIFY_SETTINGS, ProtoUtils.ToArray (request), delegate(Byte[] pbByteArray) {
 				CommonResp result = ProtoUtils.ParseFrom<CommonResp> (pbByteArray);
-				if (result.code == RetCode.OK) {
+				if (result.code == RetCode.SUCCESS) {
 				} else {
 					ReportNetError (result.code);
 				}
@@ -36,9 +36,9 @@ namespace controller
 			// The raw int is cast straight to the enum, so the caller must pass a value that
 			// RankType defines.
 			request.rankType = (GetRankListReq.RankType)type;
-			HandleProcess((short)MsgTypes.EnumType.GET_RANK_LIST_REQ, ProtoUtils.ToArray(request), delegate(byte[] pbByteArray) {
+			HandleProcess((short)MsgId.ID_GET_RANK_LIST, ProtoUtils.ToArray(request), delegate(byte[] pbByteArray) {
 				GetRankListResp result = ProtoUtils.ParseFrom<GetRankListResp>(pbByteArray);
-				if (result.code == RetCode.OK) {
+				if (result.code == RetCode.SUCCESS) {
 					UI.set.RankInfoView view = UIManager.GetCurrentView<UI.set.RankInfoView>();
 					// Results are dropped if the ranking view has been closed before the reply
 					// arrives.
@@ -57,9 +57,9 @@ namespace controller
 			request.nid = nid;
 			// True turns the notification off; false turns it back on.
 			request.disabled = disabled;
-			HandleProcess((short)MsgTypes.EnumType.SET_NOTIFICATION_REQ, ProtoUtils.ToArray(request), delegate(byte[] pbByteArray) {
+			HandleProcess((short)MsgId.ID_SET_NOTIFICATION, ProtoUtils.ToArray(request), delegate(byte[] pbByteArray) {
 				CommonResp result = ProtoUtils.ParseFrom<CommonResp>(pbByteArray);
-				if (result.code == RetCode.OK) {
+				if (result.code == RetCode.SUCCESS) {
 				} else {
 					ReportNetError(result.code);
 				}

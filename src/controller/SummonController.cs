@@ -55,7 +55,7 @@ namespace controller
             
             // Snapshot taken before the request so the view can tell newly gained heroes from ones
             // already owned once the response arrives.
-            List<Hero> beforeHeroList = _heroListInBeforeSummon();
+            List<nornera.proto.Hero> beforeHeroList = _heroListInBeforeSummon();
             // All view changes and the request live in this delegate so that on the paid path
             // nothing happens until the player confirms the diamond cost.
             Action onBuyConfirm = () => {
@@ -81,9 +81,9 @@ namespace controller
 
                 // The handler may run after the player has left the screen, so the view is looked
                 // up again rather than captured.
-                HandleProcess(880, ProtoUtils.ToArray(body), (byte[] pbByteArray) => {
+                HandleProcess(MsgId.ID_NORMAL_CALL_HERO, ProtoUtils.ToArray(body), (byte[] pbByteArray) => {
                     ThingsResp resp = ProtoUtils.ParseFrom<ThingsResp> (pbByteArray);
-                    if (resp.code == RetCode.OK) {
+                    if (resp.code == RetCode.SUCCESS) {
                         SummonThingsView view = GetCurrentView<SummonThingsView>();
                         // An OK response with no things leaves the screen unchanged, with no error
                         // shown.
@@ -133,7 +133,7 @@ namespace controller
                 }
             }
 
-            List<Hero> beforeHeroList = _heroListInBeforeSummon();
+            List<nornera.proto.Hero> beforeHeroList = _heroListInBeforeSummon();
             Action onBuyConfirm = () => {
                 bool openThingsView = _params.GetBool("openThingsView");
                 if (openThingsView) {
@@ -152,9 +152,9 @@ namespace controller
                     buyAndUse = buyAndUse,
                     buyAndUseNumber = buyAndUseNumber
                 };
-                HandleProcess(884, ProtoUtils.ToArray(body), (byte[] pbByteArray) => {
+                HandleProcess(MsgId.ID_TEN_NORMAL_CALL_HERO, ProtoUtils.ToArray(body), (byte[] pbByteArray) => {
                     ThingsResp resp = ProtoUtils.ParseFrom<ThingsResp> (pbByteArray);
-                    if (resp.code == RetCode.OK) {
+                    if (resp.code == RetCode.SUCCESS) {
                         SummonThingsView view = GetCurrentView<SummonThingsView>();
                         if (resp.things != null && resp.things.Count > 0 && view != null) {
                             // The "tenNormal" tag tells the view which summon produced the result;
@@ -201,7 +201,7 @@ namespace controller
             }
 
 
-            List<Hero> beforeHeroList = _heroListInBeforeSummon();
+            List<nornera.proto.Hero> beforeHeroList = _heroListInBeforeSummon();
             Action onBuyConfirm = () => {
                 bool openThingsView = _params.GetBool("openThingsView");
                 if (openThingsView) {
@@ -218,9 +218,9 @@ namespace controller
                 AdvanceCallHeroReq body = new AdvanceCallHeroReq(){
                     buyAndUse = buyAndUse
                 };
-                HandleProcess(881, ProtoUtils.ToArray(body), (byte[] pbByteArray) => {
+                HandleProcess(MsgId.ID_ADVANCE_CALL_HERO, ProtoUtils.ToArray(body), (byte[] pbByteArray) => {
                     ThingsResp resp = ProtoUtils.ParseFrom<ThingsResp> (pbByteArray);
-                    if (resp.code == RetCode.OK) {
+                    if (resp.code == RetCode.SUCCESS) {
                         SummonThingsView view = GetCurrentView<SummonThingsView>();
                         if (resp.things != null && resp.things.Count > 0 && view != null) {
                             view.RespCallBack("advance", resp.things, beforeHeroList);
@@ -259,7 +259,7 @@ namespace controller
                 }
             }
 
-            List<Hero> beforeHeroList = _heroListInBeforeSummon();
+            List<nornera.proto.Hero> beforeHeroList = _heroListInBeforeSummon();
             Action onBuyConfirm = () => {
                 bool openThingsView = _params.GetBool("openThingsView");
                 if (openThingsView) {
@@ -277,9 +277,9 @@ namespace controller
                     buyAndUse = buyAndUse,
                     buyAndUseNumber = buyAndUseNumber
                 };
-                HandleProcess(882, ProtoUtils.ToArray(body), (byte[] pbByteArray) => {
+                HandleProcess(MsgId.ID_TEN_ADVANCE_CALL_HERO, ProtoUtils.ToArray(body), (byte[] pbByteArray) => {
                     ThingsResp resp = ProtoUtils.ParseFrom<ThingsResp> (pbByteArray);
-                    if (resp.code == RetCode.OK) {
+                    if (resp.code == RetCode.SUCCESS) {
                         SummonThingsView view = GetCurrentView<SummonThingsView>();
                         if (resp.things != null && resp.things.Count > 0 && view != null) {
                             view.RespCallBack("tenAdvance", resp.things, beforeHeroList);
@@ -317,7 +317,7 @@ namespace controller
                 return;
             }
 
-            List<Hero> beforeHeroList = _heroListInBeforeSummon();
+            List<nornera.proto.Hero> beforeHeroList = _heroListInBeforeSummon();
             // _params may be null here, in which case no screen is opened and only an already open
             // view receives the result.
             if (_params != null) {
@@ -330,9 +330,9 @@ namespace controller
             }
 
             GetLuckHeroReq body = new GetLuckHeroReq();
-            HandleProcess(883, ProtoUtils.ToArray(body), (byte[] pbByteArray) => {
+            HandleProcess(MsgId.ID_GET_LUCK_HERO, ProtoUtils.ToArray(body), (byte[] pbByteArray) => {
                 ThingsResp resp = ProtoUtils.ParseFrom<ThingsResp> (pbByteArray);
-                if (resp.code == RetCode.OK) {
+                if (resp.code == RetCode.SUCCESS) {
                     SummonThingsView view = GetCurrentView<SummonThingsView>();
                     if (resp.things != null && resp.things.Count > 0 && view != null) {
                         // Reuses the "advance" tag, so the view shows the result the same way as
@@ -349,8 +349,8 @@ namespace controller
         /// Copies the list into a new one so later changes to Data.Inst.Heros made by the response
         /// do not alter this snapshot; the Hero objects themselves are shared.
         /// </summary>
-        private List<Hero> _heroListInBeforeSummon() {
-            List<Hero> heroList = new List<Hero>();
+        private List<nornera.proto.Hero> _heroListInBeforeSummon() {
+            List<nornera.proto.Hero> heroList = new List<nornera.proto.Hero>();
             for (int i = 0; i < Data.Inst.Heros.Count; i++) {
                 heroList.Add(Data.Inst.Heros[i]);
             }

@@ -38,10 +38,10 @@ namespace controller
                 tid = tid
             };
 
-            HandleProcess(4352, ProtoUtils.ToArray(body), (byte[] pbByteArray) =>
+            HandleProcess(MsgId.ID_AWARD_TITLE, ProtoUtils.ToArray(body), (byte[] pbByteArray) =>
             {
                 CommonResp resp = ProtoUtils.ParseFrom<CommonResp>(pbByteArray);
-                if (resp.code == RetCode.OK)
+                if (resp.code == RetCode.SUCCESS)
                 {
                     // Uses the opened view rather than the current one, because the member picker
                     // may be on top of the appoint screen.
@@ -96,10 +96,10 @@ namespace controller
                 targetUid = targetUid
             };
 
-            HandleProcess(4353, ProtoUtils.ToArray(body), (byte[] pbByteArray) =>
+            HandleProcess(MsgId.ID_CANCEL_AWARD_TITLE, ProtoUtils.ToArray(body), (byte[] pbByteArray) =>
             {
                 CommonResp resp = ProtoUtils.ParseFrom<CommonResp>(pbByteArray);
-                if (resp.code == RetCode.OK)
+                if (resp.code == RetCode.SUCCESS)
                 {
                     // Unlike granting, revoking refreshes only views that are currently on top;
                     // views open underneath are not reloaded.
@@ -132,10 +132,10 @@ namespace controller
                 announcement = _params.GetString("announcement")
             };
 
-            HandleProcess(4355, ProtoUtils.ToArray(body), (byte[] pbByteArray) =>
+            HandleProcess(MsgId.ID_KINGDOM_ANNOUNCE, ProtoUtils.ToArray(body), (byte[] pbByteArray) =>
             {
                 CommonResp resp = ProtoUtils.ParseFrom<CommonResp>(pbByteArray);
-                if (resp.code == RetCode.OK)
+                if (resp.code == RetCode.SUCCESS)
                 {
                     // The announcement input is closed first so the chat view becomes current and
                     // can be found and reloaded.
@@ -164,10 +164,10 @@ namespace controller
                 did = _params.GetString("did")
             };
 
-            HandleProcess(4356, ProtoUtils.ToArray(body), (byte[] pbByteArray) =>
+            HandleProcess(MsgId.ID_DECREE, ProtoUtils.ToArray(body), (byte[] pbByteArray) =>
             {
                 CommonResp resp = ProtoUtils.ParseFrom<CommonResp>(pbByteArray);
-                if (resp.code == RetCode.OK)
+                if (resp.code == RetCode.SUCCESS)
                 {
                     UIManager.ReportNetSuccess(nornera.proto.MsgId.ID_DECREE);
                 }
@@ -190,10 +190,10 @@ namespace controller
                 targetUid = _params.GetInt("targetUid")
             };
 
-            HandleProcess(4357, ProtoUtils.ToArray(body), (byte[] pbByteArray) =>
+            HandleProcess(MsgId.ID_GIVE_LARGESS, ProtoUtils.ToArray(body), (byte[] pbByteArray) =>
             {
                 CommonResp resp = ProtoUtils.ParseFrom<CommonResp>(pbByteArray);
-                if (resp.code == RetCode.OK)
+                if (resp.code == RetCode.SUCCESS)
                 {
                     UIManager.ReportNetSuccess(nornera.proto.MsgId.ID_GIVE_LARGESS);
                     // The largess dialog is closed before looking up the grant list so that list
@@ -223,12 +223,12 @@ namespace controller
                 targetUid = _params.GetInt("targetUid")
             };
 
-            HandleProcess(4359, ProtoUtils.ToArray(body), (byte[] pbByteArray) =>
+            HandleProcess(MsgId.ID_WORSHIP, ProtoUtils.ToArray(body), (byte[] pbByteArray) =>
             {
                 CommonResp resp = ProtoUtils.ParseFrom<CommonResp>(pbByteArray);
                 // A successful worship shows nothing and refreshes no screen; only failures are
                 // reported.
-                if (resp.code != RetCode.OK)
+                if (resp.code != RetCode.SUCCESS)
                 {
                     ReportNetError(resp.code);
                 }

@@ -54,7 +54,7 @@ namespace controller
                 HandleProcess((short)MsgId.ID_CREATE_UNION, req.ToArray(), (byte[] pbByteArray) =>
                 {
                     CreateUnionResp resp = ProtoUtils.ParseFrom<CreateUnionResp>(pbByteArray);
-                    if (resp.code == RetCode.OK)
+                    if (resp.code == RetCode.SUCCESS)
                     {
                         // Both union data sets are stored before the home view opens, so that view
                         // reads fresh state.
@@ -85,10 +85,10 @@ namespace controller
                 {
                     unionId = unionId
                 };
-                HandleProcess((short)MsgId.ID_APPLY_JOIN_UNION, req.ToArray(), (byte[] pbByteArray) =>
+                HandleProcess((short)MsgId.ID_APPLY_JOIN, req.ToArray(), (byte[] pbByteArray) =>
                 {
                     ApplyJoinResp resp = ProtoUtils.ParseFrom<ApplyJoinResp>(pbByteArray);
-                    if (resp.code == RetCode.OK)
+                    if (resp.code == RetCode.SUCCESS)
                     {
                         Tips(MessageKey.UnionApply_tip, GameTips.TIPSICON.NORMAL);
                         // Both payloads may be absent. Each one is stored only when present.
@@ -133,7 +133,7 @@ namespace controller
             HandleProcess((short)MsgId.ID_LEAVE_UNION, req.ToArray(), (byte[] pbByteArray) =>
             {
                 CommonResp resp = ProtoUtils.ParseFrom<CommonResp>(pbByteArray);
-                if (resp.code == RetCode.OK)
+                if (resp.code == RetCode.SUCCESS)
                 {
                     // The cached diplomacy state is reset and the union data deleted before views
                     // close, so nothing reopened reads the old union.
@@ -155,7 +155,7 @@ namespace controller
             HandleProcess((short)MsgId.ID_DISBAND_UNION, req.ToArray(), (byte[] pbByteArray) =>
             {
                 CommonResp resp = ProtoUtils.ParseFrom<CommonResp>(pbByteArray);
-                if (resp.code == RetCode.OK)
+                if (resp.code == RetCode.SUCCESS)
                 {
                     // Disbanding only closes views and notifies listeners. No local union data is
                     // deleted here.
@@ -185,7 +185,7 @@ namespace controller
             HandleProcess((short)MsgId.ID_LOAD_UNION_MEMBERS, req.ToArray(), (byte[] pbByteArray) =>
             {
                 LoadUnionMembersResp resp = ProtoUtils.ParseFrom<LoadUnionMembersResp>(pbByteArray);
-                if (resp.code == RetCode.OK)
+                if (resp.code == RetCode.SUCCESS)
                 {
                     LogUtils.D("retcode: " + resp.code + "++++" + resp.userInfos.Count);
                     if (resp.userInfos != null)
@@ -213,7 +213,7 @@ namespace controller
             HandleProcess((short)MsgId.ID_PROMOTE_MEMBERS, req.ToArray(), (byte[] pbByteArray) =>
             {
                 CommonResp resp = ProtoUtils.ParseFrom<CommonResp>(pbByteArray);
-                if (resp.code == RetCode.OK)
+                if (resp.code == RetCode.SUCCESS)
                 {
                     UIManager.Inst.Tips(MessageKey.Union_posChange, GameTips.TIPSICON.NORMAL);
                     UnionMemberView unonView = GetCurrentView<UnionMemberView>();
@@ -238,7 +238,7 @@ namespace controller
             HandleProcess((short)MsgId.ID_DEMOTE_MEMBERS, req.ToArray(), (byte[] pbByteArray) =>
             {
                 CommonResp resp = ProtoUtils.ParseFrom<CommonResp>(pbByteArray);
-                if (resp.code == RetCode.OK)
+                if (resp.code == RetCode.SUCCESS)
                 {
                     UIManager.Inst.Tips(MessageKey.Union_posChange, GameTips.TIPSICON.NORMAL);
                     UnionMemberView unonView = GetCurrentView<UnionMemberView>();
@@ -263,7 +263,7 @@ namespace controller
             HandleProcess((short)MsgId.ID_KICK_MEMBERS, req.ToArray(), (byte[] pbByteArray) =>
             {
                 CommonResp resp = ProtoUtils.ParseFrom<CommonResp>(pbByteArray);
-                if (resp.code == RetCode.OK)
+                if (resp.code == RetCode.SUCCESS)
                 {
                     LogUtils.D("retcode: " + resp.code);
                     UnionMemberView unonView = GetCurrentView<UnionMemberView>();
@@ -306,7 +306,7 @@ namespace controller
                 HandleProcess((short)MsgId.ID_APPOINT_OFFICER, req.ToArray(), (byte[] pbByteArray) =>
                 {
                     CommonResp resp = ProtoUtils.ParseFrom<CommonResp>(pbByteArray);
-                    if (resp.code == RetCode.OK)
+                    if (resp.code == RetCode.SUCCESS)
                     {
                         LogUtils.D("retcode: " + resp.code);
                         // The appoint dialog is closed first, so the member list becomes the
@@ -348,7 +348,7 @@ namespace controller
                 HandleProcess((short)MsgId.ID_CANCEL_APPOINT_OFFICER, req.ToArray(), (byte[] pbByteArray) =>
                 {
                     CommonResp resp = ProtoUtils.ParseFrom<CommonResp>(pbByteArray);
-                    if (resp.code == RetCode.OK)
+                    if (resp.code == RetCode.SUCCESS)
                     {
                         LogUtils.D("retcode: " + resp.code);
                         UnionMemberView unonView = GetCurrentView<UnionMemberView>();
@@ -391,7 +391,7 @@ namespace controller
             HandleProcess((short)MsgId.ID_EDIT_UNION_PRIVILEGE, req.ToArray(), (byte[] pbByteArray) =>
             {
                 CommonResp resp = ProtoUtils.ParseFrom<CommonResp>(pbByteArray);
-                if (resp.code == RetCode.OK)
+                if (resp.code == RetCode.SUCCESS)
                 {
 
                 }
@@ -442,7 +442,7 @@ namespace controller
                 HandleProcess((short)MsgId.ID_EDIT_UNION_INFO, req.ToArray(), (byte[] pbByteArray) =>
                 {
                     CommonResp resp = ProtoUtils.ParseFrom<CommonResp>(pbByteArray);
-                    if (resp.code == RetCode.OK)
+                    if (resp.code == RetCode.SUCCESS)
                     {
                         CloseCurrent();
                     }
@@ -464,7 +464,7 @@ namespace controller
             HandleProcess((short)MsgId.ID_EDIT_UNION_INTRO, req.ToArray(), (byte[] pbByteArray) =>
             {
                 CommonResp resp = ProtoUtils.ParseFrom<CommonResp>(pbByteArray);
-                if (resp.code == RetCode.OK)
+                if (resp.code == RetCode.SUCCESS)
                 {
                     CloseCurrent();
                 }
@@ -485,7 +485,7 @@ namespace controller
             HandleProcess((short)MsgId.ID_EDIT_UNION_ANNOUNCEMENT, req.ToArray(), (byte[] pbByteArray) =>
             {
                 CommonResp resp = ProtoUtils.ParseFrom<CommonResp>(pbByteArray);
-                if (resp.code == RetCode.OK)
+                if (resp.code == RetCode.SUCCESS)
                 {
                     CloseCurrent();
                 }
@@ -508,7 +508,7 @@ namespace controller
             HandleProcess((short)MsgId.ID_EDIT_UNION_RECRUITMENT_LIMIT, req.ToArray(), (byte[] pbByteArray) =>
             {
                 CommonResp resp = ProtoUtils.ParseFrom<CommonResp>(pbByteArray);
-                if (resp.code == RetCode.OK)
+                if (resp.code == RetCode.SUCCESS)
                 {
                     CloseCurrent();
                 }
@@ -531,7 +531,7 @@ namespace controller
                 HandleProcess((short)MsgId.ID_ACCEPT_APPLICATION, req.ToArray(), (byte[] pbByteArray) =>
                 {
                     CommonResp resp = ProtoUtils.ParseFrom<CommonResp>(pbByteArray);
-                    if (resp.code == RetCode.OK)
+                    if (resp.code == RetCode.SUCCESS)
                     {
                     }
                     else
@@ -558,7 +558,7 @@ namespace controller
                 HandleProcess((short)MsgId.ID_REFUSE_APPLICATION, req.ToArray(), (byte[] pbByteArray) =>
                 {
                     CommonResp resp = ProtoUtils.ParseFrom<CommonResp>(pbByteArray);
-                    if (resp.code == RetCode.OK)
+                    if (resp.code == RetCode.SUCCESS)
                     {
                     }
                     else
@@ -592,7 +592,7 @@ namespace controller
             HandleProcess((short)MsgId.ID_WRITE_UNION_DIPLOMACY, req.ToArray(), (byte[] pbByteArray) =>
             {
                 WriteUnionDiplomacyResp resp = ProtoUtils.ParseFrom<WriteUnionDiplomacyResp>(pbByteArray);
-                if (resp.code == RetCode.OK)
+                if (resp.code == RetCode.SUCCESS)
                 {
                     // The view is updated only when the server returns the written entry.
                     if (resp.unionDiplomacy != null)
@@ -623,7 +623,7 @@ namespace controller
                 HandleProcess((short)MsgId.ID_DELETE_UNION_DIPLOMACY, req.ToArray(), (byte[] pbByteArray) =>
                 {
                     DeleteUnionDiplomacyResp resp = ProtoUtils.ParseFrom<DeleteUnionDiplomacyResp>(pbByteArray);
-                    if (resp.code == RetCode.OK)
+                    if (resp.code == RetCode.SUCCESS)
                     {
                         // The view removes the id the server returns, which may differ from the id
                         // that was sent.
@@ -662,7 +662,7 @@ namespace controller
                 HandleProcess((short)MsgId.ID_OPEN_UNION_GIFT,req.ToArray(), (byte[] pbByteArray) =>
                 {
                     OpenUnionGiftResp resp = ProtoUtils.ParseFrom<OpenUnionGiftResp>(pbByteArray);
-                    if (resp.code == RetCode.OK)
+                    if (resp.code == RetCode.SUCCESS)
                     {
                         // The claim tip is shown on any OK answer. The view and the sound update
                         // only when items actually came back.
@@ -701,7 +701,7 @@ namespace controller
             HandleProcess((short)MsgId.ID_DELETE_UNION_GIFT, req.ToArray(), (byte[] pbByteArray) =>
             {
                 CommonResp resp = ProtoUtils.ParseFrom<CommonResp>(pbByteArray);
-                if (resp.code == RetCode.OK)
+                if (resp.code == RetCode.SUCCESS)
                 {
                     UnionGiftView unonView = GetCurrentView<UnionGiftView>();
                     if (unonView != null)
@@ -733,7 +733,7 @@ namespace controller
                  HandleProcess((short)MsgId.ID_DONATE_UNION_TECHNOLOGY, req.ToArray(), (byte[] pbByteArray) =>
                  {
                      DonateUnionTechnologyResp resp = ProtoUtils.ParseFrom<DonateUnionTechnologyResp>(pbByteArray);
-                     if (resp.code == RetCode.OK)
+                     if (resp.code == RetCode.SUCCESS)
                      {
                          // A critRatio above 1 marks a critical donation. A ratio of exactly 1
                          // plays only the sound, with no effect.
@@ -783,7 +783,7 @@ namespace controller
             HandleProcess((short)MsgId.ID_RESET_DONATION_TIMES, req.ToArray(), (byte[] pbByteArray) =>
             {
                 CommonResp resp = ProtoUtils.ParseFrom<CommonResp>(pbByteArray);
-                if (resp.code == RetCode.OK)
+                if (resp.code == RetCode.SUCCESS)
                 {
 
                 }
@@ -803,7 +803,7 @@ namespace controller
             HandleProcess((short)MsgId.ID_RECOMMEND_UNION_TECHNOLOGY, req.ToArray(), (byte[] pbByteArray) =>
             {
                 CommonResp resp = ProtoUtils.ParseFrom<CommonResp>(pbByteArray);
-                if (resp.code == RetCode.OK)
+                if (resp.code == RetCode.SUCCESS)
                 {
                     
                 }
@@ -827,7 +827,7 @@ namespace controller
                 HandleProcess((short)MsgId.ID_CANCEL_RECOMMEND_UNION_TECHNOLOGY, req.ToArray(), (byte[] pbByteArray) =>
                 {
                     CommonResp resp = ProtoUtils.ParseFrom<CommonResp>(pbByteArray);
-                    if (resp.code == RetCode.OK)
+                    if (resp.code == RetCode.SUCCESS)
                     {
 
                     }
@@ -855,7 +855,7 @@ namespace controller
                 HandleProcess((short)MsgId.ID_RESEARCH_UNION_TECHNOLOGY, req.ToArray(), (byte[] pbByteArray) =>
                 {
                     CommonResp resp = ProtoUtils.ParseFrom<CommonResp>(pbByteArray);
-                    if (resp.code == RetCode.OK)
+                    if (resp.code == RetCode.SUCCESS)
                     {
 
                     }
@@ -886,7 +886,7 @@ namespace controller
             HandleProcess((short)MsgId.ID_ASK_UNION_HELP, req.ToArray(), (byte[] pbByteArray) =>
             {
                 CommonResp resp = ProtoUtils.ParseFrom<CommonResp>(pbByteArray);
-                if (resp.code == RetCode.OK)
+                if (resp.code == RetCode.SUCCESS)
                 {
                     UIManager.Inst.ReportNetSuccess(MsgId.ID_ASK_UNION_HELP);
                 }
@@ -912,7 +912,7 @@ namespace controller
                 HandleProcess((short)MsgId.ID_DO_UNION_HELP, req.ToArray(), (byte[] pbByteArray) =>
                 {
                     CommonResp resp = ProtoUtils.ParseFrom<CommonResp>(pbByteArray);
-                    if (resp.code == RetCode.OK)
+                    if (resp.code == RetCode.SUCCESS)
                     {
 
                     }
@@ -939,7 +939,7 @@ namespace controller
                 HandleProcess((short)MsgId.ID_START_IDENTIFY_BARBARIAN_GOODS, req.ToArray(), (byte[] pbByteArray) =>
                 {
                     CommonResp resp = ProtoUtils.ParseFrom<CommonResp>(pbByteArray);
-                    if (resp.code == RetCode.OK)
+                    if (resp.code == RetCode.SUCCESS)
                     {
                     }
                     else
@@ -966,7 +966,7 @@ namespace controller
                 HandleProcess((short)MsgId.ID_OPEN_BARBARIAN_GOODS, req.ToArray(), (byte[] pbByteArray) =>
                 {
                     ThingsResp resp = ProtoUtils.ParseFrom<ThingsResp>(pbByteArray);
-                    if (resp.code == RetCode.OK)
+                    if (resp.code == RetCode.SUCCESS)
                     {
                         BarbarianGoodsView goodsView = GetCurrentView<BarbarianGoodsView>();
                         if (goodsView != null)
@@ -1012,7 +1012,7 @@ namespace controller
                     HandleProcess((short)MsgId.ID_SPEED_UP_BARBARIAN_GOODS, req.ToArray(), (byte[] pbByteArray) =>
                     {
                         ThingsResp resp = ProtoUtils.ParseFrom<ThingsResp>(pbByteArray);
-                        if (resp.code == RetCode.OK)
+                        if (resp.code == RetCode.SUCCESS)
                         {
                             // A batch-use or buy window is closed first, so the reward window
                             // opens over the goods view and not over the dialog that triggered it.
@@ -1079,7 +1079,7 @@ namespace controller
                 HandleProcess((short)MsgId.ID_DELETE_BARBARIAN_GOODS, req.ToArray(), (byte[] pbByteArray) =>
                 {
                     CommonResp resp = ProtoUtils.ParseFrom<CommonResp>(pbByteArray);
-                    if (resp.code == RetCode.OK)
+                    if (resp.code == RetCode.SUCCESS)
                     {
 
                     }
@@ -1107,7 +1107,7 @@ namespace controller
                 HandleProcess((short)MsgId.ID_INVITE_TO_UNION, req.ToArray(), (byte[] pbByteArray) =>
                 {
                     CommonResp resp = ProtoUtils.ParseFrom<CommonResp>(pbByteArray);
-                    if (resp.code == RetCode.OK)
+                    if (resp.code == RetCode.SUCCESS)
                     {
                         
                     }
@@ -1132,7 +1132,7 @@ namespace controller
                 HandleProcess((short)MsgId.ID_ACCEPT_INVITE, req.ToArray(), (byte[] pbByteArray) =>
                 {
                     AcceptInviteResp resp = ProtoUtils.ParseFrom<AcceptInviteResp>(pbByteArray);
-                    if (resp.code == RetCode.OK)
+                    if (resp.code == RetCode.SUCCESS)
                     {
                         if (resp.unionData != null)
                         {
@@ -1173,7 +1173,7 @@ namespace controller
                 HandleProcess((short)MsgId.ID_TRANSFER_LEADER, req.ToArray(), (byte[] pbByteArray) =>
                 {
                     CommonResp resp = ProtoUtils.ParseFrom<CommonResp>(pbByteArray);
-                    if (resp.code == RetCode.OK)
+                    if (resp.code == RetCode.SUCCESS)
                     {
                         // On success only the top view closes. The member data is not refreshed
                         // here.
@@ -1201,7 +1201,7 @@ namespace controller
             HandleProcess((short)MsgId.ID_APPLY_OFFICER, req.ToArray(), (byte[] pbByteArray) =>
             {
                 CommonResp resp = ProtoUtils.ParseFrom<CommonResp>(pbByteArray);
-                if (resp.code == RetCode.OK)
+                if (resp.code == RetCode.SUCCESS)
                 {
                 }
                 else
@@ -1226,7 +1226,7 @@ namespace controller
             HandleProcess((short)MsgId.ID_SEARCH_UNIONS, req.ToArray(), (byte[] pbByteArray) =>
             {
                 SearchUnionsResp resp = ProtoUtils.ParseFrom<SearchUnionsResp>(pbByteArray);
-                if (resp.code == RetCode.OK)
+                if (resp.code == RetCode.SUCCESS)
                 {
                     // The result goes to the join view only if it is current. Otherwise the answer
                     // is dropped.
@@ -1262,7 +1262,7 @@ namespace controller
             HandleProcess((short)MsgId.ID_PUT_UNION_CASTLE_ON_MAP, req.ToArray(), (byte[] pbByteArray) =>
             {
                 CommonResp resp = ProtoUtils.ParseFrom<CommonResp>(pbByteArray);
-                if (resp.code == RetCode.OK)
+                if (resp.code == RetCode.SUCCESS)
                 {
                     WorldSceneLogic worldSceneLogic = ObjectUtils.WorldSceneLogic();
                     if (worldSceneLogic != null)
@@ -1288,7 +1288,7 @@ namespace controller
             HandleProcess((short)MsgId.ID_DESTROY_UNION_CASTLE, req.ToArray(), (byte[] pbByteArray) =>
             {
                 CommonResp resp = ProtoUtils.ParseFrom<CommonResp>(pbByteArray);
-                if (resp.code == RetCode.OK)
+                if (resp.code == RetCode.SUCCESS)
                 {
                     // buildAgain sends the player straight into castle placement. That only
                     // happens after the server has confirmed the old castle is gone.
@@ -1315,7 +1315,7 @@ namespace controller
             HandleProcess((short)MsgId.ID_REPLACE_UNION_CASTLE_COMMANDER, req.ToArray(), (byte[] pbByteArray) =>
             {
                 CommonResp resp = ProtoUtils.ParseFrom<CommonResp>(pbByteArray);
-                if (resp.code == RetCode.OK)
+                if (resp.code == RetCode.SUCCESS)
                 {
                     
 				}
@@ -1333,7 +1333,7 @@ namespace controller
 			HandleProcess((short)MsgId.ID_REFRESH_UNION_DAILY, req.ToArray(), (byte[] pbByteArray) =>
 			{
 				CommonResp resp = ProtoUtils.ParseFrom<CommonResp>(pbByteArray);
-				if (resp.code == RetCode.OK)
+				if (resp.code == RetCode.SUCCESS)
 				{
 
 				}
@@ -1354,7 +1354,7 @@ namespace controller
             HandleProcess((short)MsgId.ID_SUMMON_VORTEX, req.ToArray(), (byte[] pbByteArray) =>
             {
                 CommonResp resp = ProtoUtils.ParseFrom<CommonResp>(pbByteArray);
-                if (resp.code == RetCode.OK)
+                if (resp.code == RetCode.SUCCESS)
                 {
                     // The world scene is expected to exist here. Unlike the castle deploy, there
                     // is no null check.

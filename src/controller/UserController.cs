@@ -29,7 +29,7 @@ namespace controller
                 LazyLoginDataResp resp = ProtoUtils.ParseFrom<LazyLoginDataResp>(pbByteArray);
                 // Everything below runs only on OK; on failure LazyLoginDataComplete stays unset
                 // and no LAZY_LOGIN_DATA notification goes out.
-                if (resp.code == RetCode.OK)
+                if (resp.code == RetCode.SUCCESS)
                 {
                     // 数据初始化
                     data.LocalCache.Inst.LazyLoginDataComplete = true;
@@ -59,7 +59,7 @@ namespace controller
                     data.LocalCache.Inst.UpdateAllianceLazyRedDot(resp.unionDiplomacy);
 
                     // 3向UI模块发消息
-                    GameNotification.Inst.SendNotifiaction(NotificationType.LAZY_LOGIN_DATA, new Params()
+                    GameNotification.Inst.SendNotifiaction(NotificationType.LAZY_LOGIN_COMPLETE, new Params()
                     {
                         {"response", resp}
                     });
@@ -97,7 +97,7 @@ namespace controller
                 {
                     // 2接收到返回协议之后的处理
                     CommonResp resp = ProtoUtils.ParseFrom<CommonResp>(pbByteArray);
-                    if (resp.code == RetCode.OK)
+                    if (resp.code == RetCode.SUCCESS)
                     {
                         // The random-teleport item moves the player's city, so the map jumps to
                         // the city's own stored position and kingdom rather than the chosen
@@ -161,7 +161,7 @@ namespace controller
                 {
                     // 2接收到返回协议之后的处理
                     CommonResp resp = ProtoUtils.ParseFrom<CommonResp>(pbByteArray);
-                    if (resp.code == RetCode.OK)
+                    if (resp.code == RetCode.SUCCESS)
                     {
                         LogUtils.D("retcode: " + resp.code);
                     }
@@ -193,7 +193,7 @@ namespace controller
                 {
                     // 2接收到返回协议之后的处理
                     LoadUserInfoResp resp = ProtoUtils.ParseFrom<LoadUserInfoResp>(pbByteArray);
-                    if (resp.code == RetCode.OK)
+                    if (resp.code == RetCode.SUCCESS)
                     {
                     }
                     else
@@ -228,7 +228,7 @@ namespace controller
 
                     // 2接收到返回协议之后的处理
                     LoadUsersInfoResp resp = ProtoUtils.ParseFrom<LoadUsersInfoResp>(pbByteArray);
-                    if (resp.code == RetCode.OK)
+                    if (resp.code == RetCode.SUCCESS)
                     {
                     }
                     else
@@ -258,7 +258,7 @@ namespace controller
             {
                 // 2接收到返回协议之后的处理
                 CommonResp resp = ProtoUtils.ParseFrom<CommonResp>(pbByteArray);
-                if (resp.code == RetCode.OK)
+                if (resp.code == RetCode.SUCCESS)
                 {
                     MusicUtils.PlaySound("get_reward", 1f);
                 }

@@ -37,7 +37,7 @@ namespace controller
                 {
                     // 2接收到返回协议之后的处理
                     CommonResp resp = ProtoUtils.ParseFrom<CommonResp>(pbByteArray);
-                    if (resp.code == RetCode.OK)
+                    if (resp.code == RetCode.SUCCESS)
                     {
                         CloseCurrent();
                         MusicUtils.PlaySound("wall_outfire", 1f);
@@ -92,7 +92,7 @@ namespace controller
             {
                 // 2接收到返回协议之后的处理
                 CommonResp resp = ProtoUtils.ParseFrom<CommonResp>(pbByteArray);
-                if (resp.code == RetCode.OK)
+                if (resp.code == RetCode.SUCCESS)
                 {
                     CloseCurrent();
                 }

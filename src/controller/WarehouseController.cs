@@ -68,7 +68,7 @@ namespace controller
             {
                 // 2接收到返回协议之后的处理
                 FuseTreasureResp resp = ProtoUtils.ParseFrom<FuseTreasureResp>(pbByteArray);
-                if (resp.code == RetCode.OK)
+                if (resp.code == RetCode.SUCCESS)
                 {
                     // An OK reply without a treasure shows nothing and plays no sound.
                     if (resp.treasure != null)
@@ -112,7 +112,7 @@ namespace controller
                 {
                     // 2接收到返回协议之后的处理
                     CommonResp resp = ProtoUtils.ParseFrom<CommonResp>(pbByteData);
-                    if (resp.code == RetCode.OK)
+                    if (resp.code == RetCode.SUCCESS)
                     {
                         // Closes the current window only if it is the batch-use view, so some
                         // other window on top is left open.
@@ -169,7 +169,7 @@ namespace controller
                     {
                         // 2接收到返回协议之后的处理
                         CommonResp resp = ProtoUtils.ParseFrom<CommonResp>(pbByteData);
-                        if (resp.code == RetCode.OK)
+                        if (resp.code == RetCode.SUCCESS)
                         {
                         }
                         else

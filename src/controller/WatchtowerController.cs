@@ -37,7 +37,7 @@ namespace controller
                 {
                     // 2接收到返回协议之后的处理
                     GetAlertDetailResp resp = ProtoUtils.ParseFrom<GetAlertDetailResp>(pbByteArray);
-                    if (resp.code == RetCode.OK)
+                    if (resp.code == RetCode.SUCCESS)
                     {
                         // The reply is shown only if AlertDetailView is still current; if the
                         // player has moved away it is dropped.
@@ -85,7 +85,7 @@ namespace controller
             {
                 // 2接收到返回协议之后的处理
                 CommonResp resp = ProtoUtils.ParseFrom<CommonResp>(pbByteArray);
-                if (resp.code == RetCode.OK)
+                if (resp.code == RetCode.SUCCESS)
                 {
                     // Closing first makes the alert list the current view, so the lookup below can
                     // find it and refresh it.

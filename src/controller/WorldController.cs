@@ -27,9 +27,9 @@ namespace controller
             string kingdom = _params.GetString("kingdom");
             int xy = _params.GetInt("xy");
             string title = _params.GetString("title");
-            // The cast assumes "type" holds a boxed CreateBookmarkReq.BookmarkType; any other
+            // The cast assumes "type" holds a boxed BookmarkType; any other
             // object throws.
-            CreateBookmarkReq.BookmarkType type = (CreateBookmarkReq.BookmarkType)_params.GetObject("type");
+            BookmarkType type = (BookmarkType)_params.GetObject("type");
 
             // The check uses > rather than >=, so a create is still attempted when the count
             // equals the maximum.
@@ -66,7 +66,7 @@ namespace controller
                 {
                     // 2接收到返回协议之后的处理
                     CommonResp resp = ProtoUtils.ParseFrom<CommonResp>(pbByteArray);
-                    if (resp.code == RetCode.OK)
+                    if (resp.code == RetCode.SUCCESS)
                     {
                         CloseCurrent();
                     }
@@ -84,7 +84,7 @@ namespace controller
         {
             int bookmarkId = _params.GetInt("bookmarkId");
             string title = _params.GetString("title");
-            EditBookmarkReq.BookmarkType type = (EditBookmarkReq.BookmarkType)_params.GetObject("type");
+            BookmarkType type = (BookmarkType)_params.GetObject("type");
 
             if (!GameUtils.IsValidName(title))
             {
@@ -114,7 +114,7 @@ namespace controller
                 {
                     // 2接收到返回协议之后的处理
                     CommonResp resp = ProtoUtils.ParseFrom<CommonResp>(pbByteArray);
-                    if (resp.code == RetCode.OK)
+                    if (resp.code == RetCode.SUCCESS)
                     {
                         CloseCurrent();
                     }
@@ -146,7 +146,7 @@ namespace controller
                 {
                     // 2接收到返回协议之后的处理
                     CommonResp resp = ProtoUtils.ParseFrom<CommonResp>(pbByteArray);
-                    if (resp.code == RetCode.OK)
+                    if (resp.code == RetCode.SUCCESS)
                     {
                     }
                     else
@@ -199,7 +199,7 @@ namespace controller
                     {
                         // 2接收到返回协议之后的处理
                         CommonResp resp = ProtoUtils.ParseFrom<CommonResp>(pbByteArray);
-                        if (resp.code == RetCode.OK)
+                        if (resp.code == RetCode.SUCCESS)
                         {
                             // Success is reported through UIManager under this message id so that
                             // listening views can react.

@@ -1,6 +1,5 @@
 using System;
 using nornera.proto;
-using proto;
 
 namespace data
 {

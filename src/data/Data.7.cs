@@ -277,16 +277,6 @@ namespace data
     }
 
 
-    /// <summary>
-    /// This is a plain auto-property with no validation. Any long value, including zero or a
-    /// negative number, is accepted and stored as given.
-    /// </summary>
-    public long TimeOffset
-    {
-      get;
-      set;
-    }
-
 
     /// <summary>
     /// While nothing has been assigned, every read returns a new empty User that is not stored.

@@ -44,21 +44,7 @@ namespace manager
             reconnectStatus = ReconnectStatus.DONE;
             _ignoreRequest4Mask = new Dictionary<short, bool>
             {
-                {(short) MsgId.HEARTTICK, true},
-                {(short) MsgId.MOVEROUNDCITY, true},
-                {(short) MsgId.ARRIVEROUNDCITY, true},
-                {(short) MsgId.MOVEROUNDCITYSUCCESS, true},
-                {(short) MsgId.REFRESHROUNDCITYEVENT, true},
-                {(short) MsgId.EXECUTEROUNDCITYEVENT, true},
-                {(short) MsgId.REMOVEROUNDCITYHOOK, true},
-                {(short) MsgId.QUERYBUILDING, true},
-                {(short) MsgId.QUERYGENERAL, true},
-                {(short) MsgId.PING, true},
-                {(short) MsgId.INVITEUSERDETAIL, true},
-                {(short) MsgId.REPORTCHAT, true},
-                {(short) MsgId.QUERYROUNDCITY, true},
-                {(short) MsgId.QUERY_ALLIANCERESCUEDATA, true},
-                {(short) S2CMsg.S2CMsgId.RESP_PING, true}
+                {(short) MsgId.ID_HEART_BEAT, true},
             };
             _requestDisableTime = -1f;
         }
@@ -88,21 +74,21 @@ namespace manager
             {
                 OnDemandDataReq onDemandDataReq = new OnDemandDataReq {onDemandUserData = Data.Inst.OnDemandUserData, onDemandUserListData = Data.Inst.OnDemandUserListData};
                 LogUtils.D("get ondemand data");
-                HandleProcess((short) MsgId.ON_DEMAND_DATA, ProtoUtils.ToArray(onDemandDataReq));
+                HandleProcess((short) MsgId.ID_ON_DEMAND_DATA, ProtoUtils.ToArray(onDemandDataReq));
                 Data.Inst.ResetOnDemand();
             }
             if (Data.Inst.OnDemandUnionRequest)
             {
                 OnDemandUnionDataReq onDemandDataReq = new OnDemandUnionDataReq {onDemandUnionData = Data.Inst.OnDemandUnionData, onDemandUnionListData = Data.Inst.OnDemandUnionListData};
                 LogUtils.D("get ondemand union data");
-                HandleProcess((short) MsgId.ON_DEMAND_UNION_DATA, ProtoUtils.ToArray(onDemandDataReq));
+                HandleProcess((short) MsgId.ID_ON_DEMAND_UNION_DATA, ProtoUtils.ToArray(onDemandDataReq));
                 Data.Inst.ResetOnDemandUnion();
             }
             if (Data.Inst.OnDemandCustomRequest)
             {
                 OnDemandCustomDataReq onDemandDataReq = new OnDemandCustomDataReq { onDemandCustomData = Data.Inst.OnDemandCustomData, onDemandCustomListData = Data.Inst.OnDemandCustomListData };
                 LogUtils.D("get ondemand custom data");
-                HandleProcess((short)MsgId.ON_DEMAND_CUSTOM_DATA, ProtoUtils.ToArray(onDemandDataReq));
+                HandleProcess((short)MsgId.ID_ON_DEMAND_CUSTOM_DATA, ProtoUtils.ToArray(onDemandDataReq));
                 Data.Inst.ResetOnDemandCustom();
             }
         }
@@ -216,6 +202,16 @@ namespace manager
             socketClient.Write(socketData);
         }
 
+        public void HandleProcess(MsgId msgId, byte[] pbBytes, NetMsgHandlerFunc netMsgHandlerFunc)
+        {
+            HandleProcess((short)msgId, pbBytes, netMsgHandlerFunc);
+        }
+
+        public void HandleProcess(MsgId msgId, byte[] pbBytes)
+        {
+            HandleProcess((short)msgId, pbBytes);
+        }
+
         private void RegisterMsgHandler(short msgId, NetMsgHandlerFunc netMsgHandlerFunc)
         {
             netMsgHandlerDict[msgId] = netMsgHandlerFunc;
@@ -235,7 +231,7 @@ namespace manager
         /// </summary>
         private bool HandleDataChange(SocketData socketData)
         {
-            if (socketData.msgId == (short) MsgId.DATA_CHANGE)
+            if (socketData.msgId == (short) MsgId.ID_DATA_CHANGE)
             {
                 DataChange data = ProtoUtils.ParseFrom<DataChange>(socketData.pbByteDatas);
                 if (data.userData != null)
@@ -252,7 +248,7 @@ namespace manager
                 }
                 return true;
             }
-            if (socketData.msgId == (short) MsgId.ON_DEMAND_DATA)
+            if (socketData.msgId == (short) MsgId.ID_ON_DEMAND_DATA)
             {
                 OnDemandDataResp data = ProtoUtils.ParseFrom<OnDemandDataResp>(socketData.pbByteDatas);
                 if (data.userData != null)
@@ -261,29 +257,29 @@ namespace manager
                 }
                 if (data.userListData != null)
                 {
-                    Data.Inst.OnDemand(data.OnDemandUserListData, data.userListData);
+                    Data.Inst.OnDemand(data.onDemandUserListData, data.userListData);
                 }
                 return true;
             }
-            if (socketData.msgId == (short) MsgId.UNION_DATA)
+            if (socketData.msgId == (short) MsgId.ID_UNION_DATA)
             {
                 UnionData data = ProtoUtils.ParseFrom<UnionData>(socketData.pbByteDatas);
                 Data.Inst.DataChange(data);
                 return true;
             }
-            if (socketData.msgId == (short) MsgId.UNION_LIST_DATA)
+            if (socketData.msgId == (short) MsgId.ID_UNION_LIST_DATA)
             {
                 UnionListData data = ProtoUtils.ParseFrom<UnionListData>(socketData.pbByteDatas);
                 Data.Inst.DataChange(data);
                 return true;
             }
-            if (socketData.msgId == (short) MsgId.UNION_DELETE_DATA)
+            if (socketData.msgId == (short) MsgId.ID_UNION_DELETE_LIST_DATA)
             {
                 UnionDeleteListData data = ProtoUtils.ParseFrom<UnionDeleteListData>(socketData.pbByteDatas);
                 Data.Inst.DataDelete(data);
                 return true;
             }
-            if (socketData.msgId == (short) MsgId.ON_DEMAND_UNION_DATA)
+            if (socketData.msgId == (short) MsgId.ID_ON_DEMAND_UNION_DATA)
             {
                 OnDemandUnionDataResp data = ProtoUtils.ParseFrom<OnDemandUnionDataResp>(socketData.pbByteDatas);
                 if (data.unionData != null) {
@@ -295,31 +291,31 @@ namespace manager
                 }
                 return true;
             }
-            if (socketData.msgId == (short) MsgId.CUSTOM_DATA)
+            if (socketData.msgId == (short) MsgId.ID_CUSTOM_DATA)
             {
                 CustomData data = ProtoUtils.ParseFrom<CustomData>(socketData.pbByteDatas);
                 Data.Inst.DataChange(data);
                 return true;
             }
-            if (socketData.msgId == (short) MsgId.CUSTOM_LIST_DATA)
+            if (socketData.msgId == (short) MsgId.ID_CUSTOM_LIST_DATA)
             {
                 CustomListData data = ProtoUtils.ParseFrom<CustomListData>(socketData.pbByteDatas);
                 Data.Inst.DataChange(data);
                 return true;
             }
-            if (socketData.msgId == (short) MsgId.CUSTOM_DELETE_LIST_DATA)
+            if (socketData.msgId == (short) MsgId.ID_CUSTOM_DELETE_LIST_DATA)
             {
                 CustomDeleteListData data = ProtoUtils.ParseFrom<CustomDeleteListData>(socketData.pbByteDatas);
                 Data.Inst.DataDelete(data);
                 return true;
             }
-            if (socketData.msgId == (short) MsgId.CUSTOM_DELETE_DATA)
+            if (socketData.msgId == (short) MsgId.ID_CUSTOM_DELETE_DATA)
             {
                 CustomDeleteData data = ProtoUtils.ParseFrom<CustomDeleteData>(socketData.pbByteDatas);
                 Data.Inst.DataDelete(data);
                 return true;
             }
-            if (socketData.msgId == (short)MsgId.ON_DEMAND_CUSTOM_DATA)
+            if (socketData.msgId == (short)MsgId.ID_ON_DEMAND_CUSTOM_DATA)
             {
                 OnDemandCustomDataResp data = ProtoUtils.ParseFrom<OnDemandCustomDataResp>(socketData.pbByteDatas);
                 if (data.customData != null)
@@ -351,7 +347,7 @@ namespace manager
                         UIManager.Inst.EndRequest(socketData.msgId);
                         // A reply to the last request or a ping reply lifts the repeat-request
                         // block at once.
-                        if (socketData.msgId == lastMsgId || socketData.msgId == (short) S2CMsg.S2CMsgId.RESP_PING)
+                        if (socketData.msgId == lastMsgId || socketData.msgId == (short) MsgId.ID_HEART_BEAT)
                         {
                             _requestDisableTime = -1f;
                         }
@@ -385,7 +381,7 @@ namespace manager
         {
             yield return new WaitForEndOfFrame();
             
-            GameNotification.Inst.SendNotifiaction(NotificationType.CHECK_GUIDE, new Params{{"msgId", msgId}});
+            GameNotification.Inst.SendNotifiaction(NotificationType.CHECK_FORCE_GUIDE, new Params{{"msgId", msgId}});
         }
 
        

@@ -515,7 +515,7 @@ namespace manager
 				}
 			}
 
-			GameNotification.Inst.SendNotifiaction(NotificationType.BACKGROUND, new Params { { "backgroundOption", option } });
+			GameNotification.Inst.SendNotifiaction(NotificationType.MAIN_BACKGROUND, new Params { { "backgroundOption", option } });
 
             // The camera's culling mask is saved only when it is nonzero. A repeated NONE
             // therefore cannot overwrite the saved mask with 0. It is restored only when a saved
@@ -990,18 +990,18 @@ namespace manager
 				MusicUtils.PlayDefaultSound();
 				// On Android, Back closes the top view unless the guide is open. Otherwise it asks
 				// once whether to quit, and the guide is paused until the player cancels.
-				if (openedViewStack.Count > 0 && !Guide.Inst.IsOpen)
+				if (openedViewStack.Count > 0 && !UI.Guide.Inst.IsOpen)
 				{
 					CloseCurrent();
 				}
 				else if (!isQuitConfirm)
 				{
                     isQuitConfirm = true;
-                    Guide.Inst.TempExitGuide();
+                    UI.Guide.Inst.TempExitGuide();
                     Confirm(MessageKey.Common_quit, GameSystem.Inst.Quit, () =>
                     {
                         isQuitConfirm = false;
-                        Guide.Inst.TempResumeGuide();
+                        UI.Guide.Inst.TempResumeGuide();
                     });
 				}
             }
@@ -1907,7 +1907,7 @@ namespace manager
             {
                 GRoot.inst.RemoveChild(upgradeConfirm);
             }
-            Guide.Inst.CloseGuide();
+            UI.Guide.Inst.CloseGuide();
             // Any running request mask is ended first, so the reconnect dialog is not hidden
             // behind the loading overlay.
             Inst.EndRequest();
@@ -2093,7 +2093,7 @@ namespace manager
             heartBeatFail++;
             CPacket cPacket = new CPacket();
             cPacket.timestamp = GameUtils.NowLocalWithoutTimeOffset();
-            _networkManager.HandleProcess((short)MsgId.heartbeat, ProtoUtils.ToArray(cPacket), (pbByteData) =>
+            _networkManager.HandleProcess((short)MsgId.ID_HEART_BEAT, ProtoUtils.ToArray(cPacket), (pbByteData) =>
             {
                 SPacket sPacket = ProtoUtils.ParseFrom<SPacket>(pbByteData);
                 if (sPacket.code == RetCode.SUCCESS)

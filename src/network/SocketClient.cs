@@ -2,7 +2,6 @@ using manager;
 using System;
 using System.Net.Sockets;
 using System.Threading;
-using Unity.IO.Compression;
 namespace network {
     public class SocketClient {
         private ReaderStatus readerStatus;
@@ -27,7 +26,8 @@ namespace network {
         }
         public SocketClient() {
             socketQueue = new ConcurrentQueue<SocketData>();
-            serverIps = new string[] { "game-server1.example", "203.0.113.10", "203.0.113.10" };
+            string gameServer = Environment.GetEnvironmentVariable( "GAME_SERVER" );
+            serverIps = !string.IsNullOrEmpty( gameServer ) ? new string[] { gameServer } : new string[] { "game-server1.example", "203.0.113.10", "203.0.113.10" };
         }
         public ConcurrentQueue<SocketData> socketQueue { get; private set; }
         public bool Connected {
@@ -54,8 +54,9 @@ namespace network {
             client.NoDelay = true;
             try {
                 isConnectionSuccessful = false;
-                string str = this.serverIps[connectTryIndex];
-                int port = 1024;
+                string[] hostPort = this.serverIps[connectTryIndex].Split( ':' );
+                string str = hostPort[0];
+                int port = hostPort.Length > 1 ? int.Parse( hostPort[1] ) : 1024;
                 LogUtils.D( "start connect to " + str + ":" + port );
                 client.BeginConnect( str, port, OnConnect, client );
                 if ( timeoutObject.WaitOne( 5000, false ) ) {
@@ -143,7 +144,7 @@ namespace network {
             handleBuffer.Clear();
             Params p = new Params();
             p.Add( "socketData", _socketData );
-            GameNotification.Inst.SendNotifiaction( NotificationType.CANCONNECN_CLOSE, p );
+            GameNotification.Inst.SendNotifiaction( NotificationType.CANCONNECT, p );
         }
         private void BeginRead() {
             networkStream.BeginRead( readBuffer, 0, readBuffer.Length, OnReadData, networkStream );

@@ -1,4 +1,3 @@
-using Cfg;
 using config;
 using data;
 using DG.Tweening;
@@ -50,7 +49,7 @@ namespace UI.activity
             if (!GameUtils.TodayUTC().Equals(Data.Inst.UserPersonalData.wheelRefreshDay))
             {
                 AutoRefreshWheelReq req = new AutoRefreshWheelReq();
-                HandleProcess((short)CommandType.AUTO_REFRESH_WHEEL, req.ToArray(), (pbByteArray) =>
+                HandleProcess((short)MsgId.ID_AUTO_REFRESH_WHEEL, req.ToArray(), (pbByteArray) =>
                 {
                     CommonResp resp = ProtoUtils.ParseFrom<CommonResp>(pbByteArray);
                     if (resp.code == 0)
@@ -158,7 +157,7 @@ namespace UI.activity
                 UI.itemTipLayer.visible = false;
                 Params param = new Params();
                 param.Add("batch", false);
-                int commandWheelPlay = (int)CommandType.WHEEL_PLAY;
+                int commandWheelPlay = (int)CommandType.PLAY_WHEEL;
                 SendCommand((CommandType)commandWheelPlay, param);
             });
             UI.oneTimesButton.onClick.Set((context) =>
@@ -167,7 +166,7 @@ namespace UI.activity
                 UI.itemTipLayer.visible = false;
                 Params param = new Params();
                 param.Add("batch", false);
-                int commandWheelPlay = (int)CommandType.WHEEL_PLAY;
+                int commandWheelPlay = (int)CommandType.PLAY_WHEEL;
                 SendCommand((CommandType)commandWheelPlay, param);
             });
             UI.tenMoreButton.onClick.Set((context) =>
@@ -176,7 +175,7 @@ namespace UI.activity
                 UI.itemTipLayer.visible = false;
                 Params param = new Params();
                 param.Add("batch", true);
-                int commandWheelPlay = (int)CommandType.WHEEL_PLAY;
+                int commandWheelPlay = (int)CommandType.PLAY_WHEEL;
                 SendCommand((CommandType)commandWheelPlay, param);
             });
             UI.refreshButton_fake.onClick.Set((context) =>

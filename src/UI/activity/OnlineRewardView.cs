@@ -1,7 +1,6 @@
 using FairyGUI;
 using UI;
 using data;
-using command;
 using manager;
 using nornera.proto;
 using config;
@@ -138,7 +137,7 @@ namespace UI.activity
             Vector2 v = UI.reward.LocalToRoot(Vector2.zero, GRoot.inst);
             v.x += UI.reward.width/2;
             v.y += UI.reward.height/2;
-            manager.UIManager.CloseCurrent();
+            manager.UIManager.Inst.CloseCurrent();
         }
 
         protected override DataType[] DataInterests()

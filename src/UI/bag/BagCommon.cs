@@ -1,13 +1,11 @@
 using config;
 using data;
-using DR;
 using nornera.proto;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using UI.bag;
-using UI.constructioncity;
 
 public class BagCommon
 {
@@ -93,23 +91,23 @@ public class BagCommon
     /// <summary>
     /// 找到剩余时间极为接近的物品
     /// </summary>
-    public List<Goods> GetSpeedUpGoodsList(string speedUpType, int leftTime = 0)
+    public List<config.Goods> GetSpeedUpGoodsList(string speedUpType, int leftTime = 0)
     {
-        List<Goods> speedUpGoodsList = new List<Goods>();
+        List<config.Goods> speedUpGoodsList = new List<config.Goods>();
         // A timer that is finished or unset gets an empty list, so callers never see speed-up
         // items for it.
         if (leftTime <= 0)
         {
             return speedUpGoodsList;
         }
-        List<Goods> allSpeedGoodsList = GetSpeedTypeAllGoods(speedUpType);
+        List<config.Goods> allSpeedGoodsList = GetSpeedTypeAllGoods(speedUpType);
         // Troop, rally and dig timers list every matching item that is owned or on sale, whatever
         // its value. They skip the nearest-value trimming.
         if (speedUpType.Equals("troopSpeedup")
             || speedUpType.Equals("rallyTroopSpeedup")
             || speedUpType.Equals("digTreasureSpeedup"))
         {
-            foreach (Goods cfgGoods in allSpeedGoodsList)
+            foreach (config.Goods cfgGoods in allSpeedGoodsList)
             {
                 if (GoodsIsOwned(cfgGoods.Id))
                 {
@@ -125,13 +123,13 @@ public class BagCommon
         // Timer types other than troop, rally and dig keep only items whose value is at most the
         // smallest item that covers the whole remaining time. That item's own value sets the
         // ceiling, owned and shop items separately.
-        List<Goods> ownedSpeedGoodsList = GetSpeedTypeOwnedGoods(speedUpType, allSpeedGoodsList);
+        List<config.Goods> ownedSpeedGoodsList = GetSpeedTypeOwnedGoods(speedUpType, allSpeedGoodsList);
         // When no owned item covers leftTime, the ceiling stays at leftTime, so only items no
         // larger than the timer are offered. Example: leftTime 300 with owned 60, 600 and 3600
         // gives ceiling 600, and 60 and 600 are listed.
         int toLeftTimeOwned = FindNearTimeInOwned(leftTime, ownedSpeedGoodsList);
         int toLeftTimeShop = FindNearTimeInShop(leftTime, allSpeedGoodsList);
-        foreach (Goods cfgGoods in allSpeedGoodsList)
+        foreach (config.Goods cfgGoods in allSpeedGoodsList)
         {
             int effectValue = cfgGoods.EffectValue ?? 0;
             // An owned item is checked only against the owned ceiling, never the shop one, even if
@@ -153,10 +151,10 @@ public class BagCommon
     /// <summary>
     /// 对应SpeedType的所有物品
     /// </summary>
-    public List<Goods> GetSpeedTypeAllGoods(string speedUpType)
+    public List<config.Goods> GetSpeedTypeAllGoods(string speedUpType)
     {
-        List<Goods> speedGoodsList = new List<Goods>();
-        foreach (Goods cfgGoods in Config.Inst.GoodsHash.Values())
+        List<config.Goods> speedGoodsList = new List<config.Goods>();
+        foreach (config.Goods cfgGoods in Config.Inst.GoodsHash.Values())
         {
             bool isIndirect = CheckGoodsIndirectUseSpeedUp(cfgGoods.IndirectUseType, speedUpType);
             if (isIndirect)
@@ -170,14 +168,14 @@ public class BagCommon
     /// <summary>
     /// 对应SpeedType的拥有物品
     /// </summary>
-    public List<Goods> GetSpeedTypeOwnedGoods(string speedUpType, List<Goods> allSpeedTypeGoods = null)
+    public List<config.Goods> GetSpeedTypeOwnedGoods(string speedUpType, List<config.Goods> allSpeedTypeGoods = null)
     {
-        List<Goods> ownedSpeedGoodsList = new List<Goods>();
+        List<config.Goods> ownedSpeedGoodsList = new List<config.Goods>();
         if (allSpeedTypeGoods == null)
         {
             allSpeedTypeGoods = GetSpeedTypeAllGoods(speedUpType);
         }
-        foreach (Goods cfgGoods in allSpeedTypeGoods)
+        foreach (config.Goods cfgGoods in allSpeedTypeGoods)
         {
             if (GoodsIsOwned(cfgGoods.Id))
             {
@@ -187,13 +185,13 @@ public class BagCommon
         return ownedSpeedGoodsList;
     }
 
-    private int FindNearTimeInOwned(int leftTime, List<Goods> ownedSpeedGoodsList)
+    private int FindNearTimeInOwned(int leftTime, List<config.Goods> ownedSpeedGoodsList)
     {
         int toLeftTime = leftTime;
         if (ownedSpeedGoodsList != null)
         {
-            List<Goods> nearOwnedList = new List<Goods>();
-            foreach (Goods cfgGoods in ownedSpeedGoodsList)
+            List<config.Goods> nearOwnedList = new List<config.Goods>();
+            foreach (config.Goods cfgGoods in ownedSpeedGoodsList)
             {
                 int effectValue = cfgGoods.EffectValue ?? 0;
                 if (effectValue >= leftTime)
@@ -206,7 +204,7 @@ public class BagCommon
                 // The sort reads EffectValue again from GoodsHash by Id rather than from the list
                 // element. A missing Id would fail on the indexer here, not when the list is
                 // filtered.
-                nearOwnedList.Sort((Goods a, Goods b) =>
+                nearOwnedList.Sort((config.Goods a, config.Goods b) =>
                 {
                     int effectValueA = Config.Inst.GoodsHash[a.Id].EffectValue ?? 0;
                     int effectValueB = Config.Inst.GoodsHash[b.Id].EffectValue ?? 0;
@@ -220,13 +218,13 @@ public class BagCommon
         return toLeftTime;
     }
 
-    private int FindNearTimeInShop(int leftTime, List<Goods> allSpeedGoodsList)
+    private int FindNearTimeInShop(int leftTime, List<config.Goods> allSpeedGoodsList)
     {
         int toLeftTime = leftTime;
         if (allSpeedGoodsList != null)
         {
-            List<Goods> nearShopList = new List<Goods>();
-            foreach (Goods cfgGoods in allSpeedGoodsList)
+            List<config.Goods> nearShopList = new List<config.Goods>();
+            foreach (config.Goods cfgGoods in allSpeedGoodsList)
             {
                 int effectValue = cfgGoods.EffectValue ?? 0;
                 // Shop candidates must be sold in the quick-show shop right now, so an item off
@@ -238,7 +236,7 @@ public class BagCommon
             }
             if (nearShopList.Count > 0)
             {
-                nearShopList.Sort((Goods a, Goods b) =>
+                nearShopList.Sort((config.Goods a, config.Goods b) =>
                 {
                     int effectValueA = Config.Inst.GoodsHash[a.Id].EffectValue ?? 0;
                     int effectValueB = Config.Inst.GoodsHash[b.Id].EffectValue ?? 0;
@@ -324,7 +322,7 @@ public class BagCommon
 
     public bool SpeedGoodsIsSpecial(string gid)
     {
-        Goods cfgGoods = Config.Inst.GoodsHash[gid];
+        config.Goods cfgGoods = Config.Inst.GoodsHash[gid];
         string indirectUseType = cfgGoods.IndirectUseType;
         // The type strings checked here match the ones the speed-up lists treat as specific types.
         // The generic "speedup" type is not counted as special.
@@ -344,7 +342,7 @@ public class BagCommon
 
     public bool GoodsIsBatchUse(string gid)
     {
-        Goods cfgGoods = Config.Inst.GoodsHash[gid];
+        config.Goods cfgGoods = Config.Inst.GoodsHash[gid];
         //可否批量使用 0 不可以 1 可以
         if (cfgGoods.BatchUse == 1)
         {
@@ -361,7 +359,7 @@ public class BagCommon
 
     public bool GoodsIsDirectUse(string gid)
     {
-        Goods cfgGoods = Config.Inst.GoodsHash[gid];
+        config.Goods cfgGoods = Config.Inst.GoodsHash[gid];
         //直接使用，IndirectUseType：间接使用
         if (!string.IsNullOrEmpty(cfgGoods.DirectUseType))
         {
@@ -447,7 +445,7 @@ public class BagCommon
     public List<string> GoodsSameEffectHash(string effectHashId)
     {
         List<string> sameEffectGoods = new List<string>();
-        foreach (Goods cfgGoods in Config.Inst.GoodsHash.Values())
+        foreach (config.Goods cfgGoods in Config.Inst.GoodsHash.Values())
         {
             // This is a substring match, so an id that is contained within a longer EffectHash
             // also matches.
@@ -459,10 +457,10 @@ public class BagCommon
         return sameEffectGoods;
     }
 
-    public List<Goods> GetFoodGoodsList()
+    public List<config.Goods> GetFoodGoodsList()
     {
-        List<Goods> foodList = new List<Goods>();
-        foreach (Goods cfgGoods in Config.Inst.GoodsHash.Values())
+        List<config.Goods> foodList = new List<config.Goods>();
+        foreach (config.Goods cfgGoods in Config.Inst.GoodsHash.Values())
         {
             if (!string.IsNullOrEmpty(cfgGoods.DirectUseType)
                 && cfgGoods.DirectUseType.Equals("thing")
@@ -473,7 +471,7 @@ public class BagCommon
             }
         }
         // Highest food amount first; items with a null EffectValue count as 0 and sort last.
-        foodList.Sort((Goods a, Goods b) =>
+        foodList.Sort((config.Goods a, config.Goods b) =>
         {
             int effectValueA = a.EffectValue ?? 0;
             int effectValueB = b.EffectValue ?? 0;
@@ -516,7 +514,7 @@ public class BagCommon
         return false;
     }
 
-    public bool GoodsCanUseAll(Goods cfgGoods)
+    public bool GoodsCanUseAll(config.Goods cfgGoods)
     {
         if (!string.IsNullOrEmpty(cfgGoods.EffectHash))
         {

@@ -82,7 +82,7 @@ namespace UI.bag
                             return;
                         }
                     }
-                    CommandType cmdType = CommandType.RANDOM_TELEPORT_GOODS;
+                    CommandType cmdType = CommandType.TRANSFER;
                     Params cmd = new Params();
                     cmd.Add("gid", selectGid);
                     SendCommand(cmdType, cmd);

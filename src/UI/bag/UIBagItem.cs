@@ -42,7 +42,7 @@ namespace UI.bag
                     bagItem.selectFlag.visible = true;
                     // The child index inside this row plus the row's startIndex lets the view
                     // remember the selection as a SelectPosition.
-                    bagStoreView.UpdateSelectInfo(bagItem.data, startIndex, subList.GetChildIndex(bagItem), nornera.proto.HASH_TYPE.BAG);
+                    bagStoreView.UpdateSelectInfo(bagItem.data, startIndex, subList.GetChildIndex(bagItem), HASH_TYPE.BAG);
                 }
             });
 

@@ -42,7 +42,7 @@ namespace UI.bag
                     storeItem.selectFlag.visible = true;
                     // The config entry, not the goods id, is handed to the view so it can read
                     // price and shop id.
-                    bagStoreView.UpdateSelectInfo(storeItem.configData, startIndex, subList.GetChildIndex(storeItem), nornera.proto.HASH_TYPE.DIAMOND);
+                    bagStoreView.UpdateSelectInfo(storeItem.configData, startIndex, subList.GetChildIndex(storeItem), HASH_TYPE.DIAMOND);
                 }
             });
 
@@ -68,7 +68,7 @@ namespace UI.bag
                     UIStoreSubItem storeItem = context.data as UIStoreSubItem;
                     storeItem.selected = true;
                     storeItem.selectFlag.visible = true;
-                    bagStoreView.UpdateSelectInfo(storeItem.configData, startIndex, subList.GetChildIndex(storeItem), nornera.proto.HASH_TYPE.UNION);
+                    bagStoreView.UpdateSelectInfo(storeItem.configData, startIndex, subList.GetChildIndex(storeItem), HASH_TYPE.UNION);
                 }
             });
 

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using fsm;
 using UnityEngine;
 using FairyGUI;
 using config;

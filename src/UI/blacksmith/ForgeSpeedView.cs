@@ -1,4 +1,3 @@
-using fsm;
 using UnityEngine;
 using FairyGUI;
 using FairyGUI.Utils;

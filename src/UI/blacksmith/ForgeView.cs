@@ -96,7 +96,7 @@ namespace UI.blacksmith
 
 			string aid = _tempArmors[index].Id;
 			item.InitWithArmor(aid);
-			RedDot(item.forgeButton, item.CanForge, global::UIRedDot.RedDotType.NORMAL);
+			RedDot(item.forgeButton, item.CanForge, global::UI.UIRedDot.RedDotType.NORMAL);
 		}
 		private void RenderSuitListItem(int index, GObject obj)
 		{

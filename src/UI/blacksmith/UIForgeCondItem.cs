@@ -47,13 +47,13 @@ namespace UI.blacksmith
             needNumber = 1;
             curVal.visible = exchange;
             needVal.visible = exchange;
-            nornera.proto.Armor curArmor = data.Data.Inst.ArmorById(_armorId);
+            nornera.proto.Armor curArmor = global::data.Data.Inst.ArmorById(_armorId);
             // ownNumber is refreshed only when the given armour id is owned; otherwise it keeps
             // whatever this slot last held.
             if (curArmor != null)
             {
                 armorThing.InitWithArmor(curArmor);
-                var normalArmorList = data.Data.Inst.Armors.FindAll(armor => { return armor.aid == aid && armor.state == nornera.proto.Armor.ArmorState.STATE_NORMAL; });
+                var normalArmorList = global::data.Data.Inst.Armors.FindAll(armor => { return armor.aid == aid && armor.state == nornera.proto.Armor.ArmorState.STATE_NORMAL; });
                 ownNumber = normalArmorList.Count;
             }
             else
@@ -92,7 +92,7 @@ namespace UI.blacksmith
             typeControl.SetSelectedPage("material");
             config.Material cfgMaterial = Config.Inst.MaterialHash[mid];
             (materialIcon as UIMaterialIcon).InitWithMaterial(mid);
-            nornera.proto.Material curMaterial = data.Data.Inst.MaterialByMid(mid);
+            nornera.proto.Material curMaterial = global::data.Data.Inst.MaterialByMid(mid);
             // A missing material record counts as zero owned.
             ownNumber = curMaterial == null ? 0 : curMaterial.number;
             needNumber = number;

@@ -49,7 +49,7 @@ namespace UI.blacksmith
 			var material = config.Config.Inst.MaterialHash[mid];
 			quality = material.Quality;
 			(materialIcon as UIMaterialIcon).InitWithMaterial(mid);
-			var material_ = data.Data.Inst.MaterialByMid(mid);
+			var material_ = global::data.Data.Inst.MaterialByMid(mid);
 			if(material_ != null) {
 				ownNumber = material_.number;
 			}else {
@@ -65,7 +65,7 @@ namespace UI.blacksmith
 			var gem = config.Config.Inst.GemHash[gid];
 			level = gem.Level;
 		    (gemIcon as UIGemIcon).InitWithGid(gid);
-			var gem_ = data.Data.Inst.GemByGid(gid);
+			var gem_ = global::data.Data.Inst.GemByGid(gid);
 			if(gem_ != null) {
 				ownNumber = gem_.number;
 			}else {

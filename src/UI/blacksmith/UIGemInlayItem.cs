@@ -57,7 +57,7 @@ namespace UI.blacksmith
             }
             else
             {
-                nornera.proto.Armor dataArmor =data.Data.Inst.ArmorById(armorId);
+                nornera.proto.Armor dataArmor =global::data.Data.Inst.ArmorById(armorId);
                 string aid = dataArmor.aid;
 
                 global::config.Armor stArmor = global::config.Config.Inst.ArmorHash[aid];

@@ -34,7 +34,7 @@ namespace UI.blacksmith
             gemsList.numItems = 0;
             _tempGems = new List<Gem>();
 
-            foreach(Gem gemItem in data.Data.Inst.Gems)
+            foreach(Gem gemItem in global::data.Data.Inst.Gems)
             {
                 // Owned gems missing from config are skipped because their attributes could not be
                 // looked up.

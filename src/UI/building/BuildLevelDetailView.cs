@@ -8,8 +8,6 @@ using nornera;
 using buff;
 using config;
 using data;
-using core;
-using proto;
 
 namespace UI.building
 {
@@ -54,11 +52,11 @@ namespace UI.building
 				if(config.Config.Inst.Constants.StopBuildReturnRatio<100)
 				{
 					Confirm (MessageKey.BuildLevelDetail_cancel ,delegate() {
-						this.SendCommand(nornera.proto.Command.CommandType.CANCEL_BUILDING, op);
+						this.SendCommand(CommandType.CANCEL_BUILDING, op);
 					},null,config.Config.Inst.Constants.StopBuildReturnRatio);
 				}else
 				{
-					this.SendCommand(nornera.proto.Command.CommandType.CANCEL_BUILDING, op);
+					this.SendCommand(CommandType.CANCEL_BUILDING, op);
 				}
 			});
 		}

@@ -5,7 +5,6 @@ using FairyGUI;
 using nornera.proto;
 using System.Collections.Generic;
 using config;
-using core;
 using buff;
 using data;
 

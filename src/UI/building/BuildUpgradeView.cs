@@ -119,14 +119,14 @@ namespace UI.building
         return true;
       }
 
-      List<Building> lists = BuildingCommon.Inst.GetBuildingQueues();
+      List<nornera.proto.Building> lists = BuildingCommon.Inst.GetBuildingQueues();
       int queueLength = lists.Count;
       int maxQueue = BuildingBuff.Inst.MaxBuildingQueue();
 
       bool hasUnlock = false;
       foreach (var item in lists)
       {
-          if (item.queue == Building.BuildingQueue.QUEUE_EXTRA)
+          if (item.queue == nornera.proto.Building.BuildingQueue.QUEUE_EXTRA)
           {
               hasUnlock = true;
               break;
@@ -172,7 +172,7 @@ namespace UI.building
       else if(_type.Equals("upgrade"))
       {
         _buildingId=ViewParam.GetInt("buildingId");
-        Building building= data.Data.Inst.BuildingById(_buildingId);
+        nornera.proto.Building building= data.Data.Inst.BuildingById(_buildingId);
         _bid=building.bid;
       }
       UIUitls.SetList(UI.benefitList,RenderBenefitListItem,(EventContext context)=>
@@ -192,7 +192,7 @@ namespace UI.building
        this._needDiamondNum=0;
 
        UI.type.SetSelectedPage(_type);
-       Building building= data.Data.Inst.BuildingById(_buildingId);
+       nornera.proto.Building building= data.Data.Inst.BuildingById(_buildingId);
         if (building!=null) {
            _level=building.level;
         }

@@ -1,11 +1,9 @@
 using System.Collections.Generic;
 using config;
 using FairyGUI;
-using setting;
 using UnityEngine;
 using data;
 using manager;
-using cs;
 
 namespace UI.building
 {

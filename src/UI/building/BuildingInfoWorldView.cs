@@ -3,12 +3,8 @@ using FairyGUI;
 using nornera.proto;
 using data;
 using config;
-using fogs.proto.msg;
 using System.Collections.Generic;
-using support;
 using System;
-using fogs.proto.config;
-using fogs.client.http;
 using DG.Tweening;
 using UI.main;
 using UI.market;
@@ -56,7 +52,7 @@ namespace UI.building
 
         GProgressBar progress;
 
-        BarbarianGoods openingBarbarian;
+        nornera.proto.BarbarianGoods openingBarbarian;
 
         private float _buildingHeight;
 
@@ -344,7 +340,7 @@ namespace UI.building
                     // The forgable tip shows only when the blacksmith is idle and at least one
                     // owned armor can be upgraded.
                     bool show = false;
-                    foreach(Armor a in Data.Inst.Armors)
+                    foreach(nornera.proto.Armor a in Data.Inst.Armors)
                     {
                         if(BlacksmithCommon.Inst.ArmorIsCanUpgrade(a.aid))
                         {
@@ -546,7 +542,7 @@ namespace UI.building
                     // drives.
                     foreach (var tmp in Data.Inst.BarbarianGoodss)
                     {
-                        if (tmp.state == BarbarianGoods.StateType.STATE_OPENING)
+                        if (tmp.state == nornera.proto.BarbarianGoods.StateType.STATE_OPENING)
                         {
                             if (tmp.stateEndTime <= GameUtils.NowUTC())
                             {
@@ -894,7 +890,7 @@ namespace UI.building
             isFree = false;
             int now = GameUtils.NowUTC();
 
-            if (buildingData.state == nornera.proto.Building.BuildingState.STATE_IDLE)
+            if (buildingData.state == nornera.proto.Building.BuildingState.STATE_NORMAL)
             {
                 if (bid == Config.Inst.BuildingIds.BarracksId)
                 {
@@ -919,7 +915,7 @@ namespace UI.building
                             // while another guide is open.
                             if(!_guide_collect_soldier_trig && !Guide.Inst.IsOpen)
                             {
-                                GameNotification.Inst.SendNotifiaction(NotificationType.TRIGGER_GUIDE, new Params {{"guideId", GuideDataRepo.TRIG_GUIDE_COLLECT_SOLDIER}});
+                                GameNotification.Inst.SendNotifiaction(NotificationType.CHECK_TRIGGER_GUIDE, new Params {{"guideId", GuideDataRepo.TRIG_GUIDE_COLLECT_SOLDIER}});
                                 _guide_collect_soldier_trig = true;
                             }
                             return;
@@ -958,7 +954,7 @@ namespace UI.building
                     int aid = 0;
                     foreach(var armor in Data.Inst.Armors)
                     {
-                        if(armor.state == Armor.ArmorState.STATE_FORGING)
+                        if(armor.state == nornera.proto.Armor.ArmorState.STATE_FORGING)
                         {
                             stateEndTime = armor.stateEndTime;
                             totalTime = armor.originalEndTime - armor.stateStartTime;
@@ -989,7 +985,7 @@ namespace UI.building
                     stateEndTime = 0;
                     foreach(var tech in Data.Inst.Technologys)
                     {
-                        if(tech.state == Technology.TechnologyState.STATE_UPGRADING)
+                        if(tech.state == nornera.proto.Technology.TechnologyState.STATE_UPGRADING)
                         {
                             stateEndTime = tech.stateEndTime;
                             totalTime = tech.originalEndTime - tech.stateStartTime;
@@ -1021,7 +1017,7 @@ namespace UI.building
                         if(bid == Config.Inst.BuildingIds.ResourceRockId && !_guide_collect_res_trig && !Guide.Inst.IsOpen)
                         {
                             _guide_collect_res_trig = true;
-                            GameNotification.Inst.SendNotifiaction(NotificationType.TRIGGER_GUIDE, new Params { { "guideId", GuideDataRepo.TRIG_GUIDE_COLLECT_RES }});
+                            GameNotification.Inst.SendNotifiaction(NotificationType.CHECK_TRIGGER_GUIDE, new Params { { "guideId", GuideDataRepo.TRIG_GUIDE_COLLECT_RES }});
                         }
                         return;
                     }

@@ -2,7 +2,6 @@ using UnityEngine;
 using FairyGUI;
 using manager;
 using nornera;
-using core;
 using config;
 
 

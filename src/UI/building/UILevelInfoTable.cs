@@ -1,7 +1,6 @@
 using manager;
 using FairyGUI;
 using FairyGUI.Utils;
-using core;
 using UnityEngine;
 using System.Collections.Generic;
 using nornera;

@@ -173,7 +173,7 @@ namespace UI.building
         {
             if (this.type.Equals("queue"))
             {
-                Building building = data.Data.Inst.BuildingById(this.queueBuildingId);
+                Building building = global::data.Data.Inst.BuildingById(this.queueBuildingId);
                 if (building != null)
                 {
                     int lt = building.stateEndTime - GameUtils.NowUTC();

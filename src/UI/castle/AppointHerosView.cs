@@ -23,7 +23,7 @@ namespace UI.castle
         /// every open.
         /// </summary>
         int targetHeroId;
-        List<Hero> tempHeros;
+        List<nornera.proto.Hero> tempHeros;
         public AppointHerosView() { }
 
         protected override UIAppointHeros InitUI()
@@ -86,7 +86,7 @@ namespace UI.castle
             heroId = ViewParam.GetInt("heroId");
             grooveIndex = ViewParam.GetInt("index");
             position = ViewParam.GetInt("position");
-            tempHeros = new List<Hero>();
+            tempHeros = new List<nornera.proto.Hero>();
             targetHeroId = -1;
             // One scroll step moves the list by one item width, which the arrow buttons rely on.
             UI.heroList.scrollPane.scrollStep = 134f;
@@ -140,7 +140,7 @@ namespace UI.castle
         /// </summary>
         private void SortRuleHeros()
         {
-            foreach (Hero hero in data.Data.Inst.Heros)
+            foreach (nornera.proto.Hero hero in data.Data.Inst.Heros)
             {
                 CityOfficer cfficerData = data.Data.Inst.CityOfficerByHero(hero.id);
                 // A hero in the same position but the other slot stays listed, so main and deputy
@@ -151,7 +151,7 @@ namespace UI.castle
                 }
             }
 
-            tempHeros.Sort((Hero x, Hero y) =>
+            tempHeros.Sort((nornera.proto.Hero x, nornera.proto.Hero y) =>
             {
                 // A bool comparison puts false first, so heroes without a post come before
                 // appointed ones.
@@ -363,10 +363,10 @@ namespace UI.castle
         {
             CastlePosition cp = config.Config.Inst.CastlePositionHash[pid];
             (this.attrIcon as UIHeroAttrIcon).Attr = cp.Type;
-            Hero hero = global::data.Data.Inst.HeroById(heroId);
+            nornera.proto.Hero hero = global::data.Data.Inst.HeroById(heroId);
             // Attributes are taken at white quality, so the popup shows the hero's value at that
             // base quality and not their current one.
-            Params para = HeroCommon.Inst.HeroTotalAttrParams(hero.hid, Hero.HeroQuality.QUALITY_WHITE);
+            Params para = HeroCommon.Inst.HeroTotalAttrParams(hero.hid, nornera.proto.Hero.HeroQuality.QUALITY_WHITE);
             // The total is rounded to a whole number before thousand-separator formatting.
             int cpv = Mathf.RoundToInt(para.GetFloat(cp.Type));
             // Only "develop" and "assist" position types fill the texts; any other type leaves the

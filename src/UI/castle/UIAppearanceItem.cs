@@ -26,13 +26,13 @@ namespace UI.castle
                 Appearance = appearance;
                 Price = appearanceConfig.Price;
                 this.icon = string.Empty;
-                CityAppearance cityAppearance = data.Data.Inst.CityAppearanceByAId(appearance);
+                CityAppearance cityAppearance = global::data.Data.Inst.CityAppearanceByAId(appearance);
                 // Owned when the player has a record for this key, and in use when it is also the
                 // castle's current look.
                 if (cityAppearance != null)
                 {
                     AppearanceId = cityAppearance.id;
-                    if (this.Appearance == data.Data.Inst.City.castleAppearance)
+                    if (this.Appearance == global::data.Data.Inst.City.castleAppearance)
                     {
                         this.stateControl.SetSelectedPage("inUse");
                     }

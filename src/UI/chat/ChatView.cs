@@ -6,8 +6,6 @@ namespace UI.chat
 	using manager;
 	using data;
     using config;
-    using galdevio;
-    using i18n;
 
     /// <summary>
     /// Per-message translation state, keyed by the same "world"/"union" + index id used for rows.
@@ -328,10 +326,10 @@ namespace UI.chat
             }
             // The reply is matched by the id it echoes, not by this closure's msgId. An id no
             // longer in the map is ignored, but the list still refreshes.
-            this.HandleProcess(535, translateReq.ToArray<nornera.proto.TranslateReq>(), (byte[] pbByteArray) =>
+            this.HandleProcess(nornera.proto.MsgId.ID_TRANSLATE, translateReq.ToArray<nornera.proto.TranslateReq>(), (byte[] pbByteArray) =>
             {
                 var translateResp = pbByteArray.ParseFrom<nornera.proto.TranslateResp>();
-                if (translateResp.code == nornera.proto.ResultType.OK)
+                if (translateResp.code == nornera.proto.RetCode.SUCCESS)
                 {
                     ChatTranslateMsg translateMsgDict;
                     if (this.translateMsgDict.TryGetValue(translateResp.id, out translateMsgDict))

@@ -6,7 +6,6 @@ using UI;
 using config;
 using data;
 using UI.role;
-using helper;
 using nornera.proto;
 using nornera;
 

@@ -6,7 +6,6 @@ using nornera.proto;
 using manager;
 using data;
 using config;
-using helper;
 using UI;
 using UI.role;
 

@@ -3,7 +3,6 @@ using FairyGUI;
 using FairyGUI.Utils;
 using manager;
 using config;
-using helper;
 using nornera.proto;
 using data;
 

@@ -9,7 +9,6 @@ using nornera.proto;
 using data;
 using nornera;
 using DG.Tweening;
-using helper;
 using UI.components;
 
 namespace UI.chat
@@ -85,7 +84,7 @@ namespace UI.chat
 
             // Only other players' user chat and system messages offer translation; rally, report
             // and resource requests get a "view" link instead.
-            bool transable = !isSelf && (chatData.chatType == ChatType.USER_CHAT || chatData.chatType == ChatType.SYSTEM_MSG);
+            bool transable = !isSelf && (chatData.chatType == ChatType.MESSAGE || chatData.chatType == ChatType.SYSTEM_MSG);
 			if (transable) {
 				rightIconType.selectedPage = "translate";
 			}else if (chatData.chatType == ChatType.RALLY 
@@ -266,7 +265,7 @@ namespace UI.chat
         }
         void _msgClickHandler() {
             // Plain chat, system messages and emoticons have no tap action, so they play no sound.
-            if (_chatData.chatType != ChatType.SYSTEM_MSG && _chatData.chatType != ChatType.USER_CHAT && _chatData.chatType != ChatType.EMOTICON) {
+            if (_chatData.chatType != ChatType.SYSTEM_MSG && _chatData.chatType != ChatType.MESSAGE && _chatData.chatType != ChatType.EMOTICON) {
                 MusicUtils.PlayDefaultSound();
             }
             switch (_chatData.chatType) {

@@ -6,7 +6,6 @@ using DG.Tweening;
 using manager;
 using UI;
 using config;
-using helper;
 using nornera.proto;
 using data;
 using UI.components;

@@ -1,6 +1,5 @@
 using nornera.proto;
 using UnityEngine;
-using ui;
 using data;
 using config;
 using System;
@@ -178,7 +177,7 @@ namespace UI.components {
 					// Beyond the need the label switches to the "out of need" text.
 					bool isOutNeed = _haveDemand && useNumber > _needGoodsNumber;
 					this.UI.isOutNeed.selectedPage = isOutNeed.ToString ().ToLower ();
-					LocaleKey needHint= isOutNeed?LocaleKey.BatchUse_isOutNeed:LocaleKey.BatchUse_useValue;
+					LocaleKey needHint= isOutNeed?LocaleKey.BatchUse_outOfNeed:LocaleKey.BatchUse_useValue;
 					if(!string.IsNullOrEmpty(_speedUpType)){
 						UIUitls.Set(this.UI.totalValueLabel,LocaleText(needHint,GameUtils.FormatLeftTime(useValue)));
 					}else{

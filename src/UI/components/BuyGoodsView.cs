@@ -1,12 +1,9 @@
 using UnityEngine;
 using nornera.proto;
-using ui;
 using data;
 using config;
 using manager;
-using msg;
 using System;
-using NUI;
 using FairyGUI;
 
 namespace UI.components {

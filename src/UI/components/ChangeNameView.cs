@@ -1,10 +1,7 @@
-using ui;
 using config;
 using nornera.proto;
-using NUI;
 using System.Text.RegularExpressions;
 using manager;
-using msg;
 using FairyGUI;
 
 namespace UI.components
@@ -81,9 +78,9 @@ namespace UI.components
                 {
                     CheckExistReq request = new CheckExistReq();
                     request.userName = this.UI.newNameTxt.text;
-                    HandleProcess(ProtoCmd.SERVER_CHECK_EXIST_REQ, ProtoUtils.ToArray(request), (pbByteArray) => {
+                    HandleProcess(MsgId.ID_CHECK_EXIST, ProtoUtils.ToArray(request), (pbByteArray) => {
                         CheckExistResp response = ProtoUtils.ParseFrom<CheckExistResp>(pbByteArray);
-                        if (response.code == RetCode.RET_SUCCESS)
+                        if (response.code == RetCode.SUCCESS)
                         {
                             if (response.exist)
                             {

@@ -7,8 +7,6 @@ using System;
 using System.Text;
 using FairyGUI;
 using DG.Tweening;
-using ui;
-using NUI;
 using manager;
 
 namespace UI.components

@@ -1,4 +1,3 @@
-using ui;
 using data;
 using config;
 using nornera.proto;

@@ -1,4 +1,3 @@
-using ui;
 
 namespace UI.components {
 	/// <summary>

@@ -1,10 +1,6 @@
 using nornera;
 using System.Collections.Generic;
 using System.Linq;
-using ui.common;
-using ui.common.component;
-using ui.components;
-using utils;
 
 namespace UI.components
 {

@@ -2,11 +2,8 @@ using nornera;
 using nornera.proto;
 using System.Collections.Generic;
 using FairyGUI;
-using ui.common.component;
-using ui.components;
 using UI.components;
 using config;
-using utils;
 
 namespace UI.components
 {

@@ -1,6 +1,4 @@
 using nornera;
-using ui.common;
-using utils;
 
 namespace UI.components
 {

@@ -1,9 +1,5 @@
 using nornera;
 using System.Collections.Generic;
-using ui.common;
-using ui.common.component;
-using ui.components;
-using utils;
 
 namespace UI.components
 {

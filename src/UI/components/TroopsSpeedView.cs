@@ -2,13 +2,7 @@ using nornera;
 using nornera.proto;
 using System.Collections.Generic;
 using FairyGUI;
-using ui.common;
 using UnityEngine;
-using constant;
-using ui.common.component;
-using ui.components;
-using UI.common.component;
-using utils;
 
 namespace UI.components
 {

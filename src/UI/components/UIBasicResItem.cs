@@ -4,11 +4,8 @@ using FairyGUI;
 using FairyGUI.Utils;
 using data;
 using manager;
-using utils;
 using config;
-using ui.common.component;
 using nornera;
-using constant;
 
 namespace UI.components
 {

@@ -4,14 +4,10 @@ using FairyGUI;
 
 using UnityEngine;
 
-using nornera.dto;
 
-using model;
 using manager;
 using data;
-using util;
 using config;
-using sound;
 
 
 namespace UI.components

@@ -4,12 +4,9 @@ using FairyGUI;
 
 using UnityEngine;
 
-using nornera.dto;
 using nornera.proto;
-using model;
 using manager;
 using data;
-using util;
 using config;
 
 

@@ -4,16 +4,12 @@ using FairyGUI;
 
 using UnityEngine;
 
-using nornera.dto;
 using nornera.proto;
 
-using model;
 using manager;
 using data;
-using util;
 using config;
 
-using UI.allFairy;
 
 
 namespace UI.components

@@ -4,12 +4,9 @@ using FairyGUI;
 
 using UnityEngine;
 
-using nornera.dto;
 
-using model;
 using manager;
 using data;
-using util;
 using config;
 
 

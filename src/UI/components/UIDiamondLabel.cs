@@ -2,13 +2,10 @@ using FairyGUI;
 
 using UnityEngine;
 
-using model;
 using manager;
 using data;
-using util;
 using config;
 
-using nornera.dto;
 
 
 namespace UI.components

@@ -2,7 +2,6 @@ using FairyGUI;
 using UnityEngine;
 using System;
 using manager;
-using UI.chatLogs;
 
 namespace UI.components
 {

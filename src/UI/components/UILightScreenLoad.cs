@@ -7,9 +7,9 @@ using FairyGUI;
 using UnityEngine;
 using UnityEngine.Events;
 
-using xcharts;
 
 using config;
+using manager;
 
 
 namespace UI.components

@@ -56,7 +56,7 @@ namespace UI.components
             title = configGoods.Name;
             UIUitls.Set(descLabel, configGoods.Description);
 
-            nornera.proto.Goods dataGoods = data.Data.Inst.GoodsByGid(gid);
+            nornera.proto.Goods dataGoods = global::data.Data.Inst.GoodsByGid(gid);
             int goodsId = dataGoods == null ? 0 : dataGoods.id;
             int goodsNumber = dataGoods == null ? 0 : dataGoods.number;
             UIUitls.Set(ownLabel, Locale.Text(LocaleKey.Common_have, GameUtils.FormatNumber(goodsNumber)));
@@ -318,7 +318,7 @@ namespace UI.components
                             {
                                 // Completing a task sends the task object, not its id; if the task
                                 // is no longer in local data, nothing is sent.
-                                nornera.proto.TimeTask task = data.Data.Inst.TimeTaskById(queueId);
+                                nornera.proto.TimeTask task = global::data.Data.Inst.TimeTaskById(queueId);
                                 if (task != null)
                                 {
                                     p["task"] = task;

@@ -15,7 +15,7 @@ namespace UI.components
         /// 0, ranks map to pages r1..r5, and both pos 4 and pos 5 (leader) land on "r5". Any
         /// nonzero office shows an official page, or "commonOfficial" when the flag is set.
         /// </summary>
-        public void InitWithUnionPos(int unionPos, int unionOffice, bool commonOfficil = false)
+        public void InitWithUnionPos(int unionPos, int unionOffice = 0, bool commonOfficil = false)
         {
             FairyGUI.Controller controller = this.GetController("posState");
             if (controller != null)

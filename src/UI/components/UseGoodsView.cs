@@ -130,7 +130,7 @@ namespace UI.components
                                     };
                                     // Buys one unit and runs the action only when the response
                                     // code is 0; any other code is reported.
-                                    HandleProcess((short)CommandID.ID_C2S_REQ_BUY_GOODS, req.ToArray(), (byte[] pbByteArray) =>
+                                    HandleProcess((short)MsgId.ID_BUY_GOODS, req.ToArray(), (byte[] pbByteArray) =>
                                     {
                                         CommonResp resp = ProtoUtils.ParseFrom<CommonResp>(pbByteArray);
                                         if (resp.code == 0)

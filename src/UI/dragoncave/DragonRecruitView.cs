@@ -3,8 +3,6 @@ using data;
 using FairyGUI;
 using nornera.proto;
 using UI.components;
-using UI.prep;
-using ui;
 using config;
 using manager;
 using UnityEngine;

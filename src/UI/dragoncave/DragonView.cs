@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using data;
 using FairyGUI;
-using UI.prep;
 using manager;
 using config;
 
@@ -102,7 +101,7 @@ namespace UI.dragoncave
 		{
 			var did = configDragon.Id;
 			((UIDragonIcon)GetChild ("icon")).InitWithGid (did);
-			nornera.proto.Dragon dataDragon = data.Data.Inst.DragonByDid (did);
+			nornera.proto.Dragon dataDragon = global::data.Data.Inst.DragonByDid (did);
 			if (dataDragon != null) {
 				title = configDragon.Name + GameUtils.FormatStr ("(Lv.{0})", dataDragon.level);
 				stateShow.selectedPage = "dragon";

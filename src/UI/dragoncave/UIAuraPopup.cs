@@ -14,7 +14,7 @@ namespace UI.dragoncave
 			(this.auraButton.auraIcon as UIAuraIcon).InitWithAid(aid);
 			UIUitls.Set(this.auraName, configAura.Name);
 			float auraValue = 0f;
-			nornera.proto.DragonSkill dataAura = data.Data.Inst.DragonSkillBySid (aid);
+			nornera.proto.DragonSkill dataAura = global::data.Data.Inst.DragonSkillBySid (aid);
 			// A skill the player does not own shows its first upgrade row's value, or 0 if it has
 			// no upgrade table.
 			if (dataAura == null) {

@@ -63,11 +63,11 @@ namespace UI.dragoncave
 		{
 			// When the on-demand skill list flag is set the button falls back to the locked
 			// default instead of reading skill data.
-			if (data.Data.Inst.OnDemandUserListData.dragonSkill) {
+			if (global::data.Data.Inst.OnDemandUserListData.dragonSkill) {
 				_defaultSetting (); 
 				return;
 			}
-			this.dataAura = data.Data.Inst.DragonSkillBySid(this.Aid);
+			this.dataAura = global::data.Data.Inst.DragonSkillBySid(this.Aid);
 			if (this.dataAura != null) {
 				this.AuraId = this.dataAura.id;
 				this.Lock = false;

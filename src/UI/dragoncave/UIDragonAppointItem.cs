@@ -13,7 +13,7 @@ namespace UI.dragoncave
 		{
 			(this.GetChild("icon") as UIDragonIcon).InitWithGid(did);
 			config.Dragon configDragon = config.Config.Inst.DragonHash [did];
-			nornera.proto.Dragon dataDragon = data.Data.Inst.DragonByDid (did);
+			nornera.proto.Dragon dataDragon = global::data.Data.Inst.DragonByDid (did);
 			if (dataDragon != null) {
 				// Owned dragons get the level, power, talent and deploy controls; unowned ones
 				// only show the name and the locked page.

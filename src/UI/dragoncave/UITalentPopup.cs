@@ -23,7 +23,7 @@ namespace UI.dragoncave
 		/// </summary>
 		public void Init(string tid, int dragonId)
 		{
-			nornera.proto.Dragon dragon = data.Data.Inst.DragonById (dragonId);
+			nornera.proto.Dragon dragon = global::data.Data.Inst.DragonById (dragonId);
 			if (dragon != null) {
 				this.Init (tid, dragon.gid, dragon.level);
 			}

@@ -4,7 +4,6 @@ using nornera.proto;
 using FairyGUI;
 using UnityEngine;
 using UnityEngine.UI;
-using manager = UI.manager;
 using commonData = data;
 using DG.Tweening;
 using System.Collections.Generic;
@@ -100,7 +99,7 @@ namespace UI.embassy
                 // does not request the same uids again, but any uid whose reply fails is not
                 // retried until its row is rendered again.
                 uidRequests.Clear();
-                HandleProcess((short)529, ProtoUtils.ToArray(req), (byte[] pbByteArray) =>
+                HandleProcess((short)MsgId.ID_LOAD_USERS_INFO, ProtoUtils.ToArray(req), (byte[] pbByteArray) =>
                 {
                     LoadUsersInfoResp response =  ProtoUtils.ParseFrom<LoadUsersInfoResp>(pbByteArray);
                     if (response.code == 0)

@@ -1,7 +1,6 @@
 using UnityEngine;
 using FairyGUI;
 using nornera.proto;
-using manager = UI.manager;
 using commonData = data;
 using UnityEngine.UI;
 using DG.Tweening;
@@ -52,7 +51,7 @@ namespace UI.embassy
             // Asks for members together with their faraway flag, which MemberItem uses to pick the
             // "faraway" page.
             req.isFaraway = true;
-            HandleProcess((short)1540, ProtoUtils.ToArray(req), (byte[] pbByteArray) =>
+            HandleProcess((short)MsgId.ID_LOAD_UNION_MEMBERS, ProtoUtils.ToArray(req), (byte[] pbByteArray) =>
             {
                 LoadUnionMembersResp response = ProtoUtils.ParseFrom<LoadUnionMembersResp>(pbByteArray);
                 if (response.code == 0)
@@ -87,7 +86,7 @@ namespace UI.embassy
         public void LoadUserReinforceToMarch(int targetUid)
         {
             LoadUserInfoReq req = new LoadUserInfoReq() { searchUid = targetUid, reinforce = true };
-            HandleProcess((short)528, ProtoUtils.ToArray(req), (byte[] pbByteArray) =>
+            HandleProcess((short)MsgId.ID_LOAD_USER_INFO, ProtoUtils.ToArray(req), (byte[] pbByteArray) =>
             {
                 LoadUserInfoResp response = ProtoUtils.ParseFrom<LoadUserInfoResp>(pbByteArray);
                 if (response.code == 0)

@@ -2,12 +2,10 @@ using config;
 using data;
 using FairyGUI;
 using FairyGUI.Utils;
-using Params = System.Collections.Generic.Dictionary<string, object>;
 using buff;
 using nornera.proto;
 using System.Collections.Generic;
 using manager;
-using buildings;
 using UI.components;
 
 namespace UI.embassy
@@ -127,7 +125,7 @@ namespace UI.embassy
                 // batch.
                 uidRequests.Clear();
 
-                HandleProcess((short)529,
+                HandleProcess((short)MsgId.ID_LOAD_USERS_INFO,
                                ProtoUtils.ToArray(req),
                                delegate (byte[] pbByteArray)
                                {

@@ -81,7 +81,7 @@ namespace UI.embassy {
                 };
                 // The reply arrives asynchronously, so the target name, icon and travel time are
                 // filled in later than the rest of the screen.
-                HandleProcess((short)ProtocolId.LOAD_USER_INFO_REQ, req.ToArray(), (byte[] pbByteArray) => {
+                HandleProcess((short)MsgId.ID_LOAD_USER_INFO, req.ToArray(), (byte[] pbByteArray) => {
                     LoadUserInfoResp resp = ProtoUtils.ParseFrom<LoadUserInfoResp>(pbByteArray);
                     if (resp.code == 0) {
                         _targetUserInfo = resp.userInfo;

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using FairyGUI;
 using nornera.proto;
-using manager = UI.manager;
 using UI.components;
 using UnityEngine;
 using DG.Tweening;

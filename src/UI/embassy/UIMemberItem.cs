@@ -1,7 +1,6 @@
 using System;
 using System.Text;
 using FairyGUI;
-using manager = UI.manager;
 using commonData = data;
 using nornera.proto;
 using UI.components;

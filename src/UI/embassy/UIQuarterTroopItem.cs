@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using FairyGUI;
-using manager = UI.manager;
 using UI.components;
 
 namespace UI.embassy

@@ -4,8 +4,6 @@ using manager;
 using FairyGUI;
 using data;
 using FairyGUI.Utils;
-using chat;
-using Params = System.Collections.Generic.Dictionary<string, object>;
 
 namespace UI.embassy
 {

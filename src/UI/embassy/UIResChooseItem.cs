@@ -32,7 +32,7 @@ namespace UI.embassy {
                 int resul = value;
                 // The value is clamped to the range 0 to _maxValue before it is applied. Setting
                 // it goes through SetNumberNoAction, so the slider callback does not fire again.
-                resul = ConvertUtils.Clamp(resul, 0, (int)_maxValue);
+                resul = config.ConvertUtils.Clamp(resul, 0, (int)_maxValue);
                 UINumberSlider50 slider = (numberSlider as UINumberSlider50);
                 slider.SetNumberNoAction(resul);
                 // Assigning TaxNumber refreshes the label and the need list; the value assigned is

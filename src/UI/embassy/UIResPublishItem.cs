@@ -39,7 +39,7 @@ namespace UI.embassy
 
             // The caller's stored amount is used only when the local uid matches the signed-in
             // user; any other case starts at one step.
-            if (data.LocalData.Inst.LocalUid == data.Data.Inst.User.uid && useLocalNeed)
+            if (global::data.LocalData.Inst.LocalUid == global::data.Data.Inst.User.uid && useLocalNeed)
             {
                 PublishNumber = localNeedNumber;
             }

@@ -1,5 +1,4 @@
 using FairyGUI;
-using nornera.cmd;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

@@ -36,7 +36,7 @@ namespace UI.hero
         /// <summary>
         /// unlockStar is the number of stars needed to unlock; 0 hides the lock text.
         /// </summary>
-        public void InitWithSkill(string hid, string sid, int unlockStar)
+        public void InitWithSkill(string hid, string sid, int unlockStar = 0)
         {
             // The indexer is used directly, so an sid missing from the table fails here.
             var skill = Config.Inst.SkillHash[sid];
@@ -50,7 +50,7 @@ namespace UI.hero
             {
                 // The description takes one format argument, the effect with two decimals; for
                 // example 1.5 is shown as "1.50".
-                skillDesc.Set(skill.Description.Format(effect.ToString("N2")));
+                skillDesc.Set(string.Format(skill.Description, effect.ToString("N2")));
             }
             else if (!string.IsNullOrEmpty(skill.Buffs))
             {
@@ -62,7 +62,7 @@ namespace UI.hero
                     Config.Inst.UserBuffHash.Dict.TryGetValue(buffSid, out buff);
                     if (buff != null)
                     {
-                        str += buff.DescriptionWithPlaceholder.Format(effect.ToString("N2")) + ",";
+                        str += string.Format(buff.DescriptionWithPlaceholder, effect.ToString("N2")) + ",";
                     }
                 }
 
@@ -78,7 +78,7 @@ namespace UI.hero
             for (var i = 0; i < unlockStar; i++)
             {
                 var starUrl = UIPackage.GetItemURL("common", "icon_star");
-                starPositionStr += "<img src={0} width='70%' height='70%'/>".Format(starUrl);
+                starPositionStr += string.Format("<img src={0} width='70%' height='70%'/>", starUrl);
             }
             // The lock text is set even when hidden, with an empty star string when unlockStar is
             // 0.

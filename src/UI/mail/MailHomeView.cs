@@ -1,5 +1,4 @@
 using System;
-using fogs.proto.msg;
 using FairyGUI;
 using System.Collections.Generic;
 using nornera.proto;
@@ -235,7 +234,7 @@ namespace UI.mail
             nornera.proto.GetOutlineMailReq req = new GetOutlineMailReq();
             req.type = (nornera.proto.GetOutlineMailReq.MailType)type;
             req.startIndex = startIndex;
-            this.HandleProcess((short)1792,
+            this.HandleProcess((short)MsgId.ID_GET_OUTLINE_MAIL,
                 ProtoUtils.ToArray(req),pbByteArray =>
             {
                 GetOutlineMailResp resp = ProtoUtils.ParseFrom<GetOutlineMailResp>(pbByteArray);
@@ -312,7 +311,7 @@ namespace UI.mail
             nornera.proto.GetMailContentReq req = new GetMailContentReq();
             req.groupId = mail.groupId;
             req.startIndex = startIndex;
-            this.HandleProcess((short)1793,
+            this.HandleProcess((short)MsgId.ID_GET_MAIL_CONTENT,
                 ProtoUtils.ToArray(req),pbByteArray =>
                 {
                     GetMailContentResp resp = ProtoUtils.ParseFrom<GetMailContentResp>(pbByteArray);

@@ -33,7 +33,7 @@ namespace UI.mail
                     shareUid = _shareUid,
                     groupId = _groupId,
                 };
-                HandleProcess((short)1801, ProtoUtils.ToArray(req), pbByteArray =>
+                HandleProcess((short)MsgId.ID_GET_SHARE_REPORT, ProtoUtils.ToArray(req), pbByteArray =>
                 {
                     var resp = ProtoUtils.ParseFrom<GetShareReportResp>(pbByteArray);
                     if (resp.code == RetCode.SUCCESS)

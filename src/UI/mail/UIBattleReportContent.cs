@@ -5,7 +5,6 @@ using FairyGUI;
 
 using nornera.proto;
 using System.Linq;
-using constant;
 
 namespace UI.mail
 {
@@ -80,7 +79,7 @@ namespace UI.mail
             // An empty report is set first so that Handle's replay and detail closures have an
             // object to read even when the request failed.
             report = new BattleReport();
-            if (resp.code == ErrorCode.NoError)
+            if (resp.code == RetCode.SUCCESS)
             {
                 // Only the first report of the response is shown. An empty list throws before the
                 // null check.
@@ -234,7 +233,7 @@ namespace UI.mail
             // This runs before reportOwnerUId is set, which works only because it does not read
             // the owner.
             InitUIFromOutlineInfo();
-            reportOwnerUId = shareUid == 0 ? data.Data.Inst.User.uid : shareUid;
+            reportOwnerUId = shareUid == 0 ? global::data.Data.Inst.User.uid : shareUid;
             reportGroupId = shareGroupId == 0 ? outLineMail.groupId : shareGroupId;
             BPlayer ownerPlayer = _findReportOwnerInPlayers();
             MyBattleSide whoAmI = _whoAmI();
@@ -679,7 +678,7 @@ namespace UI.mail
                     warType = war.WarSceneLogic.WarType.BABARIAN;
                 }
 
-                manager.ControllerManager.Inst.SendCommand(CommandType.CS_replayIn,
+                manager.ControllerManager.Inst.SendCommand(CommandType.BATTLE_DETAIL,
                     new Params
                     {
                         { "groupId", reportGroupId},

@@ -2,7 +2,6 @@ using UnityEngine;
 using FairyGUI;
 
 using nornera.proto;
-using constant;
 
 namespace UI.mail
 {

@@ -58,7 +58,7 @@ namespace UI.mail
                 newTip.visible = report.unRead;
                 // Any reason other than NONE means the scout failed and only the reason text is
                 // shown.
-                if (report.reason != nornera.proto.BeScoutReportReason.BE_SCOUT_REPORT_NONE)
+                if (report.reason != nornera.proto.Reason.NO_REASON)
                 {
                     infoState.SetSelectedPage("fail");
                     UIUitls.Set(shortMsg, MailCommon.Inst.GetReason(report.reason));

@@ -80,7 +80,7 @@ namespace UI.mail
             // the other party based on who sent the first message.
             PersonMail mail = mailList[0].mail;
 
-            if (mail.fromUid == data.Data.Inst.User.uid)
+            if (mail.fromUid == global::data.Data.Inst.User.uid)
             {
                 //该邮件是你先发出去的
                 string name = JointStr(mail.toTag, mail.toName);

@@ -5,8 +5,6 @@ using FairyGUI.Utils;
 using nornera.proto;
 using manager;
 using System;
-using system;
-using protocol;
 using UI.components;
 using DG.Tweening;
 
@@ -67,7 +65,7 @@ namespace UI.mail
 
             PersonMail mail = traMail.mail;
 
-            if (mail.fromUid == data.Data.Inst.User.uid)
+            if (mail.fromUid == global::data.Data.Inst.User.uid)
             {
                 sideState.SetSelectedPage("me");
             }
@@ -175,7 +173,7 @@ namespace UI.mail
                     //显示翻译
                     if (traMail.translation == string.Empty)
                     {
-                        ControllerManager.Inst.SendCommand(CommandType.TRANSLATE_MAIL, new Params {
+                        ControllerManager.Inst.SendCommand(CommandType.TRANSLATE, new Params {
                             {"mail", traMail}
                         });
                     }

@@ -3,7 +3,6 @@ using FairyGUI.Utils;
 using config;
 using nornera.proto;
 using manager;
-using ET;
 
 namespace UI.mail
 {

@@ -1,4 +1,4 @@
-using UnityEngine;using FairyGUI;using manager;using nornera.proto;using System;using system;using protocol;using asset;using ET;using message;using System.Collections.Generic;using client;
+using UnityEngine;using FairyGUI;using manager;using nornera.proto;using System;using System.Collections.Generic;
 using UI.components;
 
 namespace UI.mail

@@ -3,11 +3,8 @@ using FairyGUI;
 using config;
 using FairyGUI.Utils;
 using manager;
-using asset;
 using DG.Tweening;
-using protocol;
 using nornera.proto;
-using system;
 
 namespace UI.mail
 {

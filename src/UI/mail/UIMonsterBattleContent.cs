@@ -4,7 +4,6 @@ using FairyGUI;
 using UI.components;
 using manager;
 using nornera.proto;
-using message;
 
 namespace UI.mail
 {
@@ -111,7 +110,7 @@ namespace UI.mail
             // A blank report is assigned first so the field is not null when the response carries
             // an error code.
             huntReport = new HuntReport();
-            if (resp.code == ErrorCode.None)
+            if (resp.code == RetCode.SUCCESS)
             {
                 // Only the first hunt report in the response is shown; an empty list throws here
                 // before the null check is reached.
@@ -139,7 +138,7 @@ namespace UI.mail
             // commands.
             result.replayButton.onClick.Set(() =>
             {
-                ControllerManager.Inst.SendCommand(CommandType.WAR_REPLAY, new Params()
+                ControllerManager.Inst.SendCommand(CommandType.BATTLE_DETAIL, new Params()
                 {
                     { "groupId", outLineMail.groupId },
                     { "warType", war.WarSceneLogic.WarType.HUNT },
@@ -160,7 +159,7 @@ namespace UI.mail
 
             // Any reason other than WIN is treated as a failure: the replay button is hidden and
             // only the reason text is shown, so none of the detail sections are filled.
-            if (huntReport.reason != war.BattleResultReason.WIN)
+            if (huntReport.reason != nornera.proto.Reason.NO_REASON)
             {
                 infoState.SetSelectedPage("fail");
                 result.HideReplayButton();

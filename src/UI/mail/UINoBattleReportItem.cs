@@ -46,7 +46,7 @@ namespace UI.mail
         /// Dead troops are not sent and are derived here, e.g. 500 original - 120 wounded - 300
         /// survive gives 80. The back count is set even when its group is hidden.
         /// </summary>
-        public void InitData(SoldierSummary summary, BPlayer p, bool soldierBack)
+        public void InitData(SoldierSummary summary, BPlayer p, bool soldierBack = false)
         {
             UIUitls.Set(nameTxt, p.name);
             UIUitls.Set(armyLost, GameUtils.FormatThousandNumber(summary.armyLose));

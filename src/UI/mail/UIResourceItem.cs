@@ -1,6 +1,5 @@
 using FairyGUI;
 using UI.components;
-using message;
 using manager;
 using nornera.proto;
 

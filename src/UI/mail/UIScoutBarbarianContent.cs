@@ -1,7 +1,6 @@
 using config;
 using FairyGUI;
 using manager;
-using message;
 using nornera.proto;
 
 namespace UI.mail

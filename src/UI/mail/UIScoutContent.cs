@@ -1,10 +1,7 @@
 using System;
 using System.Collections.Generic;
-using dataCenter;
 using FairyGUI;
 using FairyGUI.Utils;
-using language;
-using protobuf;
 using UnityEngine;
 using UnityEngine.Events;
 using nornera.proto;
@@ -312,7 +309,7 @@ namespace UI.mail
 				if (null == report.resource)
 				{
 					isDis = true;
-					report.resource = new nornera.proto.BResource
+					report.resource = new nornera.proto.ReliefResource
 					{
 						food = 0,
 						wood = 0,
@@ -570,7 +567,7 @@ namespace UI.mail
 			}
 			leaderFlag.onClick.Set(() =>
 			{
-				UI.manager.UIManager.Inst.Popup(PopupKey.ReportScoutLeader_tips, leaderFlag);
+				manager.UIManager.Inst.Popup(PopupKey.ReportScoutLeader_tips, leaderFlag);
 			});
 		}
 

@@ -1,4 +1,3 @@
-using Common;
 using config;
 using FairyGUI;
 using System;

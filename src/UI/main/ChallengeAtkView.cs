@@ -7,7 +7,6 @@ using nornera.proto;
 using UI.military;
 using UnityEngine;
 using UI.components;
-using Common;
 using System.Text;
 using data;
 using manager;

@@ -191,7 +191,7 @@ namespace UI.main
             // 引导挂机奖励引导的处理有问题，保险起见再刷一遍挂机按钮
             if (Data.Inst.UserChallengeLog.stage == "33010005") {
                 UI.resClaimGroup.visible = true;
-                GameNotification.Inst.SendNotifiaction(NotificationType.TRIG_GUIDE,
+                GameNotification.Inst.SendNotifiaction(NotificationType.CHECK_TRIGGER_GUIDE,
                     new Params() {
                         {"guideId", GuideDataRepo.TRIG_GUIDE_COLLECT_AFK},
                         {"trigImmediately", true},

@@ -47,7 +47,7 @@ namespace UI.main
         /// Prefers an idle barracks with no recruit still in progress; otherwise the highest-level
         /// barracks, or null when none is built.
         /// </summary>
-        private Building SelectIdleBarracks()
+        private nornera.proto.Building SelectIdleBarracks()
         {
             string barracksId = Config.Inst.BuildingIds.BarracksId;
 
@@ -64,7 +64,7 @@ namespace UI.main
             var barrackses = Data.Inst.GetBuildingsByBid(barracksId);
             foreach (var building in barrackses)
             {
-                if (building.state == Building.BuildingState.IDLE && !sprices.ContainsKey(building.id))
+                if (building.state == nornera.proto.Building.BuildingState.STATE_NORMAL && !sprices.ContainsKey(building.id))
                 {
                     return building;
                 }
@@ -72,10 +72,10 @@ namespace UI.main
             return SelectABuilding(barracksId);
         }
 
-        private Building SelectABuilding(string bid)
+        private nornera.proto.Building SelectABuilding(string bid)
         {
-            List<Building> allBuildings = Data.Inst.GetBuildingsByBid(bid);  // 所有已建设的兵营
-            Building result = null;
+            List<nornera.proto.Building> allBuildings = Data.Inst.GetBuildingsByBid(bid);  // 所有已建设的兵营
+            nornera.proto.Building result = null;
             foreach (var building in allBuildings)
             {
                 if (result == null)
@@ -137,7 +137,7 @@ namespace UI.main
             {
                 UICommon.Inst.GotoCity(delegate ()
                 {
-                    Building building = SelectIdleBarracks();
+                    nornera.proto.Building building = SelectIdleBarracks();
                     CitySceneLogic citySceneLogic = ObjectUtils.CitySceneLogic();
                     if (building != null && citySceneLogic != null)
                     {

@@ -5,7 +5,6 @@ using UI.components;
 using UnityEngine;
 using config;
 using nornera.proto;
-using UI.battle;
 using System.Linq;
 using data;
 using buff;
@@ -175,7 +174,7 @@ namespace UI.main{
                     UIUitls.Set(UI.heroLevel, "Lv." + heroLevel);
                     // Each star is 34 pixels wide, so three stars make a 102 by 34 strip.
                     UI.heroStarCom.SetSize(heroStar * 34, 34);
-                    (UI.heroModel as UIHeroModel).InitWithHid(t.Hero, hierachy:true);
+                    (UI.heroModel as UIHeroModel).InitWithHid(t.Hero, isStencil:true);
                     hasHeroTroops = true;
                     break;
                 }

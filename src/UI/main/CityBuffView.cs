@@ -379,7 +379,7 @@ namespace UI.main
                     // MULTIPLE a float; other boxed types throw at the cast.
                     return GameUtils.FormatTimeInCityBuff((int)effectValue);
                 case BoostValueType.BUFF:
-                    UserBuff userBuff = Config.Inst.UserBuffHash[buffId];
+                    config.UserBuff userBuff = Config.Inst.UserBuffHash[buffId];
                     if (userBuff.Type == "valueBuff" || userBuff.Type == "valueDeBuff") {  //牢营加速，巡城时间等
                         return GameUtils.FormatThousandNumber(int.Parse(effectValue.ToString()));
                     } else {        //生产效率百分比

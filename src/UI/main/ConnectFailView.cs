@@ -1,9 +1,7 @@
 using System.Timers;
 using config;
 using data;
-using dragon;
 using FairyGUI;
-using proto;
 using nornera.proto;
 using UnityEngine;
 using UnityEngine.SceneManagement;

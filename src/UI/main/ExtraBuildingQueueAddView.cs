@@ -66,7 +66,7 @@ namespace UI.main
                 // was opened with.
                 _needTime = ViewParam.GetInt("needTime");
                 int needMaster = GetNeedMaster();
-                CommandType commandType = CommandType.CMD_195_EXTRA_BUILDING_QUEUE;
+                CommandType commandType = CommandType.ACTIVE_EXTRA_BUILDING_QUEUE;
                 Params _param = new Params();
                 _param.Add("number", needMaster);
                 SendCommand(commandType, _param);

@@ -1,30 +1,20 @@
 using DG.Tweening;
-using fat.logrecord;
-using fat.rep;
 using FairyGUI;
-using Fabric.Internal.Se.MiniJSON;
-using fat.rawdata;
-using fat.conf;
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using nornera.constant;
 using System.Threading;
 using UI;
 using UI.main;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
-using Unity.IO.Compression;
+using System.IO.Compression;
 using System.IO;
 using System.Linq;
-using ICSharpCode.SharpZipLib.Zip;
 using System.Text;
 using config;
-using thing;
-using newwar;
 using nornera.proto;
-using gamesystem;
 using manager;
 using bundleload;
 
@@ -309,11 +299,11 @@ namespace UI.main
                 PurchaseManager.Inst.Init();
                 AnalyticsService.Inst.AF_setCustomerUserID(data.Data.Inst.City.kingdom, data.Data.Inst.User.uid);
                 if (_isNewGame){
-                    AnalyticsService.Inst.AF_setCustomerLog(nornera.constant.AF_CUSTOMER_EVENT.NewGame, null);
+                    AnalyticsService.Inst.AF_setCustomerLog(AF_CUSTOMER_EVENT.NewGame, null);
                 }
                 // Only players who paid more than 0.1 dollars are reported as completed payment.
                 if (data.Data.Inst.User.payDollar > 0.1){
-                    AnalyticsService.Inst.AF_setCustomerLog(nornera.constant.AF_CUSTOMER_EVENT.CompletedPayment,
+                    AnalyticsService.Inst.AF_setCustomerLog(AF_CUSTOMER_EVENT.CompletedPayment,
                         new System.Collections.Generic.Dictionary<string, string>() {
                         {"af_revenue", data.Data.Inst.User.payDollar.ToString()}
                     });
@@ -441,10 +431,10 @@ namespace UI.main
                 };
                 // The hashes of the cached bytes let the server answer CONFIG_NO_CHANGE; in that
                 // case, and on error, the cached config and configI18n already read are used.
-                networkManager.HandleProcess(16, req.ToArray(), (byte[] pbByteData) =>
+                networkManager.HandleProcess(MsgId.ID_CONFIG, req.ToArray(), (byte[] pbByteData) =>
                 {
                     var resp = ProtoUtils.ParseFrom<ConfigResp>(pbByteData);
-                    if (resp.code == RetCode.OK)
+                    if (resp.code == RetCode.SUCCESS)
                     {
                         // An empty field means that part did not change, so the cached copy and
                         // its stored value are kept.
@@ -543,11 +533,11 @@ namespace UI.main
                 v2 = minor,
                 v3 = build
             };
-            networkManager.HandleProcess(256, req.ToArray(), (byte[] pbByteData) =>
+            networkManager.HandleProcess(MsgId.ID_LOGIN, req.ToArray(), (byte[] pbByteData) =>
             {
                 AnalyticsService.Inst.LogLogin();
                 var loginResp = ProtoUtils.ParseFrom<LoginResp>(pbByteData);
-                if (loginResp.code == RetCode.OK || loginResp.code == RetCode.VERSION_UPGRADE_NOTICE){
+                if (loginResp.code == RetCode.SUCCESS || loginResp.code == RetCode.VERSION_UPGRADE_NOTICE){
                     data.LocalCache.Inst.ApkUrl = loginResp.apkUrl;
                     // A new passport from the server replaces the local identity, so the stored
                     // uid tied to the old one is dropped.
@@ -657,7 +647,7 @@ namespace UI.main
                     {
                         adid = _adid
                     };
-                    networkManager.HandleProcess(260, msg.ToArray());
+                    networkManager.HandleProcess(MsgId.ID_SAVE_ADID, msg.ToArray());
                 }
             });
         }

@@ -4,7 +4,6 @@ using nornera.proto;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using UI.kingdom;
 using UI.quest;
 using UnityEngine;
 
@@ -145,7 +144,7 @@ namespace UI.main
             }
             // A pending building quest takes precedence over the free, buildable and
             // different-building choices below.
-            Task highestScoreBuildingTask = QuestCommon.Inst.GetHighestScoreBuildingTask();
+            config.Task highestScoreBuildingTask = QuestCommon.Inst.GetHighestScoreBuildingTask();
             if (highestScoreBuildingTask != null)
             {
                 string finishHash = highestScoreBuildingTask.FinishHash;
@@ -311,7 +310,7 @@ namespace UI.main
             foreach (string key2 in Config.Inst.CityBoostCategoryHash.Keys())
             {
                 ConfigList<CityBoost> configList = Config.Inst.CityBoostHashList[key2];
-                CityBoost[] array = configList.Array;
+                List<CityBoost> array = configList.Array;
                 foreach (CityBoost cityBoost in array)
                 {
                     TimePair timePair = CityBuffView.BuffTime(cityBoost.Buff);

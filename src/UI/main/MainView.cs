@@ -111,7 +111,7 @@ namespace UI.main
                     quest.JumpAssist.Inst.TaskJump(recommendTask);
                 } else
                 {
-                    CommandType cmd = CommandType.CMD_TASK_FLY;
+                    CommandType cmd = CommandType.GET_TASK_AWARD;
 
                     Params param = new Params();
                     param.Add("task", tempTask);
@@ -143,7 +143,7 @@ namespace UI.main
                 CollectReliefResourceReq req = new CollectReliefResourceReq();
                 // Opens the reward window before the request completes. The button hides only on
                 // code 0, and any other code is reported instead.
-                this.HandleProcess((short)OperationCode.OPCODE_COLLECT_RELIEF_RESOURCE, req.ToArray<CollectReliefResourceReq>(), (byte[] pbByteArray) =>
+                this.HandleProcess((short)MsgId.ID_COLLECT_RELIEF_RESOURCE, req.ToArray<CollectReliefResourceReq>(), (byte[] pbByteArray) =>
                 {
                     GetPrisonerATKRateResp resp = ProtoUtils.ParseFrom<GetPrisonerATKRateResp>(pbByteArray);
                     if (resp.code == 0)
@@ -530,7 +530,7 @@ namespace UI.main
             // Takes the first castle found, so at least one castle building must exist. The shop
             // popup then opens only at castle level 3 or above, outside the guide, and while the
             // wall is not destroyed.
-            Building building = Data.Inst.GetBuildingsByBid(Config.Inst.BuildingIds.CastleId)[0];
+            nornera.proto.Building building = Data.Inst.GetBuildingsByBid(Config.Inst.BuildingIds.CastleId)[0];
             if (building.level < 3) return;
             if (Guide.Inst.IsOpen) return;
             if (Data.Inst.WallState.state == WallState.StateType.STATE_DESTROYED) return;
@@ -706,22 +706,22 @@ namespace UI.main
 
         private void SetBuildingQueue()
         {
-            List<Building> building = data.Data.Inst.Buildings.FindAll((dataBuilding) =>
+            List<nornera.proto.Building> building = data.Data.Inst.Buildings.FindAll((dataBuilding) =>
             {
-                return dataBuilding.state == Building.BuildingState.STATE_UPGRADING;
+                return dataBuilding.state == nornera.proto.Building.BuildingState.STATE_UPGRADING;
             });
 
-            Building building0 = null;
-            Building building1 = null;
+            nornera.proto.Building building0 = null;
+            nornera.proto.Building building1 = null;
             // Keeps the last upgrading building found for each queue. If none is found, null is
             // passed and that queue shows as idle.
             for (int i = 0; i < building.Count; i++)
             {
-                if (building[i].queue == Building.BuildingQueue.QUEUE_DEFAULT)
+                if (building[i].queue == nornera.proto.Building.BuildingQueue.QUEUE_DEFAULT)
                 {
                     building0 = building[i];
                 }
-                else if (building[i].queue == Building.BuildingQueue.QUEUE_EXTRA)
+                else if (building[i].queue == nornera.proto.Building.BuildingQueue.QUEUE_EXTRA)
                 {
                     building1 = building[i];
                 }

@@ -1,13 +1,11 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using ProMessage;
 using FairyGUI;
 using Object = UnityEngine.Object;
 using nornera.proto;
 using DG.Tweening;
 using config;
-using proto;
 using data;
 
 namespace UI.main

@@ -1,14 +1,11 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using ProMessage;
 using FairyGUI;
 using Object = UnityEngine.Object;
 using nornera.proto;
 using DG.Tweening;
-using com.welritor.manager;
 using config;
-using proto;
 
 namespace UI.main
 {

@@ -2,11 +2,9 @@ using System;
 using System.Collections.Generic;
 using UI.role;
 using UnityEngine;
-using ProMessage;
 using FairyGUI;
 using Object = UnityEngine.Object;
 using nornera.proto;
-using com.welritor.manager;
 using config;
 
 namespace UI.main
@@ -62,7 +60,7 @@ namespace UI.main
 
         protected override void BeforeData()
         {
-            com.welritor.manager.SpineManager.Inst.AddSpine2UI(UI.npcHolder, "Spines/Npc/Guider", new Vector3(80, 80, 80), new Vector3(102, -480, 1000));
+            SpineManager.Inst.AddSpine2UI(UI.npcHolder, "Spines/Npc/Guider", new Vector3(80, 80, 80), new Vector3(102, -480, 1000));
             dataList = new List<TipClient>();
             foreach (config.NPCTip item in config.Config.Inst.NPCTipHash.Values())
             {

@@ -68,7 +68,7 @@ namespace UI.main
                 req.kingdom = data.Data.Inst.City.kingdom;
                 // lastTime is in milliseconds, so 360 * 1000 is a 360 second marquee.
                 req.lastTime = 360 * 1000;
-                short pid = -28650;
+                MsgId pid = MsgId.ID_SEND_TEMPORARY_MARQUEE;
                 // Only a non-zero resp.code gives feedback; success leaves the panel silent.
                 HandleProcess(pid, req.ToArray<SendTemporaryMarqueeReq>(),
                     delegate (byte[] pbByteArray)
@@ -168,7 +168,7 @@ namespace UI.main
 			UI.unBindButton.onClick.Set(() =>
 			{
 				UnBindReq req = new UnBindReq();
-				HandleProcess((short)263, req.ToArray<UnBindReq>());
+				HandleProcess((short)MsgId.ID_UNBIND_ACCOUNT, req.ToArray<UnBindReq>());
 			});
 
             UI.confirmBtn.onClick.Set(() =>
@@ -237,7 +237,7 @@ namespace UI.main
 
                 SetChallengeStageReq req = new SetChallengeStageReq();
                 req.stageId = id;
-                short pid = -28647;
+                MsgId pid = MsgId.ID_SET_CHALLENGE_STAGE;
                 // The tip shows the requested stage id before the reply arrives, and again on
                 // success.
                 UIManager.Inst.PlainTips(id, GameTips.TIPSICON.NORMAL);
@@ -307,7 +307,7 @@ namespace UI.main
 					SendSystemMailReq req = new SendSystemMailReq();
 					req.title = "系统邮件测试标题" + i;
 					req.content = "系统邮件测试内容" + i;
-					short pid = -28653;
+					MsgId pid = MsgId.ID_SEND_SYSTEM_MAIL;
 					HandleProcess(pid, req.ToArray<SendSystemMailReq>(),
 						delegate (byte[] pbByteArray)
 						{
@@ -361,7 +361,7 @@ namespace UI.main
             UI.testBtn.onClick.Set(() =>
             {
                 UnBindReq req = new UnBindReq();
-                short pid = 0;
+                MsgId pid = MsgId.ID_TEST;
                 HandleProcess(pid, req.ToArray<UnBindReq>());
             });
             
@@ -420,7 +420,7 @@ namespace UI.main
 			{
 				DownloadMgr.Inst.AddDownloadEvent(serverpath, tmpLocalPath, md5, (errorCode, errorMsg) =>
 				{
-					if (errorCode == (int)DownloadMgr.EDownloadDefine.S_OK)
+					if (errorCode == (int)DownloadErrCode.SUCC)
 					{
 						UIManager.Inst.PlainTips("下载成功");
 					
@@ -431,7 +431,7 @@ namespace UI.main
 						DownloadMgr.Inst.UnZipFile(tmpLocalPath, dstPath, (errCode, errMsg) =>
 						{
                         
-							if (errCode == (int)DownloadMgr.EDownloadDefine.S_OK)
+							if (errCode == (int)DownloadErrCode.SUCC)
 							{
 								UIManager.Inst.PlainTips("解压成功");
 								DownloadMgr.Inst.OnDownLoadComplete();

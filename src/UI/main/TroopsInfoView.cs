@@ -52,11 +52,11 @@ namespace UI.main
                     req.xys.Add(xy);
                 }
 
-                HandleProcess((short)4100, req.ToArray<GetPureMapElementsReq>(),
+                HandleProcess((short)MsgId.ID_GET_PURE_MAP_ELEMENTS, req.ToArray<GetPureMapElementsReq>(),
                                 delegate (byte[] pbByteArray)
                                 {
                                     GetPureMapElementsResp resp = pbByteArray.ParseFrom<GetPureMapElementsResp>();
-                                    if (resp.code == (int)ErrorCode.OK)
+                                    if (resp.code == RetCode.SUCCESS)
                                     {
                                         if (resp.worldCastles != null && resp.worldCastles.Count > 0)
                                         {

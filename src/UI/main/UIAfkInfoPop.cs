@@ -54,7 +54,7 @@ namespace UI.main
             (this.expIcon as UIResourceIcon).InitWithRid(config.Config.Inst.ResourceIds.ExpId);
             (this.heroSoulIcon as UIResourceIcon).InitWithRid(config.Config.Inst.ResourceIds.HeroSoulId);
             (this.crystalIcon as UIResourceIcon).InitWithRid(config.Config.Inst.ResourceIds.CrystalId);
-            var challengeStageConfig = config.Config.Inst.ChallengeStageHash[data.Data.Inst.UserChallengeLog.stage];
+            var challengeStageConfig = config.Config.Inst.ChallengeStageHash[global::data.Data.Inst.UserChallengeLog.stage];
             UIUitls.Set(this.stageLabel, challengeStageConfig.Name);
             // Base stage rates are passed through the buff helpers, so the shown numbers include
             // active bonuses.

@@ -29,7 +29,7 @@ namespace UI.main
 
 		public const string URL = "ui://cw6b9otjtm0z2l";
 
-		private Building buildingQueue;
+		private nornera.proto.Building buildingQueue;
 		public bool isExtraQueue;
 		private bool isInit;
 		private DG.Tweening.Tween freeTween;
@@ -182,7 +182,7 @@ namespace UI.main
 		/// Init must run before the building is stored, because the click handler reads
 		/// buildingQueue.
 		/// </summary>
-		public void InitWithBuilding(Building buildingQueue)
+		public void InitWithBuilding(nornera.proto.Building buildingQueue)
 		{
 			Init();
 			this.buildingQueue = buildingQueue;

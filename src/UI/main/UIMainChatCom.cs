@@ -88,7 +88,7 @@ namespace UI.main
                 {
                     // A missing rename task opens the rename view rather than the chat, so chat is
                     // reached only once the rename task is in the list.
-                    Task renameTask = data.Data.Inst.Tasks.Find(obj =>
+                    nornera.proto.Task renameTask = global::data.Data.Inst.Tasks.Find(obj =>
                         {
                             if (obj.tid == config.Config.Inst.TaskIds.RenameId) return true;
                             else return false;
@@ -134,12 +134,12 @@ namespace UI.main
             GetChatMsgReq req = new GetChatMsgReq();
             req.chatChannel = channel;
 
-            Int16 MSGTYPE = (Int16)ENetMsgType.MSG_GET_CHATDATA;
+            Int16 MSGTYPE = (Int16)MsgId.ID_GET_CHAT;
             NetworkManager nwm = GameSystem.Inst.GetManager<NetworkManager>();
             nwm.HandleProcess(MSGTYPE, ProtoUtils.ToArray(req), (pbByteArray) =>
                 {
                     GetChatMsgResp resp = ProtoUtils.ParseFrom<GetChatMsgResp>(pbByteArray);
-                    if (resp.code == (int)Code.SUCCESS)
+                    if (resp.code == RetCode.SUCCESS)
                     {
                         if (resp.chatChannelData != null)
                         {

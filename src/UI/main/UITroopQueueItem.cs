@@ -106,7 +106,7 @@ namespace UI.main
 
                 // Looked up at click time because the rally state can change after the row was
                 // built.
-                queueRallytask = data.Data.Inst.RallyTaskById(troopsQueue.rallyTaskId);
+                queueRallytask = global::data.Data.Inst.RallyTaskById(troopsQueue.rallyTaskId);
                 if (queueRallytask != null && queueRallytask.state == RallyTask.RallyState.STATE_MARCH)
                 {
                     // This reads troopsRallyTask, which is only set in the rally-stay branch of
@@ -145,7 +145,7 @@ namespace UI.main
                     {
                         if (troopsRallyTask.state == RallyTask.RallyState.STATE_MARCH)
                         {
-                            Troops troops = data.Data.Inst.TroopsById(troopsRallyTask.troopsId);
+                            Troops troops = global::data.Data.Inst.TroopsById(troopsRallyTask.troopsId);
                             if (troops != null)
                             {
                                 WorldCommon.Inst.JumpToMyTroops(troops, true);
@@ -157,12 +157,12 @@ namespace UI.main
                         }
                         else
                         {
-                            UICommon.Inst.GotoMap(troopsQueue.targetXy, data.Data.Inst.City.kingdom, false, true);
+                            UICommon.Inst.GotoMap(troopsQueue.targetXy, global::data.Data.Inst.City.kingdom, false, true);
                         }
                     }
                     else
                     {
-                        UICommon.Inst.GotoMap(troopsQueue.targetXy, data.Data.Inst.City.kingdom, false, true);
+                        UICommon.Inst.GotoMap(troopsQueue.targetXy, global::data.Data.Inst.City.kingdom, false, true);
                     }
                 }
                 else if (troopsQueue.state == Troops.TroopState.STATE_MARCH || troopsQueue.state == Troops.TroopState.STATE_RETURN)
@@ -181,11 +181,11 @@ namespace UI.main
             Init();
             this.troopsQueue = troopsQueue;
             troopsRallyTask = null;
-            string taskKey = data.LocalData.Inst.GetTroopsInitTask(troopsQueue.id);
+            string taskKey = global::data.LocalData.Inst.GetTroopsInitTask(troopsQueue.id);
 
             // The guide icon is shown only for the account saved locally, so another login on the
             // same device does not see it.
-            if (data.LocalData.Inst.LocalUid == data.Data.Inst.User.uid && !string.IsNullOrEmpty(taskKey))
+            if (global::data.LocalData.Inst.LocalUid == global::data.Data.Inst.User.uid && !string.IsNullOrEmpty(taskKey))
             {
                 //全军覆没引导
                 ((this.GetChild("icon")) as UIBuildNeedIcon).InitWithTask(taskKey);
@@ -207,7 +207,7 @@ namespace UI.main
                     if (troopsQueue.state == Troops.TroopState.STATE_STAY)
                     {
                         //显示集结时间
-                        RallyTask rallyTask = data.Data.Inst.RallyTaskById(troopsQueue.rallyTaskId);
+                        RallyTask rallyTask = global::data.Data.Inst.RallyTaskById(troopsQueue.rallyTaskId);
                         if (rallyTask != null)
                         {
                             troopsRallyTask = rallyTask;

@@ -2,7 +2,6 @@ using config;
 using data;
 using DG.Tweening;
 using FairyGUI;
-using qarmy;
 using nornera.proto;
 using Spine.Unity;
 using System;

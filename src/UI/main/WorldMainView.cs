@@ -9,8 +9,6 @@ using config;
 using UI.watchtower;
 using UI.role;
 using System;
-using Framework;
-using config.unlock;
 
 namespace UI.main
 {
@@ -392,7 +390,7 @@ namespace UI.main
                     {
                         request.xys.Add(xy);
                     }
-                    HandleProcess(CMessageType.CS_GET_PURE_MAP_ELEMENTS, ProtoUtils.ToArray(request),
+                    HandleProcess(MsgId.ID_GET_PURE_MAP_ELEMENTS, ProtoUtils.ToArray(request),
                         delegate(byte[] pbByteArray)
                         {
                             GetPureMapElementsResp response = ProtoUtils.ParseFrom<GetPureMapElementsResp>(pbByteArray);
@@ -879,7 +877,7 @@ namespace UI.main
                 {
                     rallyId = task.id
                 };
-                HandleProcess(CMessageType.GET_RALLY_TROOPS, ProtoUtils.ToArray(request),
+                HandleProcess(MsgId.ID_GET_RALLY_TROOPS, ProtoUtils.ToArray(request),
                     delegate (byte[] pbByteArray)
                 {
                     GetRallyTroopsResp response = ProtoUtils.ParseFrom<GetRallyTroopsResp>(pbByteArray);

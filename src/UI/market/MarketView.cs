@@ -7,7 +7,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using config;
 using UI.components;
-using ui;
 using manager;
 
 namespace UI.market
@@ -174,7 +173,7 @@ namespace UI.market
             // once. The reply arrives later as a MARKETS change, which calls this method again.
             if (Data.Inst.Markets.Count == 0 && Data.Inst.MarketRefreshLog.coolDownStartTime == 0)
             { //init market
-                SendCommand(CommandType.INIT_MARKET);
+                SendCommand(CommandType.INIT_MARKET, new Params());
             }
             _tempMarkets.Clear();
             foreach (var mkt in Data.Inst.Markets)
@@ -238,7 +237,7 @@ namespace UI.market
             // time.
             if (Data.Inst.AdvanceMarkets.Count == 0 && Data.Inst.MarketRefreshLog.advanceCoolDownStartTime == 0)
             { //init advance market
-                SendCommand(CommandType.INIT_ADCANCE_MARKET);
+                SendCommand(CommandType.INIT_ADCANCE_MARKET, new Params());
             }
             _tempAdvanceMarkets.Clear();
             foreach (var mkt in Data.Inst.AdvanceMarkets)

@@ -147,7 +147,7 @@ namespace UI.market
             exchangeButton.onClick.Set(() =>
             {
                 long userResourceNum = UICommon.Inst.GetUserResourceById(dataMarket.needResourceId);
-                string resource = UICommon.Inst.GetResRetCodeById(dataMarket.needResourceId);
+                nornera.proto.RetCode resource = UICommon.Inst.GetResRetCodeById(dataMarket.needResourceId);
                 // This is a local check only. When the player is short, the resource's error code
                 // is reported and no command is sent.
                 if (userResourceNum < dataMarket.needResourceNumber)

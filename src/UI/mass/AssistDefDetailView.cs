@@ -161,10 +161,10 @@ namespace UI.mass
                 var req = new GetReinforceTroopsReq() { reinforceId = reinforceId };
                 // Troops arrive asynchronously. Until then the list stays empty and the soldier
                 // counts stay at zero.
-                HandleProcess(1176, ProtoUtils.ToArray(req), (pbByteArray) =>
+                HandleProcess(MsgId.ID_GET_REINFORCE_TROOPS, ProtoUtils.ToArray(req), (pbByteArray) =>
                 {
                     var resp = ProtoUtils.ParseFrom<GetReinforceTroopsResp>(pbByteArray);
-                    if (resp.code == RetCode.OK)
+                    if (resp.code == RetCode.SUCCESS)
                     {
                         if (resp.troopsDatas != null)
                         {

@@ -5,7 +5,6 @@ using System;
 using UnityEngine;
 using data;
 using config;
-using ui;
 using UI.role;
 
 namespace UI.mass

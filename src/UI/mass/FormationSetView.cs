@@ -26,9 +26,9 @@ namespace UI.mass
 		private int _saverCheck = 0;
 		private Dictionary<string,int> _soldierDict;//sid:number
 		private BattalionSaver _battalionSaver;
-		private List<Hero> freeHeroList;
-		private List<Dragon> freeDragonList;
-		private List<Soldier> soldierList;
+		private List<nornera.proto.Hero> freeHeroList;
+		private List<nornera.proto.Dragon> freeDragonList;
+		private List<nornera.proto.Soldier> soldierList;
 		private List<Skill> heroCfgSkillList;
 		private components.UIHeroAloneNameItem uiHeroAloneItem;
 		private components.UIDragonAloneItem uiDragonAloneItem;
@@ -98,7 +98,7 @@ namespace UI.mass
 		void SetHeroPopupShow()
 		{
 			if (_heroId > 0) {
-				List<Hero> heroList = freeHeroList.FindAll(hero => hero.id != _heroId);
+				List<nornera.proto.Hero> heroList = freeHeroList.FindAll(hero => hero.id != _heroId);
 				UI.heroOrDragonChoose.InitWithHero(heroList);
 			} else {
 				UI.heroOrDragonChoose.InitWithHero(freeHeroList);
@@ -111,7 +111,7 @@ namespace UI.mass
 		void SetDragonPopupShow()
 		{
 			if (_dragonId > 0) {
-				List<Dragon> dragonList = freeDragonList.FindAll(hero => hero.id != _dragonId);
+				List<nornera.proto.Dragon> dragonList = freeDragonList.FindAll(hero => hero.id != _dragonId);
 				UI.heroOrDragonChoose.InitWithDragon(dragonList);
 			} else {
 				UI.heroOrDragonChoose.InitWithDragon(freeDragonList);
@@ -190,11 +190,11 @@ namespace UI.mass
 		{
 			// The player's leader hero counts as free only while the role's leader state is also
 			// free. Other heroes only need STATE_FREE.
-			freeHeroList = Data.Inst.Heros.Where (delegate(Hero hero) {
+			freeHeroList = Data.Inst.Heros.Where (delegate(nornera.proto.Hero hero) {
 				bool b=false;
-				if(hero.state==Hero.HeroState.STATE_FREE){
+				if(hero.state==nornera.proto.Hero.HeroState.STATE_FREE){
 					if(Data.Inst.UserRole.leader==hero.hid){
-						if(Data.Inst.UserRole.leaderState==Role.LeaderState.FREE_STATE){
+						if(Data.Inst.UserRole.leaderState==nornera.proto.UserRole.LeaderState.LEADER_STATE_NORMAL){
 							b=true;
 						}
 					}else{
@@ -203,16 +203,16 @@ namespace UI.mass
 				}
 				return b;
 			}).ToList();
-			freeHeroList.Sort (delegate(Hero a, Hero b) {
+			freeHeroList.Sort (delegate(nornera.proto.Hero a, nornera.proto.Hero b) {
 				return TroopsCommon.Inst.MarchHeroCompare(string.Empty,a, b, string.Empty,MAP_TYPE.BLANK);
 			});
 
-			freeDragonList = Data.Inst.Dragons.Where (dragon => dragon.state == Dragon.DragonState.STATE_FREE).ToList ();
+			freeDragonList = Data.Inst.Dragons.Where (dragon => dragon.state == nornera.proto.Dragon.DragonState.STATE_FREE).ToList ();
 
 			_setHero ();
 			_setDragon ();
 
-			soldierList = Data.Inst.Soldiers.Where (delegate(Soldier soldier) {
+			soldierList = Data.Inst.Soldiers.Where (delegate(nornera.proto.Soldier soldier) {
 				return soldier.count > 0;
 			}).ToList ();
 			soldierList.Sort (new CustomDataSoldierCompare());
@@ -228,7 +228,7 @@ namespace UI.mass
 		{
 			UITroopItem troop=(UITroopItem)obj;
 			if(soldierList!=null && index< soldierList.Count){
-				Soldier soldier=soldierList[index];
+				nornera.proto.Soldier soldier=soldierList[index];
 				// Each row gets the current command limit as its cap. Rows are then reset by
 				// ChangeHeroHandle whenever the hero changes.
 				troop.Init("FormationSetView",soldier,MaxTroopsNumber(),0);

@@ -207,7 +207,7 @@ namespace UI.mass
                 // The set is cleared before the reply comes back. An id already in flight is not
                 // sent again unless a later render adds it back.
                 uidRequests.Clear();
-                HandleProcess((short)CommandType.LOAD_USERS_INFO, ProtoUtils.ToArray<LoadUsersInfoReq>(req), delegate (byte[] pbByteArray)
+                HandleProcess((short)MsgId.ID_LOAD_USERS_INFO, ProtoUtils.ToArray<LoadUsersInfoReq>(req), delegate (byte[] pbByteArray)
                 {
                     LoadUsersInfoResp resp = ProtoUtils.ParseFrom<LoadUsersInfoResp>(pbByteArray);
                     if (resp.code == 0)
@@ -234,7 +234,7 @@ namespace UI.mass
                 {
                     req.xys.Add(tempxy);
                 }
-                HandleProcess((short)CommandType.GET_PURE_MAP_ELEMENT, ProtoUtils.ToArray<GetPureMapElementsReq>(req), delegate (byte[] pbByteArray)
+                HandleProcess((short)MsgId.ID_GET_PURE_MAP_ELEMENTS, ProtoUtils.ToArray<GetPureMapElementsReq>(req), delegate (byte[] pbByteArray)
                 {
 
                     GetPureMapElementsResp resp = ProtoUtils.ParseFrom<GetPureMapElementsResp>(pbByteArray);
@@ -353,7 +353,7 @@ namespace UI.mass
             reinforceTaskDataDict.Clear();
 
             GetReinforceTaskReq req = new GetReinforceTaskReq();
-            HandleProcess((short)CommandType.GET_REINFORCE_TASK, ProtoUtils.ToArray<GetReinforceTaskReq>(req), delegate (byte[] pbByteArray)
+            HandleProcess((short)MsgId.ID_GET_REINFORCE_TASK, ProtoUtils.ToArray<GetReinforceTaskReq>(req), delegate (byte[] pbByteArray)
             {
                 GetReinforceTaskResp resp = ProtoUtils.ParseFrom<GetReinforceTaskResp>(pbByteArray);
                 if (resp.code == 0)

@@ -7,7 +7,6 @@ using nornera.proto;
 using data;
 using UI.military;
 using config;
-using MAP_TYPE = data.MapRole.MapType;
 
 namespace UI.mass
 {
@@ -250,10 +249,10 @@ namespace UI.mass
             {
                 GetRallyTroopsReq getTroopsReq = new GetRallyTroopsReq();
                 getTroopsReq.rallyId = rallyTask.id;
-                HandleProcess((short)ProtoID.ID_GET_RALLY_TROOPS_REQ, ProtoUtils.ToArray(getTroopsReq), (byte[] pbByteArray) =>
+                HandleProcess((short)MsgId.ID_GET_RALLY_TROOPS, ProtoUtils.ToArray(getTroopsReq), (byte[] pbByteArray) =>
                 {
                     GetRallyTroopsResp getTroopsResp = ProtoUtils.ParseFrom<GetRallyTroopsResp>(pbByteArray);
-                    if (getTroopsResp.code == RetCode.RESP_OK)
+                    if (getTroopsResp.code == RetCode.SUCCESS)
                     {
                         if (getTroopsResp.troopsDatas != null)
                         {
@@ -303,7 +302,7 @@ namespace UI.mass
                 // Once the rally is attacking, a viewer who is not in it can no longer join, so
                 // they get the "other" page. Before that, they stay on "nojoin" unless they are
                 // already in the rally.
-                if (rallyTask.state == nornera.proto.RallyTask.RallyState.STATE_ATTACK)
+                if (rallyTask.state == nornera.proto.RallyTask.RallyState.STATE_MARCH)
                 {
                     UI.owner.selectedPage = inRally ? "joined" : "other";
                 }
@@ -367,10 +366,10 @@ namespace UI.mass
             {
                 LoadUserInfoReq getUserInfoReq = new LoadUserInfoReq();
                 getUserInfoReq.searchUid = rallyTask.initiateUid;
-                HandleProcess((short)ProtoID.ID_LOAD_USER_INFO_REQ, ProtoUtils.ToArray(getUserInfoReq), (byte[] pbByteArray) =>
+                HandleProcess((short)MsgId.ID_LOAD_USER_INFO, ProtoUtils.ToArray(getUserInfoReq), (byte[] pbByteArray) =>
                 {
                     LoadUserInfoResp loadUserInfoResp = ProtoUtils.ParseFrom<LoadUserInfoResp>(pbByteArray);
-                    if (loadUserInfoResp.code == RetCode.RESP_OK)
+                    if (loadUserInfoResp.code == RetCode.SUCCESS)
                     {
                         initiateUserInfo = loadUserInfoResp.userInfo;
                         UIPlayerIcon iconItem = (UIPlayerIcon)UI.allyUserIcon;
@@ -396,10 +395,10 @@ namespace UI.mass
                 getMapElementsReq.kingdom = data.Data.Inst.City.kingdom;
                 getMapElementsReq.xys.Add(rallyTask.targetXy);
 
-                HandleProcess((short)ProtoID.ID_GET_PURE_MAP_ELEMENTS_REQ, ProtoUtils.ToArray(getMapElementsReq), (byte[] pbByteArray) =>
+                HandleProcess((short)MsgId.ID_GET_PURE_MAP_ELEMENTS, ProtoUtils.ToArray(getMapElementsReq), (byte[] pbByteArray) =>
                 {
                     GetPureMapElementsResp getMapElementsResp = ProtoUtils.ParseFrom<GetPureMapElementsResp>(pbByteArray);
-                    if (getMapElementsResp.code == RetCode.RESP_OK)
+                    if (getMapElementsResp.code == RetCode.SUCCESS)
                     {
                         if (getMapElementsResp.worldCastles != null && getMapElementsResp.worldCastles.Count > 0)
                         {
@@ -496,7 +495,7 @@ namespace UI.mass
 
             if (rallyTask != null)
             {
-                if (rallyTask.state == nornera.proto.RallyTask.RallyState.STATE_ATTACK
+                if (rallyTask.state == nornera.proto.RallyTask.RallyState.STATE_MARCH
                      || rallyTask.state == nornera.proto.RallyTask.RallyState.STATE_MARCH
                      )
                 {

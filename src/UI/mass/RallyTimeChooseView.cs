@@ -5,7 +5,6 @@ using config;
 using data;
 using FairyGUI;
 using nornera.proto;
-using UI.map;
 using UI.military;
 using UnityEngine;
 

@@ -5,7 +5,6 @@ using System;
 using System.Collections.Generic;
 using UI.components;
 using nornera.proto;
-using enums;
 
 namespace UI.mass
 {
@@ -15,7 +14,7 @@ namespace UI.mass
     /// </summary>
     public class RallyTroopsSpeedView : SpeedUpBaseView
     {
-        private List<Goods> _speedUpGoodsList = null;
+        private List<config.Goods> _speedUpGoodsList = null;
         private bool _queueStateChanged;
         private RallyTask.RallyState _rallyInitState;
 
@@ -64,7 +63,7 @@ namespace UI.mass
             _speedUpGoodsList = BagCommon.Inst.GetSpeedUpGoodsList(SpeedType, leftTime);
             // Order: goods the player owns first, then special goods, then ascending effect value.
             // A missing effect value counts as 0.
-            _speedUpGoodsList.Sort((Goods a, Goods b) =>
+            _speedUpGoodsList.Sort((config.Goods a, config.Goods b) =>
             {
                 int sortResult = -BagCommon.Inst.GoodsIsOwned(a.Id).CompareTo(BagCommon.Inst.GoodsIsOwned(b.Id));
                 if (sortResult == 0)

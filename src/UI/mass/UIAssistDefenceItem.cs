@@ -83,7 +83,7 @@ namespace UI.mass
             // a union castle shows the configured map-type name. For a temple, the temple is found
             // by its encoded coordinates. Any other type leaves the ally icon and name untouched
             // from earlier use.
-            if (taskData.targetMapType == (int)MAP_TYPE.USER_CASTLE)
+            if (taskData.targetMapType == (int)MAP_TYPE.CASTLE)
             {
                 iconObj2.InitWithLeader(taskData.leader, taskData.lockedFigure);
                 UIUitls.Set(this.allyName, taskData.userName);

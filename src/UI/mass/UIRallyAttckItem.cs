@@ -88,13 +88,13 @@ namespace UI.mass
             UIUitls.Set(stateLabel, Locale.Text(stateType));
             // Rallies started by the local user get the "mine" page and are filled in at once from
             // local user data.
-            if (rallyTask.initiateUid == data.Data.Inst.User.uid)
+            if (rallyTask.initiateUid == global::data.Data.Inst.User.uid)
             {
                 typeControl.selectedPage = "mine";
                 var playerIcon = allyUserIcon as UIPlayerIcon;
                 playerIcon.BgColor = "blue";
                 playerIcon.InitSelf();
-                UIUitls.Set(rallyUserName, data.Data.Inst.User.name);
+                UIUitls.Set(rallyUserName, global::data.Data.Inst.User.name);
                 isSetUser = true;
             }
             else

@@ -98,7 +98,7 @@ namespace UI.mass
 				TimeProgress();
 			}
 
-            RallyTask rallyTask = data.Data.Inst.RallyTaskById(rallyTaskId);
+            RallyTask rallyTask = global::data.Data.Inst.RallyTaskById(rallyTaskId);
             // Send-back is offered only on the "mine" page, never to the sponsor, and not once the
             // rally is marching; a missing task hides it.
             sendBackButton.visible = rallyTask != null && rallyTask.state != RallyTask.RallyState.STATE_MARCH && ownerPage.Equals("mine") && !isSponsor;
@@ -125,7 +125,7 @@ namespace UI.mass
                 TimeProgress();
             }
 
-            ReinforceTask reinforceTask = data.Data.Inst.ReinforceTaskById(reinforceId);
+            ReinforceTask reinforceTask = global::data.Data.Inst.ReinforceTaskById(reinforceId);
             sendBackButton.visible = reinforceTask != null && reinforceTask.state != ReinforceTask.RallyState.STATE_MARCH && ownerPage.Equals("mine") && !isSponsor;
         }
 

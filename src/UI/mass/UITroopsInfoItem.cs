@@ -54,7 +54,7 @@ namespace UI.mass
             type.SetSelectedPage("soldier");
 
             // Throws if the sid is not in the soldier config.
-            Soldier soldier = Config.Inst.SoldierHash[sid];
+            config.Soldier soldier = Config.Inst.SoldierHash[sid];
             (soldierIcon as UISoldierIcon).InitWithSid(sid);
             UIUitls.Set(soldierName, soldier.Name);
             UIUitls.Set(soldierCount, GameUtils.FormatThousandNumber(count));

@@ -8,10 +8,8 @@ namespace UI.military
   using nornera.proto;
   using data;
   using config;
-  using numerical;
   using UI.quest;
 
-  using nornera.Elements;
   using UI.technology;
   using UI.castle;
 
@@ -205,7 +203,7 @@ namespace UI.military
           {
             if (!string.IsNullOrEmpty(_soldier.UnlockTech))
             {
-              Technology _tech = Data.Inst.TechnologyByTid(_soldier.UnlockTech);
+              nornera.proto.Technology _tech = Data.Inst.TechnologyByTid(_soldier.UnlockTech);
               if (_tech != null && _tech.state == nornera.Elements.TechnologyState.READY)
               {
                 _idx = Mathf.Max(_idx, _soldier.Star);

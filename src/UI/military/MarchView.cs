@@ -20,9 +20,9 @@ namespace UI.military
         UIHeroAloneNameItem uiHeroAloneItem;
         UIDragonAloneItem uiDragonAloneItem;
         UIMarchButton marchButton;
-        List<Hero> freeHeroList;
-        List<Dragon> freeDragonList;
-        List<Soldier> soldierList;
+        List<nornera.proto.Hero> freeHeroList;
+        List<nornera.proto.Dragon> freeDragonList;
+        List<nornera.proto.Soldier> soldierList;
         List<Skill> heroCfgSkillList;
         int _heroId;
         int _dragonId;
@@ -129,7 +129,7 @@ namespace UI.military
              {
                  // The hero already selected is left out of the dropdown so it cannot be picked
                  // again.
-                 List<Hero> heroList = freeHeroList.FindAll(hero => hero.id != _heroId);
+                 List<nornera.proto.Hero> heroList = freeHeroList.FindAll(hero => hero.id != _heroId);
                  UI.heroOrDragonChoose.InitWithHero(heroList);
              }
              else
@@ -147,7 +147,7 @@ namespace UI.military
              if (_dragonId > 0)
              {
                  // The dragon already selected is left out of the dropdown.
-                 List<Dragon> dragonList = freeDragonList.FindAll(dragon => dragon.id != _dragonId);
+                 List<nornera.proto.Dragon> dragonList = freeDragonList.FindAll(dragon => dragon.id != _dragonId);
                  UI.heroOrDragonChoose.InitWithDragon(dragonList);
              }
              else
@@ -284,7 +284,7 @@ namespace UI.military
             else if (troopTask == MarchTroopReq.TroopTask.TASK_REINFORCE)
             {
                 targetLeftReinforce = ViewParam.GetInt("leftReinforce");
-                if (targetMapType == MAP_TYPE.PLAYER)
+                if (targetMapType == MAP_TYPE.CASTLE)
                 {
                     targetUserInfo = (UserInfo)ViewParam.GetObject("targetUser");
                 }
@@ -346,11 +346,11 @@ namespace UI.military
                 freeHeroList = data.Data.Inst.Heros.Where((hero) =>
                 {
                     bool isFree = false;
-                    if(hero.state == Hero.HeroState.STATE_FREE)
+                    if(hero.state == nornera.proto.Hero.HeroState.STATE_FREE)
                     {
                         if (data.Data.Inst.UserRole.leader == hero.hid)
                         {
-                            if (data.Data.Inst.UserRole.leaderState == UserRole.LeaderState.FREE)
+                            if (data.Data.Inst.UserRole.leaderState == UserRole.LeaderState.LEADER_STATE_NORMAL)
                             {
                                 isFree = true;
                             }
@@ -370,7 +370,7 @@ namespace UI.military
 
                 freeDragonList = data.Data.Inst.Dragons.Where((dragon) =>
                 {
-                    return dragon.state == Dragon.DragonState.STATE_FREE;
+                    return dragon.state == nornera.proto.Dragon.DragonState.STATE_FREE;
                 }).ToList();
 
                 // The first free hero and dragon are preselected by default. With an empty list
@@ -462,7 +462,7 @@ namespace UI.military
             UITroopItem soldierItem = (UITroopItem)obj;
             if (soldierList != null && index < soldierList.Count)
             {
-                Soldier soldier = soldierList[index];
+                nornera.proto.Soldier soldier = soldierList[index];
                 // The last argument is a layout value that is only passed in the soldier-only
                 // layout.
                 soldierItem.Init(nameof(MarchView), soldier, _maxTroopsNum, UI.type.selectedPage.Equals("soldier")?282:0);
@@ -564,7 +564,7 @@ namespace UI.military
                 UI.task.selectedPage = "collect";
                 (UI.resIcon as UIResourceIcon).InitWithRid(gatherResId);
             }
-            else if(troopTask == MarchTroopReq.TroopTask.TASK_REINFORCE && targetMapType == MAP_TYPE.PLAYER)
+            else if(troopTask == MarchTroopReq.TroopTask.TASK_REINFORCE && targetMapType == MAP_TYPE.CASTLE)
             {
                 UI.task.selectedPage = "reinforce";
                 SetUserReinforceInfo();

@@ -90,7 +90,7 @@ namespace UI.military
 					icon.AttrShow = false;
 					// Skills past the hero's unlockSkill index show as locked, e.g. unlockSkill 1
 					// locks indices 2 and up.
-					icon.Lock = index > data.Data.Inst.HeroById(selectHeroId).unlockSkill;
+					icon.Lock = index > global::data.Data.Inst.HeroById(selectHeroId).unlockSkill;
 					Skill skill = Config.Inst.SkillHash[sid];
 					UIUitls.Set(skillItem.skillName, skill.Name);
                     float skillNum = HeroCommon.Inst.HeroSkillEffect(hid, sid);
@@ -104,7 +104,7 @@ namespace UI.military
 						string[] buffArr = skill.Buffs.Split(',');
 						foreach (string buffId in buffArr)
 						{
-							UserBuff userbuff;
+							config.UserBuff userbuff;
 							// Buff ids missing from config are skipped rather than throwing.
 							Config.Inst.UserBuffHash.Dict.TryGetValue(buffId, out userbuff);
 							if (userbuff != null)
@@ -231,7 +231,7 @@ namespace UI.military
 		/// <summary>
         /// 领军魔兽
         /// </summary>
-		public void InitWithDragon(List<Dragon> freeDragonList)
+		public void InitWithDragon(List<nornera.proto.Dragon> freeDragonList)
 		{
             type.SetSelectedPage("dragon");
             InitCurrentView();

@@ -160,7 +160,7 @@ namespace UI.military
         public FairyGUI.GButton leftArrow;
         public FairyGUI.GButton rightArrow;
         public FairyGUI.GList basicResList;
-        public FairyGUI.GComponent numberSlider;
+        public UI.components.UINumberSlider numberSlider;
         public FairyGUI.GButton fastRecruitButton;
         public FairyGUI.GButton recruitButton;
         public FairyGUI.GGroup recruitGroup;
@@ -200,7 +200,7 @@ namespace UI.military
             this.leftArrow = (FairyGUI.GButton)this.GetChildAt(14);
             this.rightArrow = (FairyGUI.GButton)this.GetChildAt(15);
             this.basicResList = (FairyGUI.GList)this.GetChildAt(18);
-            this.numberSlider = (FairyGUI.GComponent)this.GetChildAt(19);
+            this.numberSlider = (UI.components.UINumberSlider)this.GetChildAt(19);
             this.fastRecruitButton = (FairyGUI.GButton)this.GetChildAt(20);
             this.recruitButton = (FairyGUI.GButton)this.GetChildAt(21);
             this.recruitGroup = (FairyGUI.GGroup)this.GetChildAt(22);
@@ -322,14 +322,14 @@ namespace UI.military
                 // show which research is needed.
                 this.itemState.selectedPage = "unlock";
                 this.unlockTech = soldierConfig.UnlockTech;
-                (this.soldierModel as UI.military.UISoldierModel).GrayScale(true);
+                (this.soldierModel as UI.UISoldierModel).GrayScale(true);
             }
             else
             {
                 this.itemState.selectedPage = "normal";
                 // Cleared so a stale tech id never stays on an unlocked item.
                 this.unlockTech = string.Empty;
-                (this.soldierModel as UI.military.UISoldierModel).GrayScale(false);
+                (this.soldierModel as UI.UISoldierModel).GrayScale(false);
             }
         }
         /// <summary>
@@ -345,13 +345,13 @@ namespace UI.military
             // star art is 34 px square.
             this.starCom.SetSize(soldierConfig.Star * 34, 34f, true);
             this.isLocked = false;
-            (this.soldierModel as UI.military.UISoldierModelSmall).InitWithSid(sid);
+            (this.soldierModel as UI.UISoldierModelSmall).InitWithSid(sid);
             // Runs last, after the model is initialised, because CheckLock greys out that model.
             this.CheckLock();
         }
         public void PlayModelAnimation(bool isPlay)
         {
-            (this.soldierModel as UI.military.UISoldierModel).PlayModelAnimation(isPlay);
+            (this.soldierModel as UI.UISoldierModel).PlayModelAnimation(isPlay);
         }
     }
     public class UISoldierList : FairyGUI.GComponent
@@ -438,7 +438,7 @@ namespace UI.military
             if (soldierData != null)
             {
                 sid = soldierData.sid;
-                (this.GetChild("icon") as UI.military.UISoldierIcon).InitWithSid(sid);
+                (this.GetChild("icon") as UI.UISoldierIcon).InitWithSid(sid);
                 config.Soldier soldierConfig = config.Config.Inst.SoldierHash[sid];
                 UIUitls.Set(this.soldierName, soldierConfig.Name);
                 UIUitls.Set(this.ownCount, _soldierData.count);

@@ -303,7 +303,7 @@ namespace UI.nobility
                 {
                     item.wordState.SetSelectedPage("buff");
                     int j = index - offset;
-                    UserBuff buff = Config.Inst.UserBuffHash[buffList[j].Buff];
+                    config.UserBuff buff = Config.Inst.UserBuffHash[buffList[j].Buff];
                     UIUitls.Set(item.buffNameTxt, buff.Title);
                     UIUitls.Set(item.buffValueTxt, RoleCommon.Inst.Value(buff.Type, buffList[j].BuffValue));
                 }

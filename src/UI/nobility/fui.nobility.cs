@@ -137,7 +137,7 @@ namespace UI.nobility
             config.Nobility nobilityConfig = config.Config.Inst.NobilityHash[nid];
             if (nobilityConfig != null)
             {
-                (this.nobilityIcon as UI.nobility.UINobilityIcon).InitWithNobility(nid);
+                (this.nobilityIcon as UI.UINobilityIcon).InitWithNobility(nid);
                 // If the user's rank is not in nidList, IndexOf gives -1, so only ranks also
                 // missing from the list appear reached.
                 if (UI.nobility.MainNobilityView.nidList.IndexOf(global::data.Data.Inst.User.nobility) >= UI.nobility.MainNobilityView.nidList.IndexOf(nid))

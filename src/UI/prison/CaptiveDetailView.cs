@@ -1,6 +1,5 @@
 using FairyGUI;
 using nornera.proto;
-using GameLib;
 using manager;
 using UI.components;
 using UI.mail;
@@ -148,7 +147,7 @@ namespace UI.prison
             };
             // The response is applied only when the code is 0; a non-zero code is reported and the
             // previous user info stays.
-            HandleProcess(528, ProtoUtils.ToArray(_req), delegate (byte[] pbByteArray)
+            HandleProcess(MsgId.ID_LOAD_USER_INFO, ProtoUtils.ToArray(_req), delegate (byte[] pbByteArray)
             {
                 LoadUserInfoResp _resp = ProtoUtils.ParseFrom<LoadUserInfoResp>(pbByteArray);
                 if (_resp.code == 0)

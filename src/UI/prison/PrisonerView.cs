@@ -135,7 +135,7 @@ namespace UI.prison
                 _req.searchUids.Add(prisoner.prisonerUid);
             }
 
-            HandleProcess(529, ProtoUtils.ToArray(_req), delegate (byte[] pbByteArray)
+            HandleProcess(MsgId.ID_LOAD_USERS_INFO, ProtoUtils.ToArray(_req), delegate (byte[] pbByteArray)
             {
                 LoadUsersInfoResp _resp = ProtoUtils.ParseFrom<LoadUsersInfoResp>(pbByteArray);
                 if (_resp.code == 0)

@@ -37,11 +37,11 @@ namespace UI.quest
 		/// Returns the highest-level building with this bid whatever its state, or null when there
 		/// are none. On equal levels the first one in the list is kept.
 		/// </summary>
-		private Building SelectABuilding(string bid)
+		private nornera.proto.Building SelectABuilding(string bid)
 		{
-			List<Building> buildings = Data.Inst.GetBuildingsByBid(bid);
-			Building targetBuilding = null;
-			foreach (Building building in buildings) {
+			List<nornera.proto.Building> buildings = Data.Inst.GetBuildingsByBid(bid);
+			nornera.proto.Building targetBuilding = null;
+			foreach (nornera.proto.Building building in buildings) {
 				if (targetBuilding == null) {
 					targetBuilding = building;
 				} else if (targetBuilding.level < building.level) {
@@ -56,12 +56,12 @@ namespace UI.quest
 		/// falls back to an upgrading one whose remaining time fits the free window. Returns null
 		/// when neither exists or the player owns none.
 		/// </summary>
-		private Building SelectAIdleBuilding(string bid)
+		private nornera.proto.Building SelectAIdleBuilding(string bid)
 		{
-			List<Building> buildings = Data.Inst.GetBuildingsByBid(bid);
-			Building targetBuilding = null;
-			foreach (Building building in buildings) {
-				if (building.state == Building.BuildingState.STATE_NORMAL) {
+			List<nornera.proto.Building> buildings = Data.Inst.GetBuildingsByBid(bid);
+			nornera.proto.Building targetBuilding = null;
+			foreach (nornera.proto.Building building in buildings) {
+				if (building.state == nornera.proto.Building.BuildingState.STATE_NORMAL) {
 					if (targetBuilding == null) {
 						targetBuilding = building;
 					} else if (targetBuilding.level < building.level) {
@@ -72,8 +72,8 @@ namespace UI.quest
 			if (targetBuilding != null) {
 				return targetBuilding;
 			}
-			foreach (Building building in buildings) {
-				if (building.state == Building.BuildingState.STATE_UPGRADING) {
+			foreach (nornera.proto.Building building in buildings) {
+				if (building.state == nornera.proto.Building.BuildingState.STATE_UPGRADING) {
 					// Upgrade fallback: a building still upgrading counts as available when its
 					// remaining time is at most the free-speedup window, so with a free time of
 					// 300s a building finishing in 240s is chosen. The first match wins, not the
@@ -115,14 +115,14 @@ namespace UI.quest
 					}
 				}
 			} else if (bid == Config.Inst.BuildingIds.AcademyId) {
-				foreach (Technology technology in Data.Inst.Technologys) {
-					if (technology.state == Technology.TechnologyState.STATE_UPGRADING) {
+				foreach (nornera.proto.Technology technology in Data.Inst.Technologys) {
+					if (technology.state == nornera.proto.Technology.TechnologyState.STATE_UPGRADING) {
 						return false;
 					}
 				}
 			} else if (bid == Config.Inst.BuildingIds.BlacksmithId) {
-				foreach (Armor armor in Data.Inst.Armors) {
-					if (armor.state == Armor.ArmorState.STATE_FORGING) {
+				foreach (nornera.proto.Armor armor in Data.Inst.Armors) {
+					if (armor.state == nornera.proto.Armor.ArmorState.STATE_FORGING) {
 						return false;
 					}
 				}
@@ -136,7 +136,7 @@ namespace UI.quest
 		/// recruit record, then an upgrading one with no record that fits the free window. A
 		/// barracks with a running recruit is never returned.
 		/// </summary>
-		private Building SelectIdleBarracks()
+		private nornera.proto.Building SelectIdleBarracks()
 		{
 			int nowTime = GameUtils.NowUTC ();
 			string bid = Config.Inst.BuildingIds.BarracksId;
@@ -150,19 +150,19 @@ namespace UI.quest
 					recruitMap.Add(soldierRecruit.buildingId, 1);
 				}
 			}
-			List<Building> buildings = Data.Inst.GetBuildingsByBid(bid);
-			foreach (Building building in buildings) {
-				if (building.state == Building.BuildingState.STATE_NORMAL && recruitMap.ContainsKey(building.id) && recruitMap[building.id] == 1) {
+			List<nornera.proto.Building> buildings = Data.Inst.GetBuildingsByBid(bid);
+			foreach (nornera.proto.Building building in buildings) {
+				if (building.state == nornera.proto.Building.BuildingState.STATE_NORMAL && recruitMap.ContainsKey(building.id) && recruitMap[building.id] == 1) {
 					return building;
 				}
 			}
-			foreach (Building building in buildings) {
-				if (building.state == Building.BuildingState.STATE_NORMAL && !recruitMap.ContainsKey(building.id)) {
+			foreach (nornera.proto.Building building in buildings) {
+				if (building.state == nornera.proto.Building.BuildingState.STATE_NORMAL && !recruitMap.ContainsKey(building.id)) {
 					return building;
 				}
 			}
-			foreach (Building building in buildings) {
-				if (building.state == Building.BuildingState.STATE_UPGRADING && !recruitMap.ContainsKey(building.id)) {
+			foreach (nornera.proto.Building building in buildings) {
+				if (building.state == nornera.proto.Building.BuildingState.STATE_UPGRADING && !recruitMap.ContainsKey(building.id)) {
 					int upgradeLeftTime = building.stateEndTime - GameUtils.NowUTC ();
 					int upgradeBuildingFreeTime = BuildingCommon.Inst.GetBuildingFreeTime ();
 					if (upgradeBuildingFreeTime > 0 && upgradeLeftTime <= upgradeBuildingFreeTime) {
@@ -178,7 +178,7 @@ namespace UI.quest
 		/// membership in the configured hash sets. The first match wins, so a specific hash listed
 		/// above shadows a set that contains it. Tasks matching nothing do nothing.
 		/// </summary>
-		public void TaskJump(Task ct)
+		public void TaskJump(config.Task ct)
 		{
 			string finishHash = ct.FinishHash;
 
@@ -186,7 +186,7 @@ namespace UI.quest
 				// jump: set user name.
 				UICommon.Inst.ShowRenameView(true);
 			} else if (ct.Id == Config.Inst.TaskIds.GoToMapId) {
-				GameNotification.Inst.SendNotifiaction(NotificationType.GUIDE_EVENT, new Params() { { "guideId", GuideDataRepo.TRIG_GUIDE_MAP_ID }, {"trigImmediately", true} });
+				GameNotification.Inst.SendNotifiaction(NotificationType.CHECK_TRIGGER_GUIDE, new Params() { { "guideId", GuideDataRepo.TRIG_GUIDE_MAP_ID }, {"trigImmediately", true} });
 			} else if (ct.Id == Config.Inst.TaskIds.BeUnionMemberId) {
 				UIManager.Inst.OpenFull<UnionGuideView>();
 			} else if (finishHash == Config.Inst.TaskFinishHashIds.UserLevelId) {
@@ -211,7 +211,7 @@ namespace UI.quest
 				}
 			} else if (finishHash == Config.Inst.TaskFinishHashIds.HealSoldierId) {
 				string bid = Config.Inst.BuildingIds.HospitalId;
-				Building targetBuilding = SelectABuilding(bid);
+				nornera.proto.Building targetBuilding = SelectABuilding(bid);
 				CitySceneLogic citySceneLogic = ObjectUtils.CitySceneLogic();
 				if (targetBuilding != null && citySceneLogic != null) {
 					citySceneLogic.GotoBuild(targetBuilding.level, targetBuilding.bid, targetBuilding.id);
@@ -232,7 +232,7 @@ namespace UI.quest
 					   finishHash == Config.Inst.TaskFinishHashIds.ForgeLevelId ||
 					   finishHash == Config.Inst.TaskFinishHashIds.FuseGemId) {
 				string bid = Config.Inst.BuildingIds.BlacksmithId;
-				Building targetBuilding = SelectABuilding(bid);
+				nornera.proto.Building targetBuilding = SelectABuilding(bid);
 				CitySceneLogic citySceneLogic = ObjectUtils.CitySceneLogic();
 				if (targetBuilding != null && citySceneLogic != null) {
 					citySceneLogic.GotoBuild(targetBuilding.level, targetBuilding.bid, targetBuilding.id);
@@ -269,14 +269,14 @@ namespace UI.quest
 					} else if (ct.FinishHashSubField == Config.Inst.ResourceIds.CrystalId) {
 						bid = Config.Inst.BuildingIds.ResourceCrystalId;
 					}
-					Building targetBuilding = SelectABuilding(bid);
+					nornera.proto.Building targetBuilding = SelectABuilding(bid);
 					if (targetBuilding != null) {
 						citySceneLogic.GotoBuild(targetBuilding.level, targetBuilding.bid, targetBuilding.id);
 					}
 				}
 			} else if (finishHash == Config.Inst.TaskFinishHashIds.TransportResourceId) {
 				string bid = Config.Inst.BuildingIds.EmbassyId;
-				Building targetBuilding = SelectABuilding(bid);
+				nornera.proto.Building targetBuilding = SelectABuilding(bid);
 				CitySceneLogic citySceneLogic = ObjectUtils.CitySceneLogic();
 				if (targetBuilding != null && citySceneLogic != null) {
 					citySceneLogic.GotoBuild(targetBuilding.level, targetBuilding.bid, targetBuilding.id);
@@ -293,7 +293,7 @@ namespace UI.quest
 			} else if (finishHash == Config.Inst.TaskFinishHashIds.FuseTreasureId ||
 					   finishHash == Config.Inst.TaskFinishHashIds.DigTreasureId) {
 				string bid = Config.Inst.BuildingIds.WarehouseId;
-				Building targetBuilding = SelectABuilding(bid);
+				nornera.proto.Building targetBuilding = SelectABuilding(bid);
 				CitySceneLogic citySceneLogic = ObjectUtils.CitySceneLogic();
 				if (targetBuilding != null && citySceneLogic != null) {
 					citySceneLogic.GotoBuild(targetBuilding.level, targetBuilding.bid, targetBuilding.id);
@@ -303,7 +303,7 @@ namespace UI.quest
 				UIManager.Inst.OpenWindow<UI.union.UnionHomeView>();
 			} else if (finishHash == Config.Inst.TaskFinishHashIds.AppointPositionId) {
 				string bid = Config.Inst.BuildingIds.CastleId;
-				Building targetBuilding = SelectABuilding(bid);
+				nornera.proto.Building targetBuilding = SelectABuilding(bid);
 				CitySceneLogic citySceneLogic = ObjectUtils.CitySceneLogic();
 				if (targetBuilding != null && citySceneLogic != null) {
 					citySceneLogic.GotoBuild(targetBuilding.level, targetBuilding.bid, targetBuilding.id);
@@ -312,7 +312,7 @@ namespace UI.quest
 			} else if (finishHash == Config.Inst.TaskFinishHashIds.BuildingsId) {
 				string bid = ct.FinishHashSubField;
 				int count = ct.FinishValue;
-				List<Building> buildings = Data.Inst.GetBuildingsByBid(bid);
+				List<nornera.proto.Building> buildings = Data.Inst.GetBuildingsByBid(bid);
 				CitySceneLogic citySceneLogic = ObjectUtils.CitySceneLogic();
 				// Only act while the player owns fewer buildings of this bid than the task asks
 				// for. Once the count is met, the button does nothing.
@@ -339,7 +339,7 @@ namespace UI.quest
 					if (ct.FinishValue == 1) {
 						citySceneLogic.GotoBuild(0, bid, 0);
 					} else {
-						Building targetBuilding = SelectAIdleBuilding(bid);
+						nornera.proto.Building targetBuilding = SelectAIdleBuilding(bid);
 						if (targetBuilding != null) {
 							if (CheckBuildingTimeTick(bid, targetBuilding.id)) {
 								citySceneLogic.GotoBuild(targetBuilding.level, targetBuilding.bid, targetBuilding.id);
@@ -354,7 +354,7 @@ namespace UI.quest
 							// No building is idle or in the free window, so the highest-level one,
 							// which is mid-upgrade, is focused with a hint. If the player has
 							// none, the jump opens construction.
-							Building building = SelectABuilding(bid);
+							nornera.proto.Building building = SelectABuilding(bid);
 							if (building != null) {
 								citySceneLogic.GotoBuild(building.level, building.bid, building.id, true);
 								GameTips.PlainTips(Locale.Text(LocaleKey.TaskJump_buildInBuilding), GameTips.TIPSICON.ALERT);
@@ -368,7 +368,7 @@ namespace UI.quest
 				string bid = Config.Inst.BuildingIds.AcademyId;
 				CitySceneLogic citySceneLogic = ObjectUtils.CitySceneLogic();
 				if (citySceneLogic != null) {
-					Building targetBuilding = SelectAIdleBuilding(bid);
+					nornera.proto.Building targetBuilding = SelectAIdleBuilding(bid);
 					if (targetBuilding != null) {
 						if (CheckBuildingTimeTick(bid, targetBuilding.id)) {
 							citySceneLogic.GotoBuild(targetBuilding.level, targetBuilding.bid, targetBuilding.id);
@@ -378,7 +378,7 @@ namespace UI.quest
 							GameTips.PlainTips(Locale.Text(LocaleKey.TaskJump_researchInWork), GameTips.TIPSICON.ALERT);
 						}
 					} else {
-						Building building = SelectABuilding(bid);
+						nornera.proto.Building building = SelectABuilding(bid);
 						if (building != null) {
 							citySceneLogic.GotoBuild(building.level, building.bid, building.id, true);
 						}
@@ -391,12 +391,12 @@ namespace UI.quest
 				string bid = Config.Inst.BuildingIds.BarracksId;
 				CitySceneLogic citySceneLogic = ObjectUtils.CitySceneLogic();
 				if (citySceneLogic != null) {
-					Building targetBuilding = SelectIdleBarracks();
+					nornera.proto.Building targetBuilding = SelectIdleBarracks();
 					if (targetBuilding != null) {
 						citySceneLogic.GotoBuild(targetBuilding.level, targetBuilding.bid, targetBuilding.id);
 						LocalCache.Inst.UIContextParams = new Params() { {"type", ContextType.TRAIN_SOLDIER}, {"value", new ContextValue(ct.FinishHash)} };
 					} else {
-						Building building = SelectABuilding(bid);
+						nornera.proto.Building building = SelectABuilding(bid);
 						if (building != null) {
 							citySceneLogic.GotoBuild(building.level, building.bid, building.id, true);
 							// Fallback barracks is busy. When recruiting is running, show that tip

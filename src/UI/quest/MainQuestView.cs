@@ -316,7 +316,7 @@ namespace UI.quest
                 // The renderer reads awardList by position shifted by powerCount. It does not skip
                 // entries that the count below leaves out, so slot order follows awardList order
                 // and not the filtered list.
-                item.rewardIcon.AsRes.InitWithRid(awardList[index - powerCount].ThingId);
+                (item.rewardIcon as UIResourceIcon).InitWithRid(awardList[index - powerCount].ThingId);
 
                 int num = 0;
                 if (awardList[index-powerCount].ThingId == config.Config.Inst.ResourceIds.ExpId)
@@ -375,7 +375,7 @@ namespace UI.quest
             UI.advRewardList.itemRenderer = ((index, obj) =>
             {
                 UIAdvRewardItem item = obj as UIAdvRewardItem;
-                UI.components.UICommonReward itemIcon = item.reward.UI();
+                UI.components.UICommonReward itemIcon = item.reward as UI.components.UICommonReward;
                 itemIcon.SetTitleStyle(TITLE_STYLE.STYLE_WHITE, 22);
                 itemIcon.SetTitleOffsetY(-14);
                 itemIcon.InitWithData(adList[index].typeId, adList[index].count, false, new ThingStyle(STYLE.BORDER_BOTTOM, STYLE.NO_BORDER_BOTTOM));
@@ -399,7 +399,7 @@ namespace UI.quest
                 popDelegate = () =>
                 {
                     UIAdvRewardItem item = obj as UIAdvRewardItem;
-                    UI.components.UICommonReward itemIcon = item.reward.UI();
+                    UI.components.UICommonReward itemIcon = item.reward as UI.components.UICommonReward;
                     var info = UIThingInfoPop.CreateInstance();
                     info.InitWithTid(itemIcon.CommonId, true);
                     UIManager.PopupV(info, itemIcon.GetChild("icon"));
@@ -418,7 +418,7 @@ namespace UI.quest
             {
                 UIRewardItem item = obj as UIRewardItem;
                 item.iconState.SetSelectedPage("thing");
-                item.rewardIcon.AsRes.InitWithRid(tempList[index]);
+                (item.rewardIcon as UIResourceIcon).InitWithRid(tempList[index]);
                 UIUitls.Set(item.valueTxt, GameUtils.FormatNumber(valueList[index]));
                 ThingPop(tempList[index], item);
             });
@@ -677,7 +677,7 @@ namespace UI.quest
                     return;
                 }
                 var info = UIThingInfoPop.CreateInstance();
-                var reward = icon.reward.UI();
+                var reward = icon.reward as UICommonReward;
                 info.InitWithTid(reward.CommonId, true);
                 UIManager.PopupV(info, icon);
 

@@ -1,7 +1,6 @@
 using buff;
 using config;
 using data;
-using AdvancedLib.Misc;
 using System.Collections.Generic;
 using System.Linq;
 using UI.components;

@@ -1,7 +1,6 @@
 using FairyGUI;
 using FairyGUI.Utils;
 using manager;
-using UI.atlas.guild;
 
 namespace UI.quest
 {

@@ -6,7 +6,6 @@ using config;
 using FairyGUI;
 using data;
 using UnityEngine;
-using command;
 using UI.blacksmith;
 
 namespace UI.role {
@@ -588,7 +587,7 @@ namespace UI.role {
             String[] splitTemp = gemIds.Split(',');
             foreach (String s in splitTemp) {
                 if (s != "0") {
-                    Gem gem = Config.Inst.GemHash[s];
+                    config.Gem gem = Config.Inst.GemHash[s];
                    
                     if (!String.IsNullOrEmpty(gem.Buffs)) {
                         String[] buffs =gem.Buffs.Split(',');

@@ -56,7 +56,7 @@ namespace UI.role
                     UIManager.CloseCurrent();
                     Params p1 = new Params();
                     p1["name"] = data.Data.Inst.User.name;
-                    p1["type"] = (int)SendTitleType.changeName;
+                    p1["type"] = (int)CommandType.CHANGE_USER_NAME;
                     p1["minLength"] = config.Config.Inst.Constants.MinUserNameLength;
                     p1["maxLength"] = config.Config.Inst.Constants.MaxUserNameLength;
                     Params sendParams = new Params();
@@ -486,10 +486,10 @@ namespace UI.role
             var pbByteArray = ProtoUtils.ToArray(req);
             // The captor's info arrives asynchronously, so enemyName stays at its old value until
             // the reply is received. Any error code is reported instead.
-            HandleProcess((short)MsgId.Types.Id.LOAD_USER_INFO_CMD, pbByteArray, (pb) =>
+            HandleProcess((short)MsgId.ID_LOAD_USER_INFO, pbByteArray, (pb) =>
             {
                 var resp = ProtoUtils.ParseFrom<nornera.proto.LoadUserInfoResp>(pb);
-                if (resp.code == nornera.proto.ErrorCode.ERR_SUCCESS)
+                if (resp.code == nornera.proto.RetCode.SUCCESS)
                 {
                     InitEnemyData(resp.userInfo);
                     return;
@@ -534,7 +534,7 @@ namespace UI.role
             UI.locationTxt.Set(GameUtils.xy2StringKingdom(userInfo.kingdom, userInfo.xy));
             UI.locationTxt.onClick.Set(() =>
             {
-                UICommon.Inst.GotoMap(userInfo.xy, userInfo.kingdom, needClose: false, false);
+                UICommon.Inst.GotoMap(userInfo.xy, userInfo.kingdom, transferDone: false, false);
             });
         }
 

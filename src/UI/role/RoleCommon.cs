@@ -1,17 +1,13 @@
 using System;
 using System.Collections.Generic;
 using config;
-using DragonBones;
 using FairyGUI;
 using manager;
 using nornera.proto;
-using UI.barracks;
-using UI.camp;
 using UI.components;
 using UI.main;
 using UI.shop;
 using UI.union;
-using UI.unionAlly;
 using UnityEngine;
 using UnityEngine.SocialPlatforms.Impl;
 using Spine.Unity;
@@ -156,7 +152,7 @@ namespace UI.role
             // Bonus points from the talent-point buff. This stays 0 when the user has no such
             // buff.
             int buffValue = 0;
-            UserBuff buff = data.Data.Inst.UserBuffByBuffId(Config.Inst.BuffIds.TalentPointId);
+            nornera.proto.UserBuff buff = data.Data.Inst.UserBuffByBuffId(Config.Inst.BuffIds.TalentPointId);
             if (buff != null)
             {
                 // The buff value is truncated toward zero, so 2.9 adds 2 points.
@@ -856,7 +852,7 @@ namespace UI.role
             int uncompleteCount = 0;
             bool markVisible = lordTaskFinish;
             int utcNow = GameUtils.NowUTC();
-            foreach (TimeTask timeTask in data.Data.Inst.TimeTasks)
+            foreach (nornera.proto.TimeTask timeTask in data.Data.Inst.TimeTasks)
             {
                 // Union tasks are ignored while the user has no union.
                 if (data.Data.Inst.User.unionId <= 0 && timeTask.type == "union")
@@ -1160,12 +1156,12 @@ namespace UI.role
             List<AlertInfo> infos = UICommon.Inst.GetAlertInfos();
             foreach (var info in infos)
             {
-                if (info.alertType == AlertType.WALL || info.alertType == AlertType.SCOUT || info.alertType == AlertType.CONFLICT || info.alertType == AlertType.RALLY_MARCH || info.alertType == AlertType.TRANSPORT || info.alertType == AlertType.REINFORCE || info.alertType == AlertType.RALLY)
+                if (info.alertType == AlertType.ATTACK || info.alertType == AlertType.SCOUT || info.alertType == AlertType.CONFLICT || info.alertType == AlertType.RALLY_MARCH || info.alertType == AlertType.TRANSPORT || info.alertType == AlertType.REINFORCE || info.alertType == AlertType.RALLY)
                 {
                     alertInfo.alertCount += 1;
                 }
 
-                if ((info.alertType == AlertType.WALL || info.alertType == AlertType.SCOUT ||
+                if ((info.alertType == AlertType.ATTACK || info.alertType == AlertType.SCOUT ||
                      info.alertType == AlertType.CONFLICT || info.alertType == AlertType.RALLY_MARCH))
                 {
                     if (!info.filter)
@@ -1244,7 +1240,7 @@ namespace UI.role
                 }
 
                 // Only the first blacksmith is checked, and it must be idle.
-                if (buildingList[0].state != Building.BuildingState.STATE_IDLE)
+                if (buildingList[0].state != Building.BuildingState.STATE_NORMAL)
                 {
                     return null;
                 }
@@ -1362,7 +1358,7 @@ namespace UI.role
                         data.Data.Inst.GetBuildingsByBid(config.Config.Inst.BuildingIds.HospitalId);
                     foreach (Building building in buildingList)
                     {
-                        if (building.state == Building.BuildingState.STATE_IDLE)
+                        if (building.state == Building.BuildingState.STATE_NORMAL)
                         {
                             TipExtraClient extraClient = new TipExtraClient(tipId);
                             extraClient.refBuilding = building;

@@ -3,7 +3,6 @@ using FairyGUI;
 using config;
 using data;
 using manager;
-using Pelveto.Protobuf;
 using nornera.proto;
 using System.Collections.Generic;
 
@@ -92,10 +91,10 @@ namespace UI.role
             LoadUserInfoReq req = new LoadUserInfoReq() { searchUid = _roleUid };
             // The reply arrives asynchronously, and _roleUserInfo is assigned only on success, so
             // SetRole never runs with stale data from a failed load.
-            HandleProcess((short)MsgType.LOAD_USER_INFO_REQ, req.ToArray(), delegate (byte[] pbByteArray)
+            HandleProcess((short)MsgId.ID_LOAD_USER_INFO, req.ToArray(), delegate (byte[] pbByteArray)
             {
                 LoadUserInfoResp resp = pbByteArray.ParseFrom<LoadUserInfoResp>();
-                if (RetCode.OK == resp.code)
+                if (RetCode.SUCCESS == resp.code)
                 {
                     _roleUserInfo = resp.userInfo;
                     SetRole();
@@ -344,10 +343,10 @@ namespace UI.role
         {
             LoadUserStatisticsInfoReq req = new LoadUserStatisticsInfoReq();
             req.searchUid = roleUid;
-            HandleProcess((short)MsgType.LOAD_USER_STATISTICS_INFO_REQ, req.ToArray(), delegate (byte[] pbByteArray)
+            HandleProcess((short)MsgId.ID_LOAD_USER_STATISTICS_INFO, req.ToArray(), delegate (byte[] pbByteArray)
             {
                 LoadUserStatisticsInfoResp resp = pbByteArray.ParseFrom<LoadUserStatisticsInfoResp>();
-                if (RetCode.OK == resp.code)
+                if (RetCode.SUCCESS == resp.code)
                 {
                     // 打开数据统计界面
                     UIManager.Inst.OpenWindow<StatisticsView>(new Params(new System.Collections.Generic.Dictionary<string, object>() { { "otherUserDataStatistics", resp.userDataStatistics }, { "type", "statisticsInfo" } }));
@@ -363,10 +362,10 @@ namespace UI.role
             // reinforce = true asks the server for the target's reinforcement counts, which the
             // checks below rely on.
             LoadUserInfoReq req = new LoadUserInfoReq() { searchUid = targetUid, reinforce = true };
-            HandleProcess((short)MsgType.LOAD_USER_INFO_REQ, req.ToArray(), delegate (byte[] pbByteArray)
+            HandleProcess((short)MsgId.ID_LOAD_USER_INFO, req.ToArray(), delegate (byte[] pbByteArray)
             {
                 LoadUserInfoResp resp = pbByteArray.ParseFrom<LoadUserInfoResp>();
-                if (RetCode.OK == resp.code)
+                if (RetCode.SUCCESS == resp.code)
                 {
                     // A maxReinforce of 0 means the target has no embassy. This check comes before
                     // the capacity check so that 0 of 0 is reported as "no embassy" and not

@@ -4,7 +4,6 @@ using System;
 using manager;
 using UI;
 using System.Collections.Generic;
-using Pelveto.Protobuf;
 using nornera.proto;
 using config;
 using data;
@@ -38,7 +37,7 @@ namespace UI.role
         protected override void BeforeData()
         {
             string type = ViewParam.GetString("type");
-            UserDataStatistics otherUserDataStatistics = ViewParam.GetObject("otherUserDataStatistics") as UserDataStatistics;
+            nornera.proto.UserDataStatistics otherUserDataStatistics = ViewParam.GetObject("otherUserDataStatistics") as nornera.proto.UserDataStatistics;
 
             // The type "BuffInfo" selects the buff screen, and any other value shows the
             // statistics screen.
@@ -88,7 +87,7 @@ namespace UI.role
             }
         }
 
-        private Dictionary<string, float> InitStatUserData(UserDataStatistics us)
+        private Dictionary<string, float> InitStatUserData(nornera.proto.UserDataStatistics us)
         {
             UserDataStatisticsIds ids = Config.Inst.UserDataStatisticsIds;
             // Dictionary.Add throws on a repeated key, so every configured statistics id must be
@@ -133,7 +132,7 @@ namespace UI.role
             return STAT_VALUE_DICT;
         }
 
-        private void InitStatisticsUI(UserDataStatistics userDataStatistics)
+        private void InitStatisticsUI(nornera.proto.UserDataStatistics userDataStatistics)
         {
             InitStatUserData(userDataStatistics);
             List<string> catList = new List<string>();
@@ -185,10 +184,10 @@ namespace UI.role
             }
 
             GetPrisonerATKRateReq req = new GetPrisonerATKRateReq();
-            HandleProcess((short)MsgType.GET_PRISONER_ATK_RATE_REQ, req.ToArray(), delegate (byte[] pbByteArray)
+            HandleProcess((short)MsgId.ID_GET_PRISONER_ATK_RATE, req.ToArray(), delegate (byte[] pbByteArray)
             {
                 GetPrisonerATKRateResp resp = pbByteArray.ParseFrom<GetPrisonerATKRateResp>();
-                if (RetCode.OK == resp.code)
+                if (RetCode.SUCCESS == resp.code)
                 {
                     freshSomeData(resp.attackValue);
                 }

@@ -57,7 +57,7 @@ namespace UI.role
             UI.talent.InitData(tid, false);
             UI.talent.InitUI(RoleCommon.Inst.GetTalentLevel(tid, group), group);
             
-            Talent talent = Config.Inst.TalentHash[tid];
+            config.Talent talent = Config.Inst.TalentHash[tid];
             talentUpgradeList = Config.Inst.TalentUpgradeHashList[tid].Array;
             UIUitls.Set(UI.descriptionTxt, talent.Description);
 
@@ -72,7 +72,7 @@ namespace UI.role
             if (talent.DependTalentLevel != null && dependTalent < talent.DependTalentLevel)
             {
                 UI.TalentState.SetSelectedPage("limit");
-                Talent preTalent = Config.Inst.TalentHash[talent.DependTalent];   
+                config.Talent preTalent = Config.Inst.TalentHash[talent.DependTalent];   
                 // Placeholder {1} is the prerequisite's name and {0} its required level.
                 UIUitls.Set(UI.limitTxt, GameUtils.FormatStr("[color=#d62401]{1}(Lv.{0})[/color]", talent.DependTalentLevel, preTalent.Name));      
             }
@@ -86,7 +86,7 @@ namespace UI.role
                 UI.progress.value = nowLevel;
                 UI.progress.max = maxLevel;  
                 UIUitls.Set(UI.levelNowTxt, "Lv." + nowLevel);
-                UserBuff buff = Config.Inst.UserBuffHash[talent.Buff];
+                config.UserBuff buff = Config.Inst.UserBuffHash[talent.Buff];
 
                 // Row nowLevel holds the next level's cumulative value. At level 0 the current
                 // value shows as 0. Otherwise the next step shows only the increase, for example
@@ -175,10 +175,10 @@ namespace UI.role
             //激活前一个天赋
             UI.unlockButton.onClick.Set(delegate
             {
-                Talent talent = Config.Inst.TalentHash[tid];
+                config.Talent talent = Config.Inst.TalentHash[tid];
                 // Unlocking only works for the talent that is itself locked. When a deeper
                 // ancestor is the blocker, a tip is shown instead.
-                Talent lockedTalent = FindFirstLockedTalent();
+                config.Talent lockedTalent = FindFirstLockedTalent();
                 if (lockedTalent != null)
                 {
                     if (lockedTalent.Id.Equals(talent.Id))
@@ -216,10 +216,10 @@ namespace UI.role
         /// under its required level. Returns null when this talent is already unlocked. The walk
         /// ends at the first satisfied link, or at a talent with no dependency.
         /// </summary>
-        private Talent FindFirstLockedTalent()
+        private config.Talent FindFirstLockedTalent()
         {
-            Talent fomerTalent = null;
-            for (Talent talent = Config.Inst.TalentHash[this.tid]; !string.IsNullOrEmpty(talent.DependTalent); talent = Config.Inst.TalentHash[talent.DependTalent])
+            config.Talent fomerTalent = null;
+            for (config.Talent talent = Config.Inst.TalentHash[this.tid]; !string.IsNullOrEmpty(talent.DependTalent); talent = Config.Inst.TalentHash[talent.DependTalent])
             {
                 int level = RoleCommon.Inst.GetTalentLevel(talent.DependTalent, group);
                 int levelToLock = talent.DependTalentLevel == null ? 0 : (int)talent.DependTalentLevel;

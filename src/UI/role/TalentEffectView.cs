@@ -37,7 +37,7 @@ namespace UI.role
         private void InitViewData() 
         {
             talentUpgradeaList = Config.Inst.TalentUpgradeHashList[tid].Array;
-            UserBuff buff = Config.Inst.UserBuffHash[Config.Inst.TalentHash[tid].Buff];
+            config.UserBuff buff = Config.Inst.UserBuffHash[Config.Inst.TalentHash[tid].Buff];
 
             UIUitls.Set(UI.talentNameTxt, Config.Inst.TalentHash[tid].Name);
             UIUitls.Set(UI.talentDescTxt, Config.Inst.TalentHash[tid].Description);
@@ -66,7 +66,7 @@ namespace UI.role
             UI.talentEffectList.numItems = talentUpgradeaList.Count;
         }
 
-        private string Value(UserBuff buff, float value) 
+        private string Value(config.UserBuff buff, float value) 
         {
             // Values for percent-type buffs are shown as they are, with "%" added. All other
             // values get thousands formatting.

@@ -93,7 +93,7 @@ namespace UI.role {
 			var armorList = RoleCommon.Inst.ArmorDic[positionParam];
 			foreach (var tempArmor in armorList) {
 				var armor = config.Config.Inst.ArmorHash[tempArmor.aid];
-				if (tempArmor.state == nornera.proto.Armor.ArmorState.STATE_NORMAL && armor != null && armor.UserLevelLimit <= data.Data.Inst.User.level) {
+				if (tempArmor.state == nornera.proto.Armor.ArmorState.STATE_NORMAL && armor != null && armor.UserLevelLimit <= global::data.Data.Inst.User.level) {
 					return true;
 				}
 			}
@@ -106,7 +106,7 @@ namespace UI.role {
 		}
 
 		public void SetArmorData(int id) {
-			SetArmorData(data.Data.Inst.ArmorById(id));
+			SetArmorData(global::data.Data.Inst.ArmorById(id));
 		}
 
 		public void SetArmorData(nornera.proto.Armor tempArmor) {

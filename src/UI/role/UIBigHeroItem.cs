@@ -36,7 +36,7 @@ namespace UI.role {
 		public void InitData(string hid) {
 			if (!string.IsNullOrEmpty(hid)) {
 				this.hid = hid;
-				var tempHero = data.Data.Inst.HeroByHid(hid);
+				var tempHero = global::data.Data.Inst.HeroByHid(hid);
 				if (tempHero != null) {
 					// The flag shows only while the hero is out on expedition.
 					this.outSideFlag.visible = tempHero.state == nornera.proto.Hero.HeroState.STATE_EXPEDITION;

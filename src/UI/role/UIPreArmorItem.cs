@@ -114,7 +114,7 @@ namespace UI.role
 			{
                 Params tempParam = new Params();
                 tempParam["name"] = preArmorNameTxt.text;
-                tempParam["type"] = (int)HTextInput.TYPE.preArmorName;
+                tempParam["type"] = (int)CommandType.SET_ARMOR_MEMORY_NAME;
                 tempParam["minLength"] = 1;
                 // The rename window accepts names of 1 to 5 characters.
                 tempParam["maxLength"] = 5;

@@ -5,12 +5,8 @@ using manager;
 
 using nornera.proto;
 using buff;
-using common;
 using UI.embassy;
 using FairyGUI.Utils;
-using Cross;
-using Task = Cross.Task;
-using UI.svassals;
 
 namespace UI.role
 {

@@ -45,8 +45,8 @@ namespace UI.role
 		{
 			// Transport and reinforce need both players in the same alliance; a unionId of 0
 			// counts as none, so two unallied players never match.
-			bool a = role.unionId > 0 && data.Data.Inst.User.unionId > 0 && 
-				role.unionId == data.Data.Inst.User.unionId;
+			bool a = role.unionId > 0 && global::data.Data.Inst.User.unionId > 0 && 
+				role.unionId == global::data.Data.Inst.User.unionId;
 
 			transportButton.enabled = a;
             transportButton.grayed = !a;
@@ -55,7 +55,7 @@ namespace UI.role
 
             // A positive id means the player is already on the block list; the button then removes
             // them using that id instead of the uid.
-            int blackId = common.RoleCommon.Inst.GetBlackListIdByUid(role.uid);
+            int blackId = RoleCommon.Inst.GetBlackListIdByUid(role.uid);
 
             blackState.selectedPage = blackId > 0 ? "showOut" : "showIn";
 
@@ -97,8 +97,8 @@ namespace UI.role
 			{
 				// Reinforcing is skipped if the target is already reinforced or no troop queue is
 				// free; the march only starts when a role info view is current.
-				if(!common.TroopsCommon.Inst.TargetIsReinforced(role.xy)
-					&& common.TroopsCommon.Inst.CheckTroopsQueue())
+				if(!TroopsCommon.Inst.TargetIsReinforced(role.xy)
+					&& TroopsCommon.Inst.CheckTroopsQueue())
 				{
 					var vi = manager.UIManager.Inst.GetCurrentView<RoleInfoView>();
 					if (vi != null)

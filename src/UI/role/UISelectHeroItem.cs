@@ -44,7 +44,7 @@ namespace UI.role
 			if (_hero != null && hero != null)
 			{
                 // The away flag shows for heroes on expedition, except the current leader.
-                outSideFlag.visible = hero.hid != data.Data.Inst.UserRole.leader && 
+                outSideFlag.visible = hero.hid != global::data.Data.Inst.UserRole.leader && 
                     hero.state == nornera.proto.Hero.HeroState.STATE_EXPEDITION;               
 				heroId = hero.id;
 				_hero.InitWithHero(hero);
@@ -58,7 +58,7 @@ namespace UI.role
 					UIUitls.Set(heroName, heroConfig.Name);
 				}
 
-                if(hero.hid.Equals(data.Data.Inst.UserRole.leader))
+                if(hero.hid.Equals(global::data.Data.Inst.UserRole.leader))
                 {
                     leaderState.SetSelectedPage("true");
                 }

@@ -1,7 +1,6 @@
 using FairyGUI;
 using data;
 using config;
-using common;
 using manager;
 
 using System.Collections.Generic;
@@ -52,7 +51,7 @@ namespace UI.role
             clickArea = (GGraph)GetChildAt(5);
 		}
 
-        public void InitDataStatistics(UserDataStatisticsCategory cate, List<UserDataStatistics> list)
+        public void InitDataStatistics(UserDataStatisticsCategory cate, List<config.UserDataStatistics> list)
         {
             leaderBuffName.visible = false;
             oriItemCount = list.Count;
@@ -112,7 +111,7 @@ namespace UI.role
                 UserBuffStatistics ubs = list[index];
                 item._buffId = ubs.Buff;
                 ValueType vt = GetBuffValue(ubs);
-                UserLeaderBuff ulb = data.Data.Inst.UserLeaderBuffByBuffId(ubs.Buff);
+                UserLeaderBuff ulb = global::data.Data.Inst.UserLeaderBuffByBuffId(ubs.Buff);
   
                 // With the leader column, buffValue always shows the base value, and the leader
                 // column adds the leader bonus only while the leader is enabled. Without it, the
@@ -121,7 +120,7 @@ namespace UI.role
                 {
                     if (ulb != null)
                     {
-                        if( data.Data.Inst.UserRole.leaderState == UserRole.LeaderState.LEADER_ENABLE)
+                        if( global::data.Data.Inst.UserRole.leaderState == UserRole.LeaderState.LEADER_STATE_NORMAL)
                         {
                             UIUitls.Set(item.leaderbuffValueTxt, 
                                 RoleCommon.Inst.Value(vt.type, ulb.value + vt.value, false));
@@ -141,7 +140,7 @@ namespace UI.role
                 }
                 else
                 {
-                    if (ulb != null && data.Data.Inst.UserRole.leaderState == UserRole.LeaderState.LEADER_ENABLE)
+                    if (ulb != null && global::data.Data.Inst.UserRole.leaderState == UserRole.LeaderState.LEADER_STATE_NORMAL)
                     {
                         UIUitls.Set(item.buffValue, 
                             RoleCommon.Inst.Value(vt.type, ulb.value + vt.value, false));
@@ -169,14 +168,14 @@ namespace UI.role
         /// </summary>
         private ValueType GetBuffValue(UserBuffStatistics ubs)
         {
-            List<UserBuffTemporary> ubtList = data.Data.Inst.UserBuffTemporarys;
+            List<UserBuffTemporary> ubtList = global::data.Data.Inst.UserBuffTemporarys;
             if (ubs.IsBuff == 1)
             {
                 float ubv = 0;
-                nornera.proto.UserBuff ub = data.Data.Inst.UserBuffByBuffId(ubs.Buff);
-                foreach (var ubt in data.Data.Inst.UserBuffTemporarys)
+                nornera.proto.UserBuff ub = global::data.Data.Inst.UserBuffByBuffId(ubs.Buff);
+                foreach (var ubt in global::data.Data.Inst.UserBuffTemporarys)
                 {
-                    if (ubt.buffId == ubs.Buff && ubt.endTime > common.GameUtils.NowUTC())
+                    if (ubt.buffId == ubs.Buff && ubt.endTime > GameUtils.NowUTC())
                     {
                         ubv += ubt.value;
                     }
@@ -204,7 +203,7 @@ namespace UI.role
             float v = 0;
             if (bid == usi.WarehouseCapacityId)
             {
-                var bList = data.Data.Inst.GetBuildingsByBid(Config.Inst.BuildingIds.WarehouseId);
+                var bList = global::data.Data.Inst.GetBuildingsByBid(Config.Inst.BuildingIds.WarehouseId);
                 if (bList.Count > 0)
                 {
                     var wh = config.Config.Inst.WarehouseUpgradeList[bList[0].level - 1];
@@ -213,7 +212,7 @@ namespace UI.role
             }
             else if (bid == usi.WallDurableId)
             {
-                var bList = data.Data.Inst.GetBuildingsByBid(Config.Inst.BuildingIds.WallId);
+                var bList = global::data.Data.Inst.GetBuildingsByBid(Config.Inst.BuildingIds.WallId);
                 if (bList.Count > 0)
                 {
                     var w = config.Config.Inst.WallUpgradeList[bList[0].level - 1];
@@ -222,7 +221,7 @@ namespace UI.role
             }
             else if (bid == usi.TransportCapacityId)
             {
-                var bList = data.Data.Inst.GetBuildingsByBid(Config.Inst.BuildingIds.EmbassyId);
+                var bList = global::data.Data.Inst.GetBuildingsByBid(Config.Inst.BuildingIds.EmbassyId);
                 if (bList.Count > 0)
                 {
                     var em = config.Config.Inst.EmbassyUpgradeList[bList[0].level - 1];
@@ -231,7 +230,7 @@ namespace UI.role
             }
             else if (bid == usi.ReinforcementsCapacityId)
             {
-                var bList = data.Data.Inst.GetBuildingsByBid(Config.Inst.BuildingIds.EmbassyId);
+                var bList = global::data.Data.Inst.GetBuildingsByBid(Config.Inst.BuildingIds.EmbassyId);
                 if (bList.Count > 0)
                 {
                     var em = config.Config.Inst.EmbassyUpgradeList[bList[0].level - 1];
@@ -240,7 +239,7 @@ namespace UI.role
             }
             else if (bid == usi.TransportTaxId)
             {
-                var bList = data.Data.Inst.GetBuildingsByBid(Config.Inst.BuildingIds.EmbassyId);
+                var bList = global::data.Data.Inst.GetBuildingsByBid(Config.Inst.BuildingIds.EmbassyId);
                 if (bList.Count > 0)
                 {
                     var em = config.Config.Inst.EmbassyUpgradeList[bList[0].level - 1];
@@ -256,7 +255,7 @@ namespace UI.role
             }
             else if (bid == usi.GatheringCapacityId)
             {
-                var bList = data.Data.Inst.GetBuildingsByBid(Config.Inst.BuildingIds.CastleId);
+                var bList = global::data.Data.Inst.GetBuildingsByBid(Config.Inst.BuildingIds.CastleId);
                 if (bList.Count > 0)
                 {
                     var ca = config.Config.Inst.CastleUpgradeList[bList[0].level - 1];
@@ -265,7 +264,7 @@ namespace UI.role
             }
             else if (bid == usi.MarchingCapacityId)
             {
-                var bList = data.Data.Inst.GetBuildingsByBid(Config.Inst.BuildingIds.CastleId);
+                var bList = global::data.Data.Inst.GetBuildingsByBid(Config.Inst.BuildingIds.CastleId);
                 if (bList.Count > 0)
                 {
                     var ca = config.Config.Inst.CastleUpgradeList[bList[0].level - 1];
@@ -276,7 +275,7 @@ namespace UI.role
             {
                 // Capacity is summed over every hospital, e.g. two hospitals of 500 and 800 give
                 // 1300 before bonuses; the other buildings use only the first found.
-                var bList = data.Data.Inst.GetBuildingsByBid(Config.Inst.BuildingIds.HospitalId);
+                var bList = global::data.Data.Inst.GetBuildingsByBid(Config.Inst.BuildingIds.HospitalId);
                 int i = 0;
                 if (bList.Count > 0)
                 {
@@ -302,7 +301,7 @@ namespace UI.role
             }
             else if (bid == usi.RallyCapacityId)
             {
-            	var bList = data.Data.Inst.GetBuildingsByBid(Config.Inst.BuildingIds.MassId);
+            	var bList = global::data.Data.Inst.GetBuildingsByBid(Config.Inst.BuildingIds.MassId);
                 if (bList.Count > 0)
                 {
                     var ca = config.Config.Inst.MassUpgradeList[bList[0].level - 1];
@@ -337,7 +336,7 @@ namespace UI.role
                 if (item._buffId == Config.Inst.BuffIds.ArmyATKRateId)
                 {
                     UIUitls.Set(item.buffValue, RoleCommon.Inst.Value(item._type, item._value + df, false));
-                    var ulb = data.Data.Inst.UserLeaderBuffByBuffId(item._buffId);
+                    var ulb = global::data.Data.Inst.UserLeaderBuffByBuffId(item._buffId);
                     if (ulb != null)
                     {
                         UIUitls.Set(item.leaderbuffValueTxt, RoleCommon.Inst.Value(item._type, item._value + df + ulb.value, false));

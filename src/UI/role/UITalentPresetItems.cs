@@ -116,10 +116,10 @@ namespace UI.role{
 				changNameParams["check"] = false;
 				Params sendParams = new Params();
 				if (typeControl.selectedPage.Equals("battalion")) {
-					changNameParams["type"] = (int)CommandType.CHANGE_BATTALION_NAME;
+					changNameParams["type"] = (int)CommandType.SET_BATTALION_SAVER_NAME;
 					sendParams["saverId"] = battalionSaver.id;
 				} else {
-					changNameParams["type"] = (int)CommandType.CHANGE_TALENT_NAME;
+					changNameParams["type"] = (int)CommandType.SET_TALENT_MEMORY_NAME;
 					sendParams["talentGroup"] = _group;
 				}
 				changNameParams["sendParams"] = sendParams;

@@ -53,7 +53,7 @@ namespace UI.set
                 };
                 // The request mask opened on button press must be closed by EndRequest on every
                 // path, success or failure.
-                HandleProcess((short)261, req.ToArray(), (bytes) =>
+                HandleProcess((short)MsgId.ID_BINDING_ACCOUNT, req.ToArray(), (bytes) =>
                 {
                     UIManager.Inst.EndRequest();
                     var resp = bytes.ParseFrom<GetBindingPassportResp>();
@@ -111,7 +111,7 @@ namespace UI.set
                     bindingAccount = aToken
                 };
 
-                HandleProcess((short)262, req.ToArray(), (bytes) =>
+                HandleProcess((short)MsgId.ID_GET_BINDING_PASSPORT, req.ToArray(), (bytes) =>
                 {
                     UIManager.Inst.EndRequest();
                     var resp = bytes.ParseFrom<GetBindingPassportResp>();

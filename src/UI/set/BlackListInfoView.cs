@@ -41,7 +41,7 @@ namespace UI.set
                 request.searchUids.Add(x.targetUid);
             });
             request.isFaraway = false;
-            HandleProcess((short)529, request.ToArray(), (bytes) =>
+            HandleProcess((short)MsgId.ID_LOAD_USERS_INFO, request.ToArray(), (bytes) =>
             {
                 var resp = bytes.ParseFrom<LoadUsersInfoResp>();
                 if ((int)resp.code == 0)

@@ -74,7 +74,7 @@ namespace UI.set
             {
                 _clickStar(5);
                 var getRewardReq = new GetScoreAwardReq();
-                HandleProcess((short)4165, getRewardReq.ToArray(), (bytes) =>
+                HandleProcess((short)MsgId.ID_GET_SCORE_AWARD, getRewardReq.ToArray(), (bytes) =>
                 {
                     var resp = bytes.ParseFrom<CommonResp>();
                     if ((int)resp.code == 0)

@@ -31,7 +31,7 @@ namespace UI.set
                 var param = new Params();
                 param.Add("language", item.lid);
 				// The server is told first, then the client locale switches.
-				SendCommand(CommandType.LANGUAGE, param);
+				SendCommand(CommandType.MODIFY_SETTINGS, param);
                 localeManager.ChangeLanguage(item.lid);
             });
         }

@@ -6,7 +6,7 @@ namespace UI.set
     /// 消息通知设置
     public class NotificationsInfoView : BaseView<UINotificationsInfo>
     {
-        List<NotificationType> cidList;
+        List<config.NotificationType> cidList;
         List<List<NotificationSettings>> noticeDataList;
 
         public NotificationsInfoView()
@@ -19,7 +19,7 @@ namespace UI.set
 
         protected override void BeforeData()
         {
-            cidList = new List<NotificationType>();
+            cidList = new List<config.NotificationType>();
             // cidList and noticeDataList match by index: entry i holds the settings of type i.
             noticeDataList = GetNoticeDataList(out cidList);
             UI.noticeList.scrollItemToViewOnClick = false;
@@ -38,10 +38,10 @@ namespace UI.set
             UI.noticeList.numItems = cidList.Count;
         }
 
-        private List<List<NotificationSettings>> GetNoticeDataList(out List<NotificationType> cidList)
+        private List<List<NotificationSettings>> GetNoticeDataList(out List<config.NotificationType> cidList)
         {
             var dataList = new List<List<NotificationSettings>>();
-            var nId = new List<NotificationType>();
+            var nId = new List<config.NotificationType>();
             nId.AddRange(Config.Inst.NotificationTypeHash.Dict.Values);
             // Types and settings are both in descending OrderNum.
             nId.Sort((x, y) => { return y.OrderNum - x.OrderNum; });

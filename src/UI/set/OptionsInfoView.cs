@@ -1,7 +1,6 @@
 using UnityEngine;
 using manager;
 using FairyGUI;
-using chost;
 using config;
 using data;
 using nornera.proto;

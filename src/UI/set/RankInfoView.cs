@@ -1,4 +1,3 @@
-using chost;
 using System;
 using config;
 using data;
@@ -45,7 +44,7 @@ namespace UI.set
             unionList = new List<UnionInfo>();
             myRank = 0;
             UIUitls.SetList(UI.rankList, ListItemRender, x => { }, true);
-            int cmd = (int)CommandType.REQ_RANK_LIST;
+            int cmd = (int)CommandType.GET_RANK_LIST;
             Params param = new Params();
             param.Add("type", GetRankType(UI.tabState.selectedPage));
             // The first request follows whichever tab page is selected when the view opens.
@@ -121,7 +120,7 @@ namespace UI.set
 
                 Params param = new Params();
                 param.Add("type", (int)type);
-                SendCommand(CommandType.REQ_RANK_LIST, param);
+                SendCommand(CommandType.GET_RANK_LIST, param);
             });
 
             UI.whichRank.onClick.Set(()=> {
@@ -232,9 +231,9 @@ namespace UI.set
             if (UI.tabState.selectedPage.Contains("person"))
             {
                 LoadUserInfoReq req = new LoadUserInfoReq { searchUid = data.Data.Inst.User.uid };
-                HandleProcess((short)ProtoType.LoadUserInfo, req.ToArray(), delegate (byte[] pbByteArray) {
+                HandleProcess((short)MsgId.ID_LOAD_USER_INFO, req.ToArray(), delegate (byte[] pbByteArray) {
                     LoadUserInfoResp resp = pbByteArray.ParseFrom<LoadUserInfoResp>();
-                    if (resp.code == (int)CommonResp.CODE.CODE_OK)
+                    if (resp.code == RetCode.SUCCESS)
                     {
                         UI.myRankItem.InitPersonData(myRank, resp.userInfo, UI.tabState.selectedPage);
                         InitList();
@@ -252,9 +251,9 @@ namespace UI.set
                 {
                     LoadUnionInfoReq unionReq = new LoadUnionInfoReq();
                     unionReq.unionId = data.Data.Inst.Union.unionId;
-                    HandleProcess((short)ProtoType.LoadUnionInfo, unionReq.ToArray(), delegate (byte[] pbByteArray) {
+                    HandleProcess((short)MsgId.ID_LOAD_UNION_INFO, unionReq.ToArray(), delegate (byte[] pbByteArray) {
                         LoadUnionInfoResp resp = pbByteArray.ParseFrom<LoadUnionInfoResp>();
-                        if (resp.code == (int)CommonResp.CODE.CODE_OK)
+                        if (resp.code == RetCode.SUCCESS)
                         {
                             myRank = -1;
                             for (int i = 0; i < unionList.Count; i++)

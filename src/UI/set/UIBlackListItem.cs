@@ -33,7 +33,7 @@ namespace UI.set{
 			unlockButton.onClick.Set((context) => {
 				// Stops the click from also reaching the list item underneath.
 				context.StopPropagation();
-				ControllerManager.Inst.SendCommand(CommandType.SEND_UNLOCK_BLACKLIST, new Params {
+				ControllerManager.Inst.SendCommand(CommandType.OUT_BLACK_LIST, new Params {
 					{"blackId", blackId},
 					{"userName", info.userName},
 				});

@@ -64,7 +64,7 @@ namespace UI.set
         /// </summary>
         private bool Disable(string nid)
         {
-            foreach (var item in data.Data.Inst.NotificationDisableds)
+            foreach (var item in global::data.Data.Inst.NotificationDisableds)
             {
                 if (nid.Equals(item.nid)) return true;
             }

@@ -1,6 +1,5 @@
 using FairyGUI;
 using nornera.proto;
-using chost;
 using data;
 using config;
 using manager;
@@ -27,7 +26,7 @@ namespace UI.shop
         protected override void BeforeData()
         {
             string gid = ViewParam.GetString("gid");
-            Goods goItem = Config.Inst.GoodsHash[gid];
+            config.Goods goItem = Config.Inst.GoodsHash[gid];
             PurchaseGroup monthCardPG = Config.Inst.PurchaseGroupHash[Config.Inst.PurchaseGroupIds.MonthCardId];
             UIUitls.Set(UI.title, goItem.Name);
             (UI.goodsIcon as UIGoodsIcon).InitWithGid(gid);

@@ -1,11 +1,7 @@
 using FairyGUI;
 using nornera.proto;
 using UnityEngine;
-using cDebug;
-using cc;
-using chost;
 using data;
-using ext;
 using System.Collections.Generic;
 using System;
 using config;
@@ -134,9 +130,9 @@ namespace UI.shop
             UI.claimButton.onClick.Set(delegate ()
             {
                 GetMonthCardAwardReq req = new GetMonthCardAwardReq();
-                HandleProcess((short)ProtoType.GetMonthCardAward, req.ToArray(), delegate (byte[] pbByteArray) {
+                HandleProcess((short)MsgId.ID_GET_MONTH_CARD_AWARD, req.ToArray(), delegate (byte[] pbByteArray) {
                     CommonResp resp = pbByteArray.ParseFrom<CommonResp>();
-                    if (resp.code == (int)CommonResp.CODE.CODE_OK)
+                    if (resp.code == RetCode.SUCCESS)
                     {
                         UIManager.PlainTips(LocaleText(LocaleKey.Monthcard_claimSuccess), GameTips.TIPSICON.REWARD);
                         UI.claimButton.enabled = false;

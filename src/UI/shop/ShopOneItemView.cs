@@ -1,11 +1,8 @@
 using FairyGUI;
 using nornera.proto;
 using UnityEngine;
-using cDebug;
-using cc;
 using config;
 using data;
-using ext;
 using manager;
 using System.Collections.Generic;
 using UI.components;

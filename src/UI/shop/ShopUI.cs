@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UI.guide;
 using UI.role;
-using UI.task;
 using UnityEngine;
 using manager;
 using config;
@@ -46,7 +45,7 @@ namespace UI.shop
             _initData();
             LoadStoresReq req = new LoadStoresReq();
 
-            HandleProcess(336, ProtoUtils.ToArray(req), delegate (byte[] pbByteArray)
+            HandleProcess(MsgId.ID_LOAD_STORES, ProtoUtils.ToArray(req), delegate (byte[] pbByteArray)
             {
                 LoadStoresResp resp = ProtoUtils.ParseFrom<LoadStoresResp>(pbByteArray);
                 if ((int)resp.code == 0)

@@ -463,7 +463,7 @@ namespace UI.summon
         {
             base.OnClose();
             GameNotification.Inst.SendNotifiaction(
-                NotificationType.HANDER_GUIDE,
+                NotificationType.CHECK_TRIGGER_GUIDE,
                 new Params
                 {
                     { "guideId", GuideDataRepo.TRIG_GUIDE_HERO_BTN_MAIN },

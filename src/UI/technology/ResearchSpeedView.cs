@@ -72,7 +72,7 @@ namespace UI.technology
 
         private void CheckQueue()
         {
-            Technology technology = Data.Inst.TechnologyById(QueueId);
+            nornera.proto.Technology technology = Data.Inst.TechnologyById(QueueId);
             if (technology != null)
             {
                 // The total uses the original end time, so the progress bar measures against the

@@ -9,16 +9,12 @@ namespace UI.technology {
     using data;
     using manager;
     using nornera.proto;
-    using track;
-    using utils;
 
     using static manager.UIManager;
-    using static utils.GameUtils;
-    using static utils.DialogUtils;
-    using static utils.MusicUtils;
-    using static utils.UIUitls;
+    using static GameUtils;
+    using static MusicUtils;
+    using static UIUitls;
 
-    using UI.common;
 
 
     public class TechnologyResearchView : BaseView<UITechnologyResearch> {
@@ -131,7 +127,7 @@ namespace UI.technology {
                 this._typeId = AcademyCommon.Inst.FindTechnologyType(_tId);
             }
 
-            SetList(this.UI.conditionList, this.RenderConditionListItem);
+            UIUitls.SetList(this.UI.conditionList, this.RenderConditionListItem);
             this.UI.conditionList.numItems = 0;
 
             this.CheckDetailVisible();
@@ -223,7 +219,7 @@ namespace UI.technology {
             this.UI.techLvPb.value = AcademyCommon.Inst.GetTechnologyLevel(_tId);
             this.UI.techLvPb.max = Config.Inst.TechnologyUpgradeHashList[_tId].Array.Count;
             if (!string.IsNullOrEmpty(technology.Buff)) {
-                UserBuff userBuff = Config.Inst.UserBuffHash[technology.Buff];
+                config.UserBuff userBuff = Config.Inst.UserBuffHash[technology.Buff];
                 UIUitls.Set(this.UI.techDesc, userBuff.Description);
                 effectTitle = userBuff.Title;
                 effectType = userBuff.Type;

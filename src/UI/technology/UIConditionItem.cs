@@ -230,7 +230,7 @@ namespace UI.technology
         {
             if (type.Equals("queue"))
             {
-                nornera.proto.Technology technology = data.Data.Inst.TechnologyById(queueTechId);
+                nornera.proto.Technology technology = global::data.Data.Inst.TechnologyById(queueTechId);
                 if (technology != null)
                 {
                     // expend is the whole planned duration. left is clamped to 0 and expend, so a

@@ -177,7 +177,7 @@ namespace UI.technology
         {
             if (stateShow.selectedPage.Equals("countdown"))
             {
-                nornera.proto.Technology technology = data.Data.Inst.TechnologyByTid(tId);
+                nornera.proto.Technology technology = global::data.Data.Inst.TechnologyByTid(tId);
                 // State 0 is treated as not running, so the label and bar keep their last values.
                 if (technology != null && technology.state != 0)
                 {

@@ -172,7 +172,7 @@ namespace UI.union
                 };
                 // 532 is the existence check message; name and tag both use it, told apart by
                 // which field is set.
-                HandleProcess((short)532, ProtoUtils.ToArray(checkExistReq), handler);
+                HandleProcess((short)MsgId.ID_CHECK_EXIST, ProtoUtils.ToArray(checkExistReq), handler);
             }
         }
 
@@ -227,7 +227,7 @@ namespace UI.union
                     }
 
                 };
-                HandleProcess((short)532, ProtoUtils.ToArray(checkExistReq), handler);
+                HandleProcess((short)MsgId.ID_CHECK_EXIST, ProtoUtils.ToArray(checkExistReq), handler);
             }
         }
 

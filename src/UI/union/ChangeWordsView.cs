@@ -125,7 +125,7 @@ namespace UI.union
                         ReportNetError(resp.code);
                     }
                 };
-                HandleProcess((short)4360, ProtoUtils.ToArray(req), handlerWar);
+                HandleProcess((short)MsgId.ID_GET_KINGDOM_ANNOUNCE, ProtoUtils.ToArray(req), handlerWar);
             }
         }
     }

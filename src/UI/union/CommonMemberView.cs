@@ -96,7 +96,7 @@ namespace UI.union
         {
             LoadUnionMembersReq req = new LoadUnionMembersReq();
 
-            HandleProcess(Command.LOAD_UNION_MEMBERS, req.ToArray(), delegate (byte[] pbByteArray)
+            HandleProcess(MsgId.ID_LOAD_UNION_MEMBERS, req.ToArray(), delegate (byte[] pbByteArray)
             {
                 LoadUnionMembersResp resp = ProtoUtils.ParseFrom<LoadUnionMembersResp>(pbByteArray);
                 if (resp.code == 0)
@@ -164,7 +164,7 @@ namespace UI.union
                 nornera.proto.GetApplyOfficerMembersReq req = new nornera.proto.GetApplyOfficerMembersReq { 
                     unionOfficer = pbOfficer
                 };
-                HandleProcess(Command.GET_APPLY_OFFICER_MEMBERS, req.ToArray(), delegate (byte[] pbByteArray)
+                HandleProcess(MsgId.ID_GET_APPLY_OFFICER_MEMBERS, req.ToArray(), delegate (byte[] pbByteArray)
                 {
                     nornera.proto.GetApplyOfficerMembersResp resp = ProtoUtils.ParseFrom<nornera.proto.GetApplyOfficerMembersResp>(pbByteArray);
                     if (resp.code == 0)

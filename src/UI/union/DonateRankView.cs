@@ -82,7 +82,7 @@ namespace UI.union
 
             LoadDonationRankReq req = new LoadDonationRankReq { rankType = gender };
 
-            HandleProcess(Command.LOAD_DONATION_RANK, req.ToArray(), delegate (byte[] pbByteArray)
+            HandleProcess(MsgId.ID_LOAD_DONATION_RANK, req.ToArray(), delegate (byte[] pbByteArray)
             {
                 LoadDonationRankResp resp = ProtoUtils.ParseFrom<LoadDonationRankResp>(pbByteArray);
                 if (resp.code == 0)

@@ -6,7 +6,6 @@ namespace UI.union
 	using System.Collections.Generic;
 	using manager;
 	using data;
-	using cambrian.invoke;
 	using DG.Tweening;
 
 	/// <summary>
@@ -65,7 +64,7 @@ namespace UI.union
 		public void InitWithData(int fieldIndex,int goodsId){
 			GoodsId = goodsId;
 			if(goodsId>0){
-				nornera.proto.BarbarianGoods barbarianGoods = data.Data.Inst.BarbarianGoodsById(goodsId);
+				nornera.proto.BarbarianGoods barbarianGoods = global::data.Data.Inst.BarbarianGoodsById(goodsId);
 				string goodsGid = barbarianGoods.gid;
 				config.BarbarianGoods barbarianGoodsConfig = config.Config.Inst.BarbarianGoodsHash[goodsGid];
 				(goodsIcon as UIGoodsIcon).InitWithBgid(goodsGid);
@@ -118,9 +117,9 @@ namespace UI.union
 			});
 
 			speedUpArea.onClick.Set(()=>{
-				nornera.proto.Goods accelerator = data.Data.Inst.GoodsByGid(config.Config.Inst.GoodsIds.AcceleratedGoodsId);
+				nornera.proto.Goods accelerator = global::data.Data.Inst.GoodsByGid(config.Config.Inst.GoodsIds.AcceleratedGoodsId);
 				int hasAcceleratorNumber = accelerator == null ? 0 : accelerator.number;
-				nornera.proto.BarbarianGoods barbarianGoods = data.Data.Inst.BarbarianGoodsById(GoodsId);
+				nornera.proto.BarbarianGoods barbarianGoods = global::data.Data.Inst.BarbarianGoodsById(GoodsId);
 				// Negative once the timer has ended; the Max below clamps the item count to 0.
 				int leftTime = barbarianGoods.stateEndTime - GameUtils.NowUTC();
 				int speedUpNeedTime = config.Config.Inst.GoodsHash[config.Config.Inst.GoodsIds.AcceleratedGoodsId].EffectValue ?? 0;
@@ -200,7 +199,7 @@ namespace UI.union
 		/// </summary>
 		public void TimeProgress(){
 			if(stateControl.selectedPage.Equals("opening")){
-				nornera.proto.BarbarianGoods barbarianGoods = data.Data.Inst.BarbarianGoodsById(this.GoodsId);
+				nornera.proto.BarbarianGoods barbarianGoods = global::data.Data.Inst.BarbarianGoodsById(this.GoodsId);
 				if(barbarianGoods!=null){
 					int leftTime =  barbarianGoods.stateEndTime - GameUtils.NowUTC();
 					if(leftTime<0){

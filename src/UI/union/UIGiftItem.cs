@@ -4,14 +4,12 @@ using System;
 using FairyGUI;
 using nornera.proto;
 using UnityEngine;
-using Snake;
 using DG.Tweening;
 using config;
 using data;
 using UI.components;
 using FairyGUI.Utils;
 using manager;
-using qds;
 using UnityEngine.UI;
 
 namespace UI.union

@@ -3,14 +3,12 @@
 using System;
 using System.Collections.Generic;
 using FairyGUI;
-using Snake;
 using DG.Tweening;
 using config;
 using data;
 using UI.components;
 using FairyGUI.Utils;
 using manager;
-using qds;
 using nornera.proto;
 using UI.role;
 

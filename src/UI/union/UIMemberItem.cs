@@ -120,7 +120,7 @@ namespace UI.union
             else if (unionPos == (int)nornera.proto.User.UnionPos.UNION_POS_MEMBER)
             {
                 // 是普通的成员
-                if (whoCheck == WhoCheck.UNION_GM)
+                if (whoCheck == WhoCheck.UNION_LEADER)
                 {
                     // 对普通的成员是任命操作
                     if (optionType.Equals("transfer"))

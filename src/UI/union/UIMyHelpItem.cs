@@ -41,7 +41,7 @@ namespace UI.union
             string typeStr;
             string nameStr = string.Empty;
             // Any queue type other than build is treated as research.
-            if (help.queueType == nornera.proto.Base.QueueType.QUEUE_TYPE_BUILD)
+            if (help.queueType == nornera.proto.UnionHelp.QueueType.QUEUE_TYPE_BUILDING)
             {
                 typeStr = Locale.Text(LocaleKey.Common_build);
                 config.Building building = null;

@@ -5,7 +5,6 @@ using config;
 using manager;
 using nornera.proto;
 using UnityEngine;
-using UI.common;
 
 namespace UI.union
 {
@@ -83,7 +82,7 @@ namespace UI.union
             if (configUnionTech != null)
             {
                 UIUitls.Set(nameLabel, configUnionTech.Name);
-                dataUnionTech = data.Data.Inst.UnionTechnologyByTid(tid);
+                dataUnionTech = global::data.Data.Inst.UnionTechnologyByTid(tid);
                 TechnologyId = dataUnionTech == null ? 0 : dataUnionTech.id;
                 int lv = dataUnionTech == null ? 0 : dataUnionTech.level;
                 int donateprop = dataUnionTech == null ? 0 : dataUnionTech.point;

@@ -41,11 +41,11 @@ namespace UI.union {
                     }
                 }
                 if (req.searchUids.Count > 0) {
-                    HandleProcess((short)CommandId.UNION_APPLY_USERINFO,
+                    HandleProcess((short)MsgId.ID_LOAD_USERS_INFO,
                                     req.ToArray(),
                                     (pbByteArray) => {
                                         LoadUsersInfoResp resp = ProtoUtils.ParseFrom<LoadUsersInfoResp>(pbByteArray);
-                                        if (resp.code == ErrorCode.Success) {
+                                        if (resp.code == RetCode.SUCCESS) {
                                             if (resp.userInfos != null && resp.userInfos.Count > 0) {
                                                 foreach (UserInfo user in resp.userInfos) {
                                                     _applyUserInfos.Add(user);

@@ -100,11 +100,11 @@ namespace UI.union {
                 CheckExistReq req = new CheckExistReq();
                 req.unionName = name;
 
-                HandleProcess((short)CommandId.UNION_CHECK_EXIST,
+                HandleProcess((short)MsgId.ID_CHECK_EXIST,
                     req.ToArray(),
                     (pbByteArray) => {
                         CheckExistResp resp = ProtoUtils.ParseFrom<CheckExistResp>(pbByteArray);
-                        if (resp.code == ErrorCode.Success) {
+                        if (resp.code == RetCode.SUCCESS) {
                             if (resp.exist) {
                                 box.ShowWrong(Locale.Text(LocaleKey.ChangeName_exist));
                             }
@@ -135,11 +135,11 @@ namespace UI.union {
                 CheckExistReq req = new CheckExistReq();
                 req.unionTag = tag;
 
-                HandleProcess((short)CommandId.UNION_CHECK_EXIST,
+                HandleProcess((short)MsgId.ID_CHECK_EXIST,
                     req.ToArray(),
                     (pbByteArray) => {
                         CheckExistResp resp = ProtoUtils.ParseFrom<CheckExistResp>(pbByteArray);
-                        if (resp.code == ErrorCode.Success) {
+                        if (resp.code == RetCode.SUCCESS) {
                             if (resp.exist) {
                                 box.ShowWrong(Locale.Text(LocaleKey.ChangeName_exist));
                             }

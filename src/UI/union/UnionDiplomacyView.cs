@@ -76,11 +76,11 @@ namespace UI.union
                 unionId = _unionId
             };
 
-            HandleProcess(1570, req.ToArray(), (protoData) =>
+            HandleProcess(MsgId.ID_LOAD_UNION_DIPLOMACY, req.ToArray(), (protoData) =>
             {
                 var resp = protoData.ParseFrom<LoadUnionDiplomacyResp>();
 
-                if (resp.code == ErrorCodeID.SUCCESS)
+                if (resp.code == RetCode.SUCCESS)
                 {
                     if (resp.unionDiplomacys != null)
                     {
@@ -151,12 +151,12 @@ namespace UI.union
             req.text = com.diplomacy.message;
             req.id = com.diplomacy.id.ToString();
             LogUtils.D("id====>send" + req.id);
-            HandleProcess(535, req.ToArray(), (protoData) 
+            HandleProcess(MsgId.ID_TRANSLATE, req.ToArray(), (protoData) 
             =>
             {
                 var resp = protoData.ParseFrom<TranslateResp>();
                 LogUtils.D("id====>receive" + resp.id);
-                if (resp.code == ErrorCodeID.SUCCESS)
+                if (resp.code == RetCode.SUCCESS)
                 {
                     foreach (var c in communicationList)
                     {

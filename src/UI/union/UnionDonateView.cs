@@ -57,7 +57,7 @@ namespace UI.union
                     Confirm(MessageKey.UnionDonate_reset,
                     () =>
                     {
-                        SendCommand(CommandType.RESET_DONATION_TIMES);
+                        SendCommand(CommandType.RESET_DONATION_TIMES, new Params());
                     },
                     null,
                     Config.Inst.Constants.DonationResetDiamond);
@@ -120,7 +120,7 @@ namespace UI.union
             string desc = unionTechnologyConfig.Description;
             if (string.IsNullOrEmpty(desc) && !string.IsNullOrEmpty(unionTechnologyConfig.Buff))
             {
-                UserBuff userBuff;
+                config.UserBuff userBuff;
                 Config.Inst.UserBuffHash.Dict.TryGetValue(unionTechnologyConfig.Buff, out userBuff);
                 if (userBuff != null)
                 {

@@ -1,7 +1,7 @@
 using data;
 using UnityEngine;
 using FairyGUI;
-using GameTips;
+using static GameTips;
 using config;
 using nornera.proto;
 using System.Collections.Generic;
@@ -363,7 +363,7 @@ namespace UI.union
             {
                 id = Config.Inst.Constants.InitialUnionBigGift;
             }
-            UnionBigGift unionBigGift;
+            config.UnionBigGift unionBigGift;
             Config.Inst.UnionBigGiftHash.Dict.TryGetValue(id, out unionBigGift);
             if (unionBigGift != null)
             {

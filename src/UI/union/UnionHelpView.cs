@@ -5,7 +5,7 @@ using manager;
 using config;
 using System.Collections.Generic;
 using data;
-using GameTips;
+using static GameTips;
 using System;
 namespace UI.union
 {
@@ -148,11 +148,11 @@ namespace UI.union
             }
             // Ally user info is fetched asynchronously. The ally list is filled only when the
             // response arrives, and the player's own list is set right away.
-            HandleProcess((short)CSCmdID.C_LOAD_USERS_INFO, ProtoUtils.ToArray(req),
+            HandleProcess((short)MsgId.ID_LOAD_USERS_INFO, ProtoUtils.ToArray(req),
             (byte[] pbByteArray) =>
             {
                 LoadUsersInfoResp resp = ProtoUtils.ParseFrom<LoadUsersInfoResp>(pbByteArray);
-                if (resp.code == (int)ErrorCode.SUCCESS)
+                if (resp.code == RetCode.SUCCESS)
                 {
                     if (resp.userInfos != null)
                     {

@@ -9,7 +9,6 @@ using UI.bag;
 using UI.embassy;
 using UI.mail;
 using UI.mass;
-using Util;
 
 namespace UI.union
 {
@@ -233,7 +232,7 @@ namespace UI.union
             };
             // The leader's name is not part of Union, so it is loaded per refresh through request
             // 528.
-            HandleProcess(528, r.ToArray(), pbByteArray =>
+            HandleProcess(MsgId.ID_LOAD_USER_INFO, r.ToArray(), pbByteArray =>
             {
                 LoadUserInfoResp resp = pbByteArray.ParseFrom<LoadUserInfoResp>();
                 if (resp.code == 0)
@@ -276,7 +275,7 @@ namespace UI.union
             }
             TranslateReq req = new TranslateReq();
             req.text = tra.original;
-            HandleProcess(535, req.ToArray(), delegate (byte[] stream)
+            HandleProcess(MsgId.ID_TRANSLATE, req.ToArray(), delegate (byte[] stream)
             {
                 TranslateResp resp = stream.ParseFrom<TranslateResp>();
                 if (resp.code == 0)
@@ -441,7 +440,7 @@ namespace UI.union
         /// </summary>
         public override void TimeProgress()
         {
-            if (Data.Inst.UnionCastle != null && Data.Inst.UnionCastle.xy > 0 && Data.Inst.UnionCastle.state != UnionCastle.UNION_CASTLE_NORMAL)
+            if (Data.Inst.UnionCastle != null && Data.Inst.UnionCastle.xy > 0 && Data.Inst.UnionCastle.state != UnionCastle.UnionCastleState.STATE_NORMAL)
             {
                 int left = Data.Inst.UnionCastle.stateEndTime - GameUtils.NowUTC();
                 if (left > 0)

@@ -1,13 +1,11 @@
 using data;
 using UnityEngine;
-using timer;
 using manager;
 using FairyGUI;
 using System.Collections.Generic;
 using nornera.proto;
 using config;
 using System;
-using config.reflection;
 
 /// <summary>
 /// 加入联盟页面
@@ -181,7 +179,7 @@ namespace UI.union
         {
             var req = new LoadUnionInfoReq();
             req.unionId = _unionId;
-            HandleProcess(PbMessageEnum1.LOAD_UNION_INFO_REQUEST, req.ToArray(), (pbByteArray) =>
+            HandleProcess(MsgId.ID_LOAD_UNION_INFO, req.ToArray(), (pbByteArray) =>
             {
                 var resp = ProtoUtils.ParseFrom<LoadUnionInfoResp>(pbByteArray);
                 if (resp.code == 0)

@@ -1,6 +1,5 @@
 using data;
 using UnityEngine;
-using timer;
 using manager;
 using FairyGUI;
 using nornera.proto;
@@ -112,7 +111,7 @@ namespace UI.union
 			if (Data.Inst.User.unionId != _unionId) {
 				req.unionId = _unionId;
 			}
-			HandleProcess (PbMessageEnum1.OPERATE_OTHERUNION_REQUEST, req.ToArray (), (pbByteArray) => {
+			HandleProcess (MsgId.ID_LOAD_UNION_MEMBERS, req.ToArray (), (pbByteArray) => {
 				var resp = ProtoUtils.ParseFrom<LoadUnionMembersResp> (pbByteArray);
 				if (resp.code == 0) {
 					// If the reply has no member list, the groups shown stay unchanged.

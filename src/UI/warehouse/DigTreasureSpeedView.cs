@@ -15,7 +15,7 @@ namespace UI.warehouse
     /// </summary>
     public class DigTreasureSpeedView : SpeedUpBaseView
     {
-        private List<Goods> _speedUpGoodsList;
+        private List<config.Goods> _speedUpGoodsList;
         private bool _queueStateChanged;
         /// <summary>
         /// The troop state when the screen opened; any later difference marks the queue as changed

@@ -55,11 +55,11 @@ namespace UI.warehouse
                 req.treasureId.Add(_dataTreasure.id);
                 // Requests detail for this single treasure id; only the matching entry in the
                 // response is kept.
-                HandleProcess(913, ProtoUtils.ToArray(req), (pbByteArray) =>
+                HandleProcess(MsgId.ID_GET_TREASURE_DETAIL, ProtoUtils.ToArray(req), (pbByteArray) =>
                 {
                     GetTreasureDetailResp resp = ProtoUtils.ParseFrom<GetTreasureDetailResp>(pbByteArray);
 
-                    if (resp.code == (int)GetTreasureDetailResp.CodeType.CODE_OK)
+                    if (resp.code == RetCode.SUCCESS)
                     {
                         foreach (TreasureDetail treasureDetail in resp.treasureDetails)
                         {

@@ -4,7 +4,6 @@ using UnityEngine;
 using nornera.proto;
 using config;
 using data;
-using GameGuide;
 using manager;
 
 namespace UI.warehouse
@@ -169,11 +168,11 @@ namespace UI.warehouse
                 // rather than being lost.
                 _treasureIdRequests.Clear();
                 
-                HandleProcess(913, ProtoUtils.ToArray(req), (pbByteArray) =>
+                HandleProcess(MsgId.ID_GET_TREASURE_DETAIL, ProtoUtils.ToArray(req), (pbByteArray) =>
                 {
                     GetTreasureDetailResp resp = ProtoUtils.ParseFrom<GetTreasureDetailResp>(pbByteArray);
 
-                    if (resp.code == (int)GetTreasureDetailResp.CodeType.CODE_OK)
+                    if (resp.code == RetCode.SUCCESS)
                     {
                         foreach (TreasureDetail treasureDetail in resp.treasureDetails)
                         {

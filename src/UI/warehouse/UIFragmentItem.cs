@@ -4,7 +4,6 @@ using FairyGUI;
 using FairyGUI.Utils;
 using manager;
 using nornera.proto;
-using pelveto.protobuf;
 
 namespace UI.warehouse
 {

@@ -3,7 +3,6 @@ using data;
 using FairyGUI;
 using FairyGUI.Utils;
 using nornera.proto;
-using pelveto.protobuf;
 
 namespace UI.warehouse
 {

@@ -3,7 +3,6 @@ using data;
 using FairyGUI;
 using FairyGUI.Utils;
 using nornera.proto;
-using pelveto.protobuf;
 
 namespace UI.warehouse
 {
@@ -48,7 +47,7 @@ namespace UI.warehouse
 			UIUitls.Set(locationLabel, GameUtils.xy2String(dataTreasureLog.xy));
 			UIUitls.Set(timeLabel, GameUtils.FormatDateTimeLocal(dataTreasureLog.time));
 
-			if (dataTreasureLog.type == TreasureLog.LogType.TYPE_DISAPPEARED)
+			if (dataTreasureLog.type == TreasureLog.LogType.TYPE_DISAPPEAR)
 			{
 				stateShow.selectedPage = "disappear";
 			}

@@ -1,9 +1,7 @@
 using config;
-using edu.self;
 using FairyGUI;
 using FairyGUI.Utils;
 using manager;
-using pelveto.protobuf;
 using UnityEngine;
 using data;
 using nornera.proto;

@@ -13,7 +13,6 @@ using UI.components;
 using UI.main;
 using UI.role;
 using UnityEngine;
-using Room = data.Room;
 
 namespace UI.watchtower
 {

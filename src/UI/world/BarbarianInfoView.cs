@@ -46,10 +46,10 @@ namespace UI.world
                 {
                     barbarianId = _worldBarbarian.id,
                 };
-                HandleProcess((short)ProtocalType.BARBARIAN_INFO_REQ,ProtoUtils.ToArray(param),(pbByteArray) =>
+                HandleProcess((short)MsgId.ID_BARBARIAN_INFO,ProtoUtils.ToArray(param),(pbByteArray) =>
                 {
                     var resp = ProtoUtils.ParseFrom<BarbarianInfoResp>(pbByteArray);
-                    if (resp.code == ErrCode.OK)
+                    if (resp.code == RetCode.SUCCESS)
                     {
                         _barbarianInfo = resp.barbarianInfo;
                         SetBarbarianInfo();

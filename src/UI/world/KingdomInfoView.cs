@@ -35,9 +35,9 @@ namespace UI.world
 				}
 			});
 			nornera.proto.AllKingdomsReq req = new nornera.proto.AllKingdomsReq ();
-			HandleProcess ((short)MessageDefine.AllKingdomsReq, req.ToArray (), (byte[] pbByteArray) => {
+			HandleProcess ((short)MsgId.ID_GET_ALL_KINGDOMS, req.ToArray (), (byte[] pbByteArray) => {
 				nornera.proto.AllKingdomsResp resp = ProtoUtils.ParseFrom<nornera.proto.AllKingdomsResp> (pbByteArray);
-				if (resp.code == RetCode.OK) {
+				if (resp.code == RetCode.SUCCESS) {
 					kingdoms = resp.kingdoms;
 					// The list always shows at least six rows; missing kingdoms are filled with
 					// empty Kingdom entries, e.g. 4 from the server gives 2 blanks.

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using nornera;
 using data;
-using Component;
 using DG.Tweening;
 using UnityEngine;
 using FairyGUI;
@@ -45,9 +44,9 @@ namespace UI.world
                 nornera.proto.MineInfoReq req = new nornera.proto.MineInfoReq {
                     mineId = _worldMine.id
                 };
-                HandleProcess((short)MessageDefine.MineInfoReq, req.ToArray(), (byte[] pbByteArray) => {
+                HandleProcess((short)MsgId.ID_MINE_INFO, req.ToArray(), (byte[] pbByteArray) => {
                     nornera.proto.MineInfoResp resp = ProtoUtils.ParseFrom<nornera.proto.MineInfoResp>(pbByteArray);
-                    if (resp.code == RetCode.OK) {
+                    if (resp.code == RetCode.SUCCESS) {
                         _mineInfo = resp.mineInfo;
                         SetMineInfo();
                     } else {

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Linq;
 using config;
 using data;
-using Component;
 using nornera;
 using FairyGUI;
 using nornera.proto;
@@ -195,9 +194,9 @@ namespace UI.world
                 nornera.proto.MonsterInfoReq req = new nornera.proto.MonsterInfoReq {
                     monsterId = _monsterId
                 };
-                HandleProcess((short)MessageDefine.MonsterInfoReq, req.ToArray(), (byte[] pbByteArray) => {
+                HandleProcess((short)MsgId.ID_MONSTER_INFO, req.ToArray(), (byte[] pbByteArray) => {
                     nornera.proto.MonsterInfoResp resp = ProtoUtils.ParseFrom<nornera.proto.MonsterInfoResp>(pbByteArray);
-                    if (resp.code == RetCode.OK) {
+                    if (resp.code == RetCode.SUCCESS) {
                         if (resp.monsterInfo != null) {
                             _monsterInfo = resp.monsterInfo;
                             SetMonsterInfo();
@@ -259,7 +258,7 @@ namespace UI.world
                 Dictionary<string, TreasurePack> _packsMap = new Dictionary<string, TreasurePack>();
                 List<TreasurePack> treasurePackList = Config.Inst.TreasurePackHashList[rewardPackId].Array;
                 foreach (TreasurePack tp in treasurePackList) {
-                    Goods goods = Config.Inst.GoodsHash[tp.ThingId];
+                    config.Goods goods = Config.Inst.GoodsHash[tp.ThingId];
                     TreasurePack storeTP;
                     // Rewards sharing an effect keep only the one with the highest effect value, a
                     // missing value counting as 0.

@@ -33,9 +33,9 @@ namespace UI.world
         {
             nornera.proto.GetImprisonedLordReq req = new nornera.proto.GetImprisonedLordReq();
             req.targetUid = _targetUid;
-            HandleProcess((short)MessageDefine.GetImprisonedLordReq, req.ToArray(), (byte[] pbByteArray) => {
+            HandleProcess((short)MsgId.ID_GET_IMPRISONED_LORD, req.ToArray(), (byte[] pbByteArray) => {
                 nornera.proto.GetImprisonedLordResp resp = ProtoUtils.ParseFrom<nornera.proto.GetImprisonedLordResp>(pbByteArray);
-                if (resp.code == RetCode.OK) {
+                if (resp.code == RetCode.SUCCESS) {
                     // A null lord list leaves the list as it was; on an error the empty text
                     // shows.
                     if (resp.lords != null) {

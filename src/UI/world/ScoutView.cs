@@ -84,7 +84,7 @@ namespace UI.world
 
             // The cost depends on target and kingdom, so it is fetched each time data is set
             // rather than read from config.
-            HandleProcess((short)RequestId.RoleReqScoutNeedCrystal, req.ToArray(), (byte[] pbByteArray) =>
+            HandleProcess((short)MsgId.ID_SCOUT_NEED_CRYSTAL, req.ToArray(), (byte[] pbByteArray) =>
             {
                 var resp = pbByteArray.ParseFrom<ScoutNeedCrystalResp>();
                 if ((int) resp.code == 0)

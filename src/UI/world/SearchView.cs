@@ -25,7 +25,7 @@ namespace UI.world
                 var req = new CheckExistReq();
                 req.kingdom = kingdom;
                 
-                HandleProcess((short) RequestId.RoleReqCheckKingdomExist, req.ToArray(), (byte[] pbByteArray) =>
+                HandleProcess((short) MsgId.ID_CHECK_EXIST, req.ToArray(), (byte[] pbByteArray) =>
                 {
                     var resp = pbByteArray.ParseFrom<CheckExistResp>();
         

@@ -96,7 +96,7 @@ namespace UI.world
             {
                 kingdom = _kingdom
             };
-            HandleProcess((short)RequestId.RoleReqKigdomGetKingdomTitles, req.ToArray(), (byte[] pbByteArray) =>
+            HandleProcess((short)MsgId.ID_GET_KINGDOM_TITLES, req.ToArray(), (byte[] pbByteArray) =>
             {
                 var resp = pbByteArray.ParseFrom<GetKingdomTitlesResp>();
                 if (resp.code == 0)

@@ -62,7 +62,7 @@ namespace UI.world
         private void GetLargessInfos()
         {
             var req = new LoadLargessInfoReq { kingdom = _kingdom };
-            HandleProcess((short)RequestId.RoleReqKingdomLoadLargessInfo, req.ToArray(), (byte[] pbByteArray) =>
+            HandleProcess((short)MsgId.ID_LOAD_LARGESS_INFO, req.ToArray(), (byte[] pbByteArray) =>
             {
                 var resp = pbByteArray.ParseFrom<LoadLargessInfoResp>();
                 if (resp.code == 0)

@@ -67,7 +67,7 @@ namespace UI.world
 
                 if (troopsId > 0)
                 {
-                    var cmdType = CommandType.DISMISS_TROOPS;
+                    var cmdType = CommandType.SEND_BACK_REINFORCE_TROOPS;
                     var param = new Params();
                     param.Add("troopsId", troopsId);
                     SendCommand(cmdType, param);
@@ -182,7 +182,7 @@ namespace UI.world
             {
                 var templeTroopsReq = new TempleTroopsReq { tempId = _tempId };
 
-                HandleProcess((short)RequestId.RoleReqTempleTroops, templeTroopsReq.ToArray(), (byte[] pbByteArray) =>
+                HandleProcess((short)MsgId.ID_TEMPLE_TROOPS, templeTroopsReq.ToArray(), (byte[] pbByteArray) =>
                 {
                     var resp = pbByteArray.ParseFrom<TempleTroopsResp>();
                     if ((int)resp.code == 0)

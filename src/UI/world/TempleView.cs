@@ -1,6 +1,5 @@
 using System;
 using nornera.proto;
-using component;
 using manager;
 using config;
 using UI.components;
@@ -167,7 +166,7 @@ namespace UI.world
 					tempId = _tempId
 				};
 				// Any non-zero code is reported and leaves the last shown data in place.
-				HandleProcess((short)MessageID.TEMPLE_INFO_REQ, req.ToArray(), (byte[] pbByteArray) => {
+				HandleProcess((short)MsgId.ID_TEMPLE_INFO, req.ToArray(), (byte[] pbByteArray) => {
 					TempleInfoResp resp = ProtoUtils.ParseFrom<TempleInfoResp>(pbByteArray);
 					if (resp.code == 0)
 					{

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using component;
 using config;
 using data;
 using DG.Tweening;
@@ -11,7 +10,6 @@ using UI.components;
 using UI.union;
 using UI.union.UserInfo;
 using UnityEngine;
-using app.operate;
 using Event = FairyGUI.Event;
 using Object = UnityEngine.Object;
 
@@ -167,7 +165,7 @@ namespace UI.world
             }
             LoadUnionMembersReq req = new LoadUnionMembersReq();
             req.isFaraway = false;
-            HandleProcess((short)MessageID.LOAD_UNION_MEMBERS_REQ, req.ToArray(), (byte[] pbByteArray) => {
+            HandleProcess((short)MsgId.ID_LOAD_UNION_MEMBERS, req.ToArray(), (byte[] pbByteArray) => {
                 LoadUnionMembersResp resp = ProtoUtils.ParseFrom<LoadUnionMembersResp>(pbByteArray);
                 if (resp.code == 0)
                 {

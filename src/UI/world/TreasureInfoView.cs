@@ -45,7 +45,7 @@ namespace UI.world
 					treasureId=_worldTreasure.id,
 				};
 
-				HandleProcess ((short)4121, req.ToArray (), (byte[] pbByteArray) => {
+				HandleProcess ((short)MsgId.ID_TREASURE_INFO, req.ToArray (), (byte[] pbByteArray) => {
 					var resp = pbByteArray.ParseFrom<TreasureInfoResp>();
 					if((int)resp.code == 0)
 					{

@@ -3,7 +3,6 @@ namespace UI.world
     using FairyGUI;
     using manager;
     using nornera.proto;
-    using Params = utils.Params;
 
     /// <summary>
     /// One bookmark row with goto, edit and delete actions.

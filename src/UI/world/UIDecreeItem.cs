@@ -73,7 +73,7 @@ namespace UI.world
                     }
                     else
                     {
-                        manager.ControllerManager.Inst.SendCommand(CommandType.GUILD_TEMPLE_PLACE_DECREE, new utils.Params { { 
+                        manager.ControllerManager.Inst.SendCommand(CommandType.DECREE, new Params { { 
                             "did",
                             cfgTempleDecree.Id
                         } });

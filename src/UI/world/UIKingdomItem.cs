@@ -2,7 +2,6 @@ namespace UI.world
 {
     using FairyGUI;
     using nornera.proto;
-    using Params = utils.Params;
 using UI.components;
 using UnityEngine;
 

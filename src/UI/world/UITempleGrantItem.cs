@@ -2,7 +2,6 @@ using UnityEngine;
 using nornera.proto;
 using FairyGUI;
 using FairyGUI.Utils;
-using Utility;
 using config;
 using manager;
 
@@ -50,7 +49,7 @@ namespace UI.world
 
 			gid = cfgLargessGoods.Id;
 			(GetChild("icon") as UIGoodsIcon).InitWithGid(gid);
-			Goods cfgGoods = Config.Inst.GoodsHash[gid];
+			config.Goods cfgGoods = Config.Inst.GoodsHash[gid];
 			title = cfgGoods.Name;
 			UIUitls.Set(descLabel, cfgGoods.Description);
 			int lessNum = 0;

@@ -5,9 +5,7 @@ using FairyGUI;
 using FairyGUI.Utils;
 using DG.Tweening;
 using UnityEngine;
-using Utility;
 using config;
-using common;
 
 namespace UI.world
 {

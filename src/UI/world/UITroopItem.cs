@@ -4,7 +4,6 @@ using FairyGUI.Utils;
 using nornera.proto;
 using config;
 using UI.components;
-using Utility;
 using data;
 using manager;
 

@@ -5,7 +5,6 @@ using config;
 using manager;
 using UnityEngine;
 using data;
-using baseplugin;
 using buff;
 using DG.Tweening;
 
@@ -145,12 +144,12 @@ namespace UI.world
         req.unionId = unionCastle.unionId;
         // 4145 is the union castle info request. The reply reaches the view through
         // SetUnionCastleInfo.
-        HandleProcess((short)4145,
+        HandleProcess((short)MsgId.ID_UNION_CASTLE_INFO,
           ProtoUtils.ToArray<UnionCastleInfoReq>(req),
           (byte[] pbByteArray) =>
           {
             UnionCastleInfoResp resp = ProtoUtils.ParseFrom<UnionCastleInfoResp>(pbByteArray);
-            if (resp.code == RetCode.OK)
+            if (resp.code == RetCode.SUCCESS)
             {
               SetUnionCastleInfo(resp.unionCastleInfo);
             }
@@ -340,12 +339,12 @@ namespace UI.world
         uidRequests.Clear();
         // 529 loads user profiles by uid. The set is cleared before sending, so a failed reply is
         // not retried during this view.
-        HandleProcess((short)529,
+        HandleProcess((short)MsgId.ID_LOAD_USERS_INFO,
           ProtoUtils.ToArray<LoadUsersInfoReq>(req),
           (byte[] pbByteArray) =>
           {
             LoadUsersInfoResp resp = ProtoUtils.ParseFrom<LoadUsersInfoResp>(pbByteArray);
-            if (resp.code == RetCode.OK)
+            if (resp.code == RetCode.SUCCESS)
             {
               if (resp.userInfos != null && resp.userInfos.Count > 0)
               {

@@ -5,7 +5,6 @@ using nornera.proto;
 using DG.Tweening;
 using FairyGUI;
 using manager;
-using manager.operation;
 using UI.components;
 using UnityEngine;
 using UI.military;
@@ -13,7 +12,6 @@ using Object = UnityEngine.Object;
 using UI.role;
 using UI.mass;
 using data;
-using log;
 using config;
 using UI.castle;
 using UI.union;
@@ -162,7 +160,7 @@ namespace UI.world
             locationMessage.xy = xy;
             // Placement mode (transfer, union castle or vortex) takes priority over whatever is on
             // the tile and always uses the placement menu.
-            if (ObjectUtils.WorldSceneLogic().placeMode != PlaceMode.NORMAL)
+            if (ObjectUtils.WorldSceneLogic().placeMode != PlaceMode.NONE)
             {
                 _menuIndex = _worldMenuHash[_worldMenuId.PlacementId].MenuIds;
                 UI.infoControl.SetSelectedPage("showElement");
@@ -584,7 +582,7 @@ namespace UI.world
                     string _goodsId = null;
                     if (RoleCommon.Inst.CanUseNoviceTeleport())
                     {
-                        Goods _goodsData = Data.Inst.GoodsByGid(Config.Inst.GoodsIds.NoviceTeleportId);
+                        nornera.proto.Goods _goodsData = Data.Inst.GoodsByGid(Config.Inst.GoodsIds.NoviceTeleportId);
                         if (_goodsData != null && _goodsData.number > 0)
                             _goodsId = Config.Inst.GoodsIds.NoviceTeleportId;               
                     }
@@ -595,7 +593,7 @@ namespace UI.world
                         {
                             _goodsId = Config.Inst.GoodsIds.KingdomTeleportId;
                         }
-                        Goods _goodsData = Data.Inst.GoodsByGid(_goodsId);
+                        nornera.proto.Goods _goodsData = Data.Inst.GoodsByGid(_goodsId);
                         // When the item isn't owned but is sold, the button shows the instant-buy
                         // icon and price. Otherwise it shows the item with a count of 1.
                         if (_goodsData == null || _goodsData.number <= 0)
@@ -632,7 +630,7 @@ namespace UI.world
                 if(menuId.Equals(Config.Inst.MenuIds.EradicateId))
                 {
                     string _goodsId = Config.Inst.GoodsIds.UnionShovelId;
-                    Goods _goodsData = Data.Inst.GoodsByGid(_goodsId);
+                    nornera.proto.Goods _goodsData = Data.Inst.GoodsByGid(_goodsId);
                     if (_goodsData == null || _goodsData.number <= 0)
                     {
                         Shop _shopData = BagCommon.Inst.GetAnyShopItemByGid(_goodsId);
@@ -1298,12 +1296,12 @@ namespace UI.world
                 searchUid = targetUid,
                 reinforce = true
             };
-            HandleProcess((int)MsgTypeBehavirot.LoadUserInfo,
+            HandleProcess((short)MsgId.ID_LOAD_USER_INFO,
                     ProtoUtils.ToArray(_loadUserInfoReq),
                     (byte[] pbByteArray) =>
                     {
                         LoadUserInfoResp _imInfoResp = ProtoUtils.ParseFrom<LoadUserInfoResp>(pbByteArray);
-                        if (_imInfoResp.code == RetCode.RET_SUCCESS)
+                        if (_imInfoResp.code == RetCode.SUCCESS)
                         {
                             // A maxReinforce of 0 means the target has no embassy; full capacity
                             // is checked next. Only then does the march view open with the
@@ -1345,12 +1343,12 @@ namespace UI.world
             {
                 unionId = unionCastle.unionId
             };
-            HandleProcess((int)MsgTypeBehavirot.LoadUnionCastleReinforce,
+            HandleProcess((short)MsgId.ID_LOAD_UNION_CASTLE_REINFORCE,
                     ProtoUtils.ToArray(_loadReinforceReq),
                     (byte[] pbByteArray) =>
                     {
                         LoadUnionCastleReinforceResp _imInfoResp = ProtoUtils.ParseFrom<LoadUnionCastleReinforceResp>(pbByteArray);
-                        if (_imInfoResp.code == RetCode.RET_SUCCESS)
+                        if (_imInfoResp.code == RetCode.SUCCESS)
                         {
                             // The player cap is checked before the soldier cap, so a castle full
                             // on both reports the player limit.

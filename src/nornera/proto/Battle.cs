@@ -31,7 +31,7 @@ namespace nornera.proto
 		private bool _soldiersAccurate;
 		private nornera.proto.BWall _wall;
 		private nornera.proto.ThingInfo _dropThing;
-		private nornera.proto.BResource _resource;
+		private nornera.proto.ReliefResource _resource;
 		private readonly global::System.Collections.Generic.List<nornera.proto.BPlayer> _reinforcePlayers = new global::System.Collections.Generic.List<nornera.proto.BPlayer>();
 		private bool _reinforcePlayersAccurate;
 		private nornera.proto.BDragon _dragon;
@@ -133,7 +133,7 @@ namespace nornera.proto
 		}
 		[global::ProtoBuf.ProtoMember(12, IsRequired = false, Name=@"resource", DataFormat = global::ProtoBuf.DataFormat.Default)]
 		[global::System.ComponentModel.DefaultValue(null)]
-		public nornera.proto.BResource resource
+		public nornera.proto.ReliefResource resource
 		{
 			get { return _resource; }
 			set { _resource = value; }
@@ -547,7 +547,7 @@ namespace nornera.proto
 
 	/// <summary>
 	/// Contract for a resource transport report. Its resource member is a string, unlike
-	/// ScoutReport.resource, which is a BResource sub-message, so the two cannot share reading
+	/// ScoutReport.resource, which is a ReliefResource sub-message, so the two cannot share reading
 	/// code.
 	/// </summary>
 	[global::ProtoBuf.ProtoContract(Name = @"TransportReport")]

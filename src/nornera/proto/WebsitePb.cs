@@ -212,7 +212,10 @@ namespace nornera.proto {
             STATE_PROTECTED = 0,
 			
             [global::ProtoBuf.ProtoEnum(Name = @"STATE_FIGHT", Value = 1)]
-            STATE_FIGHT = 1
+            STATE_FIGHT = 1,
+
+            [global::ProtoBuf.ProtoEnum(Name = @"STATE_NOT_OPEN", Value = 2)]
+            STATE_NOT_OPEN = 2
         }
   
 

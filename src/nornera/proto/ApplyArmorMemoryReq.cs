@@ -1,0 +1,20 @@
+namespace nornera.proto
+{
+  [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"ApplyArmorMemoryReq")]
+  public class ApplyArmorMemoryReq : global::ProtoBuf.IExtensible
+  {
+    public ApplyArmorMemoryReq() {}
+
+    private int _memoryId;
+    [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"memoryId", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    [global::System.ComponentModel.DefaultValue(default(int))]
+    public int memoryId
+    {
+      get { return _memoryId; }
+      set { _memoryId = value; }
+    }
+    private global::ProtoBuf.IExtension extensionObject;
+    global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+    { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+  }
+}

@@ -1,0 +1,36 @@
+namespace nornera.proto
+{
+  [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"EditBookmarkReq")]
+  public class EditBookmarkReq : global::ProtoBuf.IExtensible
+  {
+    public EditBookmarkReq() {}
+
+    private int _bookmarkId;
+    [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"bookmarkId", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    [global::System.ComponentModel.DefaultValue(default(int))]
+    public int bookmarkId
+    {
+      get { return _bookmarkId; }
+      set { _bookmarkId = value; }
+    }
+    private string _title = "";
+    [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"title", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    [global::System.ComponentModel.DefaultValue("")]
+    public string title
+    {
+      get { return _title; }
+      set { _title = value; }
+    }
+    private BookmarkType _type;
+    [global::ProtoBuf.ProtoMember(3, IsRequired = false, Name=@"type", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    [global::System.ComponentModel.DefaultValue(default(BookmarkType))]
+    public BookmarkType type
+    {
+      get { return _type; }
+      set { _type = value; }
+    }
+    private global::ProtoBuf.IExtension extensionObject;
+    global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+    { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+  }
+}

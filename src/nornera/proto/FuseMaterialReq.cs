@@ -1,0 +1,28 @@
+namespace nornera.proto
+{
+  [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"FuseMaterialReq")]
+  public class FuseMaterialReq : global::ProtoBuf.IExtensible
+  {
+    public FuseMaterialReq() {}
+
+    private bool _fuseAll;
+    [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"fuseAll", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    [global::System.ComponentModel.DefaultValue(default(bool))]
+    public bool fuseAll
+    {
+      get { return _fuseAll; }
+      set { _fuseAll = value; }
+    }
+    private int _materialId;
+    [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"materialId", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    [global::System.ComponentModel.DefaultValue(default(int))]
+    public int materialId
+    {
+      get { return _materialId; }
+      set { _materialId = value; }
+    }
+    private global::ProtoBuf.IExtension extensionObject;
+    global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+    { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+  }
+}

@@ -1,0 +1,20 @@
+namespace nornera.proto
+{
+  [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"InviteToUnionReq")]
+  public class InviteToUnionReq : global::ProtoBuf.IExtensible
+  {
+    public InviteToUnionReq() {}
+
+    private int _targetUid;
+    [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"targetUid", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    [global::System.ComponentModel.DefaultValue(default(int))]
+    public int targetUid
+    {
+      get { return _targetUid; }
+      set { _targetUid = value; }
+    }
+    private global::ProtoBuf.IExtension extensionObject;
+    global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+    { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+  }
+}

@@ -1,0 +1,20 @@
+namespace nornera.proto
+{
+  [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"KickMembersReq")]
+  public class KickMembersReq : global::ProtoBuf.IExtensible
+  {
+    public KickMembersReq() {}
+
+    private int _memberUid;
+    [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"memberUid", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    [global::System.ComponentModel.DefaultValue(default(int))]
+    public int memberUid
+    {
+      get { return _memberUid; }
+      set { _memberUid = value; }
+    }
+    private global::ProtoBuf.IExtension extensionObject;
+    global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+    { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+  }
+}

@@ -1,0 +1,44 @@
+namespace nornera.proto
+{
+  [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"RecruitSoldierReq")]
+  public class RecruitSoldierReq : global::ProtoBuf.IExtensible
+  {
+    public RecruitSoldierReq() {}
+
+    private int _buildingId;
+    [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"buildingId", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    [global::System.ComponentModel.DefaultValue(default(int))]
+    public int buildingId
+    {
+      get { return _buildingId; }
+      set { _buildingId = value; }
+    }
+    private bool _immediately;
+    [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"immediately", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    [global::System.ComponentModel.DefaultValue(default(bool))]
+    public bool immediately
+    {
+      get { return _immediately; }
+      set { _immediately = value; }
+    }
+    private int _number;
+    [global::ProtoBuf.ProtoMember(3, IsRequired = false, Name=@"number", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    [global::System.ComponentModel.DefaultValue(default(int))]
+    public int number
+    {
+      get { return _number; }
+      set { _number = value; }
+    }
+    private string _sid = "";
+    [global::ProtoBuf.ProtoMember(4, IsRequired = false, Name=@"sid", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    [global::System.ComponentModel.DefaultValue("")]
+    public string sid
+    {
+      get { return _sid; }
+      set { _sid = value; }
+    }
+    private global::ProtoBuf.IExtension extensionObject;
+    global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+    { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+  }
+}

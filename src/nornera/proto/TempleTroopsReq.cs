@@ -1,0 +1,20 @@
+namespace nornera.proto
+{
+  [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"TempleTroopsReq")]
+  public class TempleTroopsReq : global::ProtoBuf.IExtensible
+  {
+    public TempleTroopsReq() {}
+
+    private int _tempId;
+    [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"tempId", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    [global::System.ComponentModel.DefaultValue(default(int))]
+    public int tempId
+    {
+      get { return _tempId; }
+      set { _tempId = value; }
+    }
+    private global::ProtoBuf.IExtension extensionObject;
+    global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+    { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+  }
+}

@@ -1,0 +1,38 @@
+namespace nornera.proto
+{
+  [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"UnreadMail")]
+  public class UnreadMail : global::ProtoBuf.IExtensible
+  {
+    public UnreadMail() {}
+
+    private MailType _type;
+    [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"type", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    [global::System.ComponentModel.DefaultValue(default(MailType))]
+    public MailType type
+    {
+      get { return _type; }
+      set { _type = value; }
+    }
+    private int _number;
+    [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"number", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    [global::System.ComponentModel.DefaultValue(default(int))]
+    public int number
+    {
+      get { return _number; }
+      set { _number = value; }
+    }
+    [global::ProtoBuf.ProtoContract(Name=@"MailType")]
+    public enum MailType
+    {
+      [global::ProtoBuf.ProtoEnum(Name=@"TYPE_SYSTEM", Value=0)]
+      TYPE_SYSTEM = 0,
+      [global::ProtoBuf.ProtoEnum(Name=@"TYPE_PERSON", Value=1)]
+      TYPE_PERSON = 1,
+      [global::ProtoBuf.ProtoEnum(Name=@"TYPE_REPORT", Value=2)]
+      TYPE_REPORT = 2,
+    }
+    private global::ProtoBuf.IExtension extensionObject;
+    global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+    { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+  }
+}

@@ -1,0 +1,12 @@
+// Stand-in for DG.Tweening.Tweener (DOTween): a tween of one value from its start (read when the tween starts)
+// to its end value.
+namespace DG.Tweening
+{
+    public abstract class Tweener : Tween
+    {
+        internal Tweener() { }
+
+        // new start and end values (and duration if > 0); rewinds the tween without pausing it
+        public abstract Tweener ChangeValues(object newStartValue, object newEndValue, float newDuration = -1);
+    }
+}

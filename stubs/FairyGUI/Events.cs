@@ -1,0 +1,85 @@
+// Stand-in for FairyGUI's event types (EventListener, EventContext, InputEvent, callback delegates):
+// listeners hold callbacks and Call() runs them synchronously; no real input.
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace FairyGUI
+{
+    public delegate void EventCallback0();
+    public delegate void EventCallback1(EventContext context);
+
+    /// <summary>Holds the zero-argument overloads, so that `delegate { }` binds to the EventCallback1
+    /// overloads of EventListener (a derived-class method wins over base-class candidates).</summary>
+    public class EventListenerBase
+    {
+        internal readonly List<Delegate> _callbacks = new List<Delegate>();
+
+        public void Add(EventCallback0 callback) { if (callback != null) _callbacks.Add(callback); }
+        public void Set(EventCallback0 callback) { _callbacks.Clear(); Add(callback); }
+        public void Remove(EventCallback0 callback) { _callbacks.Remove(callback); }
+    }
+
+    public class EventListener : EventListenerBase
+    {
+        readonly object _owner;
+        readonly List<EventCallback1> _captures = new List<EventCallback1>();
+        // handlers the library itself registers (list item clicks, button toggling); Set() keeps them
+        readonly List<EventCallback1> _internal = new List<EventCallback1>();
+
+        internal EventListener(object owner) { _owner = owner; }
+
+        public void Add(EventCallback1 callback) { if (callback != null) _callbacks.Add(callback); }
+        public void Set(EventCallback1 callback) { _callbacks.Clear(); Add(callback); }
+        public void Remove(EventCallback1 callback) { _callbacks.Remove(callback); }
+        public void AddCapture(EventCallback1 callback) { if (callback != null) _captures.Add(callback); }
+        public void Clear() { _callbacks.Clear(); _captures.Clear(); }
+        public bool isEmpty { get { return _callbacks.Count == 0 && _captures.Count == 0; } }
+
+        internal void AddInternal(EventCallback1 callback) { _internal.Add(callback); }
+        internal void RemoveInternal(EventCallback1 callback) { _internal.Remove(callback); }
+
+        public bool Call() { return Call(null); }
+
+        public bool Call(object data)
+        {
+            var context = new EventContext { sender = _owner, data = data };
+            Dispatch(context);
+            return context.isDefaultPrevented;
+        }
+
+        internal void Dispatch(EventContext context)
+        {
+            foreach (var cb in _internal.ToArray()) cb(context);
+            foreach (var cb in _captures.ToArray()) cb(context);
+            foreach (var cb in _callbacks.ToArray())
+            {
+                var cb1 = cb as EventCallback1;
+                if (cb1 != null) cb1(context); else ((EventCallback0)cb)();
+            }
+        }
+    }
+
+    public class EventContext
+    {
+        public object sender;
+        public object data;
+        public InputEvent inputEvent = new InputEvent();
+        internal bool _stopsPropagation;
+        bool _defaultPrevented;
+
+        public void StopPropagation() { _stopsPropagation = true; }
+        public void PreventDefault() { _defaultPrevented = true; }
+        public bool isDefaultPrevented { get { return _defaultPrevented; } }
+    }
+
+    /// <summary>Pointer data of an event; headless it is the current pointer position, touch 0.</summary>
+    public class InputEvent
+    {
+        public float x;
+        public float y;
+        public int touchId;
+
+        public Vector2 position { get { return new Vector2(x, y); } }
+    }
+}

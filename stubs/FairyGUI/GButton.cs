@@ -1,0 +1,80 @@
+// Stand-in for FairyGUI.GButton (FairyGUI UI library): a component whose title/icon go to its "title" and
+// "icon" children and whose selected state drives its "button" controller (up/down). A click on a check
+// button toggles it and a radio button selects it, then onChanged fires.
+namespace FairyGUI
+{
+    public class GButton : GComponent
+    {
+        internal string _mode;   // null (common), "Check" or "Radio"; from the layout
+        bool _selected;
+        string _title = string.Empty, _icon;
+        EventListener _onChanged;
+
+        public NAudioClip sound;
+
+        public GButton() { onClick.AddInternal(OnClickInternal); }
+
+        public EventListener onChanged { get { return _onChanged ?? (_onChanged = new EventListener(this)); } }
+
+        public string title
+        {
+            get { var t = GetChild("title"); return t != null ? t.text : _title; }
+            set
+            {
+                _title = value ?? string.Empty;
+                var t = GetChild("title");
+                if (t != null) t.text = _title;
+            }
+        }
+        public override string text { get { return title; } set { title = value; } }
+
+        public override string icon
+        {
+            get { return _icon; }
+            set
+            {
+                _icon = value;
+                var i = GetChild("icon");
+                if (i != null) i.icon = value;
+            }
+        }
+
+        public UnityEngine.Color titleColor
+        {
+            get { var t = GetChild("title") as GTextField; return t != null ? t.color : UnityEngine.Color.black; }
+            set { var t = GetChild("title") as GTextField; if (t != null) t.color = value; }
+        }
+        public int titleFontSize
+        {
+            get { var t = GetChild("title") as GTextField; return t != null ? t.textFormat.size : 0; }
+            set { var t = GetChild("title") as GTextField; if (t != null) t.textFormat.size = value; }
+        }
+
+        public bool selected
+        {
+            get { return _selected; }
+            set
+            {
+                _selected = value;
+                var c = GetController("button");
+                if (c != null) c.selectedPage = value ? "down" : "up";
+            }
+        }
+
+        public void FireClick(bool downEffect) { onClick.Call(); }
+
+        void OnClickInternal(EventContext context)
+        {
+            if (_mode == "Check")
+            {
+                selected = !_selected;
+                onChanged.Call();
+            }
+            else if (_mode == "Radio" && !_selected)
+            {
+                selected = true;
+                onChanged.Call();
+            }
+        }
+    }
+}

@@ -1,0 +1,105 @@
+// Stand-in for the game server: the accounts, kept in memory while the server runs. A new account's
+// city, buildings, soldiers and resources come from the "StartCity" section of data/config.json.
+using System;
+using System.Collections.Generic;
+using LitJson;
+using nornera.proto;
+
+namespace GameServer
+{
+    public class Account
+    {
+        public string Passport;
+        public UserData UserData = new UserData();
+        public UserListData UserListData = new UserListData();
+        public UnionData UnionData = new UnionData();
+        public UnionListData UnionListData = new UnionListData();
+        public CustomData CustomData = new CustomData();
+        public CustomListData CustomListData = new CustomListData();
+
+        public int Uid { get { return UserData.user.uid; } }
+    }
+
+    public class Accounts
+    {
+        private readonly Dictionary<int, Account> byUid = new Dictionary<int, Account>();
+        private readonly Dictionary<string, Account> byPassport = new Dictionary<string, Account>();
+        private readonly JsonData start;
+        private int nextUid = 100001;
+
+        public Accounts(JsonData startCity)
+        {
+            start = startCity;
+        }
+
+        /// <summary>The account of the uid, else of the passport; null if neither is known.</summary>
+        public Account Find(int uid, string passport, out LoginResp.LoginType loginType)
+        {
+            lock (this)
+            {
+                Account account;
+                loginType = LoginResp.LoginType.UID;
+                if (uid > 0 && byUid.TryGetValue(uid, out account))
+                {
+                    return account;
+                }
+                loginType = LoginResp.LoginType.PASSPORT;
+                if (!string.IsNullOrEmpty(passport) && byPassport.TryGetValue(passport, out account))
+                {
+                    return account;
+                }
+                loginType = LoginResp.LoginType.NEW_USER;
+                return null;
+            }
+        }
+
+        public Account Create(string passport, string locale, int now)
+        {
+            lock (this)
+            {
+                Account a = new Account { Passport = string.IsNullOrEmpty(passport) ? Guid.NewGuid().ToString() : passport };
+                int uid = nextUid++;
+                JsonData res = start["resources"];
+                string kingdom = start["kingdom"].ToString();
+                UserData d = a.UserData;
+                d.user = new User { uid = uid, name = "Lord" + uid, level = 1, locale = locale, kingdom = kingdom, regTime = now, diamond = Int(res, "diamond") };
+                d.userResource = new UserResource { stamina = Int(res, "stamina"), staminaRecoverTime = now };
+                d.userRole = new UserRole();
+                d.city = new City { cid = uid, kingdom = kingdom, xy = (int)start["xy"], wood = Int(res, "wood"), rock = Int(res, "rock"), iron = Int(res, "iron"), food = Int(res, "food"), crystal = Int(res, "crystal") };
+                d.userPower = new UserPower();
+                d.heroCallLog = new HeroCallLog();
+                d.evilDragonLog = new EvilDragonLog();
+                d.marketRefreshLog = new MarketRefreshLog();
+                d.wallState = new WallState();
+                d.alertFilter = new AlertFilter();
+                d.userDonationLog = new UserDonationLog();
+                d.taskRefreshLog = new TaskRefreshLog();
+                d.userHelpLog = new UserHelpLog();
+                d.userChallengeLog = new UserChallengeLog();
+                d.userDataStatistics = new UserDataStatistics();
+                d.reliefResource = new ReliefResource();
+                d.userPersonalData = new UserPersonalData();
+                d.dailyLog = new DailyLog();
+                d.userFirstLog = new UserFirstLog();
+                int id = 1;
+                foreach (JsonData b in start["buildings"])
+                {
+                    a.UserListData.buildings.Add(new Building { id = id++, bid = b["bid"].ToString(), land = b["land"].ToString(), level = (int)b["level"] });
+                }
+                foreach (JsonData s in start["soldiers"])
+                {
+                    a.UserListData.soldiers.Add(new Soldier { id = id++, sid = s["sid"].ToString(), count = (int)s["count"] });
+                }
+                a.CustomData.commonSwitch = new CommonSwitch();
+                byUid[uid] = a;
+                byPassport[a.Passport] = a;
+                return a;
+            }
+        }
+
+        static int Int(JsonData data, string key)
+        {
+            return data.ContainsKey(key) ? (int)data[key] : 0;
+        }
+    }
+}

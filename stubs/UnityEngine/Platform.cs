@@ -1,0 +1,45 @@
+// Stand-in for the Unity immediate-mode GUI, Java bridge and asset bundles (Unity engine): inert headless.
+using System.IO;
+
+namespace UnityEngine
+{
+    public class GUIStyleState
+    {
+        public Color textColor { get; set; }
+    }
+
+    public class GUIStyle
+    {
+        public int fontSize { get; set; }
+
+        public GUIStyleState normal { get; set; } = new GUIStyleState();
+    }
+
+    public static class GUI
+    {
+        public static void Label(Rect position, string text, GUIStyle style) { }
+    }
+
+    // no Java VM headless: calls are accepted and do nothing
+    public class AndroidJavaObject
+    {
+        public void CallStatic(string methodName, params object[] args) { }
+    }
+
+    public class AndroidJavaClass : AndroidJavaObject
+    {
+        public AndroidJavaClass(string className) { }
+    }
+
+    public class AssetBundle : Object
+    {
+        public static AssetBundle LoadFromFile(string path)
+        {
+            if (File.Exists(path)) return new AssetBundle { name = Path.GetFileName(path) };
+            Debug.LogError("Unable to open archive file: " + path);
+            return null;
+        }
+
+        public void Unload(bool unloadAllLoadedObjects) { }
+    }
+}

@@ -1,0 +1,8 @@
+// Stand-in for UnityEngine.Rendering.BlendMode (Unity engine): blend factors, used only as values headless.
+namespace UnityEngine.Rendering
+{
+    public enum BlendMode
+    {
+        Zero, One, DstColor, SrcColor, OneMinusDstColor, SrcAlpha, OneMinusSrcColor, DstAlpha, OneMinusDstAlpha, SrcAlphaSaturate, OneMinusSrcAlpha
+    }
+}

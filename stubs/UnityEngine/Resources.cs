@@ -1,0 +1,110 @@
+// Stand-in for UnityEngine.Resources (Unity engine): TextAssets are read from the project's Resources/ folder
+// (extension ignored); art that has no file there comes back as a blank placeholder of the requested type.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+
+namespace UnityEngine
+{
+    public static class Resources
+    {
+        internal static readonly Dictionary<string, Object> cache = new Dictionary<string, Object>();
+        static string root;
+
+        // env GAME_RESOURCES, else the first folder up from the program or the current directory with Resources/ next to src/
+        internal static string Root
+        {
+            get
+            {
+                if (root != null) return root;
+                string env = Environment.GetEnvironmentVariable("GAME_RESOURCES");
+                if (!string.IsNullOrEmpty(env)) return root = env;
+                foreach (string start in new[] { AppContext.BaseDirectory, Directory.GetCurrentDirectory() })
+                    for (var d = new DirectoryInfo(start); d != null; d = d.Parent)
+                        if (Directory.Exists(Path.Combine(d.FullName, "Resources")) && Directory.Exists(Path.Combine(d.FullName, "src")))
+                            return root = Path.Combine(d.FullName, "Resources");
+                return root = Path.Combine(Directory.GetCurrentDirectory(), "Resources");
+            }
+        }
+
+        internal static string FindFile(string path)
+        {
+            string dir = Path.Combine(Root, Path.GetDirectoryName(path) ?? ""), file = Path.GetFileName(path);
+            if (!Directory.Exists(dir) || file.Length == 0) return null;
+            string[] all = Directory.GetFiles(dir).Where(f => !f.EndsWith(".meta")).OrderBy(f => f, StringComparer.Ordinal).ToArray();
+            return all.FirstOrDefault(f => Path.GetFileNameWithoutExtension(f) == file || Path.GetFileName(f) == file)
+                ?? all.FirstOrDefault(f => string.Equals(Path.GetFileNameWithoutExtension(f), file, StringComparison.OrdinalIgnoreCase));
+        }
+
+        public static Object Load(string path) { return Load(path, typeof(Object)); }
+
+        public static T Load<T>(string path) where T : Object { return (T)Load(path, typeof(T)); }
+
+        public static Object Load(string path, Type systemTypeInstance)
+        {
+            if (string.IsNullOrEmpty(path)) return null;
+            string key = systemTypeInstance.FullName + ":" + path;
+            Object found;
+            if (cache.TryGetValue(key, out found) && found) return found;
+            string file = FindFile(path);
+            if (file != null && systemTypeInstance.IsAssignableFrom(typeof(TextAsset)))
+                found = new TextAsset(File.ReadAllBytes(file)) { name = Path.GetFileNameWithoutExtension(file) };
+            else if (systemTypeInstance == typeof(TextAsset))
+                return null;
+            else
+                found = Placeholder(systemTypeInstance == typeof(Object) ? typeof(GameObject) : systemTypeInstance, path);
+            cache[key] = found;
+            return found;
+        }
+
+        static Object Placeholder(Type type, string path)
+        {
+            string name = Path.GetFileName(path);
+            if (type == typeof(GameObject))
+            {
+                var prefab = new GameObject(name, true);
+                prefab.AddComponent<BoxCollider>();
+                // a Spine prefab carries the Spine stand-in's SkeletonAnimation and its MeshRenderer
+                Type skeleton = path.StartsWith("Spines/") ? Type.GetType("Spine.Unity.SkeletonAnimation, Spine") : null;
+                if (skeleton != null)
+                {
+                    prefab.AddComponent<MeshRenderer>();
+                    prefab.AddComponent(skeleton);
+                }
+                return prefab;
+            }
+            if (typeof(Component).IsAssignableFrom(type))
+            {
+                var prefab = new GameObject(name, true);
+                return prefab.AddComponent(type);
+            }
+            if (type == typeof(Material)) return new Material(Shader.Find("Standard")) { name = name };
+            if (type == typeof(Texture)) type = typeof(Texture2D);
+            if (type == typeof(Texture2D)) return new Texture2D(2, 2) { name = name };
+            Object o = (Object)Activator.CreateInstance(type, true);
+            o.name = name;
+            return o;
+        }
+
+        public static ResourceRequest LoadAsync<T>(string path) where T : Object
+        {
+            var request = new ResourceRequest { loaded = Load<T>(path) };
+            EngineLoop.NextFrame(request.Complete);
+            return request;
+        }
+
+        // what the folder holds as files (TextAssets); art in it is not on disk headless
+        public static Object[] LoadAll(string path)
+        {
+            string dir = Path.Combine(Root, path);
+            if (!Directory.Exists(dir))
+            {
+                Object one = Load(path, typeof(TextAsset));
+                return one == null ? new Object[0] : new[] { one };
+            }
+            return Directory.GetFiles(dir).Where(f => !f.EndsWith(".meta")).OrderBy(f => f, StringComparer.Ordinal)
+                .Select(f => (Object)new TextAsset(File.ReadAllBytes(f)) { name = Path.GetFileNameWithoutExtension(f) }).ToArray();
+        }
+    }
+}
