@@ -184,7 +184,7 @@ public class AcademyCommon
         // at a time.
         foreach (nornera.proto.Technology tech in Data.Inst.Technologys)
         {
-            if (tech.state != TechnologyState.PENDING)
+            if (tech.state != nornera.proto.Technology.TechnologyState.STATE_NORMAL)
             {
                 return tech;
             }
@@ -196,7 +196,7 @@ public class AcademyCommon
     public bool IsResearching(string tid)
     {
         nornera.proto.Technology tech = Data.Inst.TechnologyByTid(tid);
-        if (tech != null && tech.state != TechnologyState.PENDING)
+        if (tech != null && tech.state != nornera.proto.Technology.TechnologyState.STATE_NORMAL)
         {
             return true;
         }
@@ -206,7 +206,7 @@ public class AcademyCommon
     public bool IsResearching(int technologyId)
     {
         nornera.proto.Technology tech = Data.Inst.TechnologyById(technologyId);
-        if (tech != null && tech.state != TechnologyState.PENDING)
+        if (tech != null && tech.state != nornera.proto.Technology.TechnologyState.STATE_NORMAL)
         {
             return true;
         }

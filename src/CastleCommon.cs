@@ -249,7 +249,7 @@ public class CastleCommon
     /// </summary>
     private string _getPositionDescription(config.Skill cfgSkill)
     {
-        if (cfgSkill.CastlePosition.Equals(((int)CastlePosition.AreaType.HOME).ToString())) {
+        if (cfgSkill.CastlePosition.Equals(((int)CityOfficer.OfficerPosition.POSITION_PROTECT).ToString())) {
             var cfgPos = config.Config.Inst.CastlePositionHash[cfgSkill.CastlePosition];
             if (cfgSkill.Buffs.Equals(cfgPos.Buffs)) {
                 return cfgPos.Description;
@@ -325,21 +325,21 @@ public class CastleCommon
         // not normal, or the latest heal or recruit end time still ahead of now. Empty lists and
         // other posts count as idle.
         bool idle = true;
-        if (pid.Equals(((int)CastlePosition.AreaType.TECHNOLOGY).ToString())) {
+        if (pid.Equals(((int)CityOfficer.OfficerPosition.POSITION_RESEARCH).ToString())) {
             foreach(var t in data.Data.Inst.Technologys) {
                 if(t.state == Technology.TechnologyState.STATE_UPGRADING) {
                     idle = false;
                     break;
                 }
             }
-        } else if (pid.Equals(((int)CastlePosition.AreaType.BUILD).ToString())) {
+        } else if (pid.Equals(((int)CityOfficer.OfficerPosition.POSITION_BUILDING).ToString())) {
             foreach(var b in data.Data.Inst.Buildings) {
                 if(b.state != Building.BuildingState.STATE_NORMAL) {
                     idle = false;
                     break;
                 }
             }
-        } else if (pid.Equals(((int)CastlePosition.AreaType.HEAL).ToString())) {
+        } else if (pid.Equals(((int)CityOfficer.OfficerPosition.POSITION_CURE).ToString())) {
             int maxEndTime = 0;
             foreach(var h in data.Data.Inst.SoldierHeals) {
                 maxEndTime = UnityEngine.Mathf.Max(maxEndTime, h.stateEndTime);
@@ -347,7 +347,7 @@ public class CastleCommon
             if(maxEndTime > 0 && maxEndTime > GameUtils.NowUTC()) {
                 idle = false;
             }
-        } else if (pid.Equals(((int)CastlePosition.AreaType.FAC).ToString())) {
+        } else if (pid.Equals(((int)CityOfficer.OfficerPosition.POSITION_RECRUIT).ToString())) {
             int maxEndTime = 0;
             foreach(var r in data.Data.Inst.SoldierRecruits) {
                 maxEndTime = UnityEngine.Mathf.Max(maxEndTime, r.stateEndTime);

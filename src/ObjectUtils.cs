@@ -57,7 +57,7 @@ public static class ObjectUtils
 
     public static DragonCaveSceneLogic DragonCaveSceneLogic()
     {
-        GameObject scene = GameObject.Find("sceneLogic");
+        GameObject scene = GameObject.Find("SceneLogic");
         if (scene != null)
         {
             return scene.GetComponent<DragonCaveSceneLogic>();

@@ -170,16 +170,16 @@ namespace UI
 
         protected enum CloseOption { NONE, CloseAll, CloseSelf };
 
-        protected virtual data.DataType[] DataInterests()
+        protected virtual DataType[] DataInterests()
         {
-            return new data.DataType[] { };
+            return new DataType[] { };
         }
 
         /// <summary>
         /// Only queues the refresh. The UI changes on the next UpdateUI, not inside the
         /// notification.
         /// </summary>
-        protected virtual void HandleDataChange(data.DataType dataType)
+        protected virtual void HandleDataChange(DataType dataType)
         {
             RegisterDataHandler(SetData);
         }
@@ -401,7 +401,7 @@ namespace UI
             UIManager.PopupH(child, target, designOffsetY);
         }
 
-        protected void Tips(nornera.MessageKey key, GameTips.TIPSICON type = GameTips.TIPSICON.ALERT, params object[] args)
+        protected void Tips(MessageKey key, GameTips.TIPSICON type = GameTips.TIPSICON.ALERT, params object[] args)
         {
             UIManager.Tips(key, type, args);
         }
@@ -411,17 +411,17 @@ namespace UI
             UIManager.ReportNetError(code);
         }
 
-        protected void Confirm(nornera.MessageKey key, Action yesAction, Action noAction = null, params object[] args)
+        protected void Confirm(MessageKey key, Action yesAction, Action noAction = null, params object[] args)
         {
             UIManager.Confirm(key, yesAction, noAction, args);
         }
 
-        protected void Alert(nornera.MessageKey key, Action okAction = null, params object[] args)
+        protected void Alert(MessageKey key, Action okAction = null, params object[] args)
         {
             UIManager.Alert(key, okAction, args);
         }
 
-        protected string LocaleText(nornera.LocaleKey key, params object[] args)
+        protected string LocaleText(LocaleKey key, params object[] args)
         {
             // A key missing from LocaleTextHash throws on the lookup. The log below only covers
             // text that is present but empty. A literal "\n" in the config text becomes a real

@@ -165,7 +165,7 @@ namespace UI
                 }
                 else
                 {
-                    have = config.UnionCommon.Inst.CheckPrivilege(config.Config.Inst.UnionPrivilegeIds.EditUnionIntroId);
+                    have = UnionCommon.Inst.CheckPrivilege(config.Config.Inst.UnionPrivilegeIds.EditUnionIntroId);
                 }
                 UI.editState.selectedPage = have.ToString().ToLower();
             }

@@ -54,6 +54,7 @@ namespace network {
             client.NoDelay = true;
             try {
                 isConnectionSuccessful = false;
+                timeoutObject.Reset();
                 string[] hostPort = this.serverIps[connectTryIndex].Split( ':' );
                 string str = hostPort[0];
                 int port = hostPort.Length > 1 ? int.Parse( hostPort[1] ) : 1024;

@@ -11,6 +11,8 @@ namespace DG.Tweening
         internal const float Epsilon = 1e-4f;
 
         public TweenCallback onComplete;
+        // stored only: every ease runs linearly headless
+        public float easeOvershootOrAmplitude;
         internal TweenCallback onUpdate, onStepComplete;
         internal object target;
         internal float delay, duration, delayLeft, position, elapsed;

@@ -6,7 +6,7 @@ namespace DG.Tweening
     {
         internal Tweener() { }
 
-        // new start and end values (and duration if > 0); rewinds the tween without pausing it
+        // new start and end values (and duration if > 0); goes back to the start, delay done, without pausing
         public abstract Tweener ChangeValues(object newStartValue, object newEndValue, float newDuration = -1);
     }
 }

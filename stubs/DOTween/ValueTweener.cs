@@ -43,6 +43,7 @@ namespace DG.Tweening
             startSet = true;
             if (newDuration > 0f) duration = newDuration;
             Rewind();
+            delayLeft = 0f;
             return this;
         }
 

@@ -73,12 +73,19 @@ namespace FairyGUI
         public bool isDefaultPrevented { get { return _defaultPrevented; } }
     }
 
-    /// <summary>Pointer data of an event; headless it is the current pointer position, touch 0.</summary>
+    /// <summary>Pointer data of an event: the current pointer position in UI coordinates (y down), touch 0.</summary>
     public class InputEvent
     {
         public float x;
         public float y;
         public int touchId;
+
+        internal InputEvent()
+        {
+            var p = Input.mousePosition;
+            x = p.x;
+            y = Screen.height - p.y;
+        }
 
         public Vector2 position { get { return new Vector2(x, y); } }
     }

@@ -61,7 +61,9 @@ namespace FairyGUI
             }
         }
 
-        public void FireClick(bool downEffect) { onClick.Call(); }
+        /// <summary>A press with the button's own click logic (check/radio toggling), without calling
+        /// the onClick handlers.</summary>
+        public void FireClick(bool downEffect) { OnClickInternal(null); }
 
         void OnClickInternal(EventContext context)
         {

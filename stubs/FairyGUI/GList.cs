@@ -75,7 +75,7 @@ namespace FairyGUI
                 while (numChildren > value) RemoveChildToPoolAt(numChildren - 1);
                 for (int i = 0; i < value; i++)
                 {
-                    string url = itemProvider != null ? itemProvider(i) : null;
+                    string url = itemProvider != null ? itemProvider(i) ?? defaultItem : null;
                     if (i < numChildren)
                     {
                         string key = url != null ? UIPackage.NormalizeURL(url) ?? url : null;

@@ -47,9 +47,16 @@ namespace FairyGUI
     public class NTexture
     {
         public int refCount;
-        internal readonly Texture nativeTexture;
+        Texture _nativeTexture;
 
-        public NTexture(Texture texture) { nativeTexture = texture; }
+        public NTexture(Texture texture) { _nativeTexture = texture; }
+
+        /// <summary>Destroys the wrapped texture.</summary>
+        public void Dispose()
+        {
+            if (_nativeTexture != null) Object.Destroy(_nativeTexture);
+            _nativeTexture = null;
+        }
     }
 
     public class NAudioClip

@@ -76,7 +76,9 @@ namespace FairyGUI
                 if (t.elapsed < t.interval) continue;
                 t.elapsed = t.interval > 0 ? t.elapsed % t.interval : 0;
                 if (t.repeat > 0 && --t.repeat == 0) _items.Remove(t);
-                t.callback(t.param);
+                // one failing callback does not stop the others
+                try { t.callback(t.param); }
+                catch (System.Exception e) { Debug.LogException(e); }
             }
         }
 

@@ -33,11 +33,8 @@ namespace UnityEngine
         public float farClipPlane { get; set; } = 1000f;
         public int cullingMask { get; set; } = -1;
         public CameraClearFlags clearFlags { get; set; } = CameraClearFlags.Skybox;
-        public Color backgroundColor { get; set; } = new Color(0.19f, 0.3f, 0.47f, 0f);
-        public float depth { get; set; }
         public int pixelWidth { get { return Screen.width; } }
         public int pixelHeight { get { return Screen.height; } }
-        public float aspect { get { return (float)pixelWidth / pixelHeight; } }
 
         // pixels per world unit at distance 1 (perspective) or at any distance (orthographic)
         float Focal
@@ -61,12 +58,6 @@ namespace UnityEngine
             float scale = orthographic ? 1f / Focal : position.z / Focal;
             var local = new Vector3((position.x - pixelWidth / 2f) * scale, (position.y - pixelHeight / 2f) * scale, position.z);
             return transform.position + transform.rotation * local;
-        }
-
-        public Vector3 WorldToViewportPoint(Vector3 position)
-        {
-            Vector3 s = WorldToScreenPoint(position);
-            return new Vector3(s.x / pixelWidth, s.y / pixelHeight, s.z);
         }
 
         public Vector3 ViewportToWorldPoint(Vector3 position)

@@ -15,8 +15,6 @@ namespace UnityEngine
 
         public int sortingOrder { get; set; }
 
-        public string sortingLayerName { get; set; } = "Default";
-
         public Material sharedMaterial
         {
             get { return mat; }
@@ -34,6 +32,10 @@ namespace UnityEngine
             }
             set { mat = value; instanced = false; }
         }
+
+        public Material[] sharedMaterials { get { return mat == null ? new Material[0] : new[] { mat }; } }
+
+        public Material[] materials { get { return mat == null ? new Material[0] : new[] { material }; } }
     }
 
     public class MeshRenderer : Renderer
@@ -44,32 +46,36 @@ namespace UnityEngine
     {
         Vector3[] points = new Vector3[0];
 
-        public int positionCount
-        {
-            get { return points.Length; }
-            set { System.Array.Resize(ref points, value); }
-        }
-
         public void SetPositions(Vector3[] positions) { points = (Vector3[])positions.Clone(); }
-
-        public int GetPositions(Vector3[] positions)
-        {
-            System.Array.Copy(points, positions, System.Math.Min(points.Length, positions.Length));
-            return points.Length;
-        }
     }
 
     public class ParticleSystem : Component
     {
         bool emitting = true;
+        int particleLimit = 1000;
 
         public bool isPlaying { get; private set; }
 
         public EmissionModule emission { get { return new EmissionModule(this); } }
 
+        public MainModule main { get { return new MainModule(this); } }
+
         public void Play() { isPlaying = true; }
 
         public void Stop() { isPlaying = false; }
+
+        public struct MainModule
+        {
+            readonly ParticleSystem system;
+
+            internal MainModule(ParticleSystem system) { this.system = system; }
+
+            public int maxParticles
+            {
+                get { return system.particleLimit; }
+                set { system.particleLimit = value; }
+            }
+        }
 
         public struct EmissionModule
         {
@@ -167,8 +173,6 @@ namespace UnityEngine
         public float GetFloat(string name) { return Get<float>(name); }
 
         public void SetTrigger(string name) { parameters[name] = true; }
-
-        public void ResetTrigger(string name) { parameters.Remove(name); }
 
         public void Play(string stateName) { state = stateName; }
 

@@ -7,13 +7,9 @@ namespace UnityEngine
     {
         public static void Log(object message) { Console.Out.WriteLine(Text(message)); }
 
-        public static void LogFormat(string format, params object[] args) { Log(string.Format(format, args)); }
-
         public static void LogWarning(object message) { Console.Out.WriteLine("Warning: " + Text(message)); }
 
         public static void LogError(object message) { Console.Out.WriteLine("Error: " + Text(message)); }
-
-        public static void LogErrorFormat(string format, params object[] args) { LogError(string.Format(format, args)); }
 
         public static void LogException(Exception exception) { Console.Out.WriteLine("Exception: " + exception); }
 

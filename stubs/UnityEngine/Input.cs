@@ -50,10 +50,6 @@ namespace UnityEngine
 
         public static bool GetKeyDown(KeyCode key) { return KeyIsDown(key); }
 
-        public static bool GetKey(KeyCode key) { return KeyIsDown(key); }
-
-        public static bool GetKeyUp(KeyCode key) { return false; }
-
         public static Vector3 mousePosition { get { return current.Length > 0 ? (Vector3)current[0].position : Vector3.zero; } }
 
         public static bool GetMouseButton(int button) { return button == 0 && current.Length > 0 && current[0].phase != TouchPhase.Ended && current[0].phase != TouchPhase.Canceled; }

@@ -45,8 +45,6 @@ namespace UnityEngine
         {
             foreach (Coroutine c in coroutines.ToArray()) c.Stop();
         }
-
-        public static void print(object message) { Debug.Log(message); }
     }
 
     public class ScriptableObject : Object

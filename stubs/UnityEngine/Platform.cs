@@ -40,6 +40,9 @@ namespace UnityEngine
             return null;
         }
 
+        // the bundle's art is not there headless: a blank placeholder of the requested type
+        public T LoadAsset<T>(string name) where T : Object { return (T)Resources.Placeholder(typeof(T), name); }
+
         public void Unload(bool unloadAllLoadedObjects) { }
     }
 }

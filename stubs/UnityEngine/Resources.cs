@@ -58,7 +58,7 @@ namespace UnityEngine
             return found;
         }
 
-        static Object Placeholder(Type type, string path)
+        internal static Object Placeholder(Type type, string path)
         {
             string name = Path.GetFileName(path);
             if (type == typeof(GameObject))
@@ -81,7 +81,7 @@ namespace UnityEngine
             }
             if (type == typeof(Material)) return new Material(Shader.Find("Standard")) { name = name };
             if (type == typeof(Texture)) type = typeof(Texture2D);
-            if (type == typeof(Texture2D)) return new Texture2D(2, 2) { name = name };
+            if (type == typeof(Texture2D)) return new Texture2D(2, 2, TextureFormat.ARGB32, false) { name = name };
             Object o = (Object)Activator.CreateInstance(type, true);
             o.name = name;
             return o;

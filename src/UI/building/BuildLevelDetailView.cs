@@ -96,9 +96,9 @@ namespace UI.building
 				// A level 0 building has nothing to show for its own level, so level 1 benefits
 				// are listed instead.
 				if (level > 0) {	
-					_currBenifitList = buff.BuildingCommon.Inst.GetBenefitsList (bid, level);
+					_currBenifitList = BuildingCommon.Inst.GetBenefitsList (bid, level);
 				} else {
-					_currBenifitList = buff.BuildingCommon.Inst.GetBenefitsList (bid, 1);
+					_currBenifitList = BuildingCommon.Inst.GetBenefitsList (bid, 1);
 				}
 				float produceRate = 0f;
 				config.BuildingDetailFuncIds uKeys = Config.Inst.BuildingDetailFuncIds;

@@ -75,7 +75,7 @@ namespace UI.building
 					}
 					for (int k=0;k<upgradeMaxLevel;k++)
 					{
-						List<BuildingBenifitData> benefits = buff.BuildingCommon.Inst.GetBenefitsList(bid,k+1);
+						List<BuildingBenifitData> benefits = BuildingCommon.Inst.GetBenefitsList(bid,k+1);
 						List<string> benefitsStr=BenefitToString(benefits);
 						string wordBenefit=	BuildingCommon.Inst.GetWordBenefit(bid,k+1);
 						if(!string.IsNullOrEmpty(wordBenefit))
@@ -105,7 +105,7 @@ namespace UI.building
 					}
 					for (int k=0;k<upgradeMaxLevel;k++)
 					{
-						List<BuildingBenifitData> benefits = buff.BuildingCommon.Inst.GetBenefitsList(bid,k+1);
+						List<BuildingBenifitData> benefits = BuildingCommon.Inst.GetBenefitsList(bid,k+1);
 						// Backwards loop so RemoveAt does not skip the next entry; this keeps row
 						// values in line with the names above.
 						for(int m=benefits.Count-1;m>=0;m--){
@@ -135,7 +135,7 @@ namespace UI.building
 					{
 						for (int k=0;k<upgradeMaxLevel;k++)
 						{
-							List<BuildingBenifitData> benefits = buff.BuildingCommon.Inst.GetBenefitsList(bid,k+1);
+							List<BuildingBenifitData> benefits = BuildingCommon.Inst.GetBenefitsList(bid,k+1);
 							List<string> benefitsStr=BenefitToString(benefits);
 							string wordBenefit=	BuildingCommon.Inst.GetWordBenefit(bid,k+1);
 							if(!string.IsNullOrEmpty(wordBenefit))
@@ -148,7 +148,7 @@ namespace UI.building
 					{
 						for (int k=0;k<upgradeMaxLevel;k++)
 						{
-							List<BuildingBenifitData> benefits = buff.BuildingCommon.Inst.GetBenefitsList(bid,k+1);
+							List<BuildingBenifitData> benefits = BuildingCommon.Inst.GetBenefitsList(bid,k+1);
 							List<string> benefitsStr=BenefitToString(benefits);
 							detailsDataDict[(k+1).ToString()] = benefitsStr;
 						}

@@ -112,7 +112,7 @@ namespace UI.building
     private bool CheckExtraQueue(){
       /** 用户当前是否已经开启扩展队列
       **/
-      int vipId = config.Config.Inst.VIPUnlockIds.ExtraBuildQueueId;
+      string vipId = config.Config.Inst.VIPUnlockIds.ExtraBuildQueueId;
       int level = config.Config.Inst.VIPUnlockHash[vipId].UnlockLevel;
       //是否足够vip等级
       if(Data.Inst.User.vipLevel >= level){
@@ -315,10 +315,10 @@ namespace UI.building
       #region 钻石计算
       /** 先要做 计算钻石的逻辑*/
       BuildingUpgrade result=Config.Inst.BuildingUpgradeHashList[_bid][_level];
-      long food=BuildingCommon.Inst.ResourceRealNum(result.Food);
-      long wood=BuildingCommon.Inst.ResourceRealNum(result.Wood);
-      long rock=BuildingCommon.Inst.ResourceRealNum(result.Rock);
-      long iron=BuildingCommon.Inst.ResourceRealNum(result.Iron);
+      long food=(long)BuildingCommon.Inst.ResourceRealNum(result.Food);
+      long wood=(long)BuildingCommon.Inst.ResourceRealNum(result.Wood);
+      long rock=(long)BuildingCommon.Inst.ResourceRealNum(result.Rock);
+      long iron=(long)BuildingCommon.Inst.ResourceRealNum(result.Iron);
       int buildTime=BuildingCommon.Inst.BuildingRealTime(result.Time);
 
       // Total diamonds = time cost + diamonds to cover resources + diamonds per missing goods

@@ -157,7 +157,7 @@ namespace UI.castle
 			// reaches that level, not on later ones.
 			if (newLevel == level)
 			{
-				GameNotification.Inst.SendNotifiaction(NotificationType.CHECK_TRIGGER_GUIDE, new Params {
+				GameNotification.Inst.SendNotifiaction(global::NotificationType.CHECK_TRIGGER_GUIDE, new Params {
 					{"guideId", GuideDataRepo.TRIG_GUIDE_SUMMON_ID },
 					{ "trigImmediately", immediate }
 				});
@@ -166,7 +166,7 @@ namespace UI.castle
 			level = Config.Inst.CastleUnlockHash[Config.Inst.CastleUnlockIds.OpenMarketId].UnlockLevel;
 			if (newLevel == level)
 			{
-				GameNotification.Inst.SendNotifiaction(NotificationType.CHECK_TRIGGER_GUIDE, new Params {
+				GameNotification.Inst.SendNotifiaction(global::NotificationType.CHECK_TRIGGER_GUIDE, new Params {
 					{"guideId", GuideDataRepo.TRIG_GUIDE_MARKET_ID },
 					{ "trigImmediately", immediate }
 				});
@@ -175,7 +175,7 @@ namespace UI.castle
 			level = Config.Inst.CastleUnlockHash[Config.Inst.CastleUnlockIds.OpenDragonCaveId].UnlockLevel;
 			if (newLevel == level)
 			{
-				GameNotification.Inst.SendNotifiaction(NotificationType.CHECK_TRIGGER_GUIDE, new Params {
+				GameNotification.Inst.SendNotifiaction(global::NotificationType.CHECK_TRIGGER_GUIDE, new Params {
 					{"guideId", GuideDataRepo.TRIG_GUIDE_DRAGON_ID },
 					{ "trigImmediately", immediate }
 				});
@@ -187,7 +187,7 @@ namespace UI.castle
 				var mainView = UIManager.MainView;
 				if (mainView != null)
 				{
-					GameNotification.Inst.SendNotifiaction(NotificationType.CHECK_TRIGGER_GUIDE, new Params {
+					GameNotification.Inst.SendNotifiaction(global::NotificationType.CHECK_TRIGGER_GUIDE, new Params {
 						{"guideId", GuideDataRepo.TRIG_GUIDE_SECOND_BUILD_QUEUE },
 						{"trigImmediately", true },
 						{"setView", mainView }

@@ -70,7 +70,7 @@ namespace UI.components {
 					// below are also written into ViewParam.
 					Params useParam=ViewParam;
 					var headType=(BuyAndUseType)ViewParam.GetObject("buyAndUseType");
-					if (headType == BuyAndUseType.MIN_BARBARIAN) {
+					if (headType == BuyAndUseType.SPEEDUP_IDENTIFY) {
 						useParam["acceleratedNumber"]=buyNumber;
 						SendCommand (CommandType.SPEED_UP_BARBARIAN_GOODS, useParam);
 					} else if(headType==BuyAndUseType.NORMAL_CALL_HERO){

@@ -1,4 +1,5 @@
 using System;
+using DG.Tweening;
 
 namespace UI.components
 {

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using data;
+using DG.Tweening;
 using FairyGUI;
 using manager;
 using config;

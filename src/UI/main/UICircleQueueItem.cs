@@ -1,3 +1,4 @@
+using DG.Tweening;
 using FairyGUI;
 using FairyGUI.Utils;
 using System;

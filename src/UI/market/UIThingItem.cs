@@ -250,9 +250,9 @@ namespace UI.market
         /// </summary>
         private void _iconHandle()
         {
-            _iconObject.onClick.Set(() =>
+            GetChild("icon").onClick.Set(() =>
             {
-                UIManager.Inst.PopupV(UIThingInfoPop.CreateInstance().InitWithTid(_tid, true), _iconObject);
+                UIManager.Inst.PopupV(UIThingInfoPop.CreateInstance().InitWithTid(_tid, true), GetChild("icon"));
             });
         }
     }//UIThingItem

@@ -196,13 +196,13 @@ namespace UI.mass
             } else if (reinforceTaskData.targetMapType == 6) {//联盟城堡target
                 var mapTypeKey = reinforceTaskData.targetMapType.ToString();//6
                 userIcon.InitWithMapType(MAP_TYPE.UNION_CASTLE, null);
-                UIUitls.Set(UI.allyUserName, Config.Inst.MapTypeNameHash[mapTypeKey].Name);
+                UIUitls.Set(UI.allyUserName, config.Config.Inst.MapTypeNameHash[mapTypeKey].Name);
             } else if (reinforceTaskData.targetMapType == 7) { // 神殿target
                 // The temple name and id come from the temple whose encoded X,Y equals the target
                 // position. If none matches, the id stays empty and the name label is left
                 // unchanged.
                 var id = string.Empty;
-                foreach (var temple in Config.Inst.TempleHash.Values())
+                foreach (var temple in config.Config.Inst.TempleHash.Values())
                 {
                     var tx = GameUtils.EncodeLocation(temple.X, temple.Y);
                     if (reinforceTask.targetXy == tx)

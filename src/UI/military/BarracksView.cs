@@ -204,7 +204,7 @@ namespace UI.military
             if (!string.IsNullOrEmpty(_soldier.UnlockTech))
             {
               nornera.proto.Technology _tech = Data.Inst.TechnologyByTid(_soldier.UnlockTech);
-              if (_tech != null && _tech.state == nornera.Elements.TechnologyState.READY)
+              if (_tech != null && _tech.state == nornera.proto.Technology.TechnologyState.STATE_NORMAL)
               {
                 _idx = Mathf.Max(_idx, _soldier.Star);
               }

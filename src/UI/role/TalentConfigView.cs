@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using config;
 using FairyGUI;
 using nornera.proto;
-using LocaleKey = config.MessageKey;
 namespace UI.role
 {
     /// <summary>
@@ -606,7 +605,7 @@ namespace UI.role
                 // sent.
                 if (RoleCommon.Inst.TalentPointAll() == talentLeft)
                 {
-                    Tips(LocaleKey.TalentConfig_reseted, GameTips.TIPSICON.ALERT);
+                    Tips(MessageKey.TalentConfig_reseted, GameTips.TIPSICON.ALERT);
                     return;
                 }
                 Params param = new Params();

@@ -4,7 +4,6 @@ using nornera.proto;
 using Spine.Unity;
 using System.Collections.Generic;
 using UnityEngine;
-using LocaleKey = config.MessageKey;
 
 namespace UI.role
 {

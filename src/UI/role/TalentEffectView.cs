@@ -2,7 +2,6 @@ using config;
 using nornera.proto;
 using System.Collections.Generic;
 using UnityEngine;
-using LocaleKey = config.MessageKey;
 
 namespace UI.role
 {

@@ -2,7 +2,6 @@ using config;
 using FairyGUI;
 using nornera.proto;
 using System.Collections.Generic;
-using LocaleKey = config.MessageKey;
 
 namespace UI.role
 {

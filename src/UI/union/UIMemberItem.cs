@@ -102,7 +102,7 @@ namespace UI.union
             // null check.
             _unionPos = posIcon as UIUnionPos;
 
-            if (whoCheck == WhoCheck.UNION_OTHER && unionPos != (int)nornera.proto.User.UnionPos.UNION_POS_MEMBER)
+            if (whoCheck == WhoCheck.UNION_OTHER && unionPos != (int)nornera.proto.User.UnionPos.UNION_POS_R1)
             {
                 typeControl.SetSelectedPage("sendMail");
             }
@@ -117,7 +117,7 @@ namespace UI.union
             {
                 typeControl.SetSelectedPage("check");
             }
-            else if (unionPos == (int)nornera.proto.User.UnionPos.UNION_POS_MEMBER)
+            else if (unionPos == (int)nornera.proto.User.UnionPos.UNION_POS_R1)
             {
                 // 是普通的成员
                 if (whoCheck == WhoCheck.UNION_LEADER)
@@ -265,7 +265,7 @@ namespace UI.union
             if (unionOfficer != 0 && userInfo == null && _unionPos != null )
             {
                 this.unionPosState.SetSelectedPage("show");
-                this._unionPos.InitWithUnionPos((int)nornera.proto.User.UnionPos.UNION_POS_MEMBER, unionOfficer, false);
+                this._unionPos.InitWithUnionPos((int)nornera.proto.User.UnionPos.UNION_POS_R1, unionOfficer, false);
             }
 
             // Runs after the page is set because Handle wires only the button for the currently

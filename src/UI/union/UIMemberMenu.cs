@@ -101,7 +101,7 @@ namespace UI.union
 	        var memberOfficer = this._memberUnionPos+1;
 	        var canPromote =
 	            UnionCommon.Inst.CheckPrivilege(config.Config.Inst.UnionPrivilegeIds.PromoteMembersId, sameUnion) &&
-	            memberOfficer <= (int) nornera.proto.User.UnionPos.UNION_POS_VICE &&
+	            memberOfficer <= (int) nornera.proto.User.UnionPos.UNION_POS_OFFICER &&
 	            memberOfficer < selfUnionPos;
 	        this.promoteButton.touchable = canPromote;
 	        this.promoteButton.grayed = !canPromote;

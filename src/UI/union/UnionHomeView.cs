@@ -300,7 +300,7 @@ namespace UI.union
         {
             // Help list taken once at this call; the badge callbacks count this snapshot, and the
             // UNION_HELPS change handler rebuilds it.
-            List<UnionHelp> helps = config.UnionCommon.Inst.GetAllyUnionHelps();
+            List<UnionHelp> helps = UnionCommon.Inst.GetAllyUnionHelps();
             Badge(UI.helpButton.GetChild("redDotPos"), () =>
             {
                 int len = 0;
@@ -348,7 +348,7 @@ namespace UI.union
                 UI.diplomacyButton.tipControl.SetSelectedPage("noTip");
             }
 
-            bool have = config.UnionCommon.Inst.CheckPrivilege(config.Config.Inst.UnionPrivilegeIds.SummonVortexId);
+            bool have = UnionCommon.Inst.CheckPrivilege(config.Config.Inst.UnionPrivilegeIds.SummonVortexId);
             // Marks the task button only for members who may summon and have enough daily summon
             // points.
             if (have && data.Data.Inst.UnionDaily.summonPoint >= config.Config.Inst.Constants.SummonVortexPoint)
@@ -359,7 +359,7 @@ namespace UI.union
             {
                 UI.taskButton.tipControl.SetSelectedPage("noTip");
             }
-            bool have2 = config.UnionCommon.Inst.CheckPrivilege(config.Config.Inst.UnionPrivilegeIds.ManageApplicationsId);
+            bool have2 = UnionCommon.Inst.CheckPrivilege(config.Config.Inst.UnionPrivilegeIds.ManageApplicationsId);
             if (have2 && Data.Inst.UnionApplys.Count > 0)
             {
                 UI.manageButton.tipControl.SetSelectedPage("number");

@@ -599,9 +599,9 @@ namespace UI.watchtower
         public override void TimeProgress()
         {
             if (watchTowerLevel >= unlockDic[Unlock.TROOP_TIME] 
-                || _alertInfo.alertType == config.AlertType.RALLY
-                || _alertInfo.alertType == config.AlertType.TRANSPORT
-                || _alertInfo.alertType == config.AlertType.REINFORCE)
+                || _alertInfo.alertType == AlertType.RALLY
+                || _alertInfo.alertType == AlertType.TRANSPORT
+                || _alertInfo.alertType == AlertType.REINFORCE)
             {
                 MarchingProgress();
             }

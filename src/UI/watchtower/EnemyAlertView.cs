@@ -61,7 +61,7 @@ namespace UI.watchtower
             UIUitls.SetList (UI.alertList, RenderAlertListItem, (context) => {
                 var alert = context.data as UIAlertItem;
                 // Conflict alerts have no detail to show and ignore taps.
-                if(alert.dataAlert.alertType != config.AlertType.CONFLICT) {
+                if(alert.dataAlert.alertType != AlertType.CONFLICT) {
                     var param = new Params  {
                         {"alertInfo", alert.dataAlert},
                         {"level", watchTowerLevel}

@@ -113,14 +113,14 @@ namespace UI.watchtower
                 GTextField asTextField = this.queuePb.GetChild("value").asTextField;
                 if (this.showTime)
                 {
-                    UI.UIUitls.Set(asTextField, GameUtils.FormatLeftTime(num2));
+                    UIUitls.Set(asTextField, GameUtils.FormatLeftTime(num2));
                 }
                 else
                 {
                     // With the time hidden the bar is emptied and the label shows "??" instead of
                     // the real remainder.
                     this.queuePb.value = 0.0;
-                    UI.UIUitls.Set(asTextField, "??");
+                    UIUitls.Set(asTextField, "??");
                 }
             }
         }

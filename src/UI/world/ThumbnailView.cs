@@ -8,7 +8,6 @@ using manager;
 using nornera.proto;
 using UI.components;
 using UI.union;
-using UI.union.UserInfo;
 using UnityEngine;
 using Event = FairyGUI.Event;
 using Object = UnityEngine.Object;

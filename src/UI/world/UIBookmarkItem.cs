@@ -44,8 +44,8 @@ namespace UI.world
             // The bookmark type's numeric value is used directly as the controller index, so enum
             // values and page order must line up.
             this.markTypeControl.selectedIndex = (int) dataBookmark.type;
-            UI.UIUitls.Set(this.titleLabel, dataBookmark.title);
-            UI.UIUitls.Set(this.locationLabel, GameUtils.xy2StringKingdom(dataBookmark.kingdom, dataBookmark.xy));
+            UIUitls.Set(this.titleLabel, dataBookmark.title);
+            UIUitls.Set(this.locationLabel, GameUtils.xy2StringKingdom(dataBookmark.kingdom, dataBookmark.xy));
             this.editButton.onClick.Set(delegate {
                 Params param2 = new Params();
                 param2.Add("type", "edit");

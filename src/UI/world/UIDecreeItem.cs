@@ -104,7 +104,7 @@ namespace UI.world
                 }
                 if (num > 0)
                 {
-                    UI.UIUitls.Set(this.leftTimeLabel, GameUtils.FormatLeftTime(num));
+                    UIUitls.Set(this.leftTimeLabel, GameUtils.FormatLeftTime(num));
                 }
                 else
                 {

@@ -58,25 +58,25 @@ using UnityEngine;
             else
             {
                 this.infoState.SetSelectedPage("show");
-                this.serverIcon.url = UI.UIUitls.IconPath("KingdomBuildings", _kingdom.icon);
-                UI.UIUitls.Set(this.serverNumber, "#" + _kingdom.kingdom);
+                this.serverIcon.url = UIUitls.IconPath("KingdomBuildings", _kingdom.icon);
+                UIUitls.Set(this.serverNumber, "#" + _kingdom.kingdom);
                 // Recalculates the group bounds right after the number text changes so layout uses
                 // the new width.
                 this.serverNameGp.EnsureBoundsCorrect();
-                UI.UIUitls.Set(this.kingName, GameUtils.FormatStr("#{0} {1}", new object[] { _kingdom.kingdom, _kingdom.name }));
+                UIUitls.Set(this.kingName, GameUtils.FormatStr("#{0} {1}", new object[] { _kingdom.kingdom, _kingdom.name }));
                 // Union tag and name must both be present, otherwise "--" is shown.
                 if (string.IsNullOrEmpty(_kingdom.ruledUnionTag) || string.IsNullOrEmpty(_kingdom.ruledUnionName))
                 {
-                    UI.UIUitls.Set(this.unionName, "--");
+                    UIUitls.Set(this.unionName, "--");
                 }
                 else
                 {
-                    UI.UIUitls.Set(this.unionName, GameUtils.FormatStr("#{0} [{1}]{2}", new object[] { _kingdom.kingdom, _kingdom.ruledUnionTag, _kingdom.ruledUnionName }));
+                    UIUitls.Set(this.unionName, GameUtils.FormatStr("#{0} [{1}]{2}", new object[] { _kingdom.kingdom, _kingdom.ruledUnionTag, _kingdom.ruledUnionName }));
                 }
                 if (_kingdom.protectedEndTime > GameUtils.NowUTC())
                 {
                     this.protectionGp.visible = true;
-                    UI.UIUitls.Set(this.protection, GameUtils.FormatLeftTime(_kingdom.protectedEndTime - GameUtils.NowUTC()));
+                    UIUitls.Set(this.protection, GameUtils.FormatLeftTime(_kingdom.protectedEndTime - GameUtils.NowUTC()));
                 }
                 else
                 {
@@ -119,7 +119,7 @@ using UnityEngine;
             {
                 if (this.kingdomData.protectedEndTime > GameUtils.NowUTC())
                 {
-                    UI.UIUitls.Set(this.protection, GameUtils.FormatLeftTime(this.kingdomData.protectedEndTime - GameUtils.NowUTC()));
+                    UIUitls.Set(this.protection, GameUtils.FormatLeftTime(this.kingdomData.protectedEndTime - GameUtils.NowUTC()));
                 }
                 else
                 {

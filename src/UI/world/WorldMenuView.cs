@@ -260,16 +260,16 @@ namespace UI.world
                     int currentResNum = Config.Inst.WorldResourceHashList[mine.resourceId][mine.level - 1].Number - mine.collectedNumber;
                     // Remaining amount at open time, assuming a constant speed since startTime.
                     // With no gatherer, speed is 0 and this equals currentResNum.
-                    int nowLeftRes = currentResNum - mine.collectSpeed * (GameUtils.NowUTC() - mine.startTime);
+                    int nowLeftRes = (int)(currentResNum - mine.collectSpeed * (GameUtils.NowUTC() - mine.startTime));
                     if (mine.collectingUid > 0 && mine.collectSpeed > 0)
                     {
                         // The tween only drives the refresh; its value is discarded and OnUpdate
                         // recomputes the count from wall-clock time. Duration is remaining
                         // resources divided by speed, e.g. 600 left at 2 per second runs 300
                         // seconds.
-                        DOTween.To(() => nowLeftRes * 10, (x) =>
+                        DOTween.To(() => nowLeftRes * 10, (value) =>
                         {
-                           nowLeftRes = x;
+                           nowLeftRes = value;
                         }, 0, (nowLeftRes * 1.0f) / mine.collectSpeed).OnUpdate(() =>
                         {
                             // Milliseconds since gathering began; startTime is in seconds, so it
@@ -423,9 +423,9 @@ namespace UI.world
                         // duration.
                         float _resTotalNumber = unionCastle.secondRate * (unionCastle.stateEndTime - unionCastle.stateStartTime);
                         //time的含义是补间动画的持续长度,速度是x/time,正数是建造,负数是摧毁
-                        DOTween.To(() => currentHealth, (x) =>
+                        DOTween.To(() => currentHealth, (value) =>
                         {
-                            currentHealth = x;
+                            currentHealth = value;
                         }, _resTotalNumber, (_resTotalNumber * 1.0f) / unionCastle.secondRate).OnUpdate(() =>
                         {
                             long _gatherEndTimeMill = GameUtils.NowMillUTC() - unionCastle.stateStartTime * 1000;
@@ -508,9 +508,9 @@ namespace UI.world
                         int _nowTime = GameUtils.NowUTC();
                         int _cd = marchingTroops.endTime - _nowTime;
                         //显示计时相关
-                        DOTween.To(() => _nowTime, (x) =>
+                        DOTween.To(() => _nowTime, (value) =>
                         {
-                            _nowTime = x;
+                            _nowTime = value;
                         }, 0, _cd * 1.0f).OnUpdate(() =>
                         {
                             int _times = marchingTroops.endTime - GameUtils.NowUTC();
@@ -1051,7 +1051,7 @@ namespace UI.world
                         {
                             WorldMine mine = elementInfo as WorldMine;
                             int currentResNum = Config.Inst.WorldResourceHashList[mine.resourceId][mine.level - 1].Number - mine.collectedNumber;
-                            int nowLeftRes = currentResNum - mine.collectSpeed * (GameUtils.NowUTC() - mine.startTime);
+                            int nowLeftRes = (int)(currentResNum - mine.collectSpeed * (GameUtils.NowUTC() - mine.startTime));
                             _params["resourceId"] = mine.resourceId;
                             _params["mineResNumber"] = nowLeftRes;
                             _params["targetMapType"] = MAP_TYPE.MINE;

@@ -61,10 +61,10 @@ namespace nornera.proto
       get { return _happenXy; }
       set { _happenXy = value; }
     }
-    private string _resource = "";
+    private ReliefResource _resource = null;
     [global::ProtoBuf.ProtoMember(8, IsRequired = false, Name=@"resource", DataFormat = global::ProtoBuf.DataFormat.Default)]
-    [global::System.ComponentModel.DefaultValue("")]
-    public string resource
+    [global::System.ComponentModel.DefaultValue(null)]
+    public ReliefResource resource
     {
       get { return _resource; }
       set { _resource = value; }

@@ -5,13 +5,11 @@ namespace nornera.proto
   {
     public GetTreasureDetailReq() {}
 
-    private int _treasureId;
-    [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"treasureId", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
-    [global::System.ComponentModel.DefaultValue(default(int))]
-    public int treasureId
+    private readonly global::System.Collections.Generic.List<int> _treasureId = new global::System.Collections.Generic.List<int>();
+    [global::ProtoBuf.ProtoMember(1, Name=@"treasureId", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    public global::System.Collections.Generic.List<int> treasureId
     {
       get { return _treasureId; }
-      set { _treasureId = value; }
     }
     private global::ProtoBuf.IExtension extensionObject;
     global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)

@@ -6,7 +6,8 @@ namespace Spine.Unity
 {
     public class SkeletonRenderer : MonoBehaviour
     {
-        public SkeletonDataAsset skeletonDataAsset;
+        // a Spine prefab always points at its imported data; headless that is a blank asset
+        public SkeletonDataAsset skeletonDataAsset = new SkeletonDataAsset();
         public Skeleton skeleton;
 
         public SkeletonDataAsset SkeletonDataAsset { get { return skeletonDataAsset; } }
