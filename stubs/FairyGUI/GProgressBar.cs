@@ -1,4 +1,4 @@
-// Stand-in for FairyGUI.GProgressBar (FairyGUI UI library): value/min/max with the "title" child showing
+// Stand-in for FairyGUI.GProgressBar (FairyGUI UI library): value/max with the "title" child showing
 // the percentage and the "bar" child sized to it; TweenValue/DoTweenValue are DOTween tweens on this bar.
 using System;
 using DG.Tweening;
