@@ -1,5 +1,5 @@
 // Stand-in for FairyGUI.UIPackage (FairyGUI UI library): a package is a JSON layout (Resources/UI/<name>.json,
-// format in the repo's layout contract) read through Resources.Load<TextAsset>; CreateObject builds a
+// format in README.md) read through Resources.Load<TextAsset>; CreateObject builds a
 // component from it through UIObjectFactory. Item URLs: "ui://<pkgId><itemId>" and "ui://<pkgName>/<itemName>".
 using System;
 using System.Collections.Generic;
