@@ -207,7 +207,11 @@ namespace bundleload
                         {
                             long totalLength = response.ContentLength + _currentLength;
                             Debug.Log("totalLength: " + totalLength);
-                            responseStream.ReadTimeout = 10000;
+                            // .NET's HTTP response streams have no read timeout (setting one throws)
+                            if (responseStream.CanTimeout)
+                            {
+                                responseStream.ReadTimeout = 10000;
+                            }
                             byte[] buffer = new byte[bufSize];
 
                             int size = 0;

@@ -49,23 +49,49 @@ namespace GameServer
             { MsgId.ID_REGISTERED_TOKEN, (s, body) => { } },
         };
 
+        static TcpListener listener;
+        static HttpListener http;
+
         public static void Main(string[] args)
+        {
+            Start(args.Length > 0 ? int.Parse(args[0]) : PortOf("GAME_SERVER", 1024), args.Length > 1 ? int.Parse(args[1]) : PortOf("GAME_WEB", 8080));
+            Thread.Sleep(Timeout.Infinite);
+        }
+
+        /// <summary>Listens on both ports from background threads and returns (a test runs the server in-process); Stop ends it.</summary>
+        public static void Start(int port, int httpPort)
         {
             configs = new ConfigDocs(ConfigDocs.FindDir());
             accounts = new Accounts(configs.Main["StartCity"]);
-            int port = args.Length > 0 ? int.Parse(args[0]) : PortOf("GAME_SERVER", 1024);
-            int httpPort = args.Length > 1 ? int.Parse(args[1]) : PortOf("GAME_WEB", 8080);
-            HttpListener http = new HttpListener();
+            http = new HttpListener();
             http.Prefixes.Add("http://127.0.0.1:" + httpPort + "/");
             http.Start();
             new Thread(() => ServeHttp(http)) { IsBackground = true }.Start();
-            TcpListener listener = new TcpListener(IPAddress.Loopback, port);
+            listener = new TcpListener(IPAddress.Loopback, port);
             listener.Start();
+            new Thread(() => Accept(listener)) { IsBackground = true }.Start();
             Console.WriteLine("game server stand-in on 127.0.0.1:" + port + ", http 127.0.0.1:" + httpPort + ", config " + configs.Dir);
-            while (true)
+        }
+
+        public static void Stop()
+        {
+            listener.Stop();
+            http.Close();
+        }
+
+        static void Accept(TcpListener listener)
+        {
+            try
             {
-                TcpClient client = listener.AcceptTcpClient();
-                new Thread(() => Serve(client)) { IsBackground = true }.Start();
+                while (true)
+                {
+                    TcpClient client = listener.AcceptTcpClient();
+                    new Thread(() => Serve(client)) { IsBackground = true }.Start();
+                }
+            }
+            catch (SocketException)
+            {
+                // stopped
             }
         }
 
@@ -86,9 +112,17 @@ namespace GameServer
 
         static void ServeHttp(HttpListener http)
         {
-            while (true)
+            while (http.IsListening)
             {
-                HttpListenerContext ctx = http.GetContext();
+                HttpListenerContext ctx;
+                try
+                {
+                    ctx = http.GetContext();
+                }
+                catch (Exception) when (!http.IsListening)
+                {
+                    return; // stopped
+                }
                 string path = ctx.Request.Url.AbsolutePath;
                 string body = null;
                 if (path.EndsWith(".flist"))

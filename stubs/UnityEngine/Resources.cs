@@ -58,6 +58,12 @@ namespace UnityEngine
             return found;
         }
 
+        // children of art prefabs that the code reaches by name without checking (src/UI/main/UICircleQueueItem.cs InitZZZ)
+        static readonly Dictionary<string, string[]> artChildren = new Dictionary<string, string[]>
+        {
+            { "Effects/zzzz_texiao", new[] { "zzzz" } },
+        };
+
         internal static Object Placeholder(Type type, string path)
         {
             string name = Path.GetFileName(path);
@@ -65,11 +71,15 @@ namespace UnityEngine
             {
                 var prefab = new GameObject(name, true);
                 prefab.AddComponent<BoxCollider>();
-                // a Spine prefab carries the Spine stand-in's SkeletonAnimation and its MeshRenderer
+                // a blank model: the code reads its renderer (materials, sorting order)
+                prefab.AddComponent<MeshRenderer>();
+                string[] children;
+                if (artChildren.TryGetValue(path, out children))
+                    foreach (string child in children) new GameObject(child, true).transform.SetParent(prefab.transform, false);
+                // a Spine prefab carries the Spine stand-in's SkeletonAnimation
                 Type skeleton = path.StartsWith("Spines/") ? Type.GetType("Spine.Unity.SkeletonAnimation, Spine") : null;
                 if (skeleton != null)
                 {
-                    prefab.AddComponent<MeshRenderer>();
                     prefab.AddComponent(skeleton);
                 }
                 return prefab;

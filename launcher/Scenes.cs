@@ -1,0 +1,224 @@
+// The scenes the code loads, as the engine would load them: only the objects the code looks up (by name, tag or
+// serialized field) with their components, no art. Art the code loads itself comes from Resources (placeholders).
+using System;
+using System.Collections.Generic;
+using FairyGUI;
+using UnityEngine;
+using war;
+
+namespace Launcher
+{
+    public static class Scenes
+    {
+        static readonly List<GameObject> roots = new List<GameObject>();
+
+        /// <summary>Registers every scene with the Unity stand-in; LoadScene first (build index 0).</summary>
+        public static void Register()
+        {
+            EngineLoop.RegisterScene("LoadScene", LoadScene);
+            EngineLoop.RegisterScene("CityScene", CityScene);
+            EngineLoop.RegisterScene("WorldScene", WorldScene);
+            EngineLoop.RegisterScene("WarScene", WarScene);
+            EngineLoop.RegisterScene("ChallengeScene", ChallengeScene);
+            EngineLoop.RegisterScene("DragonCaveScene", DragonCaveScene);
+        }
+
+        /// <summary>The kept manager object (GameSystem adds the eight managers), the loading screen, the camera.</summary>
+        static void LoadScene()
+        {
+            Root("GameSystem", typeof(GameSystem));
+            ScenePanel("Loading", typeof(LoadSceneUI));
+            MainCamera(false);
+            Wake();
+        }
+
+        /// <summary>The UI objects come first, so their Start (the main view, the world UI parent) runs before the logic's.</summary>
+        static void CityScene()
+        {
+            MapCamera(ScenePanel("Main", typeof(CitySceneUI)));
+            // prefabs referenced by the scene logic: kept under an inactive holder, so like assets they are never
+            // found, updated or hit; their clones are active
+            GameObject prefabs = Holder();
+            GameObject land = Child(prefabs, "landObject", typeof(BoxCollider));
+            GameObject resLand = Child(prefabs, "resLandObject", typeof(BoxCollider));
+            var statics = new List<GameObject>();
+            foreach (string name in new[] { "huodongzhongxin", "jianglizhongxin", "mota", "shixiang", "shichang", "longtai", "manzushangdian", "gonggaolan" })
+            {
+                statics.Add(Root(name, typeof(BoxCollider)));
+            }
+            CitySceneLogic logic = Root("SceneLogic", typeof(CitySceneLogic)).GetComponent<CitySceneLogic>();
+            logic.landObject = land;
+            logic.resLandObject = resLand;
+            logic.staticBuildings = statics.ToArray();
+            Music();
+            Wake();
+        }
+
+        static void WorldScene()
+        {
+            MapCamera(ScenePanel("WorldMain", typeof(WorldSceneUI)));
+            Root("Land");
+            Root("Tree");
+            GameObject plane = Root("Plane", typeof(MeshRenderer), typeof(BoxCollider));
+            plane.GetComponent<MeshRenderer>().enabled = false;
+            plane.GetComponent<BoxCollider>().size = new Vector3(100000, 0, 100000);
+            Root("SceneLogic", typeof(WorldSceneLogic));
+            Music();
+            Wake();
+        }
+
+        /// <summary>Each side holds its team slots (a GroupAction each) and the hero's place; the logic finds them in Awake.</summary>
+        static void WarScene()
+        {
+            ScenePanel("WarMain", typeof(WarSceneUI));
+            MainCamera(false);
+            var selfSet = new List<GroupAction>();
+            var enemySet = new List<GroupAction>();
+            Side("self", false, selfSet);
+            Side("enemy", true, enemySet);
+            Root("projectors");
+            GameObject go = Root("SceneLogic", typeof(WarSceneLogic), typeof(AudioSource), typeof(WarSoundControl));
+            WarSceneLogic logic = go.GetComponent<WarSceneLogic>();
+            logic.selfSet = selfSet.ToArray();
+            logic.enemySet = enemySet.ToArray();
+            logic.soundControl = go.GetComponent<WarSoundControl>();
+            foreach (GroupAction group in selfSet)
+            {
+                group.logic = logic;
+            }
+            foreach (GroupAction group in enemySet)
+            {
+                group.logic = logic;
+            }
+            Wake();
+        }
+
+        static void Side(string name, bool isEnemy, List<GroupAction> set)
+        {
+            GameObject side = Root(name);
+            Child(side, "hero");
+            foreach (string stype in new[] { "infantry", "cavalry", "master", "siege" })
+            {
+                for (int i = stype == "cavalry" ? 2 : 1; i <= 3; i++)
+                {
+                    GroupAction group = Child(side, stype + i, typeof(GroupAction)).GetComponent<GroupAction>();
+                    group.stype = stype;
+                    group.isEnemy = isEnemy;
+                    group.teamId = (nornera.proto.BattleTeamId)Enum.Parse(typeof(nornera.proto.BattleTeamId), "TEAM_" + stype.ToUpper() + "_" + i);
+                    set.Add(group);
+                }
+            }
+        }
+
+        /// <summary>The stage markers stage1..stage10 belong to the chapter's map prefab, which is art: the scene provides them.</summary>
+        static void ChallengeScene()
+        {
+            ScenePanel("ChallengeMain", typeof(ChallengeSceneUI));
+            MainCamera(false);
+            for (int i = 1; i <= 10; i++)
+            {
+                Root("stage" + i);
+            }
+            Root("SceneLogic", typeof(ChallengeSceneLogic));
+            Wake();
+        }
+
+        /// <summary>The evil dragon (tapped by its name 70000005), its four grounds, the hit effect and the background.</summary>
+        static void DragonCaveScene()
+        {
+            GameObject uiPanel = ScenePanel("DragonCaveMain", typeof(DragonCaveSceneUI)).gameObject;
+            MainCamera(false);
+            GameObject dragon = Root("70000005", typeof(Animator), typeof(BoxCollider));
+            var grounds = new List<GameObject>();
+            for (int i = 1; i <= 4; i++)
+            {
+                grounds.Add(Root("ground" + i));
+            }
+            GameObject effect = Root("effect");
+            GameObject background = Root("background");
+            DragonCaveSceneLogic logic = Root("SceneLogic", typeof(DragonCaveSceneLogic)).GetComponent<DragonCaveSceneLogic>();
+            logic.dragon = dragon;
+            logic.dragonGrounds = grounds.ToArray();
+            logic.effect = effect;
+            logic.background = background;
+            logic.uiPanel = uiPanel;
+            Wake();
+        }
+
+        /// <summary>"UIPanel": the FairyGUI panel showing main/&lt;component&gt;, then the scene UI host that builds the view on it.</summary>
+        static BaseSceneUI ScenePanel(string component, Type host)
+        {
+            GameObject go = Root("UIPanel", typeof(UIPanel), host);
+            UIPanel panel = go.GetComponent<UIPanel>();
+            panel.packageName = "main";
+            panel.componentName = component;
+            return (BaseSceneUI)go.GetComponent(host);
+        }
+
+        /// <summary>City and world: the camera carries CameraControl, with the scene UI and the panel of the world-anchored widgets.</summary>
+        static void MapCamera(BaseSceneUI sceneUI)
+        {
+            GameObject worldUI = Root("WorldUIPanel", typeof(UIPanel), typeof(WorldUIPanel));
+            UIPanel panel = worldUI.GetComponent<UIPanel>();
+            panel.packageName = "main";
+            panel.componentName = "WorldUI";
+            CameraControl control = MainCamera(true).GetComponent<CameraControl>();
+            control.sceneUI = sceneUI;
+            control.worldUIPanel = panel;
+        }
+
+        static GameObject MainCamera(bool control)
+        {
+            GameObject go = control ? Root("Main Camera", typeof(Camera), typeof(CameraControl)) : Root("Main Camera", typeof(Camera));
+            go.tag = "MainCamera";
+            return go;
+        }
+
+        /// <summary>The background music player, reached through BackgroudMusicControl.Inst (options view).</summary>
+        static void Music()
+        {
+            Root("BackgroundMusic", typeof(AudioSource), typeof(BackgroudMusicControl));
+        }
+
+        static GameObject Holder()
+        {
+            var go = new GameObject("prefabs");
+            go.SetActive(false);
+            return go;
+        }
+
+        /// <summary>A scene object, built inactive: Awake runs in Wake, after every object has its fields, as in a loaded scene.</summary>
+        static GameObject Root(string name, params Type[] components)
+        {
+            var go = new GameObject(name);
+            go.SetActive(false);
+            foreach (Type type in components)
+            {
+                go.AddComponent(type);
+            }
+            roots.Add(go);
+            return go;
+        }
+
+        static GameObject Child(GameObject parent, string name, params Type[] components)
+        {
+            var go = new GameObject(name);
+            go.transform.SetParent(parent.transform, false);
+            foreach (Type type in components)
+            {
+                go.AddComponent(type);
+            }
+            return go;
+        }
+
+        /// <summary>Activates the scene's objects in the order they were made (objects found in an Awake come first).</summary>
+        static void Wake()
+        {
+            foreach (GameObject go in roots.ToArray())
+            {
+                go.SetActive(true);
+            }
+            roots.Clear();
+        }
+    }
+}
