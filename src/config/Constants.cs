@@ -13,17 +13,7 @@ namespace config
     /// </summary>
     public sealed class Constants : BaseConfig
     {
-        public Constants()
-        {
-            _init(null);
-        }
-
         public Constants(JsonData jsonData)
-        {
-            _init(jsonData);
-        }
-
-        public Constants(JsonData jsonData, JsonData jsonDataI18n)
         {
             _init(jsonData);
         }

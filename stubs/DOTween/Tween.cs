@@ -18,7 +18,7 @@ namespace DG.Tweening
         internal float delay, duration, delayLeft, position, elapsed;
         internal int loops = 1, completedLoops;
         internal LoopType loopType;
-        internal bool active = true, playing = true, autoKill = true, unscaled, started, isComplete;
+        internal bool active = true, playing = true, autoKill = true, started, isComplete;
         // muted: callbacks silenced by the parent sequence; quiet: this tween silences its children (Complete, rewind)
         internal bool muted, quiet;
         internal Sequence parent;

@@ -1,7 +1,6 @@
 // Stand-in-only driver of the DOTween stand-in (like DOTween's hidden "[DOTween]" object): a MonoBehaviour on a
 // lazily created DontDestroyOnLoad GameObject that advances every running top-level tween each frame by
-// Time.deltaTime (Time.unscaledDeltaTime for SetUpdate(true)). Re-created if destroyed; tweens of a destroyed
-// driver (e.g. after EngineLoop.Reset) are dropped.
+// Time.deltaTime. Re-created if destroyed; tweens of a destroyed driver (e.g. after EngineLoop.Reset) are dropped.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -32,7 +31,7 @@ namespace DG.Tweening
                 if (!t.active || t.parent != null) continue;
                 if (t.TargetGone) { t.KillNow(); continue; }
                 if (!t.playing) continue;
-                try { t.Advance(t.unscaled ? Time.unscaledDeltaTime : Time.deltaTime); }
+                try { t.Advance(Time.deltaTime); }
                 catch (Exception e)
                 {
                     Debug.LogWarning("DOTween: a tween was killed after an error in its update: " + e);

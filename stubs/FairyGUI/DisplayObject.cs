@@ -1,6 +1,6 @@
 // Stand-in for FairyGUI's native display objects (DisplayObject, GoWrapper; FairyGUI UI library): a
 // DisplayObject owns a lazily made GameObject (kept across scenes like FairyGUI's stage); a GoWrapper holds
-// a GameObject for the UI. Nothing renders.
+// a GameObject for the UI as a child of its own, so it is kept across scenes too. Nothing renders.
 using UnityEngine;
 
 namespace FairyGUI
@@ -39,7 +39,11 @@ namespace FairyGUI
         public bool supportStencil;
         public float rotationX, rotationY;
 
-        public GoWrapper(GameObject go) : base("GoWrapper") { wrapTarget = go; }
+        public GoWrapper(GameObject go) : base("GoWrapper")
+        {
+            wrapTarget = go;
+            if (go != null) go.transform.SetParent(cachedTransform, false);
+        }
 
         public GameObject wrapTarget { get; private set; }
 

@@ -1,5 +1,6 @@
 // Stand-in for the game server: the accounts, kept in memory while the server runs. A new account's
-// city, buildings, soldiers and resources come from the "StartCity" section of data/config.json.
+// city, buildings, soldiers and resources come from the "StartCity" section of data/config.json; its city
+// stands on the first free cell of the start kingdom from the start xy.
 using System;
 using System.Collections.Generic;
 using LitJson;
@@ -65,7 +66,7 @@ namespace GameServer
                 d.user = new User { uid = uid, name = "Lord" + uid, level = 1, locale = locale, kingdom = kingdom, regTime = now, diamond = Int(res, "diamond") };
                 d.userResource = new UserResource { stamina = Int(res, "stamina"), staminaRecoverTime = now };
                 d.userRole = new UserRole();
-                d.city = new City { cid = uid, kingdom = kingdom, xy = (int)start["xy"], wood = Int(res, "wood"), rock = Int(res, "rock"), iron = Int(res, "iron"), food = Int(res, "food"), crystal = Int(res, "crystal") };
+                d.city = new City { cid = uid, kingdom = kingdom, xy = FreeXy(kingdom), wood = Int(res, "wood"), rock = Int(res, "rock"), iron = Int(res, "iron"), food = Int(res, "food"), crystal = Int(res, "crystal") };
                 d.userPower = new UserPower();
                 d.heroCallLog = new HeroCallLog();
                 d.evilDragonLog = new EvilDragonLog();
@@ -95,6 +96,40 @@ namespace GameServer
                 byPassport[a.Passport] = a;
                 return a;
             }
+        }
+
+        /// <summary>Places the account's city on a free cell of its kingdom (the start kingdom if it has none).</summary>
+        public void Position(Account account)
+        {
+            lock (this)
+            {
+                City city = account.UserData.city;
+                if (string.IsNullOrEmpty(city.kingdom))
+                {
+                    city.kingdom = start["kingdom"].ToString();
+                }
+                city.xy = FreeXy(city.kingdom);
+            }
+        }
+
+        /// <summary>The accounts whose city stands in the kingdom.</summary>
+        public List<Account> InKingdom(string kingdom)
+        {
+            lock (this)
+            {
+                return new List<Account>(byUid.Values).FindAll(a => a.UserData.city.kingdom == kingdom);
+            }
+        }
+
+        /// <summary>The first cell from the start city's xy on that no city of the kingdom stands (xy = (x-1)*1000 + (y-1)).</summary>
+        int FreeXy(string kingdom)
+        {
+            int xy = (int)start["xy"];
+            while (InKingdom(kingdom).Exists(a => a.UserData.city.xy == xy))
+            {
+                xy++;
+            }
+            return xy;
         }
 
         static int Int(JsonData data, string key)

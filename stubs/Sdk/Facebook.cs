@@ -1,14 +1,12 @@
-// Stand-in for the Facebook SDK (Facebook.Unity): a sign-in service that never signs in. FB stays uninitialised until
-// its own FB.Init; log-in and Graph calls answer at once with an error.
+// Stand-in for the Facebook SDK (Facebook.Unity): a sign-in service that never signs in. FB is never initialised
+// (FB.IsInitialized stays false); log-in and Graph calls answer at once with an error.
 using System.Collections.Generic;
 
 namespace Facebook.Unity
 {
     public delegate void FacebookDelegate<T>(T result) where T : IResult;
 
-    public delegate void InitDelegate();
-
-    public enum HttpMethod { GET, POST, DELETE }
+    public enum HttpMethod { GET }
 
     public interface IResult
     {
@@ -28,9 +26,9 @@ namespace Facebook.Unity
 
     public class AccessToken
     {
-        public static AccessToken CurrentAccessToken { get; private set; }
+        public static AccessToken CurrentAccessToken { get; }
 
-        public string UserId { get; private set; }
+        public string UserId { get; }
     }
 
     public static class Utilities
@@ -60,15 +58,9 @@ namespace Facebook.Unity
             public IDictionary<string, object> ResultDictionary { get { return new Dictionary<string, object>(); } }
         }
 
-        public static bool IsInitialized { get; private set; }
+        public static bool IsInitialized { get { return false; } }
 
         public static bool IsLoggedIn { get { return false; } }
-
-        public static void Init(InitDelegate onInitComplete = null)
-        {
-            IsInitialized = true;
-            if (onInitComplete != null) onInitComplete();
-        }
 
         public static void LogInWithReadPermissions(IEnumerable<string> permissions = null, FacebookDelegate<ILoginResult> callback = null)
         {

@@ -37,17 +37,17 @@ namespace Firebase.Messaging
 {
     public class FirebaseMessage
     {
-        public string From { get; private set; }
+        public string From { get; }
     }
 
     public sealed class TokenReceivedEventArgs : EventArgs
     {
-        public string Token { get; private set; }
+        public string Token { get; }
     }
 
     public sealed class MessageReceivedEventArgs : EventArgs
     {
-        public FirebaseMessage Message { get; private set; }
+        public FirebaseMessage Message { get; }
     }
 
     public static class FirebaseMessaging

@@ -4,11 +4,11 @@ namespace Spine
 {
     public class Event
     {
-        public EventData Data { get; internal set; }
+        public EventData Data { get; }
     }
 
     public class EventData
     {
-        public string Name { get; internal set; }
+        public string Name { get; }
     }
 }

@@ -1,5 +1,6 @@
 // Stand-in for UnityEngine.Resources (Unity engine): TextAssets are read from the project's Resources/ folder
-// (extension ignored); art that has no file there comes back as a blank placeholder of the requested type.
+// (extension ignored); art that has no file there comes back as a blank placeholder of the requested type (a prefab
+// with the components the code reads from it: collider, renderer, Spine skeleton, Animator, FairyGUI UIPanel).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -58,11 +59,29 @@ namespace UnityEngine
             return found;
         }
 
-        // children of art prefabs that the code reaches by name without checking (src/UI/main/UICircleQueueItem.cs InitZZZ)
+        // children of art prefabs that the code reaches by name (src/UI/main/UICircleQueueItem.cs InitZZZ; the wall's cannon
+        // platforms and health bar, src/war/WallAction.cs)
         static readonly Dictionary<string, string[]> artChildren = new Dictionary<string, string[]>
         {
             { "Effects/zzzz_texiao", new[] { "zzzz" } },
+            { "Prefabs/Soldiers/WarWall_Enemy", new[] { "paotai0", "paotai1", "paotai2", "wallBlood" } },
+            { "Prefabs/Soldiers/WarWall_Self", new[] { "paotai0", "paotai1", "paotai2", "wallBlood" } },
         };
+
+        // prefabs (or "<prefab>/<child>") of the labels floating over models: a FairyGUI UIPanel showing { package, component }
+        // (read unchecked in src/war/GroupAction.cs AddMember, src/WorldSceneLogic.cs, src/MonsterWalk.cs)
+        static readonly Dictionary<string, string[]> artPanels = new Dictionary<string, string[]>
+        {
+            { "Prefabs/Soldiers/WarWall_Enemy/wallBlood", new[] { "main", "WarWallBlood" } },
+            { "Prefabs/Soldiers/WarWall_Self/wallBlood", new[] { "main", "WarWallBlood" } },
+            { "Prefabs/Soldiers/warblood", new[] { "main", "WarSideBlood" } },
+            { "Prefabs/Soldiers/monsterblood", new[] { "world", "MonsterBlood" } },
+            { "Prefabs/MapBuildings/levelInfo", new[] { "world", "LevelInfo" } },
+            { "Prefabs/MapBuildings/prisonersign", new[] { "world", "CastleTopSign" } },
+        };
+
+        // animated models carry an Animator (read unchecked, e.g. src/war/SoldierAction.cs Start)
+        static readonly string[] animatedModels = { "Prefabs/Soldiers/Soldiers_", "Prefabs/Monsters/", "Prefabs/Heros/", "Prefabs/Dragons/" };
 
         internal static Object Placeholder(Type type, string path)
         {
@@ -75,13 +94,20 @@ namespace UnityEngine
                 prefab.AddComponent<MeshRenderer>();
                 string[] children;
                 if (artChildren.TryGetValue(path, out children))
-                    foreach (string child in children) new GameObject(child, true).transform.SetParent(prefab.transform, false);
+                    foreach (string child in children)
+                    {
+                        var go = new GameObject(child, true);
+                        go.transform.SetParent(prefab.transform, false);
+                        AddPanel(go, path + "/" + child);
+                    }
                 // a Spine prefab carries the Spine stand-in's SkeletonAnimation
                 Type skeleton = path.StartsWith("Spines/") ? Type.GetType("Spine.Unity.SkeletonAnimation, Spine") : null;
                 if (skeleton != null)
                 {
                     prefab.AddComponent(skeleton);
                 }
+                if (animatedModels.Any(path.StartsWith)) prefab.AddComponent<Animator>();
+                AddPanel(prefab, path);
                 return prefab;
             }
             if (typeof(Component).IsAssignableFrom(type))
@@ -95,6 +121,15 @@ namespace UnityEngine
             Object o = (Object)Activator.CreateInstance(type, true);
             o.name = name;
             return o;
+        }
+
+        static void AddPanel(GameObject go, string key)
+        {
+            string[] panel;
+            if (!artPanels.TryGetValue(key, out panel)) return;
+            Component ui = go.AddComponent(Type.GetType("FairyGUI.UIPanel, FairyGUI"));
+            ui.GetType().GetField("packageName").SetValue(ui, panel[0]);
+            ui.GetType().GetField("componentName").SetValue(ui, panel[1]);
         }
 
         public static ResourceRequest LoadAsync<T>(string path) where T : Object
