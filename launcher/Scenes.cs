@@ -44,7 +44,10 @@ namespace Launcher
             var statics = new List<GameObject>();
             foreach (string name in new[] { "huodongzhongxin", "jianglizhongxin", "mota", "shixiang", "shichang", "longtai", "manzushangdian", "gonggaolan" })
             {
-                statics.Add(Root(name, typeof(BoxCollider)));
+                // placed in a row behind the plots of data/config.json's Land table
+                GameObject building = Root(name, typeof(BoxCollider));
+                building.transform.position = new Vector3(-70 + 20 * statics.Count, 0, 40);
+                statics.Add(building);
             }
             CitySceneLogic logic = Root("SceneLogic", typeof(CitySceneLogic)).GetComponent<CitySceneLogic>();
             logic.landObject = land;
@@ -162,7 +165,13 @@ namespace Launcher
             UIPanel panel = worldUI.GetComponent<UIPanel>();
             panel.packageName = "main";
             panel.componentName = "WorldUI";
-            CameraControl control = MainCamera(true).GetComponent<CameraControl>();
+            GameObject camera = MainCamera(true);
+            // looking at the origin from CameraControl's focus offset, in its field-of-view range
+            Vector3 look = new Vector3(-75, 116, 111);
+            camera.transform.position = look;
+            camera.transform.rotation = Quaternion.LookRotation(-look);
+            camera.GetComponent<Camera>().fieldOfView = 20;
+            CameraControl control = camera.GetComponent<CameraControl>();
             control.sceneUI = sceneUI;
             control.worldUIPanel = panel;
         }

@@ -26,11 +26,13 @@ namespace GameServer
         private readonly Dictionary<int, Account> byUid = new Dictionary<int, Account>();
         private readonly Dictionary<string, Account> byPassport = new Dictionary<string, Account>();
         private readonly JsonData start;
+        private readonly string initNobility;
         private int nextUid = 100001;
 
-        public Accounts(JsonData startCity)
+        public Accounts(JsonData startCity, string initNobility)
         {
             start = startCity;
+            this.initNobility = initNobility;
         }
 
         /// <summary>The account of the uid, else of the passport; null if neither is known.</summary>
@@ -63,7 +65,7 @@ namespace GameServer
                 JsonData res = start["resources"];
                 string kingdom = start["kingdom"].ToString();
                 UserData d = a.UserData;
-                d.user = new User { uid = uid, name = "Lord" + uid, level = 1, locale = locale, kingdom = kingdom, regTime = now, diamond = Int(res, "diamond") };
+                d.user = new User { uid = uid, name = "Lord" + uid, level = 1, locale = locale, kingdom = kingdom, regTime = now, diamond = Int(res, "diamond"), nobility = initNobility };
                 d.userResource = new UserResource { stamina = Int(res, "stamina"), staminaRecoverTime = now };
                 d.userRole = new UserRole();
                 d.city = new City { cid = uid, kingdom = kingdom, xy = FreeXy(kingdom), wood = Int(res, "wood"), rock = Int(res, "rock"), iron = Int(res, "iron"), food = Int(res, "food"), crystal = Int(res, "crystal") };
