@@ -121,9 +121,9 @@ namespace GameServer
                 {
                     ctx = http.GetContext();
                 }
-                catch (Exception) when (!http.IsListening)
+                catch (Exception)
                 {
-                    return; // stopped
+                    return; // stopped (Close ends the wait while IsListening still reads true)
                 }
                 string path = ctx.Request.Url.AbsolutePath;
                 string body = null;
