@@ -17,7 +17,6 @@ namespace FairyGUI
 
         public void Add(EventCallback0 callback) { if (callback != null) _callbacks.Add(callback); }
         public void Set(EventCallback0 callback) { _callbacks.Clear(); Add(callback); }
-        public void Remove(EventCallback0 callback) { _callbacks.Remove(callback); }
     }
 
     public class EventListener : EventListenerBase
@@ -33,19 +32,15 @@ namespace FairyGUI
         public void Set(EventCallback1 callback) { _callbacks.Clear(); Add(callback); }
         public void Remove(EventCallback1 callback) { _callbacks.Remove(callback); }
         public void AddCapture(EventCallback1 callback) { if (callback != null) _captures.Add(callback); }
-        public void Clear() { _callbacks.Clear(); _captures.Clear(); }
-        public bool isEmpty { get { return _callbacks.Count == 0 && _captures.Count == 0; } }
 
         internal void AddInternal(EventCallback1 callback) { _internal.Add(callback); }
         internal void RemoveInternal(EventCallback1 callback) { _internal.Remove(callback); }
 
-        public bool Call() { return Call(null); }
-
-        public bool Call(object data)
+        // no handler can prevent the default here, so false
+        public bool Call()
         {
-            var context = new EventContext { sender = _owner, data = data };
-            Dispatch(context);
-            return context.isDefaultPrevented;
+            Dispatch(new EventContext { sender = _owner });
+            return false;
         }
 
         internal void Dispatch(EventContext context)
@@ -65,12 +60,9 @@ namespace FairyGUI
         public object sender;
         public object data;
         public InputEvent inputEvent = new InputEvent();
-        internal bool _stopsPropagation;
-        bool _defaultPrevented;
 
-        public void StopPropagation() { _stopsPropagation = true; }
-        public void PreventDefault() { _defaultPrevented = true; }
-        public bool isDefaultPrevented { get { return _defaultPrevented; } }
+        // events do not bubble to parents here: nothing to stop
+        public void StopPropagation() { }
     }
 
     /// <summary>Pointer data of an event: the current pointer position in UI coordinates (y down), touch 0.</summary>

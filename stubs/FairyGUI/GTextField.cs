@@ -1,6 +1,5 @@
 // Stand-in for FairyGUI's text objects (GTextField, GRichTextField, GTextInput; FairyGUI UI library):
 // text and format are plain values; nothing is measured (textWidth/textHeight 0).
-using System;
 using System.Collections.Generic;
 using UnityEngine;
 

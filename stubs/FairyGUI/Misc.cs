@@ -47,16 +47,8 @@ namespace FairyGUI
     public class NTexture
     {
         public int refCount;
-        Texture _nativeTexture;
 
-        public NTexture(Texture texture) { _nativeTexture = texture; }
-
-        /// <summary>Destroys the wrapped texture.</summary>
-        public void Dispose()
-        {
-            if (_nativeTexture != null) Object.Destroy(_nativeTexture);
-            _nativeTexture = null;
-        }
+        public NTexture(Texture texture) { }
     }
 
     public class NAudioClip
@@ -89,10 +81,10 @@ namespace FairyGUI
 
     public enum AlignType { Left, Center }
     public enum VertAlignType { Top, Middle }
-    public enum AutoSizeType { None, Height }
+    public enum AutoSizeType { Height }
     public enum FlipType { None, Horizontal }
-    public enum BlendMode { Normal, Screen }
-    public enum ChildrenRenderOrder { Ascent, Descent }
+    public enum BlendMode { Screen }
+    public enum ChildrenRenderOrder { Descent }
     public enum ObjectType { Text, Loader }
     public enum RelationType { Width }
 }

@@ -1,5 +1,5 @@
-// Stand-in for the Unity asset types (Unity engine): TextAsset holds real file contents; textures, sprites, materials,
-// shaders, audio clips and fonts are inert placeholders that keep the values set on them.
+// Stand-in for the Unity asset types (Unity engine): TextAsset holds real file contents; textures, sprites, materials
+// and shaders are inert placeholders that keep the values set on them.
 using System.Collections.Generic;
 using System.Text;
 
@@ -10,8 +10,6 @@ namespace UnityEngine
         readonly byte[] data;
 
         public TextAsset() : this(new byte[0]) { }
-
-        public TextAsset(string text) : this(Encoding.UTF8.GetBytes(text ?? "")) { }
 
         internal TextAsset(byte[] data) { this.data = data; }
 
@@ -29,7 +27,7 @@ namespace UnityEngine
         public override string ToString() { return text; }
     }
 
-    public enum TextureFormat { RGBA32 = 4, ARGB32 = 5 }
+    public enum TextureFormat { ARGB32 = 5 }
 
     public class Texture : Object
     {
@@ -126,12 +124,5 @@ namespace UnityEngine
 
         public void SetColor(string name, Color value) { values[name] = value; }
 
-    }
-
-    public class Font : Object
-    {
-        public Font() { }
-
-        public Font(string name) { this.name = name; }
     }
 }

@@ -15,12 +15,6 @@ namespace UnityEngine
 
         public int sortingOrder { get; set; }
 
-        public Material sharedMaterial
-        {
-            get { return mat; }
-            set { mat = value; instanced = false; }
-        }
-
         // as in Unity, reading material gives this renderer its own copy of the shared one
         public Material material
         {
@@ -54,15 +48,13 @@ namespace UnityEngine
         bool emitting = true;
         int particleLimit = 1000;
 
-        public bool isPlaying { get; private set; }
-
         public EmissionModule emission { get { return new EmissionModule(this); } }
 
         public MainModule main { get { return new MainModule(this); } }
 
-        public void Play() { isPlaying = true; }
+        public void Play() { }
 
-        public void Stop() { isPlaying = false; }
+        public void Stop() { }
 
         public struct MainModule
         {
@@ -105,8 +97,6 @@ namespace UnityEngine
 
         public bool loop { get; set; }
 
-        public bool mute { get; set; }
-
         public bool isPlaying { get { return playing && clip != null; } }
 
         public void Play() { playing = true; }
@@ -122,31 +112,24 @@ namespace UnityEngine
         public void Stop() { playing = false; }
     }
 
+    // no clips headless: never playing
     public class Animation : Behaviour
     {
-        public bool isPlaying { get; private set; }
-
-        public bool Play() { return isPlaying = true; }
-
-        public void Stop() { isPlaying = false; }
+        public bool isPlaying { get { return false; } }
     }
 
-    public enum AnimatorUpdateMode { Normal, AnimatePhysics, UnscaledTime }
+    public enum AnimatorUpdateMode { UnscaledTime = 2 }
 
+    // no state machine headless: in no named state
     public struct AnimatorStateInfo
     {
-        readonly string state;
-
-        internal AnimatorStateInfo(string state) { this.state = state; }
-
-        public bool IsName(string name) { return state != null && (state == name || state.EndsWith("." + name)); }
+        public bool IsName(string name) { return false; }
     }
 
     // keeps its parameters; there are no animation clips or state machine assets headless
     public class Animator : Behaviour
     {
         Dictionary<string, object> parameters = new Dictionary<string, object>();
-        string state;
 
         internal override void OnCloned() { parameters = new Dictionary<string, object>(parameters); }
 
@@ -162,21 +145,13 @@ namespace UnityEngine
 
         public void SetBool(string name, bool value) { parameters[name] = value; }
 
-        public bool GetBool(string name) { return Get<bool>(name); }
-
-        public void SetInteger(string name, int value) { parameters[name] = value; }
-
-        public int GetInteger(string name) { return Get<int>(name); }
-
         public void SetFloat(string name, float value) { parameters[name] = value; }
 
         public float GetFloat(string name) { return Get<float>(name); }
 
         public void SetTrigger(string name) { parameters[name] = true; }
 
-        public void Play(string stateName) { state = stateName; }
-
-        public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) { return new AnimatorStateInfo(state); }
+        public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) { return new AnimatorStateInfo(); }
     }
 
     public class StateMachineBehaviour : ScriptableObject

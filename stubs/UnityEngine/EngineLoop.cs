@@ -16,7 +16,6 @@ namespace UnityEngine
         static readonly List<MonoBehaviour> pendingStart = new List<MonoBehaviour>();
         static readonly List<KeyValuePair<Object, double>> destroyQueue = new List<KeyValuePair<Object, double>>();
         internal static readonly Dictionary<string, Action> builders = new Dictionary<string, Action>();
-        internal static readonly List<string> sceneNames = new List<string>();
         internal static readonly List<AsyncOperation> sceneLoads = new List<AsyncOperation>();
         static readonly List<Action> nextFrame = new List<Action>();
         static readonly Dictionary<Type, Dictionary<string, MethodInfo>> messages = new Dictionary<Type, Dictionary<string, MethodInfo>>();
@@ -27,7 +26,6 @@ namespace UnityEngine
 
         public static void RegisterScene(string name, Action build)
         {
-            if (!builders.ContainsKey(name)) sceneNames.Add(name);
             builders[name] = build;
         }
 
@@ -70,7 +68,6 @@ namespace UnityEngine
             pendingStart.Clear();
             destroyQueue.Clear();
             builders.Clear();
-            sceneNames.Clear();
             sceneLoads.Clear();
             nextFrame.Clear();
             SceneManager.active = new Scene();
@@ -80,7 +77,6 @@ namespace UnityEngine
             Time.Reset();
             PlayerPrefs.values = null;
             Input.ResetInput();
-            Purchasing.UnityPurchasing.TestStoreInitializes = Purchasing.UnityPurchasing.TestPurchasesSucceed = false;
         }
 
         static void Send(string message, params object[] args)
@@ -259,7 +255,7 @@ namespace UnityEngine
                 sceneLoads.RemoveAt(0);
                 foreach (GameObject go in objects.ToArray())
                     if (!go.destroyed && go.transform.parent == null && !go.keepOnLoad) DestroyNow(go);
-                SceneManager.active = new Scene(op.sceneName, sceneNames.IndexOf(op.sceneName));
+                SceneManager.active = new Scene(op.sceneName);
                 try { builders[op.sceneName](); }
                 catch (Exception e) { Debug.LogException(e); }
                 op.Complete();

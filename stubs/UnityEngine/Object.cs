@@ -19,8 +19,6 @@ namespace UnityEngine
             set { objName = value ?? ""; }
         }
 
-        public int GetInstanceID() { return instanceId; }
-
         public override string ToString() { return objName + " (" + GetType().FullName + ")"; }
 
         public override int GetHashCode() { return instanceId; }
@@ -75,11 +73,6 @@ namespace UnityEngine
 
         public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Clone(original, parent); }
 
-        public static T Instantiate<T>(T original, Transform parent, bool instantiateInWorldSpace) where T : Object
-        {
-            return (T)Clone(original, parent, instantiateInWorldSpace);
-        }
-
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
             return Instantiate(original, position, rotation, null);
@@ -87,7 +80,7 @@ namespace UnityEngine
 
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object
         {
-            return (T)Clone(original, parent, false, t => { t.position = position; t.rotation = rotation; });
+            return (T)Clone(original, parent, t => { t.position = position; t.rotation = rotation; });
         }
 
         internal virtual Object ShallowCopy()
@@ -97,7 +90,7 @@ namespace UnityEngine
             return o;
         }
 
-        static Object Clone(Object original, Transform parent, bool worldStays = false, Action<Transform> place = null)
+        static Object Clone(Object original, Transform parent, Action<Transform> place = null)
         {
             if (IsNull(original)) throw new ArgumentException("The Object you want to instantiate is null.");
             GameObject srcGo = original as GameObject ?? (original as Component)?.gameObject;
@@ -112,7 +105,7 @@ namespace UnityEngine
             root.name = srcGo.name + "(Clone)";
             foreach (var kv in map)
                 if (kv.Value is Component && !(kv.Value is Transform)) RemapFields(kv.Value, map);
-            if (parent != null) root.transform.SetParent(parent, worldStays);
+            if (parent != null) root.transform.SetParent(parent, false);
             if (place != null) place(root.transform);
             root.Activate();
             return map[original];

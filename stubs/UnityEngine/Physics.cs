@@ -26,7 +26,6 @@ namespace UnityEngine
     {
         public Collider collider { get; internal set; }
         public Vector3 point { get; internal set; }
-        public float distance { get; internal set; }
         public Transform transform { get { return collider == null ? null : collider.transform; } }
     }
 
@@ -39,8 +38,6 @@ namespace UnityEngine
         internal override void OnCloned() { all.Add(this); }
 
         public bool enabled { get; set; } = true;
-
-        public bool isTrigger { get; set; }
 
         internal virtual bool Hit(Ray ray, out float distance)
         {
@@ -88,8 +85,6 @@ namespace UnityEngine
 
         public static bool Raycast(Ray ray, out RaycastHit hitInfo) { return Raycast(ray, out hitInfo, float.PositiveInfinity, DefaultRaycastLayers); }
 
-        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance) { return Raycast(ray, out hitInfo, maxDistance, DefaultRaycastLayers); }
-
         public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance, int layerMask)
         {
             hitInfo = new RaycastHit();
@@ -104,7 +99,7 @@ namespace UnityEngine
                 if (!c.Hit(ray, out d) || d > best) continue;
                 best = d;
                 found = true;
-                hitInfo = new RaycastHit { collider = c, point = ray.GetPoint(d), distance = d };
+                hitInfo = new RaycastHit { collider = c, point = ray.GetPoint(d) };
             }
             return found;
         }
@@ -113,12 +108,6 @@ namespace UnityEngine
     public struct LayerMask
     {
         static readonly List<string> names = new List<string> { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI", "", "" };
-
-        public int value { get; set; }
-
-        public static implicit operator int(LayerMask mask) { return mask.value; }
-
-        public static implicit operator LayerMask(int intVal) { return new LayerMask { value = intVal }; }
 
         // built-in layers by name; the project's own layer names get the user layers 8..31 in order of first use
         public static int NameToLayer(string layerName)
@@ -130,8 +119,6 @@ namespace UnityEngine
             names.Add(layerName);
             return names.Count - 1;
         }
-
-        public static string LayerToName(int layer) { return layer >= 0 && layer < names.Count ? names[layer] : ""; }
 
         public static int GetMask(params string[] layerNames)
         {

@@ -10,8 +10,6 @@ namespace UnityEngine
 
         public static int height { get; set; } = 720;
 
-        public static float dpi { get { return 160f; } }
-
         public static int sleepTimeout { get; set; } = SleepTimeout.SystemSetting;
     }
 
@@ -26,8 +24,6 @@ namespace UnityEngine
         static string deviceId, deviceIdFile;
 
         public static string deviceModel { get { return "Headless"; } }
-
-        public static string operatingSystem { get { return Environment.OSVersion.ToString(); } }
 
         // stable per data folder: made once and kept beside the stored prefs
         public static string deviceUniqueIdentifier

@@ -14,10 +14,6 @@ namespace UnityEngine
 
         public static float fixedDeltaTime { get; set; } = 0.02f;
 
-        public static float time { get { return (float)timeD; } }
-
-        public static float unscaledTime { get { return (float)unscaledD; } }
-
         public static float realtimeSinceStartup { get { return (float)unscaledD; } }
 
         public static int frameCount { get; private set; }

@@ -3,6 +3,6 @@ namespace UnityEngine.Rendering
 {
     public enum BlendMode
     {
-        Zero, One, DstColor, SrcColor, OneMinusDstColor, SrcAlpha, OneMinusSrcColor, DstAlpha, OneMinusDstAlpha, SrcAlphaSaturate, OneMinusSrcAlpha
+        Zero, One
     }
 }

@@ -4,21 +4,10 @@ namespace UnityEngine.SceneManagement
     public struct Scene
     {
         readonly string sceneName;
-        readonly int index;
 
-        internal Scene(string name, int buildIndex)
-        {
-            sceneName = name;
-            index = buildIndex + 1;
-        }
+        internal Scene(string name) { sceneName = name; }
 
         public string name { get { return sceneName; } }
-
-        public int buildIndex { get { return index - 1; } }
-
-        public bool isLoaded { get { return sceneName != null; } }
-
-        public bool IsValid() { return sceneName != null; }
     }
 
     public static class SceneManager
