@@ -94,7 +94,8 @@ public static class GameUtils
 
     public static string FormatStr(string format, params object[] args)
     {
-        return string.Format(format, args);
+        // tips without values (NpcGuilderView) pass null: the text stands as it is
+        return args == null ? format : string.Format(format, args);
     }
 
     /// <summary>

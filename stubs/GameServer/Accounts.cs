@@ -1,6 +1,7 @@
 // Stand-in for the game server: the accounts, kept in memory while the server runs. A new account's
-// city, buildings, soldiers and resources come from the "StartCity" section of data/config.json; its city
-// stands on the first free cell of the start kingdom from the start xy.
+// city, buildings, soldiers, resources, dragons and running events come from the "StartCity" section of data/config.json,
+// its nobility, hero and challenge stage from the Constants (initNobility, initHero, challengeInitialStageId);
+// its city stands on the first free cell of the start kingdom from the start xy.
 using System;
 using System.Collections.Generic;
 using LitJson;
@@ -25,14 +26,14 @@ namespace GameServer
     {
         private readonly Dictionary<int, Account> byUid = new Dictionary<int, Account>();
         private readonly Dictionary<string, Account> byPassport = new Dictionary<string, Account>();
+        private readonly JsonData config;
         private readonly JsonData start;
-        private readonly string initNobility;
         private int nextUid = 100001;
 
-        public Accounts(JsonData startCity, string initNobility)
+        public Accounts(JsonData config)
         {
-            start = startCity;
-            this.initNobility = initNobility;
+            this.config = config;
+            start = config["StartCity"];
         }
 
         /// <summary>The account of the uid, else of the passport; null if neither is known.</summary>
@@ -64,8 +65,9 @@ namespace GameServer
                 int uid = nextUid++;
                 JsonData res = start["resources"];
                 string kingdom = start["kingdom"].ToString();
+                JsonData constants = config["Constants"];
                 UserData d = a.UserData;
-                d.user = new User { uid = uid, name = "Lord" + uid, level = 1, locale = locale, kingdom = kingdom, regTime = now, diamond = Int(res, "diamond"), nobility = initNobility };
+                d.user = new User { uid = uid, name = "Lord" + uid, level = 1, locale = locale, kingdom = kingdom, regTime = now, diamond = Int(res, "diamond"), nobility = constants["initNobility"].ToString() };
                 d.userResource = new UserResource { stamina = Int(res, "stamina"), staminaRecoverTime = now };
                 d.userRole = new UserRole();
                 d.city = new City { cid = uid, kingdom = kingdom, xy = FreeXy(kingdom), wood = Int(res, "wood"), rock = Int(res, "rock"), iron = Int(res, "iron"), food = Int(res, "food"), crystal = Int(res, "crystal") };
@@ -78,7 +80,7 @@ namespace GameServer
                 d.userDonationLog = new UserDonationLog();
                 d.taskRefreshLog = new TaskRefreshLog();
                 d.userHelpLog = new UserHelpLog();
-                d.userChallengeLog = new UserChallengeLog();
+                d.userChallengeLog = new UserChallengeLog { stage = constants["challengeInitialStageId"].ToString(), afkStartTime = now };
                 d.userDataStatistics = new UserDataStatistics();
                 d.reliefResource = new ReliefResource();
                 d.userPersonalData = new UserPersonalData();
@@ -92,6 +94,34 @@ namespace GameServer
                 foreach (JsonData s in start["soldiers"])
                 {
                     a.UserListData.soldiers.Add(new Soldier { id = id++, sid = s["sid"].ToString(), count = (int)s["count"] });
+                }
+                string hid = constants["initHero"].ToString();
+                if (hid != "")
+                {
+                    Hero.HeroQuality quality = (Hero.HeroQuality)Array.IndexOf(Qualities, config["Hero"][hid]["quality"].ToString());
+                    a.UserListData.heros.Add(new Hero { id = id++, hid = hid, level = 1, star = 1, quality = quality });
+                }
+                foreach (JsonData g in start["dragons"])
+                {
+                    // the dragon's auras that its level unlocks (DragonAuraUnlock by aura position), each a skill at level 1
+                    Dragon dragon = new Dragon { id = id++, gid = g["gid"].ToString(), level = (int)g["level"] };
+                    string[] auras = config["Dragon"][dragon.gid]["auras"].ToString().Split(',');
+                    string[] skillIds = new string[auras.Length];
+                    for (int i = 0; i < auras.Length; i++)
+                    {
+                        skillIds[i] = "0";
+                        if (i < config["DragonAuraUnlock"].Count && (int)config["DragonAuraUnlock"][i]["unlockLevel"] <= dragon.level)
+                        {
+                            a.UserListData.dragonSkills.Add(new DragonSkill { id = id, sid = auras[i], level = 1 });
+                            skillIds[i] = (id++).ToString();
+                        }
+                    }
+                    dragon.auraIds = string.Join(",", skillIds);
+                    a.UserListData.dragons.Add(dragon);
+                }
+                foreach (JsonData e in start["events"])
+                {
+                    a.CustomListData.commonEvents.Add(new CommonEvent { id = id++, eid = e["eid"].ToString(), state = CommonEvent.EventState.STATE_START, startTime = now, endTime = now + (int)e["lastTime"], ruleCategories = e["ruleCategories"].ToString(), pointAward = e["pointAward"].ToString(), rankAward = e["rankAward"].ToString() });
                 }
                 a.CustomData.commonSwitch = new CommonSwitch();
                 byUid[uid] = a;
@@ -133,6 +163,8 @@ namespace GameServer
             }
             return xy;
         }
+
+        static readonly string[] Qualities = { "white", "green", "blue", "purple", "gold" };
 
         static int Int(JsonData data, string key)
         {

@@ -64,7 +64,7 @@ namespace GameServer
         public static void Start(int port, int httpPort)
         {
             configs = new ConfigDocs(ConfigDocs.FindDir());
-            accounts = new Accounts(configs.Main["StartCity"], configs.Main["Constants"]["initNobility"].ToString());
+            accounts = new Accounts(configs.Main);
             http = new HttpListener();
             http.Prefixes.Add("http://127.0.0.1:" + httpPort + "/");
             http.Start();
