@@ -612,7 +612,7 @@ public class CitySceneLogic : MonoBehaviour
         var buildings = data.Data.Inst.GetBuildingsByBid(config.Config.Inst.BuildingIds.BarracksId);
         foreach (var building in buildings)
         {
-            if (data.Data.Inst.SoldierRecruitByBuildingId(building.id) == null && building.state == nornera.proto.Building.BuildingState.STATE_UPGRADING)
+            if (data.Data.Inst.SoldierRecruitByBuildingId(building.id) == null && building.state == nornera.proto.Building.BuildingState.STATE_NORMAL)
             {
                 _setIdleState(building.id, true);
             }
@@ -686,7 +686,7 @@ public class CitySceneLogic : MonoBehaviour
         var academy = academies[0];
 
         // 升级中需要待机
-        if (academy.state != nornera.proto.Building.BuildingState.STATE_UPGRADING)
+        if (academy.state != nornera.proto.Building.BuildingState.STATE_NORMAL)
         {
             idle = false;
         }
@@ -1361,7 +1361,7 @@ public class CitySceneLogic : MonoBehaviour
             // 如果土地上的模型，bid相同，升级改变场景模型，等级则仅限维护数据，（或增加一个特效）
             if (landObject.CompareTag(BUILDING_TAG))
             {
-                if (building.state == nornera.proto.Building.BuildingState.STATE_UPGRADING)
+                if (building.state == nornera.proto.Building.BuildingState.STATE_NORMAL)
                 {
                     if (building.level > 1)
                     {

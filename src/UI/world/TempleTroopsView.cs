@@ -67,7 +67,7 @@ namespace UI.world
 
                 if (troopsId > 0)
                 {
-                    var cmdType = CommandType.SEND_BACK_REINFORCE_TROOPS;
+                    var cmdType = CommandType.SEND_BACK_MY_TROOPS;
                     var param = new Params();
                     param.Add("troopsId", troopsId);
                     SendCommand(cmdType, param);
