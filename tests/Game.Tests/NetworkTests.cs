@@ -1,9 +1,11 @@
 using manager;
 using nornera.proto;
+using network;
 using ProtoBuf;
 using System;
 using System.IO;
 using System.IO.Compression;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
@@ -46,20 +48,55 @@ namespace Game.Tests {
         }
     }
 
-    // the config and login exchange through the program's own NetworkManager / SocketClient (the managers GameSystem joins)
+    // the program's own NetworkManager / SocketClient (as GameSystem joins them) against the server stand-in or a bare listener
     public class NetworkTests : IDisposable {
-        readonly NetworkManager network;
+        NetworkManager network;
+        TcpListener bare;
+        TcpClient peer;
+        Func<bool> clientConnected;
 
         public NetworkTests() {
             EngineLoop.Reset();
             LocalServer.Start();
+        }
+
+        public void Dispose() {
+            if ( peer != null ) {
+                // the client sees the close and raises its reconnect flag on this test's UIManager, not the next test's
+                peer.Close();
+                SpinWait.SpinUntil( () => !clientConnected(), 5000 );
+                bare.Stop();
+            }
+            EngineLoop.Reset();
+            LocalServer.Stop();
+        }
+
+        void Join() {
             new GameObject( "GameSystem" ).AddComponent<GameSystem>();
             network = GameSystem.Inst.GetManager<NetworkManager>();
         }
 
-        public void Dispose() {
-            EngineLoop.Reset();
-            LocalServer.Stop();
+        // GAME_SERVER at a bare listener, whose side of the connection the test writes and reads
+        void JoinBare() {
+            bare = new TcpListener( IPAddress.Loopback, 0 );
+            bare.Start();
+            Environment.SetEnvironmentVariable( "GAME_SERVER", "127.0.0.1:" + ( (IPEndPoint)bare.LocalEndpoint ).Port );
+            Join();
+        }
+
+        NetworkStream Accept( Func<bool> connected ) {
+            var accept = bare.AcceptTcpClientAsync();
+            Assert.True( accept.Wait( 5000 ), "no connection" );
+            peer = accept.Result;
+            peer.NoDelay = true;
+            clientConnected = connected;
+            NetworkStream stream = peer.GetStream();
+            stream.ReadTimeout = 5000;
+            return stream;
+        }
+
+        static byte[] Frame( short id, byte[] body ) {
+            return SocketData.BuildWithPbData( id, body ).byteArray;
         }
 
         T Request<T>( MsgId id, object request ) {
@@ -78,6 +115,7 @@ namespace Game.Tests {
 
         [Fact]
         public void ConfigAndLoginOverTheSocket() {
+            Join();
             network.Connect();
             Assert.True( LocalServer.RunUntil( () => network.IsConnected, 10 ), "not connected" );
 
@@ -86,6 +124,11 @@ namespace Game.Tests {
             Assert.Equal( RetCode.SUCCESS, config.code );
             Assert.Contains( "\"BuildingIds\"", Gunzip( config.config ) );
             Assert.NotEmpty( Gunzip( config.configI18n ) );
+
+            // a later start sends the hashes of its cached documents (as LoadingView does): nothing to fetch
+            ConfigResp cached = Request<ConfigResp>( MsgId.ID_CONFIG, new ConfigReq { configHash = CryptoUtils.Md5( config.config ), configI18nHash = CryptoUtils.Md5( config.configI18n ), locale = "en" } );
+            Assert.Equal( RetCode.CONFIG_NO_CHANGE, cached.code );
+            Assert.True( cached.config == null && cached.configI18n == null );
 
             LoginResp login = Request<LoginResp>( MsgId.ID_LOGIN, new LoginReq { passport = "network-test", locale = "en", apkPlatform = "android", version = "1.0.0" } );
             Assert.Equal( RetCode.SUCCESS, login.code );
@@ -99,6 +142,55 @@ namespace Game.Tests {
             LoginResp again = Request<LoginResp>( MsgId.ID_LOGIN, new LoginReq { passport = "network-test", locale = "en", apkPlatform = "android", version = "1.0.0" } );
             Assert.Equal( login.userData.user.uid, again.userData.user.uid );
             Assert.Equal( LoginResp.LoginType.PASSPORT, again.loginType );
+        }
+
+        // frames split over several reads, several in one read, an empty body and a gzipped one longer than the read buffer come out whole, in order
+        [Fact]
+        public void SocketClientReassemblesFrames() {
+            JoinBare();
+            var client = new SocketClient();
+            client.ConnectServer();
+            NetworkStream stream = Accept( () => client.Connected );
+            byte[] big = new byte[3000];
+            new System.Random( 7 ).NextBytes( big );
+            var frames = new (short id, byte[] body)[] { ( 300, new byte[] { 1, 2, 3, 4, 5 } ), ( 301, new byte[0] ), ( 302, big ), ( -300, new byte[] { 9 } ) };
+            byte[] bytes = frames.SelectMany( f => Frame( f.id, f.body ) ).ToArray();
+            int at = 0;
+            foreach ( int cut in new[] { 1, 2, 5, 8, 12, bytes.Length - 3, bytes.Length } ) {
+                stream.Write( bytes, at, cut - at );
+                at = cut;
+                Thread.Sleep( 30 );
+            }
+            Assert.True( SpinWait.SpinUntil( () => client.socketQueue.Count == frames.Length, 5000 ), "frames read: " + client.socketQueue.Count );
+            foreach ( var f in frames ) {
+                SocketData read = client.socketQueue.Dequeue();
+                Assert.Equal( f.id, read.msgId );
+                Assert.Equal( f.body, read.pbByteDatas );
+            }
+        }
+
+        // a repeat of the last request (with a handler) is not sent until its reply arrives or the block runs out in frame time
+        [Fact]
+        public void RepeatOfTheLastRequestWaitsForItsReplyOrTheBlock() {
+            JoinBare();
+            network.Connect();
+            NetworkStream stream = Accept( () => network.IsConnected );
+            Assert.True( LocalServer.RunUntil( () => network.IsConnected, 5 ), "not connected" );
+            int replies = 0;
+            Action<byte> send = mark => network.HandleProcess( MsgId.ID_CONFIG, new[] { mark }, bytes => replies++ );
+            send( 1 );
+            send( 2 ); // dropped: the same id inside the block
+            stream.Write( Frame( (short)MsgId.ID_CONFIG, new byte[0] ) );
+            Assert.True( LocalServer.RunUntil( () => replies == 1, 5 ), "no reply handled" );
+            send( 3 ); // the reply to the last id lifted the block
+            send( 4 ); // dropped
+            for ( int i = 0; i < 45; i++ ) EngineLoop.Frame( 1 / 30f ); // 1.5 s of frames without a reply
+            send( 5 ); // the block ran out
+            foreach ( byte mark in new byte[] { 1, 3, 5 } ) {
+                byte[] expected = Frame( (short)MsgId.ID_CONFIG, new[] { mark } ), sent = new byte[expected.Length];
+                stream.ReadExactly( sent );
+                Assert.Equal( expected, sent );
+            }
         }
     }
 }
