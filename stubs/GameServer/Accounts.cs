@@ -1,7 +1,8 @@
 // Stand-in for the game server: the accounts, kept in memory while the server runs. A new account's
 // city, buildings, soldiers, resources, dragons and running events come from the "StartCity" section of data/config.json,
 // its nobility, hero and challenge stage from the Constants (initNobility, initHero, challengeInitialStageId);
-// its city stands on the first free cell of the start kingdom from the start xy.
+// its city stands on the first free cell of the start kingdom from the start xy; the offers on sale to it
+// come from the Purchase and PurchaseGroup tables.
 using System;
 using System.Collections.Generic;
 using LitJson;
@@ -142,6 +143,36 @@ namespace GameServer
                 }
                 city.xy = FreeXy(city.kingdom);
             }
+        }
+
+        /// <summary>
+        /// The offers on sale to the account: each purchase of every PurchaseGroup (by orderNum) whose
+        /// requireCastleLevel its castle meets. None ends (endTime 0), and as billing never completes a
+        /// purchase, each still gives its extra diamonds.
+        /// </summary>
+        public List<Store> Stores(Account account)
+        {
+            string castleId = config["BuildingIds"]["castleId"].ToString();
+            Building castle = account.UserListData.buildings.Find(b => b.bid == castleId);
+            List<JsonData> groups = new List<JsonData>();
+            foreach (string gid in config["PurchaseGroup"].Keys)
+            {
+                groups.Add(config["PurchaseGroup"][gid]);
+            }
+            groups.Sort((x, y) => ((int)x["orderNum"]).CompareTo((int)y["orderNum"]));
+            List<Store> stores = new List<Store>();
+            foreach (JsonData g in groups)
+            {
+                string gid = g["id"].ToString();
+                if (castle != null && castle.level >= (int)g["requireCastleLevel"] && config["Purchase"].ContainsKey(gid))
+                {
+                    foreach (JsonData p in config["Purchase"][gid])
+                    {
+                        stores.Add(new Store { purchaseKey = p["purchaseKey"].ToString(), purchaseGroupId = gid });
+                    }
+                }
+            }
+            return stores;
         }
 
         /// <summary>The accounts whose city stands in the kingdom.</summary>

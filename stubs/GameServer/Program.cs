@@ -40,6 +40,7 @@ namespace GameServer
             { MsgId.ID_CONFIG, Config },
             { MsgId.ID_LOGIN, Login },
             { MsgId.ID_LAZY_LOGIN_DATA, LazyLoginData },
+            { MsgId.ID_LOAD_STORES, LoadStores },
             { MsgId.ID_ON_DEMAND_DATA, OnDemandData },
             { MsgId.ID_ON_DEMAND_UNION_DATA, OnDemandUnionData },
             { MsgId.ID_ON_DEMAND_CUSTOM_DATA, OnDemandCustomData },
@@ -252,10 +253,36 @@ namespace GameServer
             });
         }
 
-        /// <summary>257: the account's marches, chat, unread mail and alliance notes (none for a lone city).</summary>
+        /// <summary>
+        /// 257: what the account has beyond the login snapshot. The stand-in keeps no marches, chat messages,
+        /// mail, alliance diplomacy or nobility gift, so those lists are empty and unionDiplomacy 0; the chat
+        /// channels are the world's (every city's) and, for an alliance member, the union's; the stores are
+        /// the offers on sale to the account.
+        /// </summary>
         static void LazyLoginData(Session s, byte[] body)
         {
-            s.Send(MsgId.ID_LAZY_LOGIN_DATA, new LazyLoginDataResp { code = s.Account == null ? RetCode.FAIL : RetCode.SUCCESS });
+            LazyLoginDataResp resp = new LazyLoginDataResp { code = s.Account == null ? RetCode.FAIL : RetCode.SUCCESS };
+            if (s.Account != null)
+            {
+                resp.chatChannelDatas.Add(new ChatChannelData { chatChannel = ChatChannel.WORLD });
+                if (s.Account.UserData.user.unionId != 0)
+                {
+                    resp.chatChannelDatas.Add(new ChatChannelData { chatChannel = ChatChannel.UNION });
+                }
+                resp.stores.AddRange(accounts.Stores(s.Account));
+            }
+            s.Send(MsgId.ID_LAZY_LOGIN_DATA, resp);
+        }
+
+        /// <summary>336: the offers on sale to the account, as in 257 (the shop screen asks again when it opens).</summary>
+        static void LoadStores(Session s, byte[] body)
+        {
+            LoadStoresResp resp = new LoadStoresResp { code = s.Account == null ? RetCode.FAIL : RetCode.SUCCESS };
+            if (s.Account != null)
+            {
+                resp.stores.AddRange(accounts.Stores(s.Account));
+            }
+            s.Send(MsgId.ID_LOAD_STORES, resp);
         }
 
         /// <summary>35: echoes the flags with the account's data blocks, so every flagged list is present.</summary>
