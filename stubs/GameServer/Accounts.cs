@@ -20,11 +20,22 @@ namespace GameServer
         public CustomData CustomData = new CustomData();
         public CustomListData CustomListData = new CustomListData();
 
+        /// <summary>The next free id for a new entry of any of the account's lists.</summary>
+        public int NextId;
+
         public int Uid { get { return UserData.user.uid; } }
+
+        public int NewId()
+        {
+            return NextId++;
+        }
     }
 
     public class Accounts
     {
+        /// <summary>Run on each new account after its start data (a test sets up the account it needs here).</summary>
+        public static Action<Account> Created;
+
         private readonly Dictionary<int, Account> byUid = new Dictionary<int, Account>();
         private readonly Dictionary<string, Account> byPassport = new Dictionary<string, Account>();
         private readonly JsonData config;
@@ -125,6 +136,11 @@ namespace GameServer
                     a.CustomListData.commonEvents.Add(new CommonEvent { id = id++, eid = e["eid"].ToString(), state = CommonEvent.EventState.STATE_START, startTime = now, endTime = now + (int)e["lastTime"], ruleCategories = e["ruleCategories"].ToString(), pointAward = e["pointAward"].ToString(), rankAward = e["rankAward"].ToString() });
                 }
                 a.CustomData.commonSwitch = new CommonSwitch();
+                a.NextId = id;
+                if (Created != null)
+                {
+                    Created(a);
+                }
                 byUid[uid] = a;
                 byPassport[a.Passport] = a;
                 return a;
@@ -173,6 +189,25 @@ namespace GameServer
                 }
             }
             return stores;
+        }
+
+        /// <summary>The account of the uid, or null.</summary>
+        public Account Get(int uid)
+        {
+            lock (this)
+            {
+                Account a;
+                return byUid.TryGetValue(uid, out a) ? a : null;
+            }
+        }
+
+        /// <summary>Every account.</summary>
+        public List<Account> All()
+        {
+            lock (this)
+            {
+                return new List<Account>(byUid.Values);
+            }
         }
 
         /// <summary>The accounts whose city stands in the kingdom.</summary>

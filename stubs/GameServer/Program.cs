@@ -8,8 +8,10 @@ using System.Collections.Generic;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
 using System.Text;
 using System.Threading;
+using LitJson;
 using network;
 using nornera.proto;
 using ProtoBuf;
@@ -21,13 +23,33 @@ namespace GameServer
         public NetworkStream Stream;
         public Account Account;
 
+        /// <summary>Sends the changes (a DATA_CHANGE naming the request's id, then union/custom blocks), then the reply.</summary>
+        public void Reply<T>(MsgId id, T reply, Changes changes = null)
+        {
+            if (changes != null)
+            {
+                changes.Send(this, id);
+            }
+            Send(id, reply);
+        }
+
         /// <summary>Writes one frame; bodies from 1024 bytes go out gzip-compressed (type 8).</summary>
         public void Send<T>(MsgId id, T message)
         {
             MemoryStream ms = new MemoryStream();
             Serializer.Serialize(ms, message);
             byte[] frame = SocketData.BuildWithPbData((short)id, ms.ToArray()).byteArray;
-            Stream.Write(frame, 0, frame.Length);
+            lock (this)
+            {
+                try
+                {
+                    Stream.Write(frame, 0, frame.Length);
+                }
+                catch (Exception e) when (e is IOException || e is ObjectDisposedException)
+                {
+                    // the player went offline: pushes to a closed session are dropped
+                }
+            }
         }
     }
 
@@ -35,6 +57,28 @@ namespace GameServer
     {
         static ConfigDocs configs;
         static Accounts accounts;
+        /// <summary>Every request and every tick runs under this lock: the accounts change one step at a time.</summary>
+        public static readonly object Gate = new object();
+        /// <summary>Run about once a second (under Gate) with the server's clock: each finishes what is due in every account.</summary>
+        public static readonly List<Action<int>> Ticks = new List<Action<int>>();
+        static readonly Dictionary<int, Session> online = new Dictionary<int, Session>();
+        static Timer tick;
+
+        /// <summary>The main config document (data/config.json), as the client reads it.</summary>
+        public static JsonData Tables { get { return configs.Main; } }
+        public static Accounts Accounts { get { return accounts; } }
+
+        /// <summary>The session of the account's player when online, else null.</summary>
+        public static Session SessionOf(int uid)
+        {
+            lock (online)
+            {
+                Session s;
+                return online.TryGetValue(uid, out s) ? s : null;
+            }
+        }
+
+        /// <summary>The one handler table: the start's handlers below, and those each job group's Register adds.</summary>
         static readonly Dictionary<MsgId, Action<Session, byte[]>> handlers = new Dictionary<MsgId, Action<Session, byte[]>>
         {
             { MsgId.ID_CONFIG, Config },
@@ -66,6 +110,20 @@ namespace GameServer
         {
             configs = new ConfigDocs(ConfigDocs.FindDir());
             accounts = new Accounts(configs.Main);
+            if (!registered)
+            {
+                // each job group's file declares a static Register(handlers) that adds its requests and ticks
+                foreach (Type type in typeof(Program).Assembly.GetTypes())
+                {
+                    MethodInfo register = type.GetMethod("Register", BindingFlags.Public | BindingFlags.Static, null, new[] { handlers.GetType() }, null);
+                    if (register != null)
+                    {
+                        register.Invoke(null, new object[] { handlers });
+                    }
+                }
+                registered = true;
+            }
+            tick = new Timer(_ => Tick(), null, 1000, 1000);
             http = new HttpListener();
             http.Prefixes.Add("http://127.0.0.1:" + httpPort + "/");
             http.Start();
@@ -76,8 +134,37 @@ namespace GameServer
             Console.WriteLine("game server stand-in on 127.0.0.1:" + port + ", http 127.0.0.1:" + httpPort + ", config " + configs.Dir);
         }
 
+        static bool registered;
+
+        static void Tick()
+        {
+            lock (Gate)
+            {
+                if (accounts == null)
+                {
+                    return;
+                }
+                foreach (Action<int> t in Ticks)
+                {
+                    try
+                    {
+                        t(Now());
+                    }
+                    catch (Exception e)
+                    {
+                        Console.WriteLine("tick failed: " + e);
+                    }
+                }
+            }
+        }
+
         public static void Stop()
         {
+            tick.Dispose();
+            lock (online)
+            {
+                online.Clear();
+            }
             listener.Stop();
             http.Close();
         }
@@ -166,7 +253,10 @@ namespace GameServer
                     if (handlers.TryGetValue((MsgId)id, out handler))
                     {
                         Console.WriteLine("<- " + (MsgId)id + " (" + body.Length + " bytes)");
-                        handler(session, body);
+                        lock (Gate)
+                        {
+                            handler(session, body);
+                        }
                     }
                     else
                     {
@@ -179,6 +269,17 @@ namespace GameServer
             {
             }
             client.Close();
+            if (session.Account != null)
+            {
+                lock (online)
+                {
+                    Session current;
+                    if (online.TryGetValue(session.Account.Uid, out current) && current == session)
+                    {
+                        online.Remove(session.Account.Uid);
+                    }
+                }
+            }
             Console.WriteLine("connection closed");
         }
 
@@ -195,12 +296,12 @@ namespace GameServer
             return true;
         }
 
-        static T Parse<T>(byte[] body)
+        public static T Parse<T>(byte[] body)
         {
             return Serializer.Deserialize<T>(new MemoryStream(body));
         }
 
-        static int Now()
+        public static int Now()
         {
             return (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
         }
@@ -237,6 +338,10 @@ namespace GameServer
             LoginResp.LoginType loginType;
             Account account = accounts.Find(req.uid, req.passport, out loginType) ?? accounts.Create(req.passport, req.locale, Now());
             s.Account = account;
+            lock (online)
+            {
+                online[account.Uid] = s;
+            }
             Console.WriteLine("   login " + loginType + " uid " + account.Uid);
             s.Send(MsgId.ID_LOGIN, new LoginResp
             {
