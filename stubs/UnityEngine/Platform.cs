@@ -20,15 +20,21 @@ namespace UnityEngine
         public static void Label(Rect position, string text, GUIStyle style) { }
     }
 
-    // no Java VM headless: calls are accepted and do nothing
+    // no Java VM headless: a static call stands in for the device's service the class names (the notification
+    // service): it is logged with its arguments (a notification's id, delay and text) and does nothing else
     public class AndroidJavaObject
     {
-        public void CallStatic(string methodName, params object[] args) { }
+        protected string className;
+
+        public void CallStatic(string methodName, params object[] args)
+        {
+            Debug.Log("android " + className + "." + methodName + "(" + string.Join(", ", args) + ")");
+        }
     }
 
     public class AndroidJavaClass : AndroidJavaObject
     {
-        public AndroidJavaClass(string className) { }
+        public AndroidJavaClass(string className) { this.className = className; }
     }
 
     public class AssetBundle : Object
