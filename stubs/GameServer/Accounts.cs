@@ -103,6 +103,15 @@ namespace GameServer
                 {
                     a.UserListData.buildings.Add(new Building { id = id++, bid = b["bid"].ToString(), land = b["land"].ToString(), level = (int)b["level"] });
                 }
+                foreach (Building b in a.UserListData.buildings.ToArray())
+                {
+                    // the resource buildings produce from the account's start (Resources.cs collects)
+                    if (Resources.ResourceOf(b.bid) != "")
+                    {
+                        a.UserListData.resourceProduces.Add(new ResourceProduce { id = id++, buildingId = b.id, startTime = now });
+                    }
+                }
+                Buildings.Power(a, new Changes());
                 foreach (JsonData s in start["soldiers"])
                 {
                     a.UserListData.soldiers.Add(new Soldier { id = id++, sid = s["sid"].ToString(), count = (int)s["count"] });
