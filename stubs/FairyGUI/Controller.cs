@@ -1,6 +1,7 @@
 // Stand-in for FairyGUI.Controller (FairyGUI UI library): a named list of pages with a selected page.
 // The property setters fire onChanged when the value changes; SetSelectedIndex/SetSelectedPage do not.
-// An unknown page name or index is appended, since the layouts know only part of the pages.
+// An unknown page name or index is appended, since the layouts know only part of the pages. The buttons
+// related to the controller follow its page.
 using System.Collections.Generic;
 
 namespace FairyGUI
@@ -12,6 +13,7 @@ namespace FairyGUI
         int _selectedIndex;
         int _previousIndex = -1;
         EventListener _onChanged;
+        internal readonly List<GButton> _buttons = new List<GButton>();
 
         internal Controller(string name, IEnumerable<string> pages)
         {
@@ -48,6 +50,7 @@ namespace FairyGUI
             if (value == _selectedIndex) return;
             _previousIndex = _selectedIndex;
             _selectedIndex = value;
+            foreach (var b in _buttons.ToArray()) b.HandleControllerChanged(this);
         }
 
         public void SetSelectedPage(string page) { SetSelectedIndex(PageIndex(page)); }

@@ -1,5 +1,6 @@
 // Stand-in for FairyGUI's event types (EventListener, EventContext, InputEvent, callback delegates):
-// listeners hold callbacks and Call() runs them synchronously; no real input.
+// listeners hold callbacks and Call() runs them synchronously; a tap (Stage.Tap) bubbles its touch and
+// click events from the target up to the root until a handler stops the propagation.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -61,8 +62,10 @@ namespace FairyGUI
         public object data;
         public InputEvent inputEvent = new InputEvent();
 
-        // events do not bubble to parents here: nothing to stop
-        public void StopPropagation() { }
+        internal bool _stopped;
+
+        /// <summary>Stops a bubbling event (a tap's touch and click events) at the current object.</summary>
+        public void StopPropagation() { _stopped = true; }
     }
 
     /// <summary>Pointer data of an event: the current pointer position in UI coordinates (y down), touch 0.</summary>

@@ -1,6 +1,8 @@
 // Stand-in for FairyGUI.GButton (FairyGUI UI library): a component whose title/icon go to its "title" and
 // "icon" children and whose selected state drives its "button" controller (up/down). A click on a check
-// button toggles it and a radio button selects it, then onChanged fires.
+// button toggles it and a radio button selects it, then onChanged fires. A button with a related controller
+// (of its parent; from the layout) selects the related page when clicked or selected, and a radio button
+// follows that controller: selected while its page is.
 namespace FairyGUI
 {
     public class GButton : GComponent
@@ -9,6 +11,10 @@ namespace FairyGUI
         bool _selected;
         string _title = string.Empty, _icon;
         EventListener _onChanged;
+        Controller _relatedController;
+
+        /// <summary>The page of relatedController this button selects (a page name of the layout).</summary>
+        public string relatedPageId;
 
         public NAudioClip sound;
 
@@ -55,10 +61,37 @@ namespace FairyGUI
             get { return _selected; }
             set
             {
-                _selected = value;
-                var c = GetController("button");
-                if (c != null) c.selectedPage = value ? "down" : "up";
+                SetSelectedState(value);
+                if (value && _mode != null && _relatedController != null && relatedPageId != null)
+                    _relatedController.selectedPage = relatedPageId;
             }
+        }
+
+        void SetSelectedState(bool value)
+        {
+            _selected = value;
+            var c = GetController("button");
+            if (c != null) c.selectedPage = value ? "down" : "up";
+        }
+
+        public Controller relatedController
+        {
+            get { return _relatedController; }
+            set
+            {
+                if (_relatedController != null) _relatedController._buttons.Remove(this);
+                _relatedController = value;
+                if (value != null)
+                {
+                    value._buttons.Add(this);
+                    HandleControllerChanged(value);
+                }
+            }
+        }
+
+        internal void HandleControllerChanged(Controller c)
+        {
+            if (_mode == "Radio" && relatedPageId != null) SetSelectedState(c.selectedPage == relatedPageId);
         }
 
         /// <summary>A press with the button's own click logic (check/radio toggling), without calling
@@ -77,6 +110,8 @@ namespace FairyGUI
                 selected = true;
                 onChanged.Call();
             }
+            else if (_mode == null && _relatedController != null && relatedPageId != null)
+                _relatedController.selectedPage = relatedPageId;
         }
     }
 }

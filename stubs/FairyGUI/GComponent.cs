@@ -71,6 +71,7 @@ namespace FairyGUI
             _children.Insert(index < 0 ? 0 : index, child);
         }
 
+        public List<Controller> Controllers { get { return _controllers; } }
         public Controller GetController(string name) { return _controllers.Find(c => c.name == name); }
         public Controller GetControllerAt(int index) { return _controllers[index]; }
         public Transition GetTransition(string name) { return _transitions.Find(t => t.name == name); }

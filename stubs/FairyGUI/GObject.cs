@@ -23,7 +23,8 @@ namespace FairyGUI
         bool _visible = true, _touchable = true, _grayed;
         string _text = string.Empty, _icon;
         DisplayObject _displayObject;
-        EventListener _onClick, _onAddedToStage, _onRemovedFromStage, _onTouchBegin, _onTouchMove, _onTouchEnd;
+        EventListener _onAddedToStage, _onRemovedFromStage, _onTouchMove;
+        internal EventListener _onClick, _onTouchBegin, _onTouchEnd;
 
         public GComponent parent { get; internal set; }
 

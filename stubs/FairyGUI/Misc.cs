@@ -1,4 +1,4 @@
-// Stand-in for small FairyGUI types (FairyGUI UI library): UIConfig, Stage, GTween, FontManager/BaseFont,
+// Stand-in for small FairyGUI types (FairyGUI UI library): UIConfig, GTween, FontManager/BaseFont,
 // NTexture, NAudioClip, BlendModeUtils, LongPressGesture and the enums the code names. Headless: values only.
 using DG.Tweening;
 using UnityEngine;
@@ -10,12 +10,6 @@ namespace FairyGUI
         public static string defaultFont = string.Empty;
         public static string loaderErrorSign;
         public static NAudioClip buttonSound;
-    }
-
-    public class Stage
-    {
-        /// <summary>No real touches headless, so never over the UI.</summary>
-        public static bool isTouchOnUI { get { return false; } }
     }
 
     public static class GTween

@@ -156,6 +156,15 @@ namespace FairyGUI
                 child.parent = com;
             }
             foreach (var c in item.controllers) com._controllers.Add(new Controller(c.Key, c.Value));
+            for (int i = 0; i < item.children.Count; i++)
+            {
+                var button = com._children[i] as GButton;
+                var c = item.children[i];
+                if (button == null || c.controller == null) continue;
+                button.relatedPageId = c.page;
+                button.relatedController = com.GetController(c.controller);
+                if (button.relatedController == null) Debug.LogWarning("FairyGUI: no controller " + c.controller + " in " + item.url);
+            }
             foreach (var t in item.transitions) com._transitions.Add(new Transition(t));
         }
 
@@ -191,7 +200,7 @@ namespace FairyGUI
     {
         internal class Child
         {
-            public string name, type, url, defaultItem, mode;
+            public string name, type, url, defaultItem, mode, controller, page;
         }
 
         internal readonly UIPackage owner;
@@ -217,6 +226,8 @@ namespace FairyGUI
                         url = UIPackage.Str(c, "url"),
                         defaultItem = UIPackage.Str(c, "defaultItem"),
                         mode = UIPackage.Str(c, "mode"),
+                        controller = UIPackage.Str(c, "controller"),
+                        page = UIPackage.Str(c, "page"),
                     });
             if (e.TryGetProperty("controllers", out a))
                 foreach (var c in a.EnumerateArray())

@@ -1,5 +1,6 @@
 // Stand-in for UnityEngine.Input and Touch (Unity engine): touches come from Input.SetTouches, a stand-in-only call for
 // the launcher or a test; the mouse follows the first touch as on a phone; no keyboard, so no key reads as pressed.
+// Stand-in only too: Hittable, the scene objects a touch can hit (what the launcher's screen lists).
 namespace UnityEngine
 {
     public enum TouchPhase { Began, Moved, Ended = 3 }
@@ -26,6 +27,15 @@ namespace UnityEngine
 
         // stand-in only: the touches the device reports from now on, until changed (none: SetTouches())
         public static void SetTouches(params Touch[] touches) { current = touches ?? new Touch[0]; }
+
+        // stand-in only: the objects with an enabled collider, active in the scene (a raycast's candidates)
+        public static GameObject[] Hittable()
+        {
+            var list = new System.Collections.Generic.List<GameObject>();
+            foreach (Collider c in Collider.all)
+                if (c.enabled && !c.destroyed && c.gameObject != null && c.gameObject.activeInHierarchy && !list.Contains(c.gameObject)) list.Add(c.gameObject);
+            return list.ToArray();
+        }
 
         public static bool GetKeyDown(KeyCode key) { return false; }
 
