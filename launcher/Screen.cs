@@ -31,7 +31,7 @@ namespace Launcher
         }
 
         /// <summary>What shows now: each root as an indented tree (the first word of a line is its path segment; list
-        /// items by index), then the active scene's objects a tap can hit with their screen points.</summary>
+        /// items and children sharing a name by index), then the active scene's objects a tap can hit with their screen points.</summary>
         public static string Print()
         {
             var sb = new StringBuilder();
@@ -77,15 +77,24 @@ namespace Launcher
             if (com != null)
             {
                 GObject[] list = com.GetChildren();
+                var names = new Dictionary<string, int>();
+                foreach (GObject child in list)
+                {
+                    int n;
+                    names.TryGetValue(child.name, out n);
+                    names[child.name] = child.visible ? n + 1 : n;
+                }
                 for (int i = 0; i < list.Length; i++)
                 {
                     // a button's or label's title and icon show on its own line
                     bool titled = (o is GButton || o is GLabel) && (list[i].name == "title" || list[i].name == "icon");
                     if (!list[i].visible || titled) continue;
-                    Tree(children, list[i], o is GList ? i.ToString() : list[i].name, depth + 1, false);
+                    // list items, and children sharing a name, by index
+                    bool byIndex = o is GList || names[list[i].name] > 1;
+                    Tree(children, list[i], byIndex ? i + " (" + list[i].name + ")" : list[i].name, depth + 1, false);
                 }
             }
-            bool plain = IsUnnamed(segment) || o is GImage || o is GGroup;
+            bool plain = IsUnnamed(o.name) || o is GImage || o is GGroup;
             if (!always && plain && details.Length == 0 && children.Length == 0)
             {
                 return false;
@@ -126,6 +135,10 @@ namespace Launcher
                 {
                     if (button != null && c.name == "button") continue;
                     sb.Append(' ').Append(c.name).Append('=').Append(c.selectedPage);
+                }
+                if (button != null && button.relatedController != null)
+                {
+                    sb.Append(" tab:").Append(button.relatedController.name).Append('=').Append(button.relatedPageId);
                 }
                 if (button != null && button.selected)
                 {
