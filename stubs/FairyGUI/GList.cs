@@ -97,10 +97,13 @@ namespace FairyGUI
         }
 
         public void SetVirtual() { }
-        public void SetVirtualAndLoop() { }
+        // a looping list (a carousel) keeps the index ScrollToView brought to its first place in view
+        bool _loop;
+        int _firstInView;
+        public void SetVirtualAndLoop() { _loop = true; }
         public int ChildIndexToItemIndex(int index) { return index; }
         public int ItemIndexToChildIndex(int index) { return index; }
-        public int GetFirstChildInView() { return 0; }
+        public int GetFirstChildInView() { return _loop ? _firstInView : 0; }
         public bool IsChildInView(GObject obj) { return true; }
         public GObject GetVisibleChild(string name)
         {
@@ -117,7 +120,7 @@ namespace FairyGUI
             height = h;
         }
 
-        public void ScrollToView(int index, bool ani = false, bool setFirst = false) { }
+        public void ScrollToView(int index, bool ani = false, bool setFirst = false) { if (_loop) _firstInView = index; }
 
         public int selectedIndex
         {

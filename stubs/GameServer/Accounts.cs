@@ -1,5 +1,5 @@
 // Stand-in for the game server: the accounts, kept in memory while the server runs. A new account's
-// city, buildings, soldiers, resources, dragons and running events come from the "StartCity" section of data/config.json,
+// city, buildings, soldiers (and wounded), materials, gems, resources, dragons and running events come from the "StartCity" section of data/config.json,
 // its nobility, hero and challenge stage from the Constants (initNobility, initHero, challengeInitialStageId);
 // its city stands on the first free cell of the start kingdom from the start xy; the offers on sale to it
 // come from the Purchase and PurchaseGroup tables.
@@ -105,7 +105,15 @@ namespace GameServer
                 }
                 foreach (JsonData s in start["soldiers"])
                 {
-                    a.UserListData.soldiers.Add(new Soldier { id = id++, sid = s["sid"].ToString(), count = (int)s["count"] });
+                    a.UserListData.soldiers.Add(new Soldier { id = id++, sid = s["sid"].ToString(), count = (int)s["count"], woundedCount = Int(s, "wounded") });
+                }
+                foreach (JsonData m in start["materials"])
+                {
+                    a.UserListData.materials.Add(new Material { id = id++, mid = m["mid"].ToString(), number = (int)m["number"] });
+                }
+                foreach (JsonData g in start["gems"])
+                {
+                    a.UserListData.gems.Add(new Gem { id = id++, gid = g["gid"].ToString(), number = (int)g["number"] });
                 }
                 string hid = constants["initHero"].ToString();
                 if (hid != "")
