@@ -79,13 +79,13 @@ namespace GameServer
                 string kingdom = start["kingdom"].ToString();
                 JsonData constants = config["Constants"];
                 UserData d = a.UserData;
-                d.user = new User { uid = uid, name = "Lord" + uid, level = 1, locale = locale, kingdom = kingdom, regTime = now, diamond = Int(res, "diamond"), nobility = constants["initNobility"].ToString() };
-                d.userResource = new UserResource { stamina = Int(res, "stamina"), staminaRecoverTime = now };
+                d.user = new User { uid = uid, name = "Lord" + uid, level = 1, locale = locale, kingdom = kingdom, regTime = now, diamond = Int(res, "diamond"), nobility = constants["initNobility"].ToString(), currentTalentGroup = 1 };
+                d.userResource = new UserResource { stamina = Int(res, "stamina"), staminaRecoverTime = now, heroSoul = Int(res, "heroSoul"), dragonSoul = Int(res, "dragonSoul"), obsidian = Int(res, "obsidian"), elvenArrow = Int(res, "elvenArrow") };
                 d.userRole = new UserRole();
                 d.city = new City { cid = uid, kingdom = kingdom, xy = FreeXy(kingdom), wood = Int(res, "wood"), rock = Int(res, "rock"), iron = Int(res, "iron"), food = Int(res, "food"), crystal = Int(res, "crystal") };
                 d.userPower = new UserPower();
                 d.heroCallLog = new HeroCallLog();
-                d.evilDragonLog = new EvilDragonLog();
+                d.evilDragonLog = new EvilDragonLog { percent = 100 };
                 d.marketRefreshLog = new MarketRefreshLog();
                 d.wallState = new WallState();
                 d.alertFilter = new AlertFilter();
@@ -130,6 +130,23 @@ namespace GameServer
                     }
                     dragon.auraIds = string.Join(",", skillIds);
                     a.UserListData.dragons.Add(dragon);
+                }
+                // the goods, hero fragments, armours and armour presets a first run of the bag, heroes and lord uses
+                foreach (JsonData g in start["goods"])
+                {
+                    a.UserListData.goodss.Add(new Goods { id = id++, gid = g["gid"].ToString(), number = (int)g["number"] });
+                }
+                foreach (JsonData f in start["heroFragments"])
+                {
+                    a.UserListData.heroFragments.Add(new HeroFragment { id = id++, hid = f["hid"].ToString(), number = (int)f["number"] });
+                }
+                foreach (JsonData aid in start["armors"])
+                {
+                    a.UserListData.armors.Add(new Armor { id = id++, aid = aid.ToString() });
+                }
+                for (int i = 0; i < (int)start["armorMemorys"]; i++)
+                {
+                    a.UserListData.armorMemorys.Add(new ArmorMemory { id = id++ });
                 }
                 foreach (JsonData e in start["events"])
                 {
