@@ -148,6 +148,8 @@ namespace FairyGUI
                 child.name = c.name;
                 var list = child as GList;
                 if (list != null) list.defaultItem = c.defaultItem;
+                // items placed in the list in the editor
+                for (int i = 0; list != null && i < c.items; i++) list.AddItemFromPool();
                 var button = child as GButton;
                 if (button != null && c.mode != null) button._mode = c.mode;
                 var loader = child as GLoader;
@@ -192,6 +194,7 @@ namespace FairyGUI
         internal class Child
         {
             public string name, type, url, defaultItem, mode;
+            public int items;
         }
 
         internal readonly UIPackage owner;
@@ -217,6 +220,7 @@ namespace FairyGUI
                         url = UIPackage.Str(c, "url"),
                         defaultItem = UIPackage.Str(c, "defaultItem"),
                         mode = UIPackage.Str(c, "mode"),
+                        items = c.TryGetProperty("items", out JsonElement n) ? n.GetInt32() : 0,
                     });
             if (e.TryGetProperty("controllers", out a))
                 foreach (var c in a.EnumerateArray())
