@@ -148,6 +148,8 @@ namespace FairyGUI
                 child.name = c.name;
                 var list = child as GList;
                 if (list != null) list.defaultItem = c.defaultItem;
+                // items placed in the list in the editor
+                for (int i = 0; list != null && i < c.items; i++) list.AddItemFromPool();
                 var button = child as GButton;
                 if (button != null && c.mode != null) button._mode = c.mode;
                 var loader = child as GLoader;
@@ -201,6 +203,7 @@ namespace FairyGUI
         internal class Child
         {
             public string name, type, url, defaultItem, mode, controller, page;
+            public int items;
         }
 
         internal readonly UIPackage owner;
@@ -228,6 +231,7 @@ namespace FairyGUI
                         mode = UIPackage.Str(c, "mode"),
                         controller = UIPackage.Str(c, "controller"),
                         page = UIPackage.Str(c, "page"),
+                        items = c.TryGetProperty("items", out JsonElement n) ? n.GetInt32() : 0,
                     });
             if (e.TryGetProperty("controllers", out a))
                 foreach (var c in a.EnumerateArray())
