@@ -58,6 +58,7 @@ namespace Game.Tests {
         public void BuildUpgradeSpeedUpAndFinishThroughTheViews() {
             Player.ReachTheCity( a => {
                 a.UserData.city.rock = 2000;
+                a.UserListData.goodss.RemoveAll( g => g.gid == "speedup1m" );
                 a.UserListData.goodss.Add( new Goods { id = a.NewId(), gid = "speedup1m", number = 2 } );
             } );
             long food = Data.Inst.City.food, wood = Data.Inst.City.wood;
