@@ -10,6 +10,7 @@ using UI;
 using UI.building;
 using UI.castle;
 using UI.components;
+using UI.main;
 using UnityEngine;
 using Xunit;
 using BState = nornera.proto.Building.BuildingState;
@@ -110,6 +111,127 @@ namespace Game.Tests {
             Assert.Contains( "Not enough stone.", Tips() );
             Assert.Equal( BState.STATE_NORMAL, Player.Account.UserListData.buildings.Find( b => b.id == sawmill.id ).state );
             Assert.Equal( 400, Player.Account.UserData.city.rock );
+        }
+
+        // a tap on a farm with food to collect (its plate's collect state) collects: food rises by its production since its start
+        [Fact]
+        public void CollectFromAFarmThroughItsMenu() {
+            Player.ReachTheCity( a => a.UserListData.resourceProduces.ForEach( p => p.startTime -= 7200 ) );
+            nornera.proto.Building farm = Client( "farm" );
+            long food = Data.Inst.City.food;
+            int started = Data.Inst.ResourceProduceByBuildingId( farm.id ).startTime;
+
+            CitySceneLogic logic = GameObject.Find( "SceneLogic" ).GetComponent<CitySceneLogic>();
+            Assert.True( Player.Until( () => !logic.ClickInterval ) );
+            Vector3 screen = Camera.main.WorldToScreenPoint( GameObject.Find( "building_" + farm.id ).transform.position );
+            foreach ( TouchPhase phase in new[] { TouchPhase.Began, TouchPhase.Ended } ) {
+                Input.SetTouches( new Touch { position = new Vector2( screen.x, screen.y ), phase = phase } );
+                EngineLoop.Frame( 1 / 30f );
+            }
+            Input.SetTouches();
+            Assert.True( Until( () => Data.Inst.ResourceProduceByBuildingId( farm.id ).startTime != started ) );
+            int spent = Data.Inst.ResourceProduceByBuildingId( farm.id ).startTime - started;
+            Assert.InRange( spent, 7200, 7260 );
+            Assert.Equal( food + (int)( spent * 200 / 3600f ), Data.Inst.City.food ); // the level 2 farm makes 200 an hour
+            Assert.Equal( Player.Account.UserData.city.food, Data.Inst.City.food );
+            UIMain main = (UIMain)(object)GameObject.Find( "UIPanel" ).GetComponent<UIPanel>().ui;
+            Assert.True( Player.Until( () => main.foodButton.GetChild( "title" ).text == GameUtils.FormatThousandNumber( Data.Inst.City.food ) ) );
+        }
+
+        // a request sent as the controllers send it; its reply's code
+        static RetCode Send<T>( MsgId id, T req ) where T : ProtoBuf.IExtensible {
+            RetCode? code = null;
+            GameSystem.Inst.GetManager<NetworkManager>().HandleProcess( id, req.ToArray(), bytes => code = bytes.ParseFrom<CommonResp>().code );
+            Assert.True( Player.Until( () => code != null ) );
+            for ( int i = 0; i < 12; i++ ) EngineLoop.Frame( 1 / 30f ); // past the client's 0.3 s repeat block
+            return code.Value;
+        }
+
+        static nornera.proto.Building Server( string bid ) {
+            return Player.Account.UserListData.buildings.Find( b => b.bid == bid );
+        }
+
+        // one default queue, the bought extra queue (only for jobs it outlasts), and the refund of a cancel
+        [Fact]
+        public void QueuesAreLimitedAndACancelRefundsHalf() {
+            Player.ReachTheCity();
+            City city = Player.Account.UserData.city;
+            Assert.Equal( RetCode.SUCCESS, Send( MsgId.ID_UPGRADE_BUILDING, new UpgradeBuildingReq { buildingId = Server( "farm" ).id } ) );
+            long wood = city.wood, rock = city.rock, food = city.food;
+            Assert.Equal( RetCode.BUILDING_QUEUE_FULL, Send( MsgId.ID_UPGRADE_BUILDING, new UpgradeBuildingReq { buildingId = Server( "sawmill" ).id } ) );
+            Assert.Equal( BState.STATE_NORMAL, Server( "sawmill" ).state );
+            Assert.Equal( wood, city.wood );
+
+            Assert.Equal( RetCode.SUCCESS, Send( MsgId.ID_ACTIVE_EXTRA_BUILDING_QUEUE, new ActiveExtraBuildingQueueReq { number = 1 } ) );
+            Assert.Equal( 400, Player.Account.UserData.user.diamond );
+            Assert.InRange( city.extraBuildQueueEndTime - Program.Now(), 172790, 172800 );
+            Assert.True( Player.Until( () => Data.Inst.City.extraBuildQueueEndTime == city.extraBuildQueueEndTime ) );
+            Assert.Equal( RetCode.SUCCESS, Send( MsgId.ID_UPGRADE_BUILDING, new UpgradeBuildingReq { buildingId = Server( "sawmill" ).id } ) );
+            Assert.Equal( nornera.proto.Building.BuildingQueue.QUEUE_EXTRA, Server( "sawmill" ).queue );
+            Assert.Equal( RetCode.BUILDING_QUEUE_FULL, Send( MsgId.ID_UPGRADE_BUILDING, new UpgradeBuildingReq { buildingId = Server( "quarry" ).id } ) );
+            lock ( Program.Gate ) city.extraBuildQueueEndTime = Program.Now() + 100; // the extra queue ends before the sawmill's job would
+            Assert.Equal( RetCode.SUCCESS, Send( MsgId.ID_CANCEL_BUILDING, new CancelBuildingReq { buildingId = Server( "sawmill" ).id } ) );
+            Assert.Equal( RetCode.BUILDING_QUEUE_FULL, Send( MsgId.ID_UPGRADE_BUILDING, new UpgradeBuildingReq { buildingId = Server( "sawmill" ).id } ) );
+
+            // farm level 2 -> 3 cost 1800 wood, 900 stone, 1800 food; half comes back
+            wood = city.wood; rock = city.rock; food = city.food;
+            Assert.Equal( RetCode.SUCCESS, Send( MsgId.ID_CANCEL_BUILDING, new CancelBuildingReq { buildingId = Server( "farm" ).id } ) );
+            Assert.Equal( new long[] { wood + 900, rock + 450, food + 900 }, new[] { city.wood, city.rock, city.food } );
+            Assert.Equal( BState.STATE_NORMAL, Server( "farm" ).state );
+            Assert.Equal( 2, Server( "farm" ).level );
+            Assert.True( Player.Until( () => Data.Inst.City.wood == city.wood && Client( "farm" ).state == BState.STATE_NORMAL ) );
+            Assert.Equal( RetCode.FAIL, Send( MsgId.ID_CANCEL_BUILDING, new CancelBuildingReq { buildingId = Server( "farm" ).id } ) );
+        }
+
+        // finishing is free inside the VIP level's window, else diamonds for the time beyond it; speed-ups; the tick's push
+        [Fact]
+        public void FinishingIsFreeInsideTheWindowAndTheTickEndsDueUpgrades() {
+            Player.ReachTheCity( a => a.UserListData.goodss.Add( new Goods { id = a.NewId(), gid = "speedup1h", number = 1 } ) );
+            Account a0 = Player.Account;
+            Assert.Equal( RetCode.SUCCESS, Send( MsgId.ID_START_BUILDING, new StartBuildingReq { bid = "farm", land = "land_farm2" } ) );
+            nornera.proto.Building farm = a0.UserListData.buildings.Find( b => b.land == "land_farm2" );
+            Assert.Equal( RetCode.SUCCESS, Send( MsgId.ID_COMPLETE_BUILDING, new CompleteBuildingReq { buildingId = farm.id } ) ); // 60 s left, 300 free
+            Assert.Equal( new[] { 1, 500 }, new[] { farm.level, a0.UserData.user.diamond } );
+
+            nornera.proto.Building castle = Server( "castle" );
+            Assert.Equal( RetCode.SUCCESS, Send( MsgId.ID_UPGRADE_BUILDING, new UpgradeBuildingReq { buildingId = castle.id } ) ); // 960 s
+            lock ( Program.Gate ) a0.UserData.user.diamond = 12;
+            // 660 s beyond the window: between the 1-minute (5) and 1-hour (50) speed-ups, 5 + ceil(45 * 600 / 3540) = 13
+            Assert.Equal( RetCode.DIAMOND_SHORTAGE, Send( MsgId.ID_COMPLETE_BUILDING, new CompleteBuildingReq { buildingId = castle.id } ) );
+            Assert.Equal( new[] { 3, 12 }, new[] { castle.level, a0.UserData.user.diamond } );
+            lock ( Program.Gate ) a0.UserData.user.diamond = 13;
+            Assert.Equal( RetCode.SUCCESS, Send( MsgId.ID_COMPLETE_BUILDING, new CompleteBuildingReq { buildingId = castle.id } ) );
+            Assert.Equal( new[] { 4, 0 }, new[] { castle.level, a0.UserData.user.diamond } );
+
+            // bought and used: the 1-minute offer for 5; an owned hour ends the rest
+            lock ( Program.Gate ) a0.UserData.user.diamond = 5;
+            Assert.Equal( RetCode.SUCCESS, Send( MsgId.ID_UPGRADE_BUILDING, new UpgradeBuildingReq { buildingId = castle.id } ) );
+            int end = castle.stateEndTime;
+            Assert.Equal( RetCode.SUCCESS, Send( MsgId.ID_SPEED_UP_BUILDING_WITH_BUY, new SpeedUpBuildingWithBuyReq { buildingId = castle.id, sid = "shop_speedup1m" } ) );
+            Assert.Equal( new[] { end - 60, 0 }, new[] { castle.stateEndTime, a0.UserData.user.diamond } );
+            Assert.Equal( RetCode.DIAMOND_SHORTAGE, Send( MsgId.ID_SPEED_UP_BUILDING_WITH_BUY, new SpeedUpBuildingWithBuyReq { buildingId = castle.id, sid = "shop_speedup1m" } ) );
+            int goodsId = a0.UserListData.goodss.Find( g => g.gid == "speedup1h" ).id;
+            Assert.Equal( RetCode.SUCCESS, Send( MsgId.ID_SPEED_UP_BUILDING, new SpeedUpBuildingReq { buildingId = castle.id, goodsId = goodsId, number = 1 } ) );
+            Assert.Equal( 5, castle.level );
+            Assert.True( Player.Until( () => Data.Inst.GoodsByGid( "speedup1h" ) == null && Client( "castle" ).level == 5 ) );
+
+            // a due timer: the tick raises the level and pushes it
+            Assert.Equal( RetCode.SUCCESS, Send( MsgId.ID_UPGRADE_BUILDING, new UpgradeBuildingReq { buildingId = farm.id } ) );
+            Assert.Equal( RetCode.GOODS_SHORTAGE, Send( MsgId.ID_SPEED_UP_BUILDING, new SpeedUpBuildingReq { buildingId = farm.id, goodsId = goodsId, number = 1 } ) );
+            lock ( Program.Gate ) farm.stateEndTime = Program.Now();
+            Assert.True( Player.Until( () => Client( "farm", "land_farm2" ).level == 2 && Client( "farm", "land_farm2" ).state == BState.STATE_NORMAL, 5 ) );
+        }
+
+        // production stops growing at Constants.resourceFullTime hours; only resource buildings collect
+        [Fact]
+        public void ProductionIsCappedAtTheFullTime() {
+            Player.ReachTheCity( a => a.UserListData.resourceProduces.ForEach( p => p.startTime -= 20 * 3600 ) );
+            long food = Player.Account.UserData.city.food;
+            Assert.Equal( RetCode.SUCCESS, Send( MsgId.ID_GET_RESOURCE_PRODUCE, new GetResourceProduceReq { bid = "farm" } ) );
+            Assert.Equal( food + 10 * 200, Player.Account.UserData.city.food ); // 10 hours of a level 2 farm
+            Assert.Equal( RetCode.SUCCESS, Send( MsgId.ID_GET_RESOURCE_PRODUCE, new GetResourceProduceReq { bid = "farm" } ) );
+            Assert.InRange( Player.Account.UserData.city.food, food + 2000, food + 2001 );
+            Assert.Equal( RetCode.FAIL, Send( MsgId.ID_GET_RESOURCE_PRODUCE, new GetResourceProduceReq { bid = "castle" } ) );
         }
     }
 }
