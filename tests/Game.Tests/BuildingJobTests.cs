@@ -59,7 +59,7 @@ namespace Game.Tests {
         public void BuildUpgradeSpeedUpAndFinishThroughTheViews() {
             Player.ReachTheCity( a => {
                 a.UserData.city.rock = 2000;
-                a.UserListData.goodss.Add( new Goods { id = a.NewId(), gid = "speedup1m", number = 2 } );
+                Things.Give( a, "speedup1m", 2, new Changes() );
             } );
             long food = Data.Inst.City.food, wood = Data.Inst.City.wood;
 
@@ -90,9 +90,10 @@ namespace Game.Tests {
             Assert.Equal( 400, Data.Inst.City.rock );
 
             speed = Open<BuildSpeedView>( new Params { { "queueId", castle.id } } );
+            int owned = Data.Inst.GoodsByGid( "speedup1m" ).number;
             SpeedRow( speed, r => r.Gid == "speedup1m" ).useButton.onClick.Call();
             Assert.True( Until( () => Client( "castle" ).stateEndTime == end - 60 ) );
-            Assert.Equal( 1, Data.Inst.GoodsByGid( "speedup1m" ).number );
+            Assert.Equal( owned - 1, Data.Inst.GoodsByGid( "speedup1m" ).number );
 
             int left = Client( "castle" ).stateEndTime - Program.Now();
             int price = Queues.BuildingFinishPrice( Player.Account, left );
@@ -186,7 +187,7 @@ namespace Game.Tests {
         // finishing is free inside the VIP level's window, else diamonds for the time beyond it; speed-ups; the tick's push
         [Fact]
         public void FinishingIsFreeInsideTheWindowAndTheTickEndsDueUpgrades() {
-            Player.ReachTheCity( a => a.UserListData.goodss.Add( new Goods { id = a.NewId(), gid = "speedup1h", number = 1 } ) );
+            Player.ReachTheCity( a => Things.Give( a, "speedup1h", 1, new Changes() ) );
             Account a0 = Player.Account;
             Assert.Equal( RetCode.SUCCESS, Send( MsgId.ID_START_BUILDING, new StartBuildingReq { bid = "farm", land = "land_farm2" } ) );
             nornera.proto.Building farm = a0.UserListData.buildings.Find( b => b.land == "land_farm2" );
