@@ -52,7 +52,7 @@ namespace GameServer
         public BattleSide Add(string sid, int count)
         {
             JsonData row = Program.Tables["Soldier"][sid];
-            Troops.Add(new BattleTroop { Sid = sid, Type = row["type"].ToString(), Attack = Battle.Num(row, "attack"), Defence = Battle.Num(row, "defence"), Health = Battle.Num(row, "health"), Count = count });
+            Troops.Add(new BattleTroop { Sid = sid, Type = row["type"].ToString(), Attack = (float)Things.Num(row, "attack"), Defence = (float)Things.Num(row, "defence"), Health = (float)Things.Num(row, "health"), Count = count });
             return this;
         }
 
@@ -415,14 +415,9 @@ namespace GameServer
             }
         }
 
-        public static float Num(JsonData row, string key)
+        static float Num(JsonData row, string key)
         {
-            if (row == null || !row.ContainsKey(key))
-            {
-                return 0;
-            }
-            JsonData v = row[key];
-            return v.IsDouble ? (float)(double)v : v.IsLong ? (long)v : v.IsInt ? (int)v : float.Parse(v.ToString());
+            return (float)Things.Num(row, key);
         }
     }
 }

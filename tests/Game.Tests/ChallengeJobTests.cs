@@ -1,9 +1,16 @@
+using data;
+using FairyGUI;
 using GameServer;
 using Launcher;
-using UnityEngine;
+using manager;
 using nornera.proto;
 using System;
 using System.Linq;
+using UI;
+using UI.main;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using war;
 using Xunit;
 
 namespace Game.Tests {
@@ -17,6 +24,53 @@ namespace Game.Tests {
         public void Dispose() {
             EngineLoop.Reset();
             LocalServer.Stop();
+        }
+
+        static T Opened<T>() where T : class, IView {
+            T view = null;
+            Assert.True( Player.Until( () => ( view = UIManager.Inst.GetOpenedView<T>() ) != null, 10 ), typeof( T ).Name + " not open" );
+            return view;
+        }
+
+        // main challenge button → ChallengeScene, collect the idle reward; tap the current stage (33010002, after the start's cleared 33010001) →
+        // its view → attack → the atk view's quick choice and march: the server's rounds go to the WarScene, the stage is cleared
+        // with its crystal, the fallen leave the account's soldiers; then an attack with no soldiers chosen only shows its tip
+        [Fact]
+        public void AWinUnlocksTheNextStage() {
+            Player.ReachTheCity( a => a.UserData.userChallengeLog.afkStartTime -= 3600 );
+            long crystal = Data.Inst.City.crystal, heroSoul = Data.Inst.UserResource.heroSoul;
+            ( (UIMain)(object)GameObject.Find( "UIPanel" ).GetComponent<UIPanel>().ui ).challengeBtn.onClick.Call();
+            Assert.True( Player.Until( () => SceneManager.GetActiveScene().name == "ChallengeScene" && GameObject.Find( "stage2" )?.GetComponent<BoxCollider>() != null, 30 ) );
+            ChallengeMainView main = Assert.IsType<ChallengeMainView>( GameObject.Find( "UIPanel" ).GetComponent<ChallengeSceneUI>().ui );
+
+            // an hour idle at the cleared stage's rates (33010001: 20 crystal, 10 hero soul an hour)
+            main.UI.collectButton.onClick.Call();
+            Assert.True( Player.Until( () => Data.Inst.City.crystal == crystal + 20, 10 ) );
+            Assert.Equal( heroSoul + 10, Data.Inst.UserResource.heroSoul );
+            Assert.Equal( "0", main.UI.crystalLabel.text );
+            crystal += 20;
+            GameObject.Find( "SceneLogic" ).GetComponent<ChallengeSceneLogic>().TapOnStage( GameObject.Find( "stage2" ).transform );
+            Opened<ChallengeStageView>().UI.attackButton.onClick.Call();
+            ChallengeAtkView atk = Opened<ChallengeAtkView>();
+
+            atk.UI.quickChooseButton.onClick.Call();
+            atk.UI.btnMarch.onClick.Call();
+            Assert.Equal( "No soldiers chosen.", GRoot.inst.GetChildren().Last( t => t.name == "gametips" ).asCom.GetChild( "title" ).text );
+            Assert.Equal( "33010001", Data.Inst.UserChallengeLog.stage );
+
+            atk.UI.quickChooseButton.onClick.Call();
+            atk.UI.btnMarch.onClick.Call();
+            Assert.True( Player.Until( () => SceneManager.GetActiveScene().name == "WarScene", 30 ) );
+            Assert.Equal( "33010002", Data.Inst.UserChallengeLog.stage );
+            Assert.Equal( "33010002", Player.Account.UserData.userChallengeLog.stage );
+            Assert.Equal( crystal + 200, Data.Inst.City.crystal );
+            RoundBattleResultData round = Assert.Single( WarSceneLogic.warParams.BattleDatas );
+            Assert.True( round.warResult );
+            Assert.Equal( WarSceneLogic.WarType.CHALLENGE, WarSceneLogic.warParams.WarType );
+            Assert.Equal( "33010002", WarSceneLogic.warParams.ChallengeStage );
+            int lost = round.attackSide.soldiers.Sum( s => s.original - s.survive );
+            Assert.True( lost > 0 );
+            Assert.Equal( 300 - lost, Data.Inst.Soldiers.Sum( s => s.count ) );
         }
 
         // 300 against 50 infantry1 (attack 3, defence 2, health 10): teams of 100 deal 100×3×3/5 = 180, 18 kills on the
@@ -55,6 +109,48 @@ namespace Game.Tests {
             Assert.Equal( 7312, round.battleTurns.Last().wallTeam.survive );
             Assert.Equal( 7312, defence.WallHp );
             Assert.Equal( new[] { 99, 1 }, new[] { attack.Troops[0].Survive, defence.Troops[0].Survive } );
+        }
+
+        static StartChallengeReq Req( params object[] sidNumbers ) {
+            StartChallengeReq req = new StartChallengeReq();
+            for ( int i = 0; i < sidNumbers.Length; i += 2 ) req.soldiers.Add( new SoldierData { sid = (string)sidNumbers[i], number = (int)sidNumbers[i + 1] } );
+            return req;
+        }
+
+        // against 33010002 (100 infantry1) 10 infantry fall and the stage stays; too many soldiers or an unknown hero change nothing
+        [Fact]
+        public void ALostChallengeLeavesTheStageAndCostsTheFallen() {
+            Account a = GameServer.Program.Accounts.Create( null, "en", 1000 );
+            var rounds = new System.Collections.Generic.List<RoundBattleResultData>();
+            Changes c = new Changes();
+            Assert.Equal( RetCode.SOLDIER_SHORTAGE, Challenge.Fight( a, Req( "infantry1", 201 ), 2000, c, rounds ) );
+            Assert.Equal( RetCode.HERO_NOT_EXIST, Challenge.Fight( a, new StartChallengeReq { heroId = 999 }, 2000, c, rounds ) );
+            Assert.Empty( rounds );
+            Assert.Empty( c.Lists.soldiers );
+
+            Assert.Equal( RetCode.SUCCESS, Challenge.Fight( a, Req( "infantry1", 10 ), 2000, c, rounds ) );
+            Assert.False( Assert.Single( rounds ).warResult );
+            Assert.Equal( "33010001", a.UserData.userChallengeLog.stage );
+            Assert.Null( c.User.userChallengeLog );
+            Assert.Equal( 190, Assert.Single( c.Lists.soldiers ).count );
+            Assert.Equal( 190, a.UserListData.soldiers.Find( x => x.sid == "infantry1" ).count );
+        }
+
+        // 33010001 gives 100 exp, 10 hero soul and 20 crystal an hour, up to afkAwardFullTime (8) hours with what is banked;
+        // a won stage banks what accrued at the old rate and accrues from then at the new one
+        [Fact]
+        public void TheIdleRewardAccruesAtTheClearedStagesRateUpToTheFullTime() {
+            Account a = GameServer.Program.Accounts.Create( null, "en", 10000 );
+            Assert.Equal( new long[] { 50, 5, 10 }, Challenge.Accrued( a, 10000 + 1800 ) );
+            Assert.Equal( new long[] { 800, 80, 160 }, Challenge.Accrued( a, 10000 + 100 * 3600 ) );
+            a.UserData.userChallengeLog.afkExp = 300;
+            Assert.Equal( new long[] { 800, 50, 100 }, Challenge.Accrued( a, 10000 + 100 * 3600 ) );
+
+            a.UserData.userChallengeLog.afkExp = 0;
+            Assert.Equal( RetCode.SUCCESS, Challenge.Fight( a, Req( "infantry1", 200, "cavalry1", 100 ), 10000 + 3600, new Changes(), new System.Collections.Generic.List<RoundBattleResultData>() ) );
+            UserChallengeLog log = a.UserData.userChallengeLog;
+            Assert.Equal( new object[] { "33010002", 10000 + 3600, 100, 10, 20L }, new object[] { log.stage, log.afkStartTime, log.afkExp, log.afkHeroSoul, log.afkCrystal } );
+            Assert.Equal( new long[] { 100 + 120, 10 + 12, 20 + 25 }, Challenge.Accrued( a, 10000 + 2 * 3600 ) );
         }
     }
 }
