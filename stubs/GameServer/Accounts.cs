@@ -137,6 +137,7 @@ namespace GameServer
                 }
                 a.CustomData.commonSwitch = new CommonSwitch();
                 a.NextId = id;
+                Mails.Welcome(a);
                 if (Created != null)
                 {
                     Created(a);

@@ -359,21 +359,17 @@ namespace GameServer
         }
 
         /// <summary>
-        /// 257: what the account has beyond the login snapshot. The stand-in keeps no marches, chat messages,
-        /// mail, alliance diplomacy or nobility gift, so those lists are empty and unionDiplomacy 0; the chat
-        /// channels are the world's (every city's) and, for an alliance member, the union's; the stores are
-        /// the offers on sale to the account.
+        /// 257: what the account has beyond the login snapshot. The stand-in keeps no marches, alliance
+        /// diplomacy or nobility gift, so those lists are empty and unionDiplomacy 0; the chat channels with
+        /// their history (Chat) and the unread mail counts (Mails); the stores are the offers on sale to the account.
         /// </summary>
         static void LazyLoginData(Session s, byte[] body)
         {
             LazyLoginDataResp resp = new LazyLoginDataResp { code = s.Account == null ? RetCode.FAIL : RetCode.SUCCESS };
             if (s.Account != null)
             {
-                resp.chatChannelDatas.Add(new ChatChannelData { chatChannel = ChatChannel.WORLD });
-                if (s.Account.UserData.user.unionId != 0)
-                {
-                    resp.chatChannelDatas.Add(new ChatChannelData { chatChannel = ChatChannel.UNION });
-                }
+                resp.chatChannelDatas.AddRange(Chat.Channels(s.Account));
+                resp.unreadMails.AddRange(Mails.Unread(s.Account));
                 resp.stores.AddRange(accounts.Stores(s.Account));
             }
             s.Send(MsgId.ID_LAZY_LOGIN_DATA, resp);
