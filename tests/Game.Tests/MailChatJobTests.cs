@@ -180,5 +180,118 @@ namespace Game.Tests {
             Frames( 30 );
             Assert.DoesNotContain( LocalCache.Inst.WorldChatDatas, m => m.msg == "Still there?" );
         }
+    
+
+        static List<UnreadMail> Unread( OtherPlayer p ) {
+            return p.Request<LazyLoginDataResp>( MsgId.ID_LAZY_LOGIN_DATA, new LazyLoginDataReq() ).unreadMails;
+        }
+
+        static int Pushed( OtherPlayer p, UnreadMail.MailType type ) {
+            return p.All<LazyDataUpdateNotify>( MsgId.ID_LAZY_DATA_UPDATE_NOTIFY ).Where( n => n.unreadMail.type == type ).Sum( n => n.unreadMail.number );
+        }
+
+        static List<OutlineMail> Outline( OtherPlayer p, GetOutlineMailReq.MailType type ) {
+            return p.Request<GetOutlineMailResp>( MsgId.ID_GET_OUTLINE_MAIL, new GetOutlineMailReq { type = type } ).outlineMails;
+        }
+
+        // unread counts (257, 258, outlines) follow new, read and deleted mail; an attachment is claimed once and its
+        // mail cannot be deleted before; favoured mail moves to its tab; merged reports, a battle's rounds, a share, translate
+        [Fact]
+        public void UnreadCountsAttachmentsOnceFavouritesAndReports() {
+            using var a = new OtherPlayer( "a" );
+            using var b = new OtherPlayer( "b" );
+            Assert.Equal( new[] { 1, 0, 0 }, Unread( a ).Select( u => u.number ) );
+            int welcome = Outline( a, GetOutlineMailReq.MailType.TYPE_SYSTEM ).Single().groupId;
+            Assert.Empty( a.Request<DeleteMailResp>( MsgId.ID_DELETE_MAIL, new DeleteMailReq { groupIds = { welcome } } ).groupIds );
+
+            for ( int i = 0; i < 2; i++ )
+                b.Request<CommonResp>( MsgId.ID_SEND_PERSON_MAIL, new SendPersonMailReq { userName = a.Account.UserData.user.name, title = "Hi", content = "Mail " + i } );
+            Assert.True( Player.Until( () => Pushed( a, UnreadMail.MailType.TYPE_PERSON ) == 2 ) );
+            OutlineMail talk = Outline( a, GetOutlineMailReq.MailType.TYPE_PERSON ).Single();
+            Assert.Equal( ( 2, b.Account.UserData.user.name ), ( talk.unRead, talk.fromWhere ) );
+            Assert.Equal( 0, Outline( b, GetOutlineMailReq.MailType.TYPE_PERSON ).Single().unRead );
+            Assert.Equal( 2, a.Request<GetMailContentResp>( MsgId.ID_GET_MAIL_CONTENT, new GetMailContentReq { groupId = talk.groupId } ).personMail.Count( m => m.unRead ) );
+            Assert.True( Player.Until( () => Pushed( a, UnreadMail.MailType.TYPE_PERSON ) == 0 ) );
+            Assert.Equal( new[] { 1, 0, 0 }, Unread( a ).Select( u => u.number ) );
+
+            long wood = a.Account.UserData.city.wood;
+            ReadMailAndGetAwardResp claim = a.Request<ReadMailAndGetAwardResp>( MsgId.ID_READ_MAIL_AND_GET_AWARD, new ReadMailAndGetAwardReq { groupIds = { welcome } } );
+            Assert.Equal( new[] { "wood:5000", "woodPack:1" }, claim.things.Select( t => t.tid + ":" + t.number ) );
+            Assert.Equal( wood + 5000, a.Account.UserData.city.wood );
+            claim = a.Request<ReadMailAndGetAwardResp>( MsgId.ID_READ_MAIL_AND_GET_AWARD, new ReadMailAndGetAwardReq { groupIds = { welcome } } );
+            Assert.Equal( ( 1, 0 ), ( claim.groupIds.Count, claim.things.Count ) );
+            Assert.Equal( wood + 5000, a.Account.UserData.city.wood );
+            Assert.Equal( new[] { 0, 0, 0 }, Unread( a ).Select( u => u.number ) );
+
+            Assert.Equal( RetCode.SUCCESS, a.Request<FavorMailResp>( MsgId.ID_FAVOR_MAIL, new FavorMailReq { groupId = welcome } ).code );
+            Assert.Equal( RetCode.FAIL, a.Request<FavorMailResp>( MsgId.ID_FAVOR_MAIL, new FavorMailReq { groupId = 999999 } ).code );
+            Assert.Empty( Outline( a, GetOutlineMailReq.MailType.TYPE_SYSTEM ) );
+            Assert.Equal( welcome, Outline( a, GetOutlineMailReq.MailType.TYPE_FAVORITE ).Single().groupId );
+            Assert.Equal( new[] { welcome }, a.Request<DeleteMailResp>( MsgId.ID_DELETE_MAIL, new DeleteMailReq { groupIds = { welcome } } ).groupIds );
+            Assert.Empty( Outline( a, GetOutlineMailReq.MailType.TYPE_FAVORITE ) );
+
+            // reports other jobs write: gathering reports merge, a battle keeps its rounds for the replay and can be shared
+            int collect = 0, battle = 0;
+            lock ( GameServer.Program.Gate ) {
+                collect = Mails.Report( a.Account, "collectReport", "Res_1", "1:2", new CollectReport { resourceId = "wood" } );
+                Assert.Equal( collect, Mails.Report( a.Account, "collectReport", "Res_1", "1:3", new CollectReport { resourceId = "food" } ) );
+                battle = Mails.Report( a.Account, "battleAttackerReport", "", "K1", new BattleReport { win = true }, new RoundBattleResultData() );
+            }
+            List<OutlineMail> reports = Outline( a, GetOutlineMailReq.MailType.TYPE_REPORT );
+            Assert.Equal( new[] { ( battle, 1 ), ( collect, 2 ) }, reports.Select( o => ( o.groupId, o.unRead ) ) );
+            Assert.True( Player.Until( () => Pushed( a, UnreadMail.MailType.TYPE_REPORT ) == 3 ) );
+            Assert.Equal( new[] { "food", "wood" }, a.Request<GetMailContentResp>( MsgId.ID_GET_MAIL_CONTENT, new GetMailContentReq { groupId = collect } ).collectReport.Select( r => r.resourceId ) );
+            Assert.Equal( RetCode.SUCCESS, b.Request<GetRoundBattleDataResp>( MsgId.ID_GET_ROUND_BATTLE_DATA, new GetRoundBattleDataReq { reportUid = a.Account.Uid, groupId = battle } ).code );
+            Assert.Equal( RetCode.FAIL, b.Request<GetRoundBattleDataResp>( MsgId.ID_GET_ROUND_BATTLE_DATA, new GetRoundBattleDataReq { reportUid = a.Account.Uid, groupId = collect } ).code );
+            Assert.True( b.Request<GetShareReportResp>( MsgId.ID_GET_SHARE_REPORT, new GetShareReportReq { shareUid = a.Account.Uid, groupId = battle } ).battleReport.win );
+            Assert.Equal( RetCode.FAIL, b.Request<GetShareReportResp>( MsgId.ID_GET_SHARE_REPORT, new GetShareReportReq { shareUid = a.Account.Uid, groupId = collect } ).code );
+            TranslateResp tr = b.Request<TranslateResp>( MsgId.ID_TRANSLATE, new TranslateReq { id = "7", text = "Bonjour" } );
+            Assert.Equal( ( RetCode.SUCCESS, "7", "Bonjour" ), ( tr.code, tr.id, tr.text ) );
+        }
+
+        // names and limits of mail; alliance mail and chat reach the members only; a block keeps the blocked player's
+        // mail and chat from the blocker until unblocked
+        [Fact]
+        public void NamesAllianceMembersAndBlocks() {
+            using var a = new OtherPlayer( "a" );
+            using var b = new OtherPlayer( "b" );
+            using var c = new OtherPlayer( "c" );
+            string bName = b.Account.UserData.user.name;
+            Assert.Equal( RetCode.USER_NOT_EXIST, a.Request<CommonResp>( MsgId.ID_SEND_PERSON_MAIL, new SendPersonMailReq { userName = "Nobody", title = "Hi", content = "?" } ).code );
+            Assert.Equal( RetCode.FAIL, a.Request<CommonResp>( MsgId.ID_SEND_PERSON_MAIL, new SendPersonMailReq { userName = bName, title = "", content = "?" } ).code );
+            Assert.Equal( RetCode.FAIL, a.Request<CommonResp>( MsgId.ID_SEND_UNION_MAIL, new SendUnionMailReq { title = "All", content = "?" } ).code );
+            Assert.Single( Mails.Box( a.Account ) );
+
+            lock ( GameServer.Program.Gate ) a.Account.UserData.user.unionId = b.Account.UserData.user.unionId = 7;
+            Assert.Equal( RetCode.SUCCESS, a.Request<CommonResp>( MsgId.ID_SEND_UNION_MAIL, new SendUnionMailReq { title = "All", content = "Rally at noon" } ).code );
+            Assert.Single( Mails.Box( c.Account ) );
+            int theirs = Outline( b, GetOutlineMailReq.MailType.TYPE_PERSON ).Single( o => o.mailTypeId == "unionMail" ).groupId;
+            Assert.Equal( RetCode.SUCCESS, b.Request<ReplyMailResp>( MsgId.ID_REPLY_MAIL, new ReplyMailReq { groupId = theirs, content = "Coming" } ).code );
+            OutlineMail mine = Outline( a, GetOutlineMailReq.MailType.TYPE_PERSON ).Single();
+            Assert.Equal( 1, mine.unRead );
+            Assert.Equal( new[] { "Rally at noon", "Coming" }, a.Request<GetMailContentResp>( MsgId.ID_GET_MAIL_CONTENT, new GetMailContentReq { groupId = mine.groupId } ).personMail.Select( m => m.content ) );
+            a.Request<CommonResp>( MsgId.ID_SEND_CHAT, new SendChatMsgReq { chatChannel = ChatChannel.UNION, chatMessage = new ChatMessage { msg = "Union only" } } );
+            Assert.Equal( RetCode.FAIL, c.Request<CommonResp>( MsgId.ID_SEND_CHAT, new SendChatMsgReq { chatChannel = ChatChannel.UNION, chatMessage = new ChatMessage { msg = "Me too" } } ).code );
+            Assert.Equal( RetCode.FAIL, c.Request<CommonResp>( MsgId.ID_SEND_CHAT, new SendChatMsgReq { chatChannel = ChatChannel.WORLD, chatMessage = new ChatMessage { msg = " " } } ).code );
+            Assert.True( Player.Until( () => b.All<ChatNotify>( MsgId.ID_CHAT_NOTIFY ).Count == 1 ) );
+            Assert.Empty( c.All<ChatNotify>( MsgId.ID_CHAT_NOTIFY ) );
+
+            Assert.Equal( RetCode.USER_NOT_EXIST, b.Request<CommonResp>( MsgId.ID_BLACKLISTED_USER, new BlacklistedUserReq { targetUid = 1 } ).code );
+            Assert.Equal( RetCode.SUCCESS, b.Request<CommonResp>( MsgId.ID_BLACKLISTED_USER, new BlacklistedUserReq { targetUid = a.Account.Uid } ).code );
+            UserBlacklist entry = b.All<DataChange>( MsgId.ID_DATA_CHANGE ).Last().userListData.userBlacklists.Single();
+            Assert.Equal( a.Account.Uid, entry.targetUid );
+            Assert.Equal( RetCode.FAIL, b.Request<CommonResp>( MsgId.ID_BLACKLISTED_USER, new BlacklistedUserReq { targetUid = a.Account.Uid } ).code );
+            Assert.Equal( RetCode.HAVE_BE_BLACKLISTED, a.Request<CommonResp>( MsgId.ID_SEND_PERSON_MAIL, new SendPersonMailReq { userName = bName, title = "Hi", content = "?" } ).code );
+            a.Request<CommonResp>( MsgId.ID_SEND_CHAT, new SendChatMsgReq { chatChannel = ChatChannel.WORLD, chatMessage = new ChatMessage { msg = "World" } } );
+            Assert.True( Player.Until( () => c.All<ChatNotify>( MsgId.ID_CHAT_NOTIFY ).Count == 1 ) );
+            Assert.Single( b.All<ChatNotify>( MsgId.ID_CHAT_NOTIFY ) );
+            Assert.Empty( b.Request<GetChatMsgResp>( MsgId.ID_GET_CHAT, new GetChatMsgReq { chatChannel = ChatChannel.WORLD } ).chatChannelData.chatMessage );
+            Assert.Single( c.Request<GetChatMsgResp>( MsgId.ID_GET_CHAT, new GetChatMsgReq { chatChannel = ChatChannel.WORLD } ).chatChannelData.chatMessage );
+
+            Assert.Equal( RetCode.SUCCESS, b.Request<CommonResp>( MsgId.ID_UN_BLACKLISTED_USER, new UnBlacklistedUserReq { blacklistId = entry.id } ).code );
+            Assert.Equal( new[] { entry.id }, b.All<DataChange>( MsgId.ID_DATA_CHANGE ).Last().deleteListData.userBlacklistIds );
+            Assert.Equal( RetCode.FAIL, b.Request<CommonResp>( MsgId.ID_UN_BLACKLISTED_USER, new UnBlacklistedUserReq { blacklistId = entry.id } ).code );
+            Assert.Equal( RetCode.SUCCESS, a.Request<CommonResp>( MsgId.ID_SEND_PERSON_MAIL, new SendPersonMailReq { userName = bName, title = "Hi", content = "Friends again?" } ).code );
+        }
     }
 }
