@@ -148,6 +148,8 @@ namespace FairyGUI
                 child.name = c.name;
                 var list = child as GList;
                 if (list != null) list.defaultItem = c.defaultItem;
+                // items placed in the list in the editor
+                for (int i = 0; list != null && i < c.items; i++) list.AddItemFromPool();
                 var button = child as GButton;
                 if (button != null && c.mode != null) button._mode = c.mode;
                 var loader = child as GLoader;
@@ -156,6 +158,15 @@ namespace FairyGUI
                 child.parent = com;
             }
             foreach (var c in item.controllers) com._controllers.Add(new Controller(c.Key, c.Value));
+            for (int i = 0; i < item.children.Count; i++)
+            {
+                var button = com._children[i] as GButton;
+                var c = item.children[i];
+                if (button == null || c.controller == null) continue;
+                button.relatedPageId = c.page;
+                button.relatedController = com.GetController(c.controller);
+                if (button.relatedController == null) Debug.LogWarning("FairyGUI: no controller " + c.controller + " in " + item.url);
+            }
             foreach (var t in item.transitions) com._transitions.Add(new Transition(t));
         }
 
@@ -191,7 +202,8 @@ namespace FairyGUI
     {
         internal class Child
         {
-            public string name, type, url, defaultItem, mode;
+            public string name, type, url, defaultItem, mode, controller, page;
+            public int items;
         }
 
         internal readonly UIPackage owner;
@@ -217,6 +229,9 @@ namespace FairyGUI
                         url = UIPackage.Str(c, "url"),
                         defaultItem = UIPackage.Str(c, "defaultItem"),
                         mode = UIPackage.Str(c, "mode"),
+                        controller = UIPackage.Str(c, "controller"),
+                        page = UIPackage.Str(c, "page"),
+                        items = c.TryGetProperty("items", out JsonElement n) ? n.GetInt32() : 0,
                     });
             if (e.TryGetProperty("controllers", out a))
                 foreach (var c in a.EnumerateArray())
