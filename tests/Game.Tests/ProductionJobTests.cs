@@ -26,10 +26,21 @@ namespace Game.Tests {
             LocalServer.Stop();
         }
 
+        // the view as its menu or button opens it, over the city (what was open closed first)
         static T Open<T>( Params p ) where T : UI.IView, new() {
+            UIManager.Inst.CloseAll();
+            Assert.True( Player.Until( () => UIManager.Inst.GetCurrentViewBase() == null ) );
             UIManager.Inst.OpenFull<T>( p );
-            Assert.True( Player.Until( () => UIManager.Inst.GetCurrentView<T>() != null ) );
+            Assert.True( Player.Until( () => UIManager.Inst.GetCurrentView<T>() != null ), "on top: " + UIManager.Inst.GetCurrentViewBase() );
             return UIManager.Inst.GetCurrentView<T>();
+        }
+
+        // into the city; the offer the main screen opens on its own (castle level 3) is closed as a player does
+        static void ReachTheCity( Action<Account> setup = null ) {
+            Player.ReachTheCity( setup );
+            Player.Until( () => UIManager.Inst.GetCurrentView<UI.shop.ShopOneItemView>() != null, 5 );
+            UIManager.Inst.CloseAll();
+            Assert.True( Player.Until( () => UIManager.Inst.GetCurrentView<UI.shop.ShopOneItemView>() == null ) );
         }
 
         static Building BuildingOf( string bid ) {
@@ -59,7 +70,7 @@ namespace Game.Tests {
 
         [Fact]
         public void J3_TrainingSoldiersFillsTheBarracksQueueAndTheirCollectionRaisesTheSoldiers() {
-            Player.ReachTheCity();
+            ReachTheCity();
             Building barracks = BuildingOf( "barracks" );
             BarracksView view = Open<BarracksView>( new Params { { "buildingId", barracks.id } } );
             long food = Data.Inst.City.food;
@@ -84,6 +95,89 @@ namespace Game.Tests {
             TapPlate( barracks );
             Assert.True( Player.Until( () => Data.Inst.SoldierRecruits.Count == 0 ) );
             Assert.Equal( before + 20, Data.Inst.Soldiers.Where( s => s.sid == recruit.sid ).Sum( s => s.count ) );
+        }
+        [Fact]
+        public void J4_HealingTheWoundedRunsAHealQueueAndItsCollectionReturnsThemToTheSoldiers() {
+            ReachTheCity();
+            Building hospital = BuildingOf( "hospital" );
+            HealView view = Open<HealView>( new Params { { "buildingId", hospital.id } } );
+            long food = Data.Inst.City.food;
+            view.UI.healButton.onClick.Call();
+            Assert.True( Player.Until( () => Data.Inst.SoldierHeals.Count == 1 ) );
+            SoldierHeal heal = Data.Inst.SoldierHeals[0];
+            // 30 infantry1 and 40 infantry2 at healResourceRate 0.5; time only for the two-star ones at healTimeRate 1
+            Assert.Equal( new object[] { "infantry2,40,infantry1,30", 40 * 20, food - 150 - 400, 0 },
+                new object[] { heal.soldiers, heal.stateEndTime - heal.stateStartTime, Data.Inst.City.food, HospitalCommon.Inst.TotalWoundedCount() } );
+
+            // the heal queue is busy: the client's tip, no second queue
+            view.UI.healButton.onClick.Call();
+            Assert.Contains( FailTip( RetCode.SOLDIER_QUEUE_FULL ), Tips() );
+            Assert.Single( Data.Inst.SoldierHeals );
+
+            TimePasses( ( a, t ) => a.UserListData.soldierHeals[0].stateEndTime = t, () => Data.Inst.SoldierHeals[0].stateEndTime <= GameUtils.NowUTC() );
+            UIManager.Inst.CloseAll();
+            Player.Until( () => false, 1 );
+            TapPlate( hospital );
+            Assert.True( Player.Until( () => Data.Inst.SoldierHeals.Count == 0 ) );
+            Assert.Equal( new[] { 230, 40 }, new[] { "infantry1", "infantry2" }.Select( sid => Data.Inst.Soldiers.Find( s => s.sid == sid ).count ) );
+        }
+
+        [Fact]
+        public void J5_ResearchingATechnologyAndSpeedingItUpRaisesItsLevelAndItsBuff() {
+            ReachTheCity( a => a.UserListData.goodss.Add( new Goods { id = a.NewId(), gid = "speedup1h", number = 1 } ) );
+            // construction needs farming: the research view's tip, nothing sent
+            TechnologyResearchView view = Open<TechnologyResearchView>( new Params { { "tId", "construction" }, { "type", "research" }, { "typeId", "development" } } );
+            view.UI.researchButton.onClick.Call();
+            Assert.Contains( FailTip( RetCode.TECHNOLOGY_PRE_COND ), Tips() );
+            Player.Until( () => false, 1 );
+            Assert.Empty( Data.Inst.Technologys );
+
+            long food = Data.Inst.City.food;
+            view = Open<TechnologyResearchView>( new Params { { "tId", "farming" }, { "type", "research" }, { "typeId", "development" } } );
+            view.UI.researchButton.onClick.Call();
+            Assert.True( Player.Until( () => Data.Inst.Technologys.Count == 1 ) );
+            Technology tech = Data.Inst.Technologys[0];
+            Assert.Equal( new object[] { "farming", 0, Technology.TechnologyState.STATE_UPGRADING, 300, food - 500 },
+                new object[] { tech.tid, tech.level, tech.state, tech.stateEndTime - tech.stateStartTime, Data.Inst.City.food } );
+
+            ResearchSpeedView speed = Open<ResearchSpeedView>( new Params { { "queueId", tech.id } } );
+            Assert.True( Player.Until( () => speed.UI.goodsList.numChildren > 1 ) );
+            ( (UI.components.UISpeedUpGoodsItem)speed.UI.goodsList.GetChildAt( 1 ) ).useButton.onClick.Call();
+            Assert.True( Player.Until( () => Data.Inst.TechnologyByTid( "farming" ).level == 1 ) );
+            Assert.Equal( Technology.TechnologyState.STATE_NORMAL, Data.Inst.TechnologyByTid( "farming" ).state );
+            Assert.Equal( 2f, Data.Inst.UserBuffByBuffId( "foodProduceRate" ).value );
+            Assert.DoesNotContain( Data.Inst.Goodss, g => g.gid == "speedup1h" );
+        }
+
+        [Fact]
+        public void J6_ForgingFromMaterialsFusingAndInlayingAGem() {
+            ReachTheCity();
+            Building smith = BuildingOf( "blacksmith" );
+            ForgeUpgradeView view = Open<ForgeUpgradeView>( new Params { { "aid", "ironSword" } } );
+            view.UI.forgeButton.onClick.Call();
+            Assert.True( Player.Until( () => Data.Inst.Armors.Count == 1 ) );
+            Armor armor = Data.Inst.Armors[0];
+            Assert.Equal( new object[] { "ironSword", Armor.ArmorState.STATE_FORGING, 600, 10 },
+                new object[] { armor.aid, armor.state, armor.stateEndTime - armor.stateStartTime, Data.Inst.MaterialByMid( "ironOre" ).number } );
+
+            TimePasses( ( a, t ) => a.UserListData.armors[0].stateEndTime = t, () => Data.Inst.Armors[0].stateEndTime <= GameUtils.NowUTC() );
+            UIManager.Inst.CloseAll();
+            Player.Until( () => false, 1 );
+            TapPlate( smith );
+            Assert.True( Player.Until( () => Data.Inst.Armors[0].state == Armor.ArmorState.STATE_NORMAL ) );
+
+            MaterialView material = Open<MaterialView>( new Params { { "mid", "ironOre" } } );
+            material.UI.fuseButton.onClick.Call();
+            Assert.True( Player.Until( () => Data.Inst.MaterialByMid( "ironBar" ) != null ) );
+            Assert.Equal( new[] { 6, 1 }, new[] { "ironOre", "ironBar" }.Select( m => Data.Inst.MaterialByMid( m ).number ) );
+
+            Open<InlayGemView>( new Params { { "armorId", armor.id } } );
+            Assert.True( Player.Until( () => Data.Inst.Gems.Count > 0 ) );
+            UIGemsChoosePopup popup = UIGemsChoosePopup.CreateInstance();
+            popup.Init( armor.id, 0 );
+            popup.okButton.onClick.Call();
+            Assert.True( Player.Until( () => Data.Inst.Armors[0].gems == "rubyI" ) );
+            Assert.Equal( 3, Data.Inst.Gems.Find( g => g.gid == "rubyI" ).number );
         }
     }
 }
