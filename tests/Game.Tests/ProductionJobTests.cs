@@ -43,6 +43,24 @@ namespace Game.Tests {
             Assert.True( Player.Until( () => UIManager.Inst.GetCurrentView<UI.shop.ShopOneItemView>() == null ) );
         }
 
+        // a request as the client sends it, straight to the server stand-in; the reply's code
+        static RetCode Ask<T>( MsgId id, T req ) where T : ProtoBuf.IExtensible {
+            RetCode? code = null;
+            GameSystem.Inst.GetManager<NetworkManager>().HandleProcess( (short)id, req.ToArray(), b => code = b.ParseFrom<CommonResp>().code );
+            Assert.True( Player.Until( () => code != null ) );
+            return code.Value;
+        }
+
+        static int Count( string sid ) {
+            Soldier s = Data.Inst.Soldiers.Find( x => x.sid == sid );
+            return s == null ? 0 : s.count;
+        }
+
+        static int Material( string mid ) {
+            nornera.proto.Material m = Data.Inst.MaterialByMid( mid );
+            return m == null ? 0 : m.number;
+        }
+
         static Building BuildingOf( string bid ) {
             return Data.Inst.Buildings.Find( b => b.bid == bid );
         }
@@ -178,6 +196,111 @@ namespace Game.Tests {
             popup.okButton.onClick.Call();
             Assert.True( Player.Until( () => Data.Inst.Armors[0].gems == "rubyI" ) );
             Assert.Equal( 3, Data.Inst.Gems.Find( g => g.gid == "rubyI" ).number );
+        }
+        // capacity by the barracks level, the soldier's unlocking research, one queue, the refund of a cancel, dismissing
+        [Fact]
+        public void BarracksRules() {
+            ReachTheCity();
+            Building barracks = BuildingOf( "barracks" );
+            long food = Data.Inst.City.food;
+            int limit = config.Config.Inst.BarrackUpgradeList[barracks.level - 1].TrainingLimit;
+            Assert.Equal( RetCode.SOLDIER_EXCEED_TRAINING_CAPACITY, Ask( MsgId.ID_RECRUIT_SOLDIER, new RecruitSoldierReq { buildingId = barracks.id, sid = "infantry1", number = limit + 1 } ) );
+            Assert.Equal( RetCode.TECHNOLOGY_PRE_COND, Ask( MsgId.ID_RECRUIT_SOLDIER, new RecruitSoldierReq { buildingId = barracks.id, sid = "infantry2", number = 1 } ) );
+            Assert.Empty( Data.Inst.SoldierRecruits );
+            Assert.Equal( RetCode.SUCCESS, Ask( MsgId.ID_RECRUIT_SOLDIER, new RecruitSoldierReq { buildingId = barracks.id, sid = "infantry1", number = limit } ) );
+            Assert.Equal( RetCode.SOLDIER_QUEUE_FULL, Ask( MsgId.ID_RECRUIT_SOLDIER, new RecruitSoldierReq { buildingId = barracks.id, sid = "cavalry1", number = 1 } ) );
+            Assert.Equal( food - 10 * limit, Data.Inst.City.food );
+            Assert.Equal( RetCode.SUCCESS, Ask( MsgId.ID_CANCEL_RECRUIT, new CancelRecruitReq { recruitId = Data.Inst.SoldierRecruits[0].id } ) );
+            Assert.Equal( food - 10 * limit / 2, Data.Inst.City.food );
+            Assert.Empty( Data.Inst.SoldierRecruits );
+
+            int count = Count( "cavalry1" );
+            int id = Data.Inst.Soldiers.Find( x => x.sid == "cavalry1" ).id;
+            Assert.Equal( RetCode.SOLDIER_SHORTAGE, Ask( MsgId.ID_DISMISS_SOLDIER, new DismissSoldierReq { soldierId = id, number = count + 1 } ) );
+            Assert.Equal( RetCode.SUCCESS, Ask( MsgId.ID_DISMISS_SOLDIER, new DismissSoldierReq { soldierId = id, number = 30 } ) );
+            Assert.Equal( count - 30, Count( "cavalry1" ) );
+
+            // at once for diamonds: the time's price, the soldiers straight in
+            int diamond = Data.Inst.User.diamond;
+            Assert.Equal( RetCode.SUCCESS, Ask( MsgId.ID_RECRUIT_SOLDIER, new RecruitSoldierReq { buildingId = barracks.id, sid = "cavalry1", number = 30, immediately = true } ) );
+            Assert.Equal( new[] { count, diamond - BarracksCommon.Inst.RecruitRealDiamond( 300 ) }, new[] { Count( "cavalry1" ), Data.Inst.User.diamond } );
+        }
+
+        // wounded only as many as there are, one heal queue, a cancel returns the wounded and half the resources
+        [Fact]
+        public void HospitalRules() {
+            ReachTheCity();
+            long food = Data.Inst.City.food;
+            Assert.Equal( RetCode.SOLDIER_SHORTAGE, Ask( MsgId.ID_HEAL_SOLDIER, new HealSoldierReq { soldiers = { new SoldierData { sid = "infantry2", number = 41 } } } ) );
+            Assert.Equal( RetCode.NUMBER_NOT_SELECT, Ask( MsgId.ID_HEAL_SOLDIER, new HealSoldierReq() ) );
+            Assert.Equal( RetCode.SUCCESS, Ask( MsgId.ID_HEAL_SOLDIER, new HealSoldierReq { soldiers = { new SoldierData { sid = "infantry2", number = 40 } } } ) );
+            Assert.Equal( RetCode.SOLDIER_QUEUE_FULL, Ask( MsgId.ID_HEAL_SOLDIER, new HealSoldierReq { soldiers = { new SoldierData { sid = "infantry1", number = 1 } } } ) );
+            Assert.DoesNotContain( Data.Inst.Soldiers, x => x.sid == "infantry2" );
+            Assert.Equal( food - 400, Data.Inst.City.food );
+            Assert.Equal( RetCode.SUCCESS, Ask( MsgId.ID_CANCEL_HEAL_SOLDIER, new CancelHealSoldierReq { healId = Data.Inst.SoldierHeals[0].id } ) );
+            Assert.Equal( new long[] { food - 200, 40, 0 }, new long[] { Data.Inst.City.food, Data.Inst.Soldiers.Find( x => x.sid == "infantry2" ).woundedCount, Data.Inst.SoldierHeals.Count } );
+            Soldier wounded = Data.Inst.Soldiers.Find( x => x.sid == "infantry1" );
+            Assert.Equal( RetCode.SUCCESS, Ask( MsgId.ID_DISMISS_WOUNDED_SOLDIER, new DismissWoundedSoldierReq { soldierId = wounded.id, number = 10 } ) );
+            Assert.Equal( 20, Data.Inst.Soldiers.Find( x => x.sid == "infantry1" ).woundedCount );
+        }
+
+        // prerequisites (research and building), one research queue, a cancel's refund, no level past the table
+        [Fact]
+        public void AcademyRules() {
+            ReachTheCity();
+            long wood = Data.Inst.City.wood;
+            Assert.Equal( RetCode.TECHNOLOGY_PRE_COND, Ask( MsgId.ID_START_TECHNOLOGY, new StartTechnologyReq { tid = "construction" } ) );
+            Assert.Equal( RetCode.SUCCESS, Ask( MsgId.ID_START_TECHNOLOGY, new StartTechnologyReq { tid = "farming" } ) );
+            Assert.Equal( RetCode.TECHNOLOGY_QUEUE_FULL, Ask( MsgId.ID_START_TECHNOLOGY, new StartTechnologyReq { tid = "forestry" } ) );
+            Assert.Equal( RetCode.TECHNOLOGY_ALREADY_UPGRADE, Ask( MsgId.ID_START_TECHNOLOGY, new StartTechnologyReq { tid = "farming" } ) );
+            Assert.Equal( wood - 500, Data.Inst.City.wood );
+            Assert.Equal( RetCode.SUCCESS, Ask( MsgId.ID_CANCEL_TECHNOLOGY, new CancelTechnologyReq { technologyId = Data.Inst.TechnologyByTid( "farming" ).id } ) );
+            Assert.Equal( wood - 250, Data.Inst.City.wood );
+            Assert.Empty( Data.Inst.Technologys );
+
+            // at once, level by level to the table's last, then no further; the buff follows the level
+            for ( int level = 1; level <= 3; level++ ) {
+                Technology farming = Data.Inst.TechnologyByTid( "farming" );
+                Assert.Equal( RetCode.SUCCESS, farming == null ? Ask( MsgId.ID_START_TECHNOLOGY, new StartTechnologyReq { tid = "farming", immediately = true } )
+                    : Ask( MsgId.ID_UPGRADE_TECHNOLOGY, new UpgradeTechnologyReq { technologyId = farming.id, immediately = true } ) );
+                Assert.Equal( level, Data.Inst.TechnologyByTid( "farming" ).level );
+            }
+            Assert.Equal( 6f, Data.Inst.UserBuffByBuffId( "foodProduceRate" ).value );
+            Assert.Equal( RetCode.TECHNOLOGY_CANNOT_UPGRADING, Ask( MsgId.ID_UPGRADE_TECHNOLOGY, new UpgradeTechnologyReq { technologyId = Data.Inst.TechnologyByTid( "farming" ).id, immediately = true } ) );
+            Assert.Equal( RetCode.SUCCESS, Ask( MsgId.ID_START_TECHNOLOGY, new StartTechnologyReq { tid = "construction" } ) );
+        }
+
+        // fusion and division by combineNum, the forge's recipe and prior armour, gems' fusion, inlay and extraction
+        [Fact]
+        public void BlacksmithRules() {
+            ReachTheCity( a => a.UserListData.goodss.Add( new Goods { id = a.NewId(), gid = "extractGemGoods", number = 1 } ) );
+            Func<string, int> id = mid => Data.Inst.MaterialByMid( mid ).id;
+            Assert.Equal( RetCode.SUCCESS, Ask( MsgId.ID_FUSE_MATERIAL, new FuseMaterialReq { materialId = id( "ironOre" ), fuseAll = true } ) );
+            Assert.Equal( new[] { 0, 3 }, new[] { Material( "ironOre" ), Material( "ironBar" ) } );
+            Assert.Equal( RetCode.FUSE_MATERIAL_SHORTAGE, Ask( MsgId.ID_FUSE_MATERIAL, new FuseMaterialReq { materialId = id( "ironBar" ) } ) );
+            Assert.Equal( RetCode.SUCCESS, Ask( MsgId.ID_DIVIDE_MATERIAL, new DivideMaterialReq { materialId = id( "ironBar" ) } ) );
+            Assert.Equal( new[] { 4, 2 }, new[] { Material( "ironOre" ), Material( "ironBar" ) } );
+
+            Assert.Equal( RetCode.FORGE_ARMOR_PRE_COND, Ask( MsgId.ID_FORGE_ARMOR, new ForgeArmorReq { aid = "steelSword" } ) );
+            Assert.Equal( RetCode.SUCCESS, Ask( MsgId.ID_FORGE_ARMOR, new ForgeArmorReq { aid = "ironSword", immediately = true } ) );
+            Assert.Equal( RetCode.FORGE_MATERIAL_PRE_COND, Ask( MsgId.ID_FORGE_ARMOR, new ForgeArmorReq { aid = "ironHelm" } ) );
+            Armor sword = Data.Inst.Armors.Single();
+            Assert.Equal( RetCode.SUCCESS, Ask( MsgId.ID_FORGE_ARMOR, new ForgeArmorReq { aid = "steelSword", armorId = sword.id } ) );
+            Assert.Equal( new object[] { "steelSword", Armor.ArmorState.STATE_FORGING, 2, 0 }, new object[] { Data.Inst.Armors.Single().aid, Data.Inst.Armors.Single().state, Material( "ironOre" ), Material( "ironBar" ) } );
+            Assert.Equal( RetCode.SUCCESS, Ask( MsgId.ID_CANCEL_FORGE, new CancelForgeReq { armorId = Data.Inst.Armors.Single().id } ) );
+            Assert.Equal( new[] { 0, 1 }, new[] { Data.Inst.Armors.Count, Material( "ironBar" ) } );
+
+            // gems: 3 of a level fuse into one of the next; one of a buff on an armour; extraction takes the chisel
+            Assert.Equal( RetCode.SUCCESS, Ask( MsgId.ID_FORGE_ARMOR, new ForgeArmorReq { aid = "ironSword", immediately = true } ) );
+            Assert.True( Player.Until( () => Data.Inst.Gems.Count > 0 ) );
+            Assert.Equal( RetCode.SUCCESS, Ask( MsgId.ID_FUSE_GEM, new FuseGemReq { gemId = Data.Inst.Gems.Find( g => g.gid == "rubyI" ).id } ) );
+            Assert.Equal( new[] { 1, 1 }, new[] { "rubyI", "rubyII" }.Select( gid => Data.Inst.Gems.Find( g => g.gid == gid ).number ) );
+            int armorId = Data.Inst.Armors.Single().id;
+            Assert.Equal( RetCode.SUCCESS, Ask( MsgId.ID_INLAY_GEM, new InlayGemReq { gemId = Data.Inst.Gems.Find( g => g.gid == "rubyII" ).id, armorId = armorId, gemPosition = 0 } ) );
+            Assert.Equal( RetCode.FAIL, Ask( MsgId.ID_INLAY_GEM, new InlayGemReq { gemId = Data.Inst.Gems.Find( g => g.gid == "rubyI" ).id, armorId = armorId, gemPosition = 0 } ) );
+            Assert.Equal( RetCode.SUCCESS, Ask( MsgId.ID_EXTRACT_GEM, new ExtractGemReq { armorId = armorId, gemPosition = 0 } ) );
+            Assert.Equal( RetCode.GOODS_SHORTAGE, Ask( MsgId.ID_INLAY_GEM, new InlayGemReq { gemId = 0, armorId = armorId, gemPosition = 0 } ) );
+            Assert.Equal( new object[] { "0", 1 }, new object[] { Data.Inst.ArmorById( armorId ).gems, Data.Inst.Gems.Find( g => g.gid == "rubyII" ).number } );
         }
     }
 }
