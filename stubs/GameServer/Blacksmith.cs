@@ -337,7 +337,7 @@ namespace GameServer
             {
                 return null;
             }
-            string[] gems = armor.gems.Split(',');
+            string[] gems = (armor.gems == "" ? EmptySlots() : armor.gems).Split(',');
             return position >= 0 && position < gems.Length && position < Things.Num(Row("Armor", armor.aid), "gemPosition") ? gems : null;
         }
 

@@ -160,7 +160,8 @@ namespace Game.Tests {
 
             ResearchSpeedView speed = Open<ResearchSpeedView>( new Params { { "queueId", tech.id } } );
             Assert.True( Player.Until( () => speed.UI.goodsList.numChildren > 1 ) );
-            ( (UI.components.UISpeedUpGoodsItem)speed.UI.goodsList.GetChildAt( 1 ) ).useButton.onClick.Call();
+            Enumerable.Range( 1, speed.UI.goodsList.numChildren - 1 ).Select( i => (UI.components.UISpeedUpGoodsItem)speed.UI.goodsList.GetChildAt( i ) )
+                .Single( item => item.Gid == "speedup1h" ).useButton.onClick.Call();
             Assert.True( Player.Until( () => Data.Inst.TechnologyByTid( "farming" ).level == 1 ) );
             Assert.Equal( Technology.TechnologyState.STATE_NORMAL, Data.Inst.TechnologyByTid( "farming" ).state );
             Assert.Equal( 2f, Data.Inst.UserBuffByBuffId( "foodProduceRate" ).value );
@@ -171,18 +172,19 @@ namespace Game.Tests {
         public void J6_ForgingFromMaterialsFusingAndInlayingAGem() {
             ReachTheCity();
             Building smith = BuildingOf( "blacksmith" );
+            int armors = Data.Inst.Armors.Count;
             ForgeUpgradeView view = Open<ForgeUpgradeView>( new Params { { "aid", "ironSword" } } );
             view.UI.forgeButton.onClick.Call();
-            Assert.True( Player.Until( () => Data.Inst.Armors.Count == 1 ) );
-            Armor armor = Data.Inst.Armors[0];
+            Assert.True( Player.Until( () => Data.Inst.Armors.Count == armors + 1 ) );
+            Armor armor = Data.Inst.Armors.Find( x => x.state == Armor.ArmorState.STATE_FORGING );
             Assert.Equal( new object[] { "ironSword", Armor.ArmorState.STATE_FORGING, 600, 10 },
                 new object[] { armor.aid, armor.state, armor.stateEndTime - armor.stateStartTime, Data.Inst.MaterialByMid( "ironOre" ).number } );
 
-            TimePasses( ( a, t ) => a.UserListData.armors[0].stateEndTime = t, () => Data.Inst.Armors[0].stateEndTime <= GameUtils.NowUTC() );
+            TimePasses( ( a, t ) => a.UserListData.armors.Find( x => x.id == armor.id ).stateEndTime = t, () => Data.Inst.ArmorById( armor.id ).stateEndTime <= GameUtils.NowUTC() );
             UIManager.Inst.CloseAll();
             Player.Until( () => false, 1 );
             TapPlate( smith );
-            Assert.True( Player.Until( () => Data.Inst.Armors[0].state == Armor.ArmorState.STATE_NORMAL ) );
+            Assert.True( Player.Until( () => Data.Inst.ArmorById( armor.id ).state == Armor.ArmorState.STATE_NORMAL ) );
 
             MaterialView material = Open<MaterialView>( new Params { { "mid", "ironOre" } } );
             material.UI.fuseButton.onClick.Call();
@@ -194,7 +196,7 @@ namespace Game.Tests {
             UIGemsChoosePopup popup = UIGemsChoosePopup.CreateInstance();
             popup.Init( armor.id, 0 );
             popup.okButton.onClick.Call();
-            Assert.True( Player.Until( () => Data.Inst.Armors[0].gems == "rubyI" ) );
+            Assert.True( Player.Until( () => Data.Inst.ArmorById( armor.id ).gems == "rubyI" ) );
             Assert.Equal( 3, Data.Inst.Gems.Find( g => g.gid == "rubyI" ).number );
         }
         // capacity by the barracks level, the soldier's unlocking research, one queue, the refund of a cancel, dismissing
@@ -282,20 +284,22 @@ namespace Game.Tests {
             Assert.Equal( new[] { 4, 2 }, new[] { Material( "ironOre" ), Material( "ironBar" ) } );
 
             Assert.Equal( RetCode.FORGE_ARMOR_PRE_COND, Ask( MsgId.ID_FORGE_ARMOR, new ForgeArmorReq { aid = "steelSword" } ) );
+            int armors = Data.Inst.Armors.Count;
             Assert.Equal( RetCode.SUCCESS, Ask( MsgId.ID_FORGE_ARMOR, new ForgeArmorReq { aid = "ironSword", immediately = true } ) );
             Assert.Equal( RetCode.FORGE_MATERIAL_PRE_COND, Ask( MsgId.ID_FORGE_ARMOR, new ForgeArmorReq { aid = "ironHelm" } ) );
-            Armor sword = Data.Inst.Armors.Single();
+            Armor sword = Data.Inst.Armors.Last();
             Assert.Equal( RetCode.SUCCESS, Ask( MsgId.ID_FORGE_ARMOR, new ForgeArmorReq { aid = "steelSword", armorId = sword.id } ) );
-            Assert.Equal( new object[] { "steelSword", Armor.ArmorState.STATE_FORGING, 2, 0 }, new object[] { Data.Inst.Armors.Single().aid, Data.Inst.Armors.Single().state, Material( "ironOre" ), Material( "ironBar" ) } );
-            Assert.Equal( RetCode.SUCCESS, Ask( MsgId.ID_CANCEL_FORGE, new CancelForgeReq { armorId = Data.Inst.Armors.Single().id } ) );
-            Assert.Equal( new[] { 0, 1 }, new[] { Data.Inst.Armors.Count, Material( "ironBar" ) } );
+            Armor steel = Data.Inst.Armors.Last();
+            Assert.Equal( new object[] { "steelSword", Armor.ArmorState.STATE_FORGING, 2, 0, null }, new object[] { steel.aid, steel.state, Material( "ironOre" ), Material( "ironBar" ), Data.Inst.ArmorById( sword.id ) } );
+            Assert.Equal( RetCode.SUCCESS, Ask( MsgId.ID_CANCEL_FORGE, new CancelForgeReq { armorId = steel.id } ) );
+            Assert.Equal( new[] { armors, 1 }, new[] { Data.Inst.Armors.Count, Material( "ironBar" ) } );
 
             // gems: 3 of a level fuse into one of the next; one of a buff on an armour; extraction takes the chisel
             Assert.Equal( RetCode.SUCCESS, Ask( MsgId.ID_FORGE_ARMOR, new ForgeArmorReq { aid = "ironSword", immediately = true } ) );
             Assert.True( Player.Until( () => Data.Inst.Gems.Count > 0 ) );
             Assert.Equal( RetCode.SUCCESS, Ask( MsgId.ID_FUSE_GEM, new FuseGemReq { gemId = Data.Inst.Gems.Find( g => g.gid == "rubyI" ).id } ) );
             Assert.Equal( new[] { 1, 1 }, new[] { "rubyI", "rubyII" }.Select( gid => Data.Inst.Gems.Find( g => g.gid == gid ).number ) );
-            int armorId = Data.Inst.Armors.Single().id;
+            int armorId = Data.Inst.Armors.Last().id;
             Assert.Equal( RetCode.SUCCESS, Ask( MsgId.ID_INLAY_GEM, new InlayGemReq { gemId = Data.Inst.Gems.Find( g => g.gid == "rubyII" ).id, armorId = armorId, gemPosition = 0 } ) );
             Assert.Equal( RetCode.FAIL, Ask( MsgId.ID_INLAY_GEM, new InlayGemReq { gemId = Data.Inst.Gems.Find( g => g.gid == "rubyI" ).id, armorId = armorId, gemPosition = 0 } ) );
             Assert.Equal( RetCode.SUCCESS, Ask( MsgId.ID_EXTRACT_GEM, new ExtractGemReq { armorId = armorId, gemPosition = 0 } ) );
