@@ -137,6 +137,7 @@ namespace GameServer
                 }
                 a.CustomData.commonSwitch = new CommonSwitch();
                 a.NextId = id;
+                Rewards.Start(a, now);
                 if (Created != null)
                 {
                     Created(a);

@@ -1,0 +1,461 @@
+using data;
+using FairyGUI;
+using GameServer;
+using Launcher;
+using manager;
+using network;
+using nornera.proto;
+using ProtoBuf;
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net.Sockets;
+using UI;
+using UI.components;
+using UnityEngine;
+using Xunit;
+using Server = GameServer.Program;
+
+namespace Game.Tests {
+    // J7-J14 (castle, wall, market, treasures, prison, altar, city boosts, relief / online / sign-in) through the views' buttons
+    public class CityJobTests : IDisposable {
+        public CityJobTests() {
+            EngineLoop.Reset();
+            LocalServer.Start();
+        }
+
+        public void Dispose() {
+            EngineLoop.Reset();
+            LocalServer.Stop();
+        }
+
+        static void Frames( int n = 15 ) {
+            for ( int i = 0; i < n; i++ ) EngineLoop.Frame( 1 / 30f );
+        }
+
+        static List<string> Tips() {
+            return Enumerable.Range( 0, GRoot.inst.numChildren ).Select( i => GRoot.inst.GetChildAt( i ) ).OfType<UITips>().Select( t => t.title ).ToList();
+        }
+
+        // the player's yes on a cost confirmation, when one shows
+        static void Yes() {
+            UIConfirm c = Enumerable.Range( 0, GRoot.inst.numChildren ).Select( i => GRoot.inst.GetChildAt( i ) ).OfType<UIConfirm>().LastOrDefault();
+            if ( c != null ) c.yesBtn.onClick.Call();
+        }
+
+        static void Click( GObject button ) {
+            button.onClick.Call();
+            Frames( 3 );
+            Yes();
+        }
+
+        static string Tip( RetCode code ) {
+            return config.Config.Inst.FailTipHash[code.ToString()].TipText;
+        }
+
+        static void Level( Account a, string bid, int level ) {
+            a.UserListData.buildings.Find( b => b.bid == bid ).level = level;
+        }
+
+        [Fact]
+        public void J7AppointAHeroAndBuyAndWearASkin() {
+            Player.ReachTheCity();
+            var officers = UIManager.Inst.OpenFull<UI.castle.AppointOfficerView>();
+            Frames();
+            Click( officers.UI.postFirst.mainGroove.plusLoader );
+            var pick = UIManager.Inst.GetOpenedView<UI.castle.AppointHerosView>();
+            Click( pick.UI.saveButton );
+            Assert.True( Player.Until( () => Data.Inst.CityOfficers.Count == 1 ) );
+            CityOfficer officer = Data.Inst.CityOfficers[0];
+            Assert.Equal( CityOfficer.OfficerPosition.POSITION_BUILDING, officer.position );
+            Assert.Equal( Data.Inst.Heros[0].id, officer.heroId );
+            // the post's effect as the view computes it counts in the city's buffs
+            float effect = CastleCommon.Inst.GetEffect( "0", officer.heroId );
+            Assert.True( effect > 0 );
+            Assert.Equal( effect, Data.Inst.UserBuffByBuffId( "buildingSpeedRate" ).value, 3 );
+            Player.Until( () => officers.UI.postFirst.mainGroove.state == "hero", 3 );
+            Assert.Equal( "hero", officers.UI.postFirst.mainGroove.state );
+
+            var skins = UIManager.Inst.OpenFull<UI.castle.AppearanceView>();
+            Frames();
+            int diamonds = Data.Inst.User.diamond;
+            Click( skins.UI.buyButton );
+            Assert.True( Player.Until( () => Data.Inst.CityAppearances.Count == 1 ) );
+            string bought = Data.Inst.CityAppearances[0].appearance;
+            Assert.Equal( diamonds - (int)config.Config.Inst.AppearanceHash[bought].Price, Data.Inst.User.diamond );
+
+            // a second purchase of the same skin: the client stops it, the server refuses it
+            Assert.Equal( RetCode.CITY_APPEARANCE_DUPLICATE, new Raw().Ask<CommonResp>( MsgId.ID_BUY_CASTLE_APPEARANCE, new BuyCastleAppearanceReq { appearance = bought } ).code );
+        }
+
+        [Fact]
+        public void OfficerRules() {
+            Player.ReachTheCity( a => {
+                a.UserListData.heros.Add( new Hero { id = a.NewId(), hid = "merlin", level = 2, star = 1, quality = Hero.HeroQuality.QUALITY_PURPLE } );
+            } );
+            var raw = new Raw();
+            Account a = Player.Account;
+            int arthur = a.UserListData.heros[0].id, merlin = a.UserListData.heros[1].id;
+            // the deputy slots open at castle level 5; no such hero; then arthur to research, then moved to building
+            Assert.Equal( RetCode.BUILDING_PRE_COND, raw.Ask<CommonResp>( MsgId.ID_APPOINT, new AppointReq { heroId = arthur, position = 1, index = 1 } ).code );
+            Assert.Equal( RetCode.HERO_NOT_EXIST, raw.Ask<CommonResp>( MsgId.ID_APPOINT, new AppointReq { heroId = 999, position = 1 } ).code );
+            Assert.Equal( RetCode.SUCCESS, raw.Ask<CommonResp>( MsgId.ID_APPOINT, new AppointReq { heroId = arthur, position = 1 } ).code );
+            Assert.Equal( RetCode.SUCCESS, raw.Ask<CommonResp>( MsgId.ID_APPOINT, new AppointReq { heroId = arthur, position = 0 } ).code );
+            Assert.Equal( CityOfficer.OfficerPosition.POSITION_BUILDING, Assert.Single( a.UserListData.cityOfficers ).position );
+            Assert.Contains( raw.Deletes.SelectMany( d => d.cityOfficerIds ), id => id > 0 );
+            // a post whose work runs keeps its officer
+            a.UserListData.buildings[0].state = Building.BuildingState.STATE_UPGRADING;
+            Assert.Equal( RetCode.FAIL, raw.Ask<CommonResp>( MsgId.ID_CANCEL_APPOINT, new CancelAppointReq { officerId = a.UserListData.cityOfficers[0].id } ).code );
+            a.UserListData.buildings[0].state = Building.BuildingState.STATE_NORMAL;
+            Assert.Equal( RetCode.SUCCESS, raw.Ask<CommonResp>( MsgId.ID_CANCEL_APPOINT, new CancelAppointReq { officerId = a.UserListData.cityOfficers[0].id } ).code );
+            Assert.Empty( a.UserListData.cityOfficers );
+            Assert.Equal( 0, a.UserListData.userBuffs.Find( b => b.buffId == "buildingSpeedRate" ).value, 3 );
+            // auto appoint: all or none (one hero twice fails)
+            var twice = new AutoAppointReq();
+            twice.positions.Add( new AutoAppointReq.PositionData { heroId = merlin, position = 1 } );
+            twice.positions.Add( new AutoAppointReq.PositionData { heroId = merlin, position = 0 } );
+            Assert.Equal( RetCode.FAIL, raw.Ask<CommonResp>( MsgId.ID_AUTO_APPOINT, twice ).code );
+            twice.positions[1].heroId = arthur;
+            Assert.Equal( RetCode.SUCCESS, raw.Ask<CommonResp>( MsgId.ID_AUTO_APPOINT, twice ).code );
+            Assert.Equal( 2, a.UserListData.cityOfficers.Count );
+            // skins: unknown, not owned, too dear
+            Assert.Equal( RetCode.CITY_APPEARANCE_LACKED, raw.Ask<CommonResp>( MsgId.ID_CASTLE_APPEARANCE, new CastleAppearanceReq { appearanceId = 12345 } ).code );
+            a.UserData.user.diamond = 1;
+            Assert.Equal( RetCode.DIAMOND_SHORTAGE, raw.Ask<CommonResp>( MsgId.ID_BUY_CASTLE_APPEARANCE, new BuyCastleAppearanceReq { appearance = "stoneKeep" } ).code );
+            Assert.Empty( a.UserListData.cityAppearances );
+        }
+
+        [Fact]
+        public void J8RepairTheDamagedWall() {
+            int start = Server.Now();
+            Player.ReachTheCity( a => a.UserData.wallState = new WallState { state = WallState.StateType.STATE_BROKEN, originLoseHealth = 1250, hourRate = 10, stateStartTime = start } );
+            var wall = UIManager.Inst.OpenFull<UI.wall.WallDefenceView>();
+            Frames();
+            int diamonds = Data.Inst.User.diamond;
+            Click( wall.UI.repairButton );
+            var repair = UIManager.Inst.GetOpenedView<UI.wall.DiamondRepairView>();
+            Click( repair.UI.repairBtn );
+            Assert.True( Player.Until( () => Data.Inst.WallState.state == WallState.StateType.STATE_NORMAL ) );
+            Assert.Equal( diamonds - 13, Data.Inst.User.diamond );
+            Assert.Equal( 0, Data.Inst.WallState.originLoseHealth );
+
+            // a whole wall: nothing to repair, nothing paid
+            Assert.Equal( RetCode.FAIL, new Raw().Ask<CommonResp>( MsgId.ID_REPAIR_WALL, new RepairWallReq() ).code );
+            Assert.Equal( diamonds - 13, Player.Account.UserData.user.diamond );
+        }
+
+        [Fact]
+        public void WallRules() {
+            Player.ReachTheCity();
+            Account a = Player.Account;
+            var raw = new Raw();
+            int now = Server.Now();
+            // burning: no extinguisher, then one puts the fire out and the wall repairs itself
+            a.UserData.wallState = new WallState { state = WallState.StateType.STATE_FIRE, originLoseHealth = 100, hourRate = 3600, stateStartTime = now - 10, fireEndTime = now + 100 };
+            Assert.Equal( RetCode.GOODS_SHORTAGE, raw.Ask<CommonResp>( MsgId.ID_EXTINGUISH_FIRE, new ExtinguishFireReq() ).code );
+            Things.Give( a, "extinguishFireGoods", 1, null );
+            Assert.Equal( RetCode.SUCCESS, raw.Ask<CommonResp>( MsgId.ID_EXTINGUISH_FIRE, new ExtinguishFireReq() ).code );
+            WallState w = a.UserData.wallState;
+            Assert.Equal( WallState.StateType.STATE_BROKEN, w.state );
+            Assert.InRange( w.originLoseHealth, 110, 112 );
+            Assert.Equal( (int)config.Config.Inst.Constants.WallRepairHourRate, w.hourRate );
+            Assert.Equal( 0, Things.Count( a, "extinguishFireGoods" ) );
+            // too few diamonds for the repair
+            a.UserData.user.diamond = 1;
+            Assert.Equal( RetCode.DIAMOND_SHORTAGE, raw.Ask<CommonResp>( MsgId.ID_REPAIR_WALL, new RepairWallReq() ).code );
+            Assert.Equal( WallState.StateType.STATE_BROKEN, a.UserData.wallState.state );
+            // a fire that burns out leaves the wall broken (the tick)
+            a.UserData.wallState = new WallState { state = WallState.StateType.STATE_FIRE, originLoseHealth = 50, hourRate = 3600, stateStartTime = now - 20, fireEndTime = now - 10 };
+            Assert.True( Player.Until( () => a.UserData.wallState.state == WallState.StateType.STATE_BROKEN, 5 ) );
+            Assert.Equal( 60, a.UserData.wallState.originLoseHealth );
+        }
+
+        [Fact]
+        public void J9RefreshLockAndBuyMarketOffers() {
+            Player.ReachTheCity();
+            var market = UIManager.Inst.OpenWindow<UI.market.MarketView>();
+            Assert.True( Player.Until( () => Data.Inst.Markets.Count == config.Config.Inst.Constants.MarketThingNumber ) );
+            Frames();
+            var items = market.UI.thingsList.GetChildren().Cast<UI.market.UIThingItem>().ToList();
+            Assert.Equal( 6, items.Count );
+            // lock the first offer, refresh: it stays, the others are drawn anew
+            int locked = items[0].marketId;
+            Click( items[0].lockLoader );
+            Assert.True( Player.Until( () => Data.Inst.MarketById( locked ).@lock ) );
+            List<int> before = Data.Inst.Markets.Select( m => m.id ).ToList();
+            Click( market.UI.freeRefreshBtn );
+            Assert.True( Player.Until( () => Data.Inst.MarketRefreshLog.coolDownStartTime > 0 && Data.Inst.Markets.Count == 6 ) );
+            Assert.Contains( locked, Data.Inst.Markets.Select( m => m.id ) );
+            Assert.Equal( 1, Data.Inst.Markets.Count( m => before.Contains( m.id ) ) );
+            Frames();
+            Assert.Equal( "normalCd", market.UI.stateShow.selectedPage );
+            // buy an offer: its price taken, its thing given
+            nornera.proto.Market offer = Data.Inst.MarketById( locked );
+            long had = UICommon.Inst.GetUserResourceById( offer.needResourceId );
+            long got = Things.Count( Player.Account, offer.thingId );
+            var item = market.UI.thingsList.GetChildren().Cast<UI.market.UIThingItem>().First( i => i.marketId == locked );
+            Click( item.exchangeButton );
+            Assert.True( Player.Until( () => Data.Inst.MarketById( locked ).sold ) );
+            Assert.Equal( had - offer.needResourceNumber, UICommon.Inst.GetUserResourceById( offer.needResourceId ) );
+            Assert.Equal( got + offer.thingNumber, Things.Count( Player.Account, offer.thingId ) );
+
+            // a refresh during the cooldown: the tip, no new offers
+            List<int> now = Data.Inst.Markets.Select( m => m.id ).ToList();
+            Click( market.UI.freeRefreshBtn );
+            Assert.True( Player.Until( () => Tips().Contains( Tip( RetCode.FAIL ) ) ) );
+            Assert.Equal( now, Data.Inst.Markets.Select( m => m.id ).ToList() );
+        }
+
+        [Fact]
+        public void AdvanceMarketRules() {
+            Player.ReachTheCity( a => Level( a, "castle", 5 ) );
+            Account a = Player.Account;
+            var raw = new Raw();
+            Assert.Equal( RetCode.SUCCESS, raw.Ask<CommonResp>( MsgId.ID_INIT_ADVANCE_MARKET, new InitAdvanceMarketReq() ).code );
+            Assert.Equal( 6, a.UserListData.advanceMarkets.Count );
+            Assert.Equal( RetCode.FAIL, raw.Ask<CommonResp>( MsgId.ID_INIT_ADVANCE_MARKET, new InitAdvanceMarketReq() ).code );
+            // within the cooldown a refresh is paid: the base price, then dearer
+            Assert.Equal( RetCode.FAIL, raw.Ask<CommonResp>( MsgId.ID_REFRESH_ADVANCE_MARKET, new RefreshAdvanceMarketReq { useDiamond = false } ).code );
+            int diamonds = a.UserData.user.diamond;
+            Assert.Equal( RetCode.SUCCESS, raw.Ask<CommonResp>( MsgId.ID_REFRESH_ADVANCE_MARKET, new RefreshAdvanceMarketReq { useDiamond = true } ).code );
+            Assert.Equal( RetCode.SUCCESS, raw.Ask<CommonResp>( MsgId.ID_REFRESH_ADVANCE_MARKET, new RefreshAdvanceMarketReq { useDiamond = true } ).code );
+            var c = config.Config.Inst.Constants;
+            Assert.Equal( diamonds - 2 * c.RefreshAdvanceMarketDiamond - c.AdvMktRefreshAddDiamond, a.UserData.user.diamond );
+            Assert.Equal( 2, a.UserData.marketRefreshLog.advanceRefreshTimes );
+            // buying: the price short, then bought once
+            AdvanceMarket offer = a.UserListData.advanceMarkets[0];
+            Things.Take( a, offer.needThingId, Things.Count( a, offer.needThingId ), null );
+            Assert.NotEqual( RetCode.SUCCESS, raw.Ask<CommonResp>( MsgId.ID_BUY_ADVANCE_MARKET_THING, new BuyAdvanceMarketThingReq { marketId = offer.id } ).code );
+            Things.Give( a, offer.needThingId, offer.needThingNumber, null );
+            Assert.Equal( RetCode.SUCCESS, raw.Ask<CommonResp>( MsgId.ID_BUY_ADVANCE_MARKET_THING, new BuyAdvanceMarketThingReq { marketId = offer.id } ).code );
+            Assert.Equal( RetCode.FAIL, raw.Ask<CommonResp>( MsgId.ID_BUY_ADVANCE_MARKET_THING, new BuyAdvanceMarketThingReq { marketId = offer.id } ).code );
+            Assert.True( offer.sold );
+            // after the cooldown the refresh is free and the cooldown starts again
+            a.UserData.marketRefreshLog.advanceCoolDownStartTime -= c.RefreshAdvanceMarketCoolDown;
+            diamonds = a.UserData.user.diamond;
+            Assert.Equal( RetCode.SUCCESS, raw.Ask<CommonResp>( MsgId.ID_REFRESH_ADVANCE_MARKET, new RefreshAdvanceMarketReq { useDiamond = false } ).code );
+            Assert.Equal( diamonds, a.UserData.user.diamond );
+            Assert.InRange( a.UserData.marketRefreshLog.advanceCoolDownStartTime, Server.Now() - 2, Server.Now() );
+        }
+
+        [Fact]
+        public void J10FuseATreasure() {
+            Player.ReachTheCity( a => Things.Give( a, "goldenChalice", 6, null ) );
+            var view = UIManager.Inst.OpenFull<UI.warehouse.TreasureView>();
+            Frames();
+            var fragment = view.UI.fragmentList.GetChildren().Cast<UI.warehouse.UIFragmentItem>().Single();
+            Click( fragment.fuseButton );
+            Assert.True( Player.Until( () => Data.Inst.Treasures.Count == 1 ) );
+            Treasure t = Data.Inst.Treasures[0];
+            Assert.Equal( "goldenChalice", t.tid );
+            Assert.Equal( 1, Data.Inst.TreasureFragments.Single().number );
+            Assert.InRange( t.disappearTime - Server.Now(), 86390, 86400 );
+            Assert.True( Player.Until( () => UIManager.Inst.GetCurrentView<UI.warehouse.GainTreasureView>() != null ) );
+
+            // the queue is full now (warehouse level 1: one treasure)
+            Things.Give( Player.Account, "goldenChalice", 4, null );
+            var raw = new Raw();
+            Assert.Equal( RetCode.TREASURE_QUEUE_FULL, raw.Ask<FuseTreasureResp>( MsgId.ID_FUSE_TREASURE, new FuseTreasureReq { fragmentId = Player.Account.UserListData.treasureFragments[0].id } ).code );
+            var detail = new GetTreasureDetailReq();
+            detail.treasureId.Add( t.id );
+            TreasureDetail d = Assert.Single( raw.Ask<GetTreasureDetailResp>( MsgId.ID_GET_TREASURE_DETAIL, detail ).treasureDetails );
+            Assert.False( d.digging );
+        }
+
+        // the captive: a second account whose lord the player holds
+        static Account Captive( Account captor, Prisoner.PrisonerState state ) {
+            Accounts.Created = null;
+            Account captive = Server.Accounts.Create( "captive-" + Guid.NewGuid(), "en", Server.Now() );
+            Level( captor, "castle", 5 );
+            Prison.Capture( captor, captive, new Changes() ).prisonerState = state;
+            return captive;
+        }
+
+        [Fact]
+        public void J11J12KillAPrisonerAndTheAltarShowsIt() {
+            Account captive = null;
+            Player.ReachTheCity( a => captive = Captive( a, Prisoner.PrisonerState.PRISONER_STATE_COULD_KILL ) );
+            Assert.Equal( UserRole.LeaderState.LEADER_STATE_KILL_WAIT, captive.UserData.userRole.leaderState );
+            var detail = UIManager.Inst.OpenFull<UI.prison.CaptiveDetailView>( new Params { { "prisonerUid", captive.Uid } } );
+            Frames();
+            Click( detail.UI.killButton );
+            Assert.True( Player.Until( () => Data.Inst.Prisoners.Count == 0 && Data.Inst.RoleKillLogs.Count == 1 ) );
+            Assert.Equal( captive.UserData.user.name, Data.Inst.RoleKillLogs[0].prisonerName );
+            Assert.Equal( UserRole.LeaderState.LEADER_STATE_KILLED, captive.UserData.userRole.leaderState );
+            Assert.Single( captive.UserListData.roleKilledByLogs );
+            // the altar's boost of its level runs for activeAltarTime
+            UIManager.Inst.CloseAll();
+            var altar = UIManager.Inst.OpenFull<UI.altar.AltarBoostView>( new Params { { "buildingId", Data.Inst.Buildings.Find( b => b.bid == "altar" ).id } } );
+            Frames();
+            Assert.Equal( "active", altar.UI.activeState.selectedPage );
+            UserBuffTemporary atk = Data.Inst.UserBuffTemporarys.Single( b => b.buffId == "armyATKRate" && b.buffType == UserBuffTemporary.BuffType.BUFF_TYPE_ALTAR );
+            Assert.Equal( config.Config.Inst.AltarUpgradeList[0].AttackAddon, atk.value, 3 );
+            Assert.Equal( config.Config.Inst.Constants.ActiveAltarTime, atk.endTime - atk.startTime );
+            Click( altar.UI.epitaphButton );
+            Frames();
+            UI.altar.UIEpitaph epitaph = Enumerable.Range( 0, GRoot.inst.numChildren ).Select( i => GRoot.inst.GetChildAt( i ) as GComponent ).Where( g => g != null )
+                .SelectMany( g => Enumerable.Range( 0, g.numChildren ).Select( i => g.GetChildAt( i ) ).Prepend( g ) ).OfType<UI.altar.UIEpitaph>().Single();
+            Assert.Equal( 1, epitaph.list.numItems );
+        }
+
+        [Fact]
+        public void J11RansomAPrisoner() {
+            Account captive = null;
+            Player.ReachTheCity( a => captive = Captive( a, Prisoner.PrisonerState.PRISONER_STATE_KILL_WAIT ) );
+            var detail = UIManager.Inst.OpenFull<UI.prison.CaptiveDetailView>( new Params { { "prisonerUid", captive.Uid } } );
+            Frames();
+            Click( detail.UI.ransomButton );
+            var ransom = UIManager.Inst.GetOpenedView<UI.prison.SetRansomView>();
+            Frames();
+            Click( ransom.UI.setButton );
+            Assert.True( Player.Until( () => Data.Inst.Prisoners[0].ransom == config.Config.Inst.Constants.MinRansom ) );
+            Assert.Equal( (int)config.Config.Inst.Constants.MinRansom, captive.UserData.userRole.ransom );
+        }
+
+        [Fact]
+        public void PrisonRules() {
+            Account captive = null;
+            Player.ReachTheCity( a => captive = Captive( a, Prisoner.PrisonerState.PRISONER_STATE_KILL_WAIT ) );
+            Account a = Player.Account;
+            var raw = new Raw();
+            Prisoner p = a.UserListData.prisoners[0];
+            // waiting: not yet to be killed, at once only with the goods
+            Assert.Equal( RetCode.FAIL, raw.Ask<CommonResp>( MsgId.ID_KILL_PRISONER, new KillPrisonerReq { prisonerUid = captive.Uid } ).code );
+            Assert.Equal( RetCode.GOODS_SHORTAGE, raw.Ask<CommonResp>( MsgId.ID_KILL_PRISONER, new KillPrisonerReq { prisonerUid = captive.Uid, immediately = true } ).code );
+            // ransom below the least, the figure locked for its goods
+            Assert.Equal( RetCode.FAIL, raw.Ask<CommonResp>( MsgId.ID_SET_RANSOM, new SetRansomReq { prisonerUid = captive.Uid, crystal = 5 } ).code );
+            Assert.Equal( RetCode.GOODS_SHORTAGE, raw.Ask<CommonResp>( MsgId.ID_LOCK_PRISONER_FIGURE, new LockPrisonerFigureReq { prisonerUid = captive.Uid, fid = "pig" } ).code );
+            Things.Give( a, "lockPrisonerFigureGoods", 1, null );
+            Assert.Equal( RetCode.SUCCESS, raw.Ask<CommonResp>( MsgId.ID_LOCK_PRISONER_FIGURE, new LockPrisonerFigureReq { prisonerUid = captive.Uid, fid = "pig" } ).code );
+            Assert.Equal( "pig", captive.UserData.userRole.lockedFigure );
+            // the wait over (the tick): may be killed
+            p.stateEndTime = Server.Now() - 1;
+            Assert.True( Player.Until( () => p.prisonerState == Prisoner.PrisonerState.PRISONER_STATE_COULD_KILL, 5 ) );
+            Assert.Equal( UserRole.LeaderState.LEADER_STATE_COULD_KILL, captive.UserData.userRole.leaderState );
+            // released: home again
+            Assert.Equal( RetCode.SUCCESS, raw.Ask<CommonResp>( MsgId.ID_RELEASE_PRISONER, new ReleasePrisonerReq { prisonerUid = captive.Uid } ).code );
+            Assert.Empty( a.UserListData.prisoners );
+            Assert.Equal( UserRole.LeaderState.LEADER_STATE_NORMAL, captive.UserData.userRole.leaderState );
+            Assert.Equal( RetCode.FAIL, raw.Ask<CommonResp>( MsgId.ID_RELEASE_PRISONER, new ReleasePrisonerReq { prisonerUid = captive.Uid } ).code );
+            // a captor below the kill level holds the lord only until the wait ends, then the lord goes home
+            Level( a, "castle", 3 );
+            Prisoner held = Prison.Capture( a, captive, new Changes() );
+            Assert.Equal( Prisoner.PrisonerState.PRISONER_STATE_ESCAPE_WAIT, held.prisonerState );
+            held.stateEndTime = Server.Now() - 1;
+            Assert.True( Player.Until( () => a.UserListData.prisoners.Count == 0, 5 ) );
+        }
+
+        [Fact]
+        public void J14ReliefOnlineRewardAndSignIn() {
+            int now = Server.Now();
+            Player.ReachTheCity( a => {
+                a.UserData.reliefResource = new ReliefResource { food = 3000, wood = 2000, healSpeedupNumber = 2 };
+                a.UserData.userPersonalData.onlineReceiveTime = now - 1;
+            } );
+            // relief supply from the main screen
+            UI.main.UIMain main = (UI.main.UIMain)(object)GameObject.Find( "UIPanel" ).GetComponent<UIPanel>().ui;
+            long food = Data.Inst.City.food;
+            Assert.True( main.reliefSupply.visible );
+            Click( main.reliefSupply );
+            Assert.True( Player.Until( () => Data.Inst.City.food == food + 3000 ) );
+            Assert.Equal( 0, Data.Inst.ReliefResource.food );
+            Assert.Equal( 2, UICommon.Inst.GetGoodsOwnCount( "oneHourHealSpeedUpGoods" ) );
+            Assert.False( main.reliefSupply.visible );
+            UIManager.Inst.CloseAll();
+
+            // the online reward, due
+            UserPersonalData d = Data.Inst.UserPersonalData;
+            string thing = d.onlineThingId;
+            long had = Things.Count( Player.Account, thing ), number = d.onlineThingNumber;
+            var online = UIManager.Inst.OpenWindow<UI.activity.OnlineRewardView>();
+            Frames();
+            Click( online.UI.claimButton );
+            Assert.True( Player.Until( () => Data.Inst.UserPersonalData.onlineReceiveNumber == 1 ) );
+            Assert.Equal( had + number, Things.Count( Player.Account, thing ) );
+            Assert.True( Data.Inst.UserPersonalData.onlineReceiveTime > Server.Now() );
+
+            // today's sign-in, then a second one the same day: the tip and nothing given
+            var sign = UIManager.Inst.OpenFull<UI.activity.DailyRewardView>();
+            Frames();
+            long wood = Data.Inst.City.wood;
+            var first = config.Config.Inst.SignRoundAwardHashList["round1"][0];
+            long before = Things.Count( Player.Account, first.ThingId );
+            Click( sign.UI.claimButton );
+            Assert.True( Player.Until( () => Data.Inst.UserPersonalData.signDays == 1 ) );
+            Assert.Equal( before + first.Number, Things.Count( Player.Account, first.ThingId ) );
+            Assert.Equal( GameUtils.TodayUTC(), Data.Inst.UserPersonalData.signDay );
+            Assert.True( Player.Until( () => sign.UI.claimState.selectedPage == "after" ) );
+            Click( sign.UI.claimButton );
+            Assert.True( Player.Until( () => Tips().Contains( Tip( RetCode.FAIL ) ) ) );
+            Assert.Equal( 1, Data.Inst.UserPersonalData.signDays );
+            Assert.Equal( before + first.Number, Things.Count( Player.Account, first.ThingId ) );
+        }
+
+        [Fact]
+        public void RewardRules() {
+            Player.ReachTheCity();
+            Account a = Player.Account;
+            var raw = new Raw();
+            UserPersonalData d = a.UserData.userPersonalData;
+            // nothing to collect; the online pack not yet due
+            Assert.Equal( RetCode.FAIL, raw.Ask<GetPrisonerATKRateResp>( MsgId.ID_COLLECT_RELIEF_RESOURCE, new CollectReliefResourceReq() ).code );
+            Assert.True( d.onlineReceiveTime > Server.Now() );
+            Assert.Equal( RetCode.FAIL, raw.Ask<CommonResp>( MsgId.ID_RECEIVE_ONLINE_PACK, new ReceiveOnlinePackReq() ).code );
+            // the critical pack: every onlinePackCritFrequency-th gives onlinePackCritRate times
+            var c = config.Config.Inst.Constants;
+            d.onlineReceiveTime = Server.Now() - 1;
+            d.onlineReceiveNumber = c.OnlinePackCritFrequency - 1;
+            string thing = d.onlineThingId;
+            long had = Things.Count( a, thing ), number = d.onlineThingNumber;
+            Assert.Equal( RetCode.SUCCESS, raw.Ask<CommonResp>( MsgId.ID_RECEIVE_ONLINE_PACK, new ReceiveOnlinePackReq() ).code );
+            Assert.Equal( had + number * c.OnlinePackCritRate, Things.Count( a, thing ) );
+            Assert.Equal( 0, d.onlineReceiveNumber );
+            // after the round's last day the next round starts
+            d.signRound = "round1";
+            d.signDays = 7;
+            d.signDay = "2000-01-01";
+            Assert.Equal( RetCode.SUCCESS, raw.Ask<CommonResp>( MsgId.ID_RECEIVE_SIGN_AWARD, new ReceiveSignAwardReq() ).code );
+            Assert.Equal( "round2", d.signRound );
+            Assert.Equal( 1, d.signDays );
+        }
+
+        // a second connection as the player's account (replies and data changes read here)
+        class Raw {
+            readonly NetworkStream stream;
+            public readonly List<DeleteListData> Deletes = new List<DeleteListData>();
+
+            public Raw() {
+                string server = Environment.GetEnvironmentVariable( "GAME_SERVER" );
+                var client = new TcpClient( "127.0.0.1", int.Parse( server.Substring( server.LastIndexOf( ':' ) + 1 ) ) );
+                stream = client.GetStream();
+                Ask<LoginResp>( MsgId.ID_LOGIN, new LoginReq { uid = Player.Account.Uid, passport = Player.Account.Passport } );
+            }
+
+            public T Ask<T>( MsgId id, object req ) {
+                var ms = new MemoryStream();
+                Serializer.NonGeneric.Serialize( ms, req );
+                byte[] frame = SocketData.BuildWithPbData( (short)id, ms.ToArray() ).byteArray;
+                stream.Write( frame, 0, frame.Length );
+                while ( true ) {
+                    byte[] head = Read( 7 );
+                    short got = (short)( head[1] << 8 | head[2] );
+                    int length = head[3] << 24 | head[4] << 16 | head[5] << 8 | head[6];
+                    byte[] body = SocketData.BuildWithSocketData( head[0], got, length, Read( length ) ).pbByteDatas;
+                    if ( got == (short)MsgId.ID_DATA_CHANGE ) Deletes.Add( Serializer.Deserialize<DataChange>( new MemoryStream( body ) ).deleteListData );
+                    if ( got == (short)id ) return Serializer.Deserialize<T>( new MemoryStream( body ) );
+                }
+            }
+
+            byte[] Read( int n ) {
+                byte[] b = new byte[n];
+                for ( int read = 0; read < n; ) {
+                    int k = stream.Read( b, read, n - read );
+                    if ( k <= 0 ) throw new IOException( "closed" );
+                    read += k;
+                }
+                return b;
+            }
+        }
+    }
+}
