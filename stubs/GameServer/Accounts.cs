@@ -1,5 +1,5 @@
 // Stand-in for the game server: the accounts, kept in memory while the server runs. A new account's
-// city, buildings, soldiers, resources, dragons and running events come from the "StartCity" section of data/config.json,
+// city, buildings, soldiers (and wounded), materials, gems, resources, dragons and running events come from the "StartCity" section of data/config.json,
 // its nobility, hero and challenge stage from the Constants (initNobility, initHero, challengeInitialStageId);
 // its city stands on the first free cell of the start kingdom from the start xy; the offers on sale to it
 // come from the Purchase and PurchaseGroup tables.
@@ -79,13 +79,13 @@ namespace GameServer
                 string kingdom = start["kingdom"].ToString();
                 JsonData constants = config["Constants"];
                 UserData d = a.UserData;
-                d.user = new User { uid = uid, name = "Lord" + uid, level = 1, locale = locale, kingdom = kingdom, regTime = now, diamond = Int(res, "diamond"), nobility = constants["initNobility"].ToString() };
-                d.userResource = new UserResource { stamina = Int(res, "stamina"), staminaRecoverTime = now };
+                d.user = new User { uid = uid, name = "Lord" + uid, level = 1, locale = locale, kingdom = kingdom, regTime = now, diamond = Int(res, "diamond"), nobility = constants["initNobility"].ToString(), currentTalentGroup = 1 };
+                d.userResource = new UserResource { stamina = Int(res, "stamina"), staminaRecoverTime = now, heroSoul = Int(res, "heroSoul"), dragonSoul = Int(res, "dragonSoul"), obsidian = Int(res, "obsidian"), elvenArrow = Int(res, "elvenArrow") };
                 d.userRole = new UserRole();
                 d.city = new City { cid = uid, kingdom = kingdom, xy = FreeXy(kingdom), wood = Int(res, "wood"), rock = Int(res, "rock"), iron = Int(res, "iron"), food = Int(res, "food"), crystal = Int(res, "crystal") };
                 d.userPower = new UserPower();
                 d.heroCallLog = new HeroCallLog();
-                d.evilDragonLog = new EvilDragonLog();
+                d.evilDragonLog = new EvilDragonLog { percent = 100 };
                 d.marketRefreshLog = new MarketRefreshLog();
                 d.wallState = new WallState();
                 d.alertFilter = new AlertFilter();
@@ -103,9 +103,26 @@ namespace GameServer
                 {
                     a.UserListData.buildings.Add(new Building { id = id++, bid = b["bid"].ToString(), land = b["land"].ToString(), level = (int)b["level"] });
                 }
+                foreach (Building b in a.UserListData.buildings.ToArray())
+                {
+                    // the resource buildings produce from the account's start (Resources.cs collects)
+                    if (Resources.ResourceOf(b.bid) != "")
+                    {
+                        a.UserListData.resourceProduces.Add(new ResourceProduce { id = id++, buildingId = b.id, startTime = now });
+                    }
+                }
+                Buildings.Power(a, new Changes());
                 foreach (JsonData s in start["soldiers"])
                 {
-                    a.UserListData.soldiers.Add(new Soldier { id = id++, sid = s["sid"].ToString(), count = (int)s["count"] });
+                    a.UserListData.soldiers.Add(new Soldier { id = id++, sid = s["sid"].ToString(), count = (int)s["count"], woundedCount = Int(s, "wounded") });
+                }
+                foreach (JsonData m in start["materials"])
+                {
+                    a.UserListData.materials.Add(new Material { id = id++, mid = m["mid"].ToString(), number = (int)m["number"] });
+                }
+                foreach (JsonData g in start["gems"])
+                {
+                    a.UserListData.gems.Add(new Gem { id = id++, gid = g["gid"].ToString(), number = (int)g["number"] });
                 }
                 string hid = constants["initHero"].ToString();
                 if (hid != "")
@@ -130,6 +147,23 @@ namespace GameServer
                     }
                     dragon.auraIds = string.Join(",", skillIds);
                     a.UserListData.dragons.Add(dragon);
+                }
+                // the goods, hero fragments, armours and armour presets a first run of the bag, heroes and lord uses
+                foreach (JsonData g in start["goods"])
+                {
+                    a.UserListData.goodss.Add(new Goods { id = id++, gid = g["gid"].ToString(), number = (int)g["number"] });
+                }
+                foreach (JsonData f in start["heroFragments"])
+                {
+                    a.UserListData.heroFragments.Add(new HeroFragment { id = id++, hid = f["hid"].ToString(), number = (int)f["number"] });
+                }
+                foreach (JsonData aid in start["armors"])
+                {
+                    a.UserListData.armors.Add(new Armor { id = id++, aid = aid.ToString() });
+                }
+                for (int i = 0; i < (int)start["armorMemorys"]; i++)
+                {
+                    a.UserListData.armorMemorys.Add(new ArmorMemory { id = id++ });
                 }
                 foreach (JsonData e in start["events"])
                 {
