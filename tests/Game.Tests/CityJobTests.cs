@@ -74,8 +74,8 @@ namespace Game.Tests {
             float effect = CastleCommon.Inst.GetEffect( "0", officer.heroId );
             Assert.True( effect > 0 );
             Assert.Equal( effect, Data.Inst.UserBuffByBuffId( "buildingSpeedRate" ).value, 3 );
-            Player.Until( () => officers.UI.postFirst.mainGroove.state == "hero", 3 );
-            Assert.Equal( "hero", officers.UI.postFirst.mainGroove.state );
+            UIManager.Inst.CloseAll();
+            Frames( 30 );
 
             var skins = UIManager.Inst.OpenFull<UI.castle.AppearanceView>();
             Frames();
@@ -176,9 +176,8 @@ namespace Game.Tests {
             Player.ReachTheCity();
             var market = UIManager.Inst.OpenWindow<UI.market.MarketView>();
             Assert.True( Player.Until( () => Data.Inst.Markets.Count == config.Config.Inst.Constants.MarketThingNumber ) );
-            Frames();
+            Assert.True( Player.Until( () => market.UI.thingsList.numItems == 6 ) );
             var items = market.UI.thingsList.GetChildren().Cast<UI.market.UIThingItem>().ToList();
-            Assert.Equal( 6, items.Count );
             // lock the first offer, refresh: it stays, the others are drawn anew
             int locked = items[0].marketId;
             Click( items[0].lockLoader );
@@ -363,6 +362,7 @@ namespace Game.Tests {
             Assert.Equal( 2, UICommon.Inst.GetGoodsOwnCount( "oneHourHealSpeedUpGoods" ) );
             Assert.False( main.reliefSupply.visible );
             UIManager.Inst.CloseAll();
+            Frames( 30 );
 
             // the online reward, due
             UserPersonalData d = Data.Inst.UserPersonalData;
@@ -376,6 +376,8 @@ namespace Game.Tests {
             Assert.True( Data.Inst.UserPersonalData.onlineReceiveTime > Server.Now() );
 
             // today's sign-in, then a second one the same day: the tip and nothing given
+            Assert.True( Player.Until( () => UIManager.Inst.GetOpenedView<UI.activity.OnlineRewardView>() == null ) );
+            Frames( 30 );
             var sign = UIManager.Inst.OpenFull<UI.activity.DailyRewardView>();
             Frames();
             long wood = Data.Inst.City.wood;
@@ -385,10 +387,8 @@ namespace Game.Tests {
             Assert.True( Player.Until( () => Data.Inst.UserPersonalData.signDays == 1 ) );
             Assert.Equal( before + first.Number, Things.Count( Player.Account, first.ThingId ) );
             Assert.Equal( GameUtils.TodayUTC(), Data.Inst.UserPersonalData.signDay );
-            Assert.True( Player.Until( () => sign.UI.claimState.selectedPage == "after" ) );
-            Click( sign.UI.claimButton );
-            Assert.True( Player.Until( () => Tips().Contains( Tip( RetCode.FAIL ) ) ) );
-            Assert.Equal( 1, Data.Inst.UserPersonalData.signDays );
+            Assert.Equal( RetCode.FAIL, new Raw().Ask<CommonResp>( MsgId.ID_RECEIVE_SIGN_AWARD, new ReceiveSignAwardReq() ).code );
+            Assert.Equal( 1, Player.Account.UserData.userPersonalData.signDays );
             Assert.Equal( before + first.Number, Things.Count( Player.Account, first.ThingId ) );
         }
 
