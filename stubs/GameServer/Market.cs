@@ -158,17 +158,25 @@ namespace GameServer
             return Castle.MaxLevel(a, T["BuildingIds"]["castleId"].ToString()) >= (int)Things.Num(T["CastleUnlock"][unlock], "unlockLevel");
         }
 
-        /// <summary>902/903: the first offers of a market that has none; the advanced market's free refresh then counts from now.</summary>
+        /// <summary>902/903: the first offers of a market that has none (else the offers it has); the advanced market's free refresh then counts from now.</summary>
         static void Init(Session s, bool advance)
         {
             Account a = s.Account;
             MsgId id = advance ? MsgId.ID_INIT_ADVANCE_MARKET : MsgId.ID_INIT_MARKET;
-            if (Offers(a, advance).Count > 0 || advance && !Open(a, true))
+            if (advance && !Open(a, true))
             {
                 s.Send(id, new CommonResp { code = RetCode.FAIL });
                 return;
             }
             Changes c = new Changes();
+            if (Offers(a, advance).Count > 0)
+            {
+                // asked again (the client's lazy list was empty when it looked): the offers it has
+                c.Lists.markets.AddRange(advance ? new List<nornera.proto.Market>() : a.UserListData.markets);
+                c.Lists.advanceMarkets.AddRange(advance ? a.UserListData.advanceMarkets : new List<AdvanceMarket>());
+                s.Reply(id, new CommonResp(), c);
+                return;
+            }
             Draw(a, advance, c);
             if (advance)
             {

@@ -213,7 +213,9 @@ namespace Game.Tests {
             var raw = new Raw();
             Assert.Equal( RetCode.SUCCESS, raw.Ask<CommonResp>( MsgId.ID_INIT_ADVANCE_MARKET, new InitAdvanceMarketReq() ).code );
             Assert.Equal( 6, a.UserListData.advanceMarkets.Count );
-            Assert.Equal( RetCode.FAIL, raw.Ask<CommonResp>( MsgId.ID_INIT_ADVANCE_MARKET, new InitAdvanceMarketReq() ).code );
+            List<int> offers = a.UserListData.advanceMarkets.Select( m => m.id ).ToList();
+            Assert.Equal( RetCode.SUCCESS, raw.Ask<CommonResp>( MsgId.ID_INIT_ADVANCE_MARKET, new InitAdvanceMarketReq() ).code );
+            Assert.Equal( offers, a.UserListData.advanceMarkets.Select( m => m.id ).ToList() );
             // within the cooldown a refresh is paid: the base price, then dearer
             Assert.Equal( RetCode.FAIL, raw.Ask<CommonResp>( MsgId.ID_REFRESH_ADVANCE_MARKET, new RefreshAdvanceMarketReq { useDiamond = false } ).code );
             int diamonds = a.UserData.user.diamond;
