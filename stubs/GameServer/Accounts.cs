@@ -172,6 +172,7 @@ namespace GameServer
                 a.CustomData.commonSwitch = new CommonSwitch();
                 a.NextId = id;
                 Mails.Welcome(a);
+                Rewards.Start(a, now);
                 if (Created != null)
                 {
                     Created(a);
