@@ -28,8 +28,9 @@ namespace GameServer
         {
             JsonData best = null;
             int now = Program.Now();
-            foreach (JsonData row in T["Shop"])
+            foreach (string sid in T["Shop"].Keys)
             {
+                JsonData row = T["Shop"][sid];
                 if (row["goodsId"].ToString() == gid && (int)row["quickShow"] == 1 && (int)row["startTime"] <= now && now <= (int)row["endTime"]
                     && (best == null || (int)row["orderNum"] < (int)best["orderNum"]))
                 {

@@ -43,6 +43,70 @@ namespace Game.Tests {
             return UI.UICommon.Inst.GetGoodsOwnCount( gid );
         }
 
+        // J16: the statue's free call draws from NormalHeroProbability; the token call takes the summon token
+        [Fact]
+        public void TheStatueSummonsOnceFreeAndOnceForAToken() {
+            Player.ReachTheCity();
+            UI.summon.SummonView statue = Open<UI.summon.SummonView>();
+            int token = Goods( config.Config.Inst.GoodsIds.NormalCallGoodsId );
+            statue.UI.norFreeSummonButton.onClick.Call();
+            Assert.True( Player.Until( () => Data.Inst.HeroCallLog.normalCallTimes == 1 ) );
+            Assert.Equal( 1, Data.Inst.HeroCallLog.luck );
+            Assert.Equal( 1, Player.Account.UserData.heroCallLog.normalCallTimes );
+
+            statue.UI.norSummonButton.onClick.Call();
+            Assert.True( Player.Until( () => Data.Inst.HeroCallLog.luck == 2 ) );
+            Assert.Equal( token - 1, Goods( config.Config.Inst.GoodsIds.NormalCallGoodsId ) );
+
+            // no advanced token and too few diamonds: the tip, nothing sent
+            int diamonds = Data.Inst.User.diamond;
+            Player.Account.UserData.user.diamond = Data.Inst.User.diamond = 0;
+            Player.Account.UserListData.goodss.RemoveAll( g => g.gid == config.Config.Inst.GoodsIds.AdvanceCallGoodsId );
+            Data.Inst.Goodss.RemoveAll( g => g.gid == config.Config.Inst.GoodsIds.AdvanceCallGoodsId );
+            UIManager.Inst.CloseAll();
+            statue = Open<UI.summon.SummonView>();
+            statue.UI.advSummonButon.onClick.Call();
+            Assert.True( TipShown( FailText( RetCode.DIAMOND_SHORTAGE ) ) );
+            Assert.Equal( 2, Data.Inst.HeroCallLog.luck );
+        }
+
+        // J17: the shop tab buys a food pack for its Shop price; the bag tab uses it for 1000 food
+        [Fact]
+        public void TheShopSellsAFoodPackAndTheBagUsesIt() {
+            Player.ReachTheCity();
+            UI.bag.BagStoreView bag = Open<UI.bag.BagStoreView>( new Params { { "type", "diamondShop" } } );
+            bag.UI.typeControl.selectedPage = "resource"; // the tab button as the player taps it
+            Player.Until( () => false, 1 );
+            int diamonds = Data.Inst.User.diamond, packs = Goods( "foodPack" );
+            Pick<UI.bag.UIStoreSubItem>( bag.UI.goodsList, i => i.sid == "shop_foodPack" ).onClick.Call();
+            bag.UI.buyButton.onClick.Call();
+            Assert.True( Player.Until( () => Goods( "foodPack" ) == packs + 1 ) );
+            Assert.Equal( diamonds - 10, Data.Inst.User.diamond );
+
+            long food = Data.Inst.City.food;
+            bag.UI.tabControl.selectedPage = "bag";
+            Player.Until( () => false, 1 );
+            Pick<UI.bag.UIBagSubItem>( bag.UI.goodsOwnList, i => ( (Goods)i.data ).gid == "foodPack" ).onClick.Call();
+            bag.UI.useButton.onClick.Call();
+            Assert.True( Player.Until( () => Data.Inst.City.food >= food + 1000 ) );
+            Assert.Equal( packs, Goods( "foodPack" ) );
+
+            // too few diamonds for the shop's price: the tip, nothing bought
+            Player.Account.UserData.user.diamond = Data.Inst.User.diamond = 5;
+            bag.UI.tabControl.selectedPage = "diamondShop";
+            Player.Until( () => false, 1 );
+            Pick<UI.bag.UIStoreSubItem>( bag.UI.goodsList, i => i.sid == "shop_foodPack" ).onClick.Call();
+            bag.UI.buyButton.onClick.Call();
+            Assert.True( TipShown( FailText( RetCode.DIAMOND_SHORTAGE ) ) );
+            Assert.Equal( packs, Goods( "foodPack" ) );
+        }
+
+        // the sub-item of a list of rows (bag, shop) that matches
+        static T Pick<T>( GList rows, Func<T, bool> match ) where T : GObject {
+            return rows.GetChildren().SelectMany( r => ( (GComponent)r ).GetChildren().OfType<GList>().SelectMany( l => l.GetChildren() ) )
+                .OfType<T>().First( match );
+        }
+
         // J15: the hero list's arthur opens its detail; "upgrade" levels it for the HeroUpgrade soul, the star tab's button fills a sub-star for shards
         [Fact]
         public void AHeroLevelsUpAndGainsASubStar() {
