@@ -4,8 +4,8 @@
 // Talents: a talent group has UserUpgrade[level].talentPoint points plus the talentPoint buff, a talent rises to
 // its TalentUpgrade rows once its dependTalent has dependTalentLevel; a reset or a switch of group takes a
 // resetTalentPointGoodsId (a switch is free with TechnologyIds.freeChangeTalentId at its top level). Names are
-// unique among the accounts and Constants.minUserNameLength..maxUserNameLength long; a rename after the first takes
-// a changeNameGoodsId. Captured or killed: the lord dies by suicide for the suicide goods (one per started day of
+// unique among the accounts and Constants.minUserNameLength..maxUserNameLength long; a rename takes a
+// changeNameGoodsId (the first, from the start name, is free without one). Captured or killed: the lord dies by suicide for the suicide goods (one per started day of
 // the kill wait left), revives free when the death has passed or for a reviveGoodsId, is released for the ransom in
 // crystal (to the captor), and a bounty in crystal is posted on the captor.
 using System;
@@ -379,7 +379,7 @@ namespace GameServer
             s.Send(MsgId.ID_CHECK_EXIST, new CheckExistResp { code = RetCode.SUCCESS, exist = exist });
         }
 
-        /// <summary>1122: a free unique name of the allowed length; the first rename (from the start name) is free, later ones take a rename goods.</summary>
+        /// <summary>1122: a free unique name of the allowed length for a rename goods; the first rename (from the start name, as the tutorial asks) is free without one.</summary>
         static void ChangeUserName(Session s, byte[] body)
         {
             string name = Program.Parse<ChangeUserNameReq>(body).userName ?? "";
@@ -395,7 +395,7 @@ namespace GameServer
                 return;
             }
             Changes c = new Changes();
-            if (a.UserData.user.name != "Lord" + a.Uid && !J17Things.Take(a, Goods("changeNameGoodsId"), 1, c))
+            if (!J17Things.Take(a, Goods("changeNameGoodsId"), 1, c) && a.UserData.user.name != "Lord" + a.Uid)
             {
                 Done(s, MsgId.ID_CHANGE_USER_NAME, RetCode.GOODS_SHORTAGE);
                 return;

@@ -7,6 +7,7 @@ using nornera.proto;
 using System;
 using System.Linq;
 using UI.hero;
+using UI.main;
 using UnityEngine;
 using Xunit;
 
@@ -99,6 +100,103 @@ namespace Game.Tests {
             bag.UI.buyButton.onClick.Call();
             Assert.True( TipShown( FailText( RetCode.DIAMOND_SHORTAGE ) ) );
             Assert.Equal( packs, Goods( "foodPack" ) );
+        }
+
+        // J18: the weapon's change view wears the sword; the talent's detail sets a point; the rename card's view renames the lord (a taken name refused by the check)
+        [Fact]
+        public void TheLordWearsArmourSetsATalentAndIsRenamed() {
+            GameServer.Program.Accounts.Create( "someone-else", "en", GameServer.Program.Now() ).UserData.user.name = "Mordred";
+            Player.ReachTheCity();
+            Armor sword = Data.Inst.Armors.Find( x => x.aid == "ironSword" );
+            UI.role.ChangeArmorView armour = Open<UI.role.ChangeArmorView>( new Params { { "position", "weapon" }, { "id", sword.id }, { "memoryId", 0 } } );
+            armour.UI.equipButton.onClick.Call();
+            Assert.True( Player.Until( () => Data.Inst.ArmorById( sword.id ).@using ) );
+
+            UIManager.Inst.CloseAll();
+            UI.role.TalentDetailView talent = Open<UI.role.TalentDetailView>( new Params { { "tid", "swiftBuilding" }, { "group", Data.Inst.User.currentTalentGroup } } );
+            talent.UI.upgradeButton.onClick.Call();
+            Assert.True( Player.Until( () => Data.Inst.Talents.Exists( t => t.talentId == "swiftBuilding" && t.level1 == 1 ) ) );
+            // the one point of level 1 is spent: the tip, nothing sent
+            UIManager.Inst.CloseAll();
+            talent = Open<UI.role.TalentDetailView>( new Params { { "tid", "richHarvest" }, { "group", 1 } } );
+            talent.UI.upgradeButton.onClick.Call();
+            Assert.True( TipShown( FailText( RetCode.TALENT_POINT_SHORTAGE ) ) );
+            Assert.DoesNotContain( Player.Account.UserListData.talents, t => t.talentId == "richHarvest" );
+
+            UIManager.Inst.CloseAll();
+            UI.role.UIMainRole role = RoleScreen();
+            role.changeNameButton.onClick.Call();
+            Player.Until( () => false, 1 );
+            UIManager.Inst.GetCurrentView<UI.components.UseGoodsView>().UI.actionButton.onClick.Call();
+            Assert.True( Player.Until( () => UIManager.Inst.GetOpenedView<UI.components.ChangeNameView>() != null ) );
+            UI.components.ChangeNameView rename = UIManager.Inst.GetOpenedView<UI.components.ChangeNameView>();
+            string name = Data.Inst.User.name;
+            rename.UI.newNameTxt.text = "Mordred";
+            rename.UI.newNameTxt.onFocusOut.Call();
+            Assert.True( Player.Until( () => rename.UI.inputBox.state.selectedPage == "wrong" ) );
+            rename.UI.confirmButton.onClick.Call();
+            rename.UI.newNameTxt.text = "";
+            rename.UI.confirmButton.onClick.Call();
+            Player.Until( () => false, 1 );
+            Assert.Equal( name, Player.Account.UserData.user.name );
+
+            rename.UI.newNameTxt.onFocusIn.Call();
+            rename.UI.newNameTxt.text = "Galahad";
+            rename.UI.newNameTxt.onFocusOut.Call();
+            Assert.True( Player.Until( () => rename.UI.inputBox.state.selectedPage == "right" ) );
+            rename.UI.confirmButton.onClick.Call();
+            Assert.True( Player.Until( () => Data.Inst.User.name == "Galahad" ) );
+            Assert.Equal( 0, Goods( config.Config.Inst.GoodsIds.ChangeNameGoodsId ) );
+        }
+
+        // J19: a captured lord cannot pay a ransom beyond his crystal; he takes the poison (one vial a day of wait left), then revives with a feather
+        [Fact]
+        public void ACapturedLordDiesAndRevives() {
+            int now = GameServer.Program.Now();
+            Account captor = GameServer.Program.Accounts.Create( "captor", "en", now );
+            Player.ReachTheCity( a => {
+                a.UserData.userRole.leaderState = UserRole.LeaderState.LEADER_STATE_KILL_WAIT;
+                a.UserData.userRole.capturedByUid = captor.Uid;
+                a.UserData.userRole.stateStartTime = now;
+                a.UserData.userRole.stateEndTime = now + 2 * 86400 - 100;
+                a.UserData.userRole.ransom = 5000;
+                a.UserListData.goodss.Add( new Goods { id = a.NewId(), gid = "suicideGoods", number = 2 } );
+                a.UserListData.goodss.Add( new Goods { id = a.NewId(), gid = "reviveGoods", number = 1 } );
+            } );
+            UI.role.UIMainRole role = RoleScreen();
+            role.specialPos.payRansomButton.onClick.Call();
+            Assert.True( TipShown( FailText( RetCode.CRYSTAL_SHORTAGE ) ) );
+            Assert.Equal( 5000, Player.Account.UserData.userRole.ransom );
+
+            role.killSelfButton.onClick.Call();
+            Assert.True( Player.Until( () => UIManager.Inst.GetCurrentView<UI.components.UseGoodsView>() != null ) );
+            UIManager.Inst.GetCurrentView<UI.components.UseGoodsView>().UI.useManyButton.onClick.Call();
+            Assert.True( Player.Until( () => Data.Inst.UserRole.leaderState == UserRole.LeaderState.LEADER_STATE_KILLED ) );
+            Assert.Equal( 0, Goods( "suicideGoods" ) );
+            Assert.Equal( 0, Data.Inst.UserRole.capturedByUid );
+            Assert.True( Player.Until( () => UIManager.Inst.GetCurrentView<UI.components.UseGoodsView>() == null ) ); // the reply closes the prompt
+
+            role.reviveButton.onClick.Call();
+            Assert.True( Player.Until( () => UIManager.Inst.GetCurrentView<UI.components.UseGoodsView>() != null ) );
+            UIManager.Inst.GetCurrentView<UI.components.UseGoodsView>().UI.actionButton.onClick.Call();
+            Assert.True( Player.Until( () => Data.Inst.UserRole.leaderState == UserRole.LeaderState.LEADER_STATE_NORMAL ) );
+            Assert.Equal( 0, Goods( "reviveGoods" ) );
+        }
+
+        // the lord's screen, as the main screen's head opens it
+        static UI.role.UIMainRole RoleScreen() {
+            UIMain main = (UIMain)(object)GameObject.Find( "UIPanel" ).GetComponent<UIPanel>().ui;
+            main.headInfo.userIcon.onClick.Call();
+            Player.Until( () => false, 1 );
+            return Find<UI.role.UIMainRole>( GRoot.inst );
+        }
+
+        static T Find<T>( GComponent parent ) where T : GComponent {
+            foreach ( GObject c in parent.GetChildren() ) {
+                T found = c as T ?? ( c is GComponent ? Find<T>( (GComponent)c ) : null );
+                if ( found != null ) return found;
+            }
+            return null;
         }
 
         // the sub-item of a list of rows (bag, shop) that matches
