@@ -158,6 +158,15 @@ namespace FairyGUI
                 child.parent = com;
             }
             foreach (var c in item.controllers) com._controllers.Add(new Controller(c.Key, c.Value));
+            for (int i = 0; i < item.children.Count; i++)
+            {
+                var button = com._children[i] as GButton;
+                var c = item.children[i];
+                if (button == null || c.controller == null) continue;
+                button.relatedPageId = c.page;
+                button.relatedController = com.GetController(c.controller);
+                if (button.relatedController == null) Debug.LogWarning("FairyGUI: no controller " + c.controller + " in " + item.url);
+            }
             foreach (var t in item.transitions) com._transitions.Add(new Transition(t));
         }
 
@@ -193,7 +202,7 @@ namespace FairyGUI
     {
         internal class Child
         {
-            public string name, type, url, defaultItem, mode;
+            public string name, type, url, defaultItem, mode, controller, page;
             public int items;
         }
 
@@ -220,6 +229,8 @@ namespace FairyGUI
                         url = UIPackage.Str(c, "url"),
                         defaultItem = UIPackage.Str(c, "defaultItem"),
                         mode = UIPackage.Str(c, "mode"),
+                        controller = UIPackage.Str(c, "controller"),
+                        page = UIPackage.Str(c, "page"),
                         items = c.TryGetProperty("items", out JsonElement n) ? n.GetInt32() : 0,
                     });
             if (e.TryGetProperty("controllers", out a))

@@ -170,7 +170,7 @@ namespace GameServer
                 Done(s, MsgId.ID_CLEAR_ARMOR_MEMORY, RetCode.FAIL);
                 return;
             }
-            if (!J17Things.Take(a, Goods("clearEquipmentMemoryGoodsId"), 1, c))
+            if (!Things.Take(a, Goods("clearEquipmentMemoryGoodsId"), 1, c))
             {
                 Done(s, MsgId.ID_CLEAR_ARMOR_MEMORY, RetCode.GOODS_SHORTAGE);
                 return;
@@ -298,7 +298,7 @@ namespace GameServer
             int group = Program.Parse<ResetTalentPointReq>(body).talentGroup;
             Account a = s.Account;
             Changes c = new Changes();
-            if (!J17Things.Take(a, Goods("resetTalentPointGoodsId"), 1, c))
+            if (!Things.Take(a, Goods("resetTalentPointGoodsId"), 1, c))
             {
                 Done(s, MsgId.ID_RESET_TALENT_POINT, RetCode.GOODS_SHORTAGE);
                 return;
@@ -325,7 +325,7 @@ namespace GameServer
             Technology tech = a.UserListData.technologys.Find(t => t.tid == tid);
             bool free = tech != null && T["TechnologyUpgrade"].ContainsKey(tid) && tech.level == T["TechnologyUpgrade"][tid].Count;
             Changes c = new Changes();
-            if (!free && !J17Things.Take(a, Goods("resetTalentPointGoodsId"), 1, c))
+            if (!free && !Things.Take(a, Goods("resetTalentPointGoodsId"), 1, c))
             {
                 Done(s, MsgId.ID_APPLY_TALENT, RetCode.GOODS_SHORTAGE);
                 return;
@@ -395,7 +395,7 @@ namespace GameServer
                 return;
             }
             Changes c = new Changes();
-            if (!J17Things.Take(a, Goods("changeNameGoodsId"), 1, c) && a.UserData.user.name != "Lord" + a.Uid)
+            if (!Things.Take(a, Goods("changeNameGoodsId"), 1, c) && a.UserData.user.name != "Lord" + a.Uid)
             {
                 Done(s, MsgId.ID_CHANGE_USER_NAME, RetCode.GOODS_SHORTAGE);
                 return;
@@ -469,7 +469,7 @@ namespace GameServer
                 return;
             }
             Changes c = new Changes();
-            if (!J17Things.Take(a, Goods("suicideGoodsId"), SuicideNumber(role), c))
+            if (!Things.Take(a, Goods("suicideGoodsId"), SuicideNumber(role), c))
             {
                 Done(s, MsgId.ID_SUICIDE, RetCode.GOODS_SHORTAGE);
                 return;
@@ -497,7 +497,7 @@ namespace GameServer
                 return;
             }
             Changes c = new Changes();
-            if (role.stateEndTime > Program.Now() && !J17Things.Take(a, Goods("reviveGoodsId"), 1, c))
+            if (role.stateEndTime > Program.Now() && !Things.Take(a, Goods("reviveGoodsId"), 1, c))
             {
                 Done(s, MsgId.ID_COMPLETE_REVIVE, RetCode.GOODS_SHORTAGE);
                 return;
@@ -520,7 +520,7 @@ namespace GameServer
                 return;
             }
             Changes c = new Changes();
-            if (!J17Things.Take(a, "crystal", role.ransom, c))
+            if (!Things.Take(a, "crystal", role.ransom, c))
             {
                 Done(s, MsgId.ID_PAY_RANSOM, RetCode.CRYSTAL_SHORTAGE);
                 return;
@@ -529,7 +529,7 @@ namespace GameServer
             if (captor != null)
             {
                 Changes paid = new Changes();
-                J17Things.Give(captor, "crystal", role.ransom, paid);
+                Things.Give(captor, "crystal", role.ransom, paid);
                 paid.Push(captor, MsgId.ID_PAY_RANSOM);
             }
             Release(a, MsgId.ID_PAY_RANSOM);
@@ -555,7 +555,7 @@ namespace GameServer
                 return;
             }
             Changes c = new Changes();
-            if (!J17Things.Take(a, "crystal", crystal, c))
+            if (!Things.Take(a, "crystal", crystal, c))
             {
                 Done(s, MsgId.ID_POST_REWARD, RetCode.CRYSTAL_SHORTAGE);
                 return;
