@@ -82,24 +82,24 @@ namespace GameServer
             }
             string[] goods = row["unlockGoods"].ToString().Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
             string[] numbers = row["unlockGoodsNumber"].ToString().Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
-            if (J17Things.Count(a, "dragonSoul") < (int)row["unlockDragonSoul"])
+            if (Things.Count(a, "dragonSoul") < (int)row["unlockDragonSoul"])
             {
                 Done(s, MsgId.ID_RECRUIT_DRAGON, RetCode.DRAGON_SOUL_SHORTAGE);
                 return;
             }
             for (int i = 0; i < goods.Length; i++)
             {
-                if (J17Things.Count(a, goods[i]) < int.Parse(numbers[i]))
+                if (Things.Count(a, goods[i]) < int.Parse(numbers[i]))
                 {
                     Done(s, MsgId.ID_RECRUIT_DRAGON, RetCode.GOODS_SHORTAGE);
                     return;
                 }
             }
             Changes c = new Changes();
-            J17Things.Take(a, "dragonSoul", (int)row["unlockDragonSoul"], c);
+            Things.Take(a, "dragonSoul", (int)row["unlockDragonSoul"], c);
             for (int i = 0; i < goods.Length; i++)
             {
-                J17Things.Take(a, goods[i], int.Parse(numbers[i]), c);
+                Things.Take(a, goods[i], int.Parse(numbers[i]), c);
             }
             Dragon dragon = new Dragon { id = a.NewId(), gid = gid, level = 1 };
             UnlockAuras(a, dragon, c);
@@ -119,19 +119,19 @@ namespace GameServer
                 return;
             }
             JsonData row = T["DragonUpgrade"][dragon.gid][dragon.level];
-            if (J17Things.Count(a, "dragonSoul") < (int)row["dragonSoul"])
+            if (Things.Count(a, "dragonSoul") < (int)row["dragonSoul"])
             {
                 Done(s, MsgId.ID_UPGRADE_DRAGON, RetCode.DRAGON_SOUL_SHORTAGE);
                 return;
             }
-            if (J17Things.Count(a, "crystal") < (int)row["crystal"])
+            if (Things.Count(a, "crystal") < (int)row["crystal"])
             {
                 Done(s, MsgId.ID_UPGRADE_DRAGON, RetCode.CRYSTAL_SHORTAGE);
                 return;
             }
             Changes c = new Changes();
-            J17Things.Take(a, "dragonSoul", (int)row["dragonSoul"], c);
-            J17Things.Take(a, "crystal", (int)row["crystal"], c);
+            Things.Take(a, "dragonSoul", (int)row["dragonSoul"], c);
+            Things.Take(a, "crystal", (int)row["crystal"], c);
             dragon.level++;
             UnlockAuras(a, dragon, c);
             c.Lists.dragons.Add(dragon);
@@ -150,14 +150,14 @@ namespace GameServer
                 return;
             }
             Changes c = new Changes();
-            if (!J17Things.Take(a, goods.gid, req.number, c))
+            if (!Things.Take(a, goods.gid, req.number, c))
             {
                 Done(s, MsgId.ID_DRAGON_PAY_TRIBUTE, RetCode.GOODS_SHORTAGE);
                 return;
             }
             JsonData row = T["DragonTributeGoods"][goods.gid];
-            J17Things.Give(a, "dragonSoul", (long)(int)row["dragonSoul"] * req.number, c);
-            J17Things.Give(a, "obsidian", (long)(int)row["obsidian"] * req.number, c);
+            Things.Give(a, "dragonSoul", (long)(int)row["dragonSoul"] * req.number, c);
+            Things.Give(a, "obsidian", (long)(int)row["obsidian"] * req.number, c);
             Done(s, MsgId.ID_DRAGON_PAY_TRIBUTE, RetCode.SUCCESS, c);
         }
 
@@ -198,7 +198,7 @@ namespace GameServer
                 return;
             }
             Changes c = new Changes();
-            if (!J17Things.Take(a, "obsidian", (int)T["DragonAuraUpgrade"][skill.sid][skill.level]["obsidian"], c))
+            if (!Things.Take(a, "obsidian", (int)T["DragonAuraUpgrade"][skill.sid][skill.level]["obsidian"], c))
             {
                 Done(s, MsgId.ID_UPGRADE_DRAGON_AURA, RetCode.OBSIDIAN_SHORTAGE);
                 return;
@@ -252,7 +252,7 @@ namespace GameServer
                 }
                 log.freeAttackTimes++;
             }
-            else if (!J17Things.Take(a, "elvenArrow", (int)constants["attackEvilDragonArrowNumber"], c))
+            else if (!Things.Take(a, "elvenArrow", (int)constants["attackEvilDragonArrowNumber"], c))
             {
                 s.Send(MsgId.ID_ATTACK_EVIL_DRAGON, new ThingsResp { code = RetCode.EVILARROW_SHORTAGE });
                 return;
@@ -265,7 +265,7 @@ namespace GameServer
             log.percent = Math.Max(0, log.percent - Damage(a));
             foreach (ThingInfo t in GoodsShop.OpenPack(T["TreasurePack"]["evilDragon"]))
             {
-                J17Things.Give(a, t.tid, t.number, c);
+                Things.Give(a, t.tid, t.number, c);
                 resp.things.Add(t);
             }
             if (log.percent == 0)
@@ -273,7 +273,7 @@ namespace GameServer
                 resp.treasurePackId = "evilDragonKill";
                 foreach (JsonData row in T["TreasurePack"][resp.treasurePackId])
                 {
-                    J17Things.Give(a, row["thingId"].ToString(), (int)row["number"], c);
+                    Things.Give(a, row["thingId"].ToString(), (int)row["number"], c);
                 }
                 log.percent = 100;
             }
