@@ -175,6 +175,7 @@ namespace GameServer
             double before = tech.level > 0 ? Things.Num(Row(tech.tid, tech.level - 1), "effectValue") : 0;
             double after = Things.Num(Row(tech.tid, tech.level), "effectValue");
             tech.level++;
+            Quests.Check(a, c);
             tech.state = Technology.TechnologyState.STATE_NORMAL;
             tech.stateStartTime = tech.stateEndTime = tech.originalEndTime = 0;
             c.Lists.technologys.Remove(tech);

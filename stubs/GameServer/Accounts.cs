@@ -2,7 +2,7 @@
 // city, buildings, soldiers (and wounded), materials, gems, resources, dragons and running events come from the "StartCity" section of data/config.json,
 // its nobility, hero and challenge stage from the Constants (initNobility, initHero, challengeInitialStageId);
 // its city stands on the first free cell of the start kingdom from the start xy; the offers on sale to it
-// come from the Purchase and PurchaseGroup tables.
+// come from the Purchase and PurchaseGroup tables; its first tasks from Quests.Start.
 using System;
 using System.Collections.Generic;
 using LitJson;
@@ -171,6 +171,7 @@ namespace GameServer
                 }
                 a.CustomData.commonSwitch = new CommonSwitch();
                 a.NextId = id;
+                Quests.Start(a, now);
                 if (Created != null)
                 {
                     Created(a);

@@ -187,6 +187,8 @@ namespace GameServer
         static void Finish(Account a, SoldierRecruit r, Changes c)
         {
             AddSoldiers(a, r.sid, r.count, 0, c);
+            Quests.Progress(a, r.sid, r.count, c);
+            Events.Add(a, "soldierStar" + Things.Num(T["Soldier"][r.sid], "star"), r.count, c);
             a.UserListData.soldierRecruits.Remove(r);
             c.Lists.soldierRecruits.Remove(r);
             c.Deletes.soldierRecruitIds.Add(r.id);

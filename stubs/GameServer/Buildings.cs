@@ -383,6 +383,8 @@ namespace GameServer
             b.queue = BQueue.QUEUE_DEFAULT;
             b.stateStartTime = b.stateEndTime = b.originalEndTime = 0;
             Changed(a, b, c);
+            Quests.Check(a, c);
+            Events.Add(a, T["EventPointRuleIds"]["buildingPowerId"].ToString(), (long)(Things.Num(LevelRow(b.bid, b.level), "power") - Things.Num(LevelRow(b.bid, b.level - 1), "power")), c);
         }
 
         /// <summary>Records the building, its produce when it is a resource building without one, and the power.</summary>

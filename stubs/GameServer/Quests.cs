@@ -13,6 +13,15 @@ namespace GameServer
     {
         public static void Register(Dictionary<MsgId, Action<Session, byte[]>> handlers)
         {
+            handlers[MsgId.ID_GET_TASK_AWARD] = GetTaskAward;
+        }
+
+        /// <summary>A new account's first tasks: those its start city already meets, and its first timed missions.</summary>
+        public static void Start(Account a, int now)
+        {
+            Changes c = new Changes();
+            Check(a, c);
+            TimeTasks.Roll(a, now, c);
         }
 
         /// <summary>
@@ -130,6 +139,38 @@ namespace GameServer
                     c.Lists.tasks.Add(done);
                 }
             }
+        }
+
+        /// <summary>566: a finished, unclaimed task gives its TaskAward things and its power; else FAIL and no change.</summary>
+        static void GetTaskAward(Session s, byte[] body)
+        {
+            GetTaskAwardReq req = Program.Parse<GetTaskAwardReq>(body);
+            Account a = s.Account;
+            Task task = a.UserListData.tasks.Find(t => t.id == req.taskId);
+            if (task == null || task.receiveAward || !Program.Tables["Task"].ContainsKey(task.tid))
+            {
+                s.Reply(MsgId.ID_GET_TASK_AWARD, new CommonResp { code = RetCode.FAIL });
+                return;
+            }
+            Changes c = new Changes();
+            task.receiveAward = true;
+            c.Lists.tasks.Add(task);
+            int power = Int(Program.Tables["Task"][task.tid], "power");
+            if (power > 0)
+            {
+                UserPower p = a.UserData.userPower;
+                p.taskPower += power;
+                p.power += power;
+                c.User.userPower = p;
+            }
+            if (Program.Tables["TaskAward"].ContainsKey(task.tid))
+            {
+                foreach (JsonData award in Program.Tables["TaskAward"][task.tid])
+                {
+                    Things.Give(a, Str(award, "thingId"), Int(award, "number"), c);
+                }
+            }
+            s.Reply(MsgId.ID_GET_TASK_AWARD, new CommonResp { code = RetCode.SUCCESS }, c);
         }
 
         /// <summary>The rows of a table keyed by id (empty when the table is not an object).</summary>

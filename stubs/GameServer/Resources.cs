@@ -73,6 +73,8 @@ namespace GameServer
                 }
             }
             Things.Give(a, Program.Tables["ResourceIds"][kind.ToLower() + "Id"].ToString(), total, c);
+            Quests.Progress(a, Program.Tables["TaskFinishHashIds"]["collectResourceId"].ToString(), total, c);
+            Events.Add(a, "collect" + kind, total, c);
             s.Reply(MsgId.ID_GET_RESOURCE_PRODUCE, new CommonResp { code = RetCode.SUCCESS }, c);
         }
     }
