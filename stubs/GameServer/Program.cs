@@ -179,9 +179,9 @@ namespace GameServer
                     new Thread(() => Serve(client)) { IsBackground = true }.Start();
                 }
             }
-            catch (SocketException)
+            catch (Exception e) when (e is SocketException || e is InvalidOperationException)
             {
-                // stopped
+                // stopped (before or while waiting for a connection)
             }
         }
 
