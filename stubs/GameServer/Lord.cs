@@ -402,6 +402,7 @@ namespace GameServer
             }
             a.UserData.user.name = name;
             c.User.user = a.UserData.user;
+            Quests.Progress(a, "rename", 1, c); // the rename task (TaskIds.renameId) finishes: the chat strip opens the chat from then on
             Done(s, MsgId.ID_CHANGE_USER_NAME, RetCode.SUCCESS, c);
         }
 
