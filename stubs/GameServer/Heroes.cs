@@ -47,7 +47,7 @@ namespace GameServer
                 return;
             }
             Changes c = new Changes();
-            if (!J17Things.Take(a, f.hid, (int)T["Constants"]["summonNeedFragmentNum"], c))
+            if (!Things.Take(a, f.hid, (int)T["Constants"]["summonNeedFragmentNum"], c))
             {
                 Fail(s, MsgId.ID_SUMMON_HERO, RetCode.HERO_FRAGMENT_SHORTAGE);
                 return;
@@ -80,7 +80,7 @@ namespace GameServer
                 return;
             }
             Changes c = new Changes();
-            if (!J17Things.Take(a, "heroSoul", (int)rows[hero.level]["heroSoul"], c))
+            if (!Things.Take(a, "heroSoul", (int)rows[hero.level]["heroSoul"], c))
             {
                 Fail(s, MsgId.ID_UPGRADE_HERO, RetCode.HERO_SOUL_SHORTAGE);
                 return;
@@ -120,7 +120,7 @@ namespace GameServer
             Changes c = new Changes();
             if (hero.subStar < subStars.Count)
             {
-                if (!J17Things.Take(a, hero.hid, (int)subStars[hero.subStar]["fragmentNum"], c))
+                if (!Things.Take(a, hero.hid, (int)subStars[hero.subStar]["fragmentNum"], c))
                 {
                     Fail(s, MsgId.ID_UPGRADE_HERO_STAR, RetCode.HERO_FRAGMENT_SHORTAGE);
                     return;
@@ -147,7 +147,7 @@ namespace GameServer
                 return;
             }
             Changes c = new Changes();
-            if (!J17Things.Take(a, T["GoodsIds"]["heroQualityGoodsId"].ToString(), (int)T["Hero"][hero.hid]["qualityUpgradeNum"], c))
+            if (!Things.Take(a, T["GoodsIds"]["heroQualityGoodsId"].ToString(), (int)T["Hero"][hero.hid]["qualityUpgradeNum"], c))
             {
                 Fail(s, MsgId.ID_UPGRADE_HERO_QUALITY, RetCode.GOODS_SHORTAGE);
                 return;

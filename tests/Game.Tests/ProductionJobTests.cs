@@ -26,10 +26,39 @@ namespace Game.Tests {
             LocalServer.Stop();
         }
 
+        // the view as its menu or button opens it, over the city (what was open closed first)
         static T Open<T>( Params p ) where T : UI.IView, new() {
+            UIManager.Inst.CloseAll();
+            Assert.True( Player.Until( () => UIManager.Inst.GetCurrentViewBase() == null ) );
             UIManager.Inst.OpenFull<T>( p );
-            Assert.True( Player.Until( () => UIManager.Inst.GetCurrentView<T>() != null ) );
+            Assert.True( Player.Until( () => UIManager.Inst.GetCurrentView<T>() != null ), "on top: " + UIManager.Inst.GetCurrentViewBase() );
             return UIManager.Inst.GetCurrentView<T>();
+        }
+
+        // into the city; the offer the main screen opens on its own (castle level 3) is closed as a player does
+        static void ReachTheCity( Action<Account> setup = null ) {
+            Player.ReachTheCity( setup );
+            Player.Until( () => UIManager.Inst.GetCurrentView<UI.shop.ShopOneItemView>() != null, 5 );
+            UIManager.Inst.CloseAll();
+            Assert.True( Player.Until( () => UIManager.Inst.GetCurrentView<UI.shop.ShopOneItemView>() == null ) );
+        }
+
+        // a request as the client sends it, straight to the server stand-in; the reply's code
+        static RetCode Ask<T>( MsgId id, T req ) where T : ProtoBuf.IExtensible {
+            RetCode? code = null;
+            GameSystem.Inst.GetManager<NetworkManager>().HandleProcess( (short)id, req.ToArray(), b => code = b.ParseFrom<CommonResp>().code );
+            Assert.True( Player.Until( () => code != null ) );
+            return code.Value;
+        }
+
+        static int Count( string sid ) {
+            Soldier s = Data.Inst.Soldiers.Find( x => x.sid == sid );
+            return s == null ? 0 : s.count;
+        }
+
+        static int Material( string mid ) {
+            nornera.proto.Material m = Data.Inst.MaterialByMid( mid );
+            return m == null ? 0 : m.number;
         }
 
         static Building BuildingOf( string bid ) {
@@ -59,7 +88,7 @@ namespace Game.Tests {
 
         [Fact]
         public void J3_TrainingSoldiersFillsTheBarracksQueueAndTheirCollectionRaisesTheSoldiers() {
-            Player.ReachTheCity();
+            ReachTheCity();
             Building barracks = BuildingOf( "barracks" );
             BarracksView view = Open<BarracksView>( new Params { { "buildingId", barracks.id } } );
             long food = Data.Inst.City.food;
@@ -84,6 +113,198 @@ namespace Game.Tests {
             TapPlate( barracks );
             Assert.True( Player.Until( () => Data.Inst.SoldierRecruits.Count == 0 ) );
             Assert.Equal( before + 20, Data.Inst.Soldiers.Where( s => s.sid == recruit.sid ).Sum( s => s.count ) );
+        }
+        [Fact]
+        public void J4_HealingTheWoundedRunsAHealQueueAndItsCollectionReturnsThemToTheSoldiers() {
+            ReachTheCity();
+            Building hospital = BuildingOf( "hospital" );
+            HealView view = Open<HealView>( new Params { { "buildingId", hospital.id } } );
+            long food = Data.Inst.City.food;
+            view.UI.healButton.onClick.Call();
+            Assert.True( Player.Until( () => Data.Inst.SoldierHeals.Count == 1 ) );
+            SoldierHeal heal = Data.Inst.SoldierHeals[0];
+            // 30 infantry1 and 40 infantry2 at healResourceRate 0.5; time only for the two-star ones at healTimeRate 1
+            Assert.Equal( new object[] { "infantry2,40,infantry1,30", 40 * 20, food - 150 - 400, 0 },
+                new object[] { heal.soldiers, heal.stateEndTime - heal.stateStartTime, Data.Inst.City.food, HospitalCommon.Inst.TotalWoundedCount() } );
+
+            // the heal queue is busy: the client's tip, no second queue
+            view.UI.healButton.onClick.Call();
+            Assert.Contains( FailTip( RetCode.SOLDIER_QUEUE_FULL ), Tips() );
+            Assert.Single( Data.Inst.SoldierHeals );
+
+            TimePasses( ( a, t ) => a.UserListData.soldierHeals[0].stateEndTime = t, () => Data.Inst.SoldierHeals[0].stateEndTime <= GameUtils.NowUTC() );
+            UIManager.Inst.CloseAll();
+            Player.Until( () => false, 1 );
+            TapPlate( hospital );
+            Assert.True( Player.Until( () => Data.Inst.SoldierHeals.Count == 0 ) );
+            Assert.Equal( new[] { 230, 40 }, new[] { "infantry1", "infantry2" }.Select( sid => Data.Inst.Soldiers.Find( s => s.sid == sid ).count ) );
+        }
+
+        [Fact]
+        public void J5_ResearchingATechnologyAndSpeedingItUpRaisesItsLevelAndItsBuff() {
+            ReachTheCity( a => a.UserListData.goodss.Add( new Goods { id = a.NewId(), gid = "speedup1h", number = 1 } ) );
+            // construction needs farming: the research view's tip, nothing sent
+            TechnologyResearchView view = Open<TechnologyResearchView>( new Params { { "tId", "construction" }, { "type", "research" }, { "typeId", "development" } } );
+            view.UI.researchButton.onClick.Call();
+            Assert.Contains( FailTip( RetCode.TECHNOLOGY_PRE_COND ), Tips() );
+            Player.Until( () => false, 1 );
+            Assert.Empty( Data.Inst.Technologys );
+
+            long food = Data.Inst.City.food;
+            view = Open<TechnologyResearchView>( new Params { { "tId", "farming" }, { "type", "research" }, { "typeId", "development" } } );
+            view.UI.researchButton.onClick.Call();
+            Assert.True( Player.Until( () => Data.Inst.Technologys.Count == 1 ) );
+            Technology tech = Data.Inst.Technologys[0];
+            Assert.Equal( new object[] { "farming", 0, Technology.TechnologyState.STATE_UPGRADING, 300, food - 500 },
+                new object[] { tech.tid, tech.level, tech.state, tech.stateEndTime - tech.stateStartTime, Data.Inst.City.food } );
+
+            ResearchSpeedView speed = Open<ResearchSpeedView>( new Params { { "queueId", tech.id } } );
+            Assert.True( Player.Until( () => speed.UI.goodsList.numChildren > 1 ) );
+            Enumerable.Range( 1, speed.UI.goodsList.numChildren - 1 ).Select( i => (UI.components.UISpeedUpGoodsItem)speed.UI.goodsList.GetChildAt( i ) )
+                .Single( item => item.Gid == "speedup1h" ).useButton.onClick.Call();
+            Assert.True( Player.Until( () => Data.Inst.TechnologyByTid( "farming" ).level == 1 ) );
+            Assert.Equal( Technology.TechnologyState.STATE_NORMAL, Data.Inst.TechnologyByTid( "farming" ).state );
+            Assert.Equal( 2f, Data.Inst.UserBuffByBuffId( "foodProduceRate" ).value );
+            Assert.DoesNotContain( Data.Inst.Goodss, g => g.gid == "speedup1h" );
+        }
+
+        [Fact]
+        public void J6_ForgingFromMaterialsFusingAndInlayingAGem() {
+            ReachTheCity();
+            Building smith = BuildingOf( "blacksmith" );
+            int armors = Data.Inst.Armors.Count;
+            ForgeUpgradeView view = Open<ForgeUpgradeView>( new Params { { "aid", "ironSword" } } );
+            view.UI.forgeButton.onClick.Call();
+            Assert.True( Player.Until( () => Data.Inst.Armors.Count == armors + 1 ) );
+            Armor armor = Data.Inst.Armors.Find( x => x.state == Armor.ArmorState.STATE_FORGING );
+            Assert.Equal( new object[] { "ironSword", Armor.ArmorState.STATE_FORGING, 600, 10 },
+                new object[] { armor.aid, armor.state, armor.stateEndTime - armor.stateStartTime, Data.Inst.MaterialByMid( "ironOre" ).number } );
+
+            TimePasses( ( a, t ) => a.UserListData.armors.Find( x => x.id == armor.id ).stateEndTime = t, () => Data.Inst.ArmorById( armor.id ).stateEndTime <= GameUtils.NowUTC() );
+            UIManager.Inst.CloseAll();
+            Player.Until( () => false, 1 );
+            TapPlate( smith );
+            Assert.True( Player.Until( () => Data.Inst.ArmorById( armor.id ).state == Armor.ArmorState.STATE_NORMAL ) );
+
+            MaterialView material = Open<MaterialView>( new Params { { "mid", "ironOre" } } );
+            material.UI.fuseButton.onClick.Call();
+            Assert.True( Player.Until( () => Data.Inst.MaterialByMid( "ironBar" ) != null ) );
+            Assert.Equal( new[] { 6, 1 }, new[] { "ironOre", "ironBar" }.Select( m => Data.Inst.MaterialByMid( m ).number ) );
+
+            Open<InlayGemView>( new Params { { "armorId", armor.id } } );
+            Assert.True( Player.Until( () => Data.Inst.Gems.Count > 0 ) );
+            UIGemsChoosePopup popup = UIGemsChoosePopup.CreateInstance();
+            popup.Init( armor.id, 0 );
+            popup.okButton.onClick.Call();
+            Assert.True( Player.Until( () => Data.Inst.ArmorById( armor.id ).gems == "rubyI" ) );
+            Assert.Equal( 3, Data.Inst.Gems.Find( g => g.gid == "rubyI" ).number );
+        }
+        // capacity by the barracks level, the soldier's unlocking research, one queue, the refund of a cancel, dismissing
+        [Fact]
+        public void BarracksRules() {
+            ReachTheCity();
+            Building barracks = BuildingOf( "barracks" );
+            long food = Data.Inst.City.food;
+            int limit = config.Config.Inst.BarrackUpgradeList[barracks.level - 1].TrainingLimit;
+            Assert.Equal( RetCode.SOLDIER_EXCEED_TRAINING_CAPACITY, Ask( MsgId.ID_RECRUIT_SOLDIER, new RecruitSoldierReq { buildingId = barracks.id, sid = "infantry1", number = limit + 1 } ) );
+            Assert.Equal( RetCode.TECHNOLOGY_PRE_COND, Ask( MsgId.ID_RECRUIT_SOLDIER, new RecruitSoldierReq { buildingId = barracks.id, sid = "infantry2", number = 1 } ) );
+            Assert.Empty( Data.Inst.SoldierRecruits );
+            Assert.Equal( RetCode.SUCCESS, Ask( MsgId.ID_RECRUIT_SOLDIER, new RecruitSoldierReq { buildingId = barracks.id, sid = "infantry1", number = limit } ) );
+            Assert.Equal( RetCode.SOLDIER_QUEUE_FULL, Ask( MsgId.ID_RECRUIT_SOLDIER, new RecruitSoldierReq { buildingId = barracks.id, sid = "cavalry1", number = 1 } ) );
+            Assert.Equal( food - 10 * limit, Data.Inst.City.food );
+            Assert.Equal( RetCode.SUCCESS, Ask( MsgId.ID_CANCEL_RECRUIT, new CancelRecruitReq { recruitId = Data.Inst.SoldierRecruits[0].id } ) );
+            Assert.Equal( food - 10 * limit / 2, Data.Inst.City.food );
+            Assert.Empty( Data.Inst.SoldierRecruits );
+
+            int count = Count( "cavalry1" );
+            int id = Data.Inst.Soldiers.Find( x => x.sid == "cavalry1" ).id;
+            Assert.Equal( RetCode.SOLDIER_SHORTAGE, Ask( MsgId.ID_DISMISS_SOLDIER, new DismissSoldierReq { soldierId = id, number = count + 1 } ) );
+            Assert.Equal( RetCode.SUCCESS, Ask( MsgId.ID_DISMISS_SOLDIER, new DismissSoldierReq { soldierId = id, number = 30 } ) );
+            Assert.Equal( count - 30, Count( "cavalry1" ) );
+
+            // at once for diamonds: the time's price, the soldiers straight in
+            int diamond = Data.Inst.User.diamond;
+            Assert.Equal( RetCode.SUCCESS, Ask( MsgId.ID_RECRUIT_SOLDIER, new RecruitSoldierReq { buildingId = barracks.id, sid = "cavalry1", number = 30, immediately = true } ) );
+            Assert.Equal( new[] { count, diamond - BarracksCommon.Inst.RecruitRealDiamond( 300 ) }, new[] { Count( "cavalry1" ), Data.Inst.User.diamond } );
+        }
+
+        // wounded only as many as there are, one heal queue, a cancel returns the wounded and half the resources
+        [Fact]
+        public void HospitalRules() {
+            ReachTheCity();
+            long food = Data.Inst.City.food;
+            Assert.Equal( RetCode.SOLDIER_SHORTAGE, Ask( MsgId.ID_HEAL_SOLDIER, new HealSoldierReq { soldiers = { new SoldierData { sid = "infantry2", number = 41 } } } ) );
+            Assert.Equal( RetCode.NUMBER_NOT_SELECT, Ask( MsgId.ID_HEAL_SOLDIER, new HealSoldierReq() ) );
+            Assert.Equal( RetCode.SUCCESS, Ask( MsgId.ID_HEAL_SOLDIER, new HealSoldierReq { soldiers = { new SoldierData { sid = "infantry2", number = 40 } } } ) );
+            Assert.Equal( RetCode.SOLDIER_QUEUE_FULL, Ask( MsgId.ID_HEAL_SOLDIER, new HealSoldierReq { soldiers = { new SoldierData { sid = "infantry1", number = 1 } } } ) );
+            Assert.DoesNotContain( Data.Inst.Soldiers, x => x.sid == "infantry2" );
+            Assert.Equal( food - 400, Data.Inst.City.food );
+            Assert.Equal( RetCode.SUCCESS, Ask( MsgId.ID_CANCEL_HEAL_SOLDIER, new CancelHealSoldierReq { healId = Data.Inst.SoldierHeals[0].id } ) );
+            Assert.Equal( new long[] { food - 200, 40, 0 }, new long[] { Data.Inst.City.food, Data.Inst.Soldiers.Find( x => x.sid == "infantry2" ).woundedCount, Data.Inst.SoldierHeals.Count } );
+            Soldier wounded = Data.Inst.Soldiers.Find( x => x.sid == "infantry1" );
+            Assert.Equal( RetCode.SUCCESS, Ask( MsgId.ID_DISMISS_WOUNDED_SOLDIER, new DismissWoundedSoldierReq { soldierId = wounded.id, number = 10 } ) );
+            Assert.Equal( 20, Data.Inst.Soldiers.Find( x => x.sid == "infantry1" ).woundedCount );
+        }
+
+        // prerequisites (research and building), one research queue, a cancel's refund, no level past the table
+        [Fact]
+        public void AcademyRules() {
+            ReachTheCity();
+            long wood = Data.Inst.City.wood;
+            Assert.Equal( RetCode.TECHNOLOGY_PRE_COND, Ask( MsgId.ID_START_TECHNOLOGY, new StartTechnologyReq { tid = "construction" } ) );
+            Assert.Equal( RetCode.SUCCESS, Ask( MsgId.ID_START_TECHNOLOGY, new StartTechnologyReq { tid = "farming" } ) );
+            Assert.Equal( RetCode.TECHNOLOGY_QUEUE_FULL, Ask( MsgId.ID_START_TECHNOLOGY, new StartTechnologyReq { tid = "forestry" } ) );
+            Assert.Equal( RetCode.TECHNOLOGY_ALREADY_UPGRADE, Ask( MsgId.ID_START_TECHNOLOGY, new StartTechnologyReq { tid = "farming" } ) );
+            Assert.Equal( wood - 500, Data.Inst.City.wood );
+            Assert.Equal( RetCode.SUCCESS, Ask( MsgId.ID_CANCEL_TECHNOLOGY, new CancelTechnologyReq { technologyId = Data.Inst.TechnologyByTid( "farming" ).id } ) );
+            Assert.Equal( wood - 250, Data.Inst.City.wood );
+            Assert.Empty( Data.Inst.Technologys );
+
+            // at once, level by level to the table's last, then no further; the buff follows the level
+            for ( int level = 1; level <= 3; level++ ) {
+                Technology farming = Data.Inst.TechnologyByTid( "farming" );
+                Assert.Equal( RetCode.SUCCESS, farming == null ? Ask( MsgId.ID_START_TECHNOLOGY, new StartTechnologyReq { tid = "farming", immediately = true } )
+                    : Ask( MsgId.ID_UPGRADE_TECHNOLOGY, new UpgradeTechnologyReq { technologyId = farming.id, immediately = true } ) );
+                Assert.Equal( level, Data.Inst.TechnologyByTid( "farming" ).level );
+            }
+            Assert.Equal( 6f, Data.Inst.UserBuffByBuffId( "foodProduceRate" ).value );
+            Assert.Equal( RetCode.TECHNOLOGY_CANNOT_UPGRADING, Ask( MsgId.ID_UPGRADE_TECHNOLOGY, new UpgradeTechnologyReq { technologyId = Data.Inst.TechnologyByTid( "farming" ).id, immediately = true } ) );
+            Assert.Equal( RetCode.SUCCESS, Ask( MsgId.ID_START_TECHNOLOGY, new StartTechnologyReq { tid = "construction" } ) );
+        }
+
+        // fusion and division by combineNum, the forge's recipe and prior armour, gems' fusion, inlay and extraction
+        [Fact]
+        public void BlacksmithRules() {
+            ReachTheCity( a => a.UserListData.goodss.Add( new Goods { id = a.NewId(), gid = "extractGemGoods", number = 1 } ) );
+            Func<string, int> id = mid => Data.Inst.MaterialByMid( mid ).id;
+            Assert.Equal( RetCode.SUCCESS, Ask( MsgId.ID_FUSE_MATERIAL, new FuseMaterialReq { materialId = id( "ironOre" ), fuseAll = true } ) );
+            Assert.Equal( new[] { 0, 3 }, new[] { Material( "ironOre" ), Material( "ironBar" ) } );
+            Assert.Equal( RetCode.FUSE_MATERIAL_SHORTAGE, Ask( MsgId.ID_FUSE_MATERIAL, new FuseMaterialReq { materialId = id( "ironBar" ) } ) );
+            Assert.Equal( RetCode.SUCCESS, Ask( MsgId.ID_DIVIDE_MATERIAL, new DivideMaterialReq { materialId = id( "ironBar" ) } ) );
+            Assert.Equal( new[] { 4, 2 }, new[] { Material( "ironOre" ), Material( "ironBar" ) } );
+
+            Assert.Equal( RetCode.FORGE_ARMOR_PRE_COND, Ask( MsgId.ID_FORGE_ARMOR, new ForgeArmorReq { aid = "steelSword" } ) );
+            int armors = Data.Inst.Armors.Count;
+            Assert.Equal( RetCode.SUCCESS, Ask( MsgId.ID_FORGE_ARMOR, new ForgeArmorReq { aid = "ironSword", immediately = true } ) );
+            Assert.Equal( RetCode.FORGE_MATERIAL_PRE_COND, Ask( MsgId.ID_FORGE_ARMOR, new ForgeArmorReq { aid = "ironHelm" } ) );
+            Armor sword = Data.Inst.Armors.Last();
+            Assert.Equal( RetCode.SUCCESS, Ask( MsgId.ID_FORGE_ARMOR, new ForgeArmorReq { aid = "steelSword", armorId = sword.id } ) );
+            Armor steel = Data.Inst.Armors.Last();
+            Assert.Equal( new object[] { "steelSword", Armor.ArmorState.STATE_FORGING, 2, 0, null }, new object[] { steel.aid, steel.state, Material( "ironOre" ), Material( "ironBar" ), Data.Inst.ArmorById( sword.id ) } );
+            Assert.Equal( RetCode.SUCCESS, Ask( MsgId.ID_CANCEL_FORGE, new CancelForgeReq { armorId = steel.id } ) );
+            Assert.Equal( new[] { armors, 1 }, new[] { Data.Inst.Armors.Count, Material( "ironBar" ) } );
+
+            // gems: 3 of a level fuse into one of the next; one of a buff on an armour; extraction takes the chisel
+            Assert.Equal( RetCode.SUCCESS, Ask( MsgId.ID_FORGE_ARMOR, new ForgeArmorReq { aid = "ironSword", immediately = true } ) );
+            Assert.True( Player.Until( () => Data.Inst.Gems.Count > 0 ) );
+            Assert.Equal( RetCode.SUCCESS, Ask( MsgId.ID_FUSE_GEM, new FuseGemReq { gemId = Data.Inst.Gems.Find( g => g.gid == "rubyI" ).id } ) );
+            Assert.Equal( new[] { 1, 1 }, new[] { "rubyI", "rubyII" }.Select( gid => Data.Inst.Gems.Find( g => g.gid == gid ).number ) );
+            int armorId = Data.Inst.Armors.Last().id;
+            Assert.Equal( RetCode.SUCCESS, Ask( MsgId.ID_INLAY_GEM, new InlayGemReq { gemId = Data.Inst.Gems.Find( g => g.gid == "rubyII" ).id, armorId = armorId, gemPosition = 0 } ) );
+            Assert.Equal( RetCode.FAIL, Ask( MsgId.ID_INLAY_GEM, new InlayGemReq { gemId = Data.Inst.Gems.Find( g => g.gid == "rubyI" ).id, armorId = armorId, gemPosition = 0 } ) );
+            Assert.Equal( RetCode.SUCCESS, Ask( MsgId.ID_EXTRACT_GEM, new ExtractGemReq { armorId = armorId, gemPosition = 0 } ) );
+            Assert.Equal( RetCode.GOODS_SHORTAGE, Ask( MsgId.ID_INLAY_GEM, new InlayGemReq { gemId = 0, armorId = armorId, gemPosition = 0 } ) );
+            Assert.Equal( new object[] { "0", 1 }, new object[] { Data.Inst.ArmorById( armorId ).gems, Data.Inst.Gems.Find( g => g.gid == "rubyII" ).number } );
         }
     }
 }
