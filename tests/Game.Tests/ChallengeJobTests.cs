@@ -26,40 +26,48 @@ namespace Game.Tests {
             LocalServer.Stop();
         }
 
+        // the player's typed click (the launcher's command)
+        static void Click( string path ) {
+            Assert.StartsWith( "clicked", Commands.Run( "click " + path ) );
+        }
+
         static T Opened<T>() where T : class, IView {
             T view = null;
             Assert.True( Player.Until( () => ( view = UIManager.Inst.GetOpenedView<T>() ) != null, 10 ), typeof( T ).Name + " not open" );
             return view;
         }
 
-        // main challenge button → ChallengeScene, collect the idle reward; tap the current stage (33010002, after the start's cleared 33010001) →
-        // its view → attack → the atk view's quick choice and march: the server's rounds go to the WarScene, the stage is cleared
-        // with its crystal, the fallen leave the account's soldiers; then an attack with no soldiers chosen only shows its tip
+        // typed clicks: main challenge button → ChallengeScene, collect the idle reward; the current stage (33010002, after the start's
+        // cleared 33010001; its marker is tapped through the scene logic's tap handler, the launcher's markers not being on screen) →
+        // attack → the quick choice cleared and march: only the tip; quick choice and march: the server's round goes to the
+        // WarScene, the stage is cleared with its crystal, the fallen leave the account's soldiers
         [Fact]
         public void AWinUnlocksTheNextStage() {
             Player.ReachTheCity( a => a.UserData.userChallengeLog.afkStartTime -= 3600 );
             long crystal = Data.Inst.City.crystal, heroSoul = Data.Inst.UserResource.heroSoul;
-            ( (UIMain)(object)GameObject.Find( "UIPanel" ).GetComponent<UIPanel>().ui ).challengeBtn.onClick.Call();
+            Click( "Main/challengeBtn" );
             Assert.True( Player.Until( () => SceneManager.GetActiveScene().name == "ChallengeScene" && GameObject.Find( "stage2" )?.GetComponent<BoxCollider>() != null, 30 ) );
             ChallengeMainView main = Assert.IsType<ChallengeMainView>( GameObject.Find( "UIPanel" ).GetComponent<ChallengeSceneUI>().ui );
 
             // an hour idle at the cleared stage's rates (33010001: 20 crystal, 10 hero soul an hour)
-            main.UI.collectButton.onClick.Call();
+            Click( "ChallengeMain/collectButton" );
             Assert.True( Player.Until( () => Data.Inst.City.crystal == crystal + 20, 10 ) );
             Assert.Equal( heroSoul + 10, Data.Inst.UserResource.heroSoul );
             Assert.Equal( "0", main.UI.crystalLabel.text );
             crystal += 20;
-            GameObject.Find( "SceneLogic" ).GetComponent<ChallengeSceneLogic>().TapOnStage( GameObject.Find( "stage2" ).transform );
-            Opened<ChallengeStageView>().UI.attackButton.onClick.Call();
-            ChallengeAtkView atk = Opened<ChallengeAtkView>();
 
-            atk.UI.quickChooseButton.onClick.Call();
-            atk.UI.btnMarch.onClick.Call();
+            GameObject.Find( "SceneLogic" ).GetComponent<ChallengeSceneLogic>().TapOnStage( GameObject.Find( "stage2" ).transform );
+            Opened<ChallengeStageView>();
+            Click( "ChallengeStage/attackButton" );
+            Opened<ChallengeAtkView>();
+
+            Click( "March/quickChooseButton" );
+            Click( "March/btnMarch" );
             Assert.Equal( "No soldiers chosen.", GRoot.inst.GetChildren().Last( t => t.name == "gametips" ).asCom.GetChild( "title" ).text );
             Assert.Equal( "33010001", Data.Inst.UserChallengeLog.stage );
 
-            atk.UI.quickChooseButton.onClick.Call();
-            atk.UI.btnMarch.onClick.Call();
+            Click( "March/quickChooseButton" );
+            Click( "March/btnMarch" );
             Assert.True( Player.Until( () => SceneManager.GetActiveScene().name == "WarScene", 30 ) );
             Assert.Equal( "33010002", Data.Inst.UserChallengeLog.stage );
             Assert.Equal( "33010002", Player.Account.UserData.userChallengeLog.stage );
