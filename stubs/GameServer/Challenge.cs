@@ -2,8 +2,9 @@
 // cleared stage (UserChallengeLog.stage; the initial stage when none); its ChallengeStageTroops rows are its
 // rounds, fought in turn by the battle rule (Battle.cs) with the player's chosen hero, dragon and soldiers.
 // A won stage becomes the cleared one and gives its complete things; the fallen soldiers are lost either way.
-// The idle reward accrues from afkStartTime at the cleared stage's hourly afk rates, up to the Constants'
-// afkAwardFullTime (hours); what accrued at a stage's rate is banked in the log when the stage changes.
+// The idle reward accrues from afkStartTime at the cleared stage's hourly afk rates (with the afk and lord exp
+// buffs), up to the Constants' afkAwardFullTime (hours); what accrued at a stage's rate is banked in the log
+// when the stage changes.
 using System;
 using System.Collections.Generic;
 using LitJson;
@@ -98,7 +99,17 @@ namespace GameServer
                 Bank(a, now);
                 log.stage = stage;
                 JsonData row = Program.Tables["ChallengeStage"][stage];
-                Things.GiveAll(a, row["completeThingIds"].ToString(), row["completeNumbers"].ToString(), c);
+                // exp at the lord exp buff, as ChallengeResultView shows it
+                string[] ids = Things.Str(row, "completeThingIds").Split(','), numbers = Things.Str(row, "completeNumbers").Split(',');
+                for (int i = 0; i < ids.Length && ids[0] != ""; i++)
+                {
+                    long number = long.Parse(numbers[i]);
+                    if (ids[i] == Program.Tables["ResourceIds"]["expId"].ToString())
+                    {
+                        number = (int)Queues.WithBuff(a, number, Program.Tables["BuffIds"]["lordExpRateId"].ToString());
+                    }
+                    Things.Give(a, ids[i], number, c);
+                }
                 c.User.userChallengeLog = log;
             }
             return RetCode.SUCCESS;
@@ -180,10 +191,14 @@ namespace GameServer
             // what is banked counts as the whole hours it took at this rate (as the client's red dot reckons it)
             float bankedSeconds = rates[0] > 0 ? log.afkExp / (int)rates[0] * 3600 : 0;
             float seconds = Math.Min(now - log.afkStartTime, Math.Max(0, (float)Things.Num(Program.Tables["Constants"], "afkAwardFullTime") * 3600 - bankedSeconds));
+            // each at its buff as ChallengeMainView shows it (OtherBuff.LordExp, AfkHeroSoul, AfkCrystal)
+            JsonData buffs = Program.Tables["BuffIds"];
+            string[] buffIds = { buffs["lordExpRateId"].ToString(), buffs["afkHeroSoulId"].ToString(), buffs["afkCrystalId"].ToString() };
             long[] total = new long[3];
             for (int i = 0; i < 3; i++)
             {
-                total[i] = banked[i] + (int)Math.Round(rates[i] / 3600 * seconds, MidpointRounding.ToEven);
+                float buffed = Queues.WithBuff(a, (float)Math.Round(rates[i] / 3600 * seconds), buffIds[i]);
+                total[i] = banked[i] + (i == 0 ? (int)buffed : (int)Math.Round(buffed));
             }
             return total;
         }
