@@ -4,8 +4,8 @@
 // Talents: a talent group has UserUpgrade[level].talentPoint points plus the talentPoint buff, a talent rises to
 // its TalentUpgrade rows once its dependTalent has dependTalentLevel; a reset or a switch of group takes a
 // resetTalentPointGoodsId (a switch is free with TechnologyIds.freeChangeTalentId at its top level). Names are
-// unique among the accounts and Constants.minUserNameLength..maxUserNameLength long; a rename after the first takes
-// a changeNameGoodsId. Captured or killed: the lord dies by suicide for the suicide goods (one per started day of
+// unique among the accounts and Constants.minUserNameLength..maxUserNameLength long; a rename takes a
+// changeNameGoodsId (the first, from the start name, is free without one). Captured or killed: the lord dies by suicide for the suicide goods (one per started day of
 // the kill wait left), revives free when the death has passed or for a reviveGoodsId, is released for the ransom in
 // crystal (to the captor), and a bounty in crystal is posted on the captor.
 using System;
@@ -170,7 +170,7 @@ namespace GameServer
                 Done(s, MsgId.ID_CLEAR_ARMOR_MEMORY, RetCode.FAIL);
                 return;
             }
-            if (!J17Things.Take(a, Goods("clearEquipmentMemoryGoodsId"), 1, c))
+            if (!Things.Take(a, Goods("clearEquipmentMemoryGoodsId"), 1, c))
             {
                 Done(s, MsgId.ID_CLEAR_ARMOR_MEMORY, RetCode.GOODS_SHORTAGE);
                 return;
@@ -298,7 +298,7 @@ namespace GameServer
             int group = Program.Parse<ResetTalentPointReq>(body).talentGroup;
             Account a = s.Account;
             Changes c = new Changes();
-            if (!J17Things.Take(a, Goods("resetTalentPointGoodsId"), 1, c))
+            if (!Things.Take(a, Goods("resetTalentPointGoodsId"), 1, c))
             {
                 Done(s, MsgId.ID_RESET_TALENT_POINT, RetCode.GOODS_SHORTAGE);
                 return;
@@ -325,7 +325,7 @@ namespace GameServer
             Technology tech = a.UserListData.technologys.Find(t => t.tid == tid);
             bool free = tech != null && T["TechnologyUpgrade"].ContainsKey(tid) && tech.level == T["TechnologyUpgrade"][tid].Count;
             Changes c = new Changes();
-            if (!free && !J17Things.Take(a, Goods("resetTalentPointGoodsId"), 1, c))
+            if (!free && !Things.Take(a, Goods("resetTalentPointGoodsId"), 1, c))
             {
                 Done(s, MsgId.ID_APPLY_TALENT, RetCode.GOODS_SHORTAGE);
                 return;
@@ -379,7 +379,7 @@ namespace GameServer
             s.Send(MsgId.ID_CHECK_EXIST, new CheckExistResp { code = RetCode.SUCCESS, exist = exist });
         }
 
-        /// <summary>1122: a free unique name of the allowed length; the first rename (from the start name) is free, later ones take a rename goods.</summary>
+        /// <summary>1122: a free unique name of the allowed length for a rename goods; the first rename (from the start name, as the tutorial asks) is free without one.</summary>
         static void ChangeUserName(Session s, byte[] body)
         {
             string name = Program.Parse<ChangeUserNameReq>(body).userName ?? "";
@@ -395,7 +395,7 @@ namespace GameServer
                 return;
             }
             Changes c = new Changes();
-            if (a.UserData.user.name != "Lord" + a.Uid && !J17Things.Take(a, Goods("changeNameGoodsId"), 1, c))
+            if (!Things.Take(a, Goods("changeNameGoodsId"), 1, c) && a.UserData.user.name != "Lord" + a.Uid)
             {
                 Done(s, MsgId.ID_CHANGE_USER_NAME, RetCode.GOODS_SHORTAGE);
                 return;
@@ -469,7 +469,7 @@ namespace GameServer
                 return;
             }
             Changes c = new Changes();
-            if (!J17Things.Take(a, Goods("suicideGoodsId"), SuicideNumber(role), c))
+            if (!Things.Take(a, Goods("suicideGoodsId"), SuicideNumber(role), c))
             {
                 Done(s, MsgId.ID_SUICIDE, RetCode.GOODS_SHORTAGE);
                 return;
@@ -497,7 +497,7 @@ namespace GameServer
                 return;
             }
             Changes c = new Changes();
-            if (role.stateEndTime > Program.Now() && !J17Things.Take(a, Goods("reviveGoodsId"), 1, c))
+            if (role.stateEndTime > Program.Now() && !Things.Take(a, Goods("reviveGoodsId"), 1, c))
             {
                 Done(s, MsgId.ID_COMPLETE_REVIVE, RetCode.GOODS_SHORTAGE);
                 return;
@@ -520,7 +520,7 @@ namespace GameServer
                 return;
             }
             Changes c = new Changes();
-            if (!J17Things.Take(a, "crystal", role.ransom, c))
+            if (!Things.Take(a, "crystal", role.ransom, c))
             {
                 Done(s, MsgId.ID_PAY_RANSOM, RetCode.CRYSTAL_SHORTAGE);
                 return;
@@ -529,7 +529,7 @@ namespace GameServer
             if (captor != null)
             {
                 Changes paid = new Changes();
-                J17Things.Give(captor, "crystal", role.ransom, paid);
+                Things.Give(captor, "crystal", role.ransom, paid);
                 paid.Push(captor, MsgId.ID_PAY_RANSOM);
             }
             Release(a, MsgId.ID_PAY_RANSOM);
@@ -555,7 +555,7 @@ namespace GameServer
                 return;
             }
             Changes c = new Changes();
-            if (!J17Things.Take(a, "crystal", crystal, c))
+            if (!Things.Take(a, "crystal", crystal, c))
             {
                 Done(s, MsgId.ID_POST_REWARD, RetCode.CRYSTAL_SHORTAGE);
                 return;

@@ -113,18 +113,18 @@ namespace GameServer
                 string gid = T["GoodsIds"][advance ? "advanceCallGoodsId" : "normalCallGoodsId"].ToString();
                 JsonData shop = GoodsShop.QuickShopRow(gid);
                 int price = buy == 0 ? 0 : (shop == null ? -1 : (int)shop["price"] * buy);
-                if (price < 0 || J17Things.Count(a, gid) < count - buy)
+                if (price < 0 || Things.Count(a, gid) < count - buy)
                 {
                     s.Send(id, new ThingsResp { code = RetCode.GOODS_SHORTAGE });
                     return;
                 }
-                if (J17Things.Count(a, "diamond") < price)
+                if (Things.Count(a, "diamond") < price)
                 {
                     s.Send(id, new ThingsResp { code = RetCode.DIAMOND_SHORTAGE });
                     return;
                 }
-                J17Things.Take(a, "diamond", price, c);
-                J17Things.Take(a, gid, count - buy, c);
+                Things.Take(a, "diamond", price, c);
+                Things.Take(a, gid, count - buy, c);
             }
             ThingsResp resp = new ThingsResp();
             List<JsonData> rows = Rows(T[advance ? "AdvanceHeroProbability" : "NormalHeroProbability"]);
@@ -132,7 +132,7 @@ namespace GameServer
             {
                 JsonData row = Draw(rows, "probability");
                 ThingInfo thing = new ThingInfo { tid = row[advance ? "advanceId" : "normalId"].ToString(), number = (int)row["number"] };
-                J17Things.Give(a, thing.tid, thing.number, c);
+                Things.Give(a, thing.tid, thing.number, c);
                 resp.things.Add(thing);
             }
             log.luck += count;
@@ -159,7 +159,7 @@ namespace GameServer
             List<JsonData> heroes = Rows(T["AdvanceHeroProbability"]).FindAll(r => T["Hero"].ContainsKey(r["advanceId"].ToString()));
             ThingInfo thing = new ThingInfo { tid = Draw(heroes, "probability")["advanceId"].ToString(), number = (int)constants["summonNeedFragmentNum"] };
             Changes c = new Changes();
-            J17Things.Give(a, thing.tid, thing.number, c);
+            Things.Give(a, thing.tid, thing.number, c);
             log.getLuckHeroTime = Program.Now();
             log.luck = 0;
             c.User.heroCallLog = log;
