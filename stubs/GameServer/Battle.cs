@@ -56,7 +56,7 @@ namespace GameServer
             return this;
         }
 
-        /// <summary>The account's player as this side's player (uid, name, union tag).</summary>
+        /// <summary>The account's player as this side's player: its uid and name (a caller with an alliance sets UnionTag).</summary>
         public BattleSide Of(Account a)
         {
             Uids.Add(a.Uid);
@@ -131,7 +131,8 @@ namespace GameServer
         /// every enemy team of its talent's effectSoldier type for talentEffectValue × apRate every
         /// talentCastInterval turns. All hits of a turn land together. The attacker wins when the defender
         /// has no soldiers left; at the turn limit the defender holds.
-        /// Sets each troop's Survive and Wounded and the sides' WallHp; returns the round as the client plays it.
+        /// Sets each troop's Survive and Wounded and the sides' WallHp; returns the round as the client plays it
+        /// (caughtHero left false: a caller with a capture rule sets it).
         /// </summary>
         public static RoundBattleResultData Fight(BattleSide attack, BattleSide defence, int timestamp)
         {
