@@ -101,8 +101,7 @@ namespace Game.Tests {
                 .Where( i => i.itemTag == "Goods" ).OrderBy( i => config.Config.Inst.GoodsHash[i.Gid].EffectValue ).Last();
             int owned = Goods( item.Gid );
             item.useButton.onClick.Call();
-            Assert.True( Player.Until( () => Data.Inst.TimeTaskById( task.id ) == null ) );
-            Assert.Equal( owned - 1, Goods( item.Gid ) );
+            Assert.True( Player.Until( () => Data.Inst.TimeTaskById( task.id ) == null && Goods( item.Gid ) == owned - 1 ) );
             Assert.True( Data.Inst.UserResource.exp > exp );
             Assert.True( Data.Inst.City.food > food || Data.Inst.City.rock > 0 );
             Assert.Equal( 1, Data.Inst.UserTaskStatisticss.Single( st => st.sid == "interiorTimeTask" ).value );
