@@ -46,7 +46,7 @@ namespace UI.set
             UIUitls.SetList(UI.rankList, ListItemRender, x => { }, true);
             int cmd = (int)CommandType.GET_RANK_LIST;
             Params param = new Params();
-            param.Add("type", GetRankType(UI.tabState.selectedPage));
+            param.Add("type", (int)GetRankType(UI.tabState.selectedPage));
             // The first request follows whichever tab page is selected when the view opens.
             SendCommand((CommandType)cmd, param);
 
