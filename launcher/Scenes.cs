@@ -70,7 +70,8 @@ namespace Launcher
             Wake();
         }
 
-        /// <summary>Each side holds its team slots (a GroupAction each) and the hero's place; the logic finds them in Awake.</summary>
+        /// <summary>Each side holds its team slots (a GroupAction each, on the slot's "group" child) and the hero's place; the
+        /// logic finds the sides in Awake.</summary>
         static void WarScene()
         {
             ScenePanel("WarMain", typeof(WarSceneUI));
@@ -104,7 +105,9 @@ namespace Launcher
             {
                 for (int i = stype == "cavalry" ? 2 : 1; i <= 3; i++)
                 {
-                    GroupAction group = Child(side, stype + i, typeof(GroupAction)).GetComponent<GroupAction>();
+                    // the slot holds the team's soldiers and its "group" child the GroupAction, which follows their centre
+                    // (SoldierAction.SetParent finds it with GetComponentInChildren)
+                    GroupAction group = Child(Child(side, stype + i), "group", typeof(GroupAction)).GetComponent<GroupAction>();
                     group.stype = stype;
                     group.isEnemy = isEnemy;
                     group.teamId = (nornera.proto.BattleTeamId)Enum.Parse(typeof(nornera.proto.BattleTeamId), "TEAM_" + stype.ToUpper() + "_" + i);

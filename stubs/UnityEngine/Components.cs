@@ -118,42 +118,6 @@ namespace UnityEngine
         public bool isPlaying { get { return false; } }
     }
 
-    public enum AnimatorUpdateMode { UnscaledTime = 2 }
-
-    // no state machine headless: in no named state
-    public struct AnimatorStateInfo
-    {
-        public bool IsName(string name) { return false; }
-    }
-
-    // keeps its parameters; there are no animation clips or state machine assets headless
-    public class Animator : Behaviour
-    {
-        Dictionary<string, object> parameters = new Dictionary<string, object>();
-
-        internal override void OnCloned() { parameters = new Dictionary<string, object>(parameters); }
-
-        public float speed { get; set; } = 1f;
-
-        public AnimatorUpdateMode updateMode { get; set; }
-
-        T Get<T>(string name)
-        {
-            object v;
-            return parameters.TryGetValue(name, out v) && v is T ? (T)v : default(T);
-        }
-
-        public void SetBool(string name, bool value) { parameters[name] = value; }
-
-        public void SetFloat(string name, float value) { parameters[name] = value; }
-
-        public float GetFloat(string name) { return Get<float>(name); }
-
-        public void SetTrigger(string name) { parameters[name] = true; }
-
-        public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) { return new AnimatorStateInfo(); }
-    }
-
     public class StateMachineBehaviour : ScriptableObject
     {
         public virtual void OnStateEnter(Animator animator, AnimatorStateInfo stateInfo, int layerIndex) { }

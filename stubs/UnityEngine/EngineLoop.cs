@@ -45,6 +45,7 @@ namespace UnityEngine
             }
             Broadcast("Update");
             RunCoroutines(false);
+            Animator.UpdateAll();
             Broadcast("LateUpdate");
             inEndOfFrame = true;
             try { RunCoroutines(true); }
@@ -77,6 +78,7 @@ namespace UnityEngine
             Time.Reset();
             PlayerPrefs.values = null;
             Input.ResetInput();
+            Animator.all.Clear();
         }
 
         static void Send(string message, params object[] args)

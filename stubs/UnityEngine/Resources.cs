@@ -1,6 +1,7 @@
 // Stand-in for UnityEngine.Resources (Unity engine): TextAssets are read from the project's Resources/ folder
 // (extension ignored); art that has no file there comes back as a blank placeholder of the requested type (a prefab
-// with the components the code reads from it: collider, renderer, Spine skeleton, Animator, FairyGUI UIPanel).
+// with the components the code reads from it: collider, renderer, Spine skeleton, Animator and its placeholder controller,
+// AudioSource, FairyGUI UIPanel).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -80,8 +81,32 @@ namespace UnityEngine
             { "Prefabs/MapBuildings/prisonersign", new[] { "world", "CastleTopSign" } },
         };
 
-        // animated models carry an Animator (read unchecked, e.g. src/war/SoldierAction.cs Start)
+        // animated models carry an Animator (read unchecked, e.g. src/war/SoldierAction.cs Start) with the placeholder
+        // controller of their kind: the states the code's parameters and triggers reach, each clip 1 s long; the attack
+        // clips end with the animation event "Attack" (src/war/SoldierAction.cs and DragonAction.cs Attack, called by
+        // nothing else). Soldiers and monsters attack while they have a target in reach (hasTarget, distance < 0).
         static readonly string[] animatedModels = { "Prefabs/Soldiers/Soldiers_", "Prefabs/Monsters/", "Prefabs/Heros/", "Prefabs/Dragons/" };
+
+        static List<AnimatorState> Controller(string path)
+        {
+            var states = new List<AnimatorState>();
+            if (path.StartsWith("Prefabs/Soldiers/Soldiers_") || path.StartsWith("Prefabs/Monsters/"))
+            {
+                states.Add(new AnimatorState { name = "die", trigger = "die", hold = true });
+                states.Add(new AnimatorState { name = "victory", trigger = "victory", hold = true });
+                states.Add(new AnimatorState { name = "attack", when = a => a.Get<bool>("hasTarget") && a.GetFloat("distance") < 0, events = new[] { "Attack" } });
+            }
+            else if (path.StartsWith("Prefabs/Dragons/"))
+            {
+                states.Add(new AnimatorState { name = "fly", trigger = "fly" });
+                states.Add(new AnimatorState { name = "attack", trigger = "attack", events = new[] { "Attack" } });
+            }
+            else if (path.StartsWith("Prefabs/Heros/"))
+            {
+                states.Add(new AnimatorState { name = "fight", trigger = "fight" });
+            }
+            return states;
+        }
 
         internal static Object Placeholder(Type type, string path)
         {
@@ -106,7 +131,9 @@ namespace UnityEngine
                 {
                     prefab.AddComponent(skeleton);
                 }
-                if (animatedModels.Any(path.StartsWith)) prefab.AddComponent<Animator>();
+                if (animatedModels.Any(path.StartsWith)) prefab.AddComponent<Animator>().states = Controller(path);
+                // a sound prefab is its AudioSource (src/WarSoundControl.cs)
+                if (path.StartsWith("Sound/")) prefab.AddComponent<AudioSource>();
                 AddPanel(prefab, path);
                 return prefab;
             }

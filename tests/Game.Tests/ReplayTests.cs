@@ -1,0 +1,83 @@
+using FairyGUI;
+using Launcher;
+using nornera.proto;
+using System;
+using System.Collections.Generic;
+using UI;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using war;
+using Xunit;
+
+namespace Game.Tests {
+    // J38: a battle replay (WarScene) as a report hands it, played through the soldiers' animation events
+    public class ReplayTests : IDisposable {
+        public ReplayTests() {
+            EngineLoop.Reset();
+            LocalServer.Start();
+        }
+
+        public void Dispose() {
+            Time.timeScale = 1;
+            EngineLoop.Reset();
+            LocalServer.Stop();
+        }
+
+        // the attacker's infantry and masters against the defender's infantry: three turns, the attacker wins
+        static RoundBattleResultData Battle() {
+            var data = new RoundBattleResultData { warResult = true,
+                attackSide = new BattleResultSide { userName = "A" },
+                defenceSide = new BattleResultSide { userName = "D" } };
+            data.attackSide.uids.Add( 1 );
+            data.defenceSide.uids.Add( 2 );
+            data.attackSide.soldiers.Add( new BattleSoldier { configId = "infantry1", original = 600, survive = 450 } );
+            data.attackSide.soldiers.Add( new BattleSoldier { configId = "master1", original = 300, survive = 250 } );
+            data.defenceSide.soldiers.Add( new BattleSoldier { configId = "infantry2", original = 600, survive = 0 } );
+            int[] defence = { 400, 150, 0 };
+            int[] attack = { 550, 500, 450 };
+            for ( int t = 0; t < 3; t++ ) {
+                var turn = new BattleTurn { attackSurvive = attack[t] + 250, defenceSurvive = defence[t] };
+                foreach ( BattleTeamId id in new[] { BattleTeamId.TEAM_INFANTRY_1, BattleTeamId.TEAM_INFANTRY_2, BattleTeamId.TEAM_INFANTRY_3 } ) {
+                    turn.attackTurnTeams.Add( new BattleTurnTeam { teamId = id, targetTeamId = id, survive = attack[t] / 3 } );
+                    turn.defenceTurnTeams.Add( new BattleTurnTeam { teamId = id, targetTeamId = id, survive = defence[t] / 3 } );
+                }
+                foreach ( BattleTeamId id in new[] { BattleTeamId.TEAM_MASTER_1, BattleTeamId.TEAM_MASTER_2, BattleTeamId.TEAM_MASTER_3 } )
+                    turn.attackTurnTeams.Add( new BattleTurnTeam { teamId = id, targetTeamId = BattleTeamId.TEAM_INFANTRY_2, survive = 250 / 3 } );
+                data.battleTurns.Add( turn );
+            }
+            return data;
+        }
+
+        [Fact]
+        public void AReplayPlaysEveryTurnToItsResultAndReturns() {
+            Player.ReachTheCity();
+            RoundBattleResultData battle = Battle();
+            WarSceneLogic.warParams = new WarSceneLogic.WarParams();
+            WarSceneLogic.warParams.InitNormal( new List<RoundBattleResultData> { battle, Battle() }, 1 );
+            UICommon.Inst.GotoWar( true );
+            WarSceneLogic logic = null;
+            Assert.True( Player.Until( () => ( logic = ObjectUtils.WarSceneLogic() ) != null && logic.IsRun, 30 ), "the replay does not start" );
+
+            // the speed button (x2), a pause that holds the turn, and the pause mask's continue
+            Assert.Equal( "clicked WarMain/speedButton", Commands.Run( "click WarMain/speedButton" ) );
+            Assert.Equal( 2, Time.timeScale );
+            Commands.Run( "click WarMain/pauseButton" );
+            int turn = logic.currentTurn;
+            Commands.Run( "wait 3" );
+            Assert.Equal( turn, logic.currentTurn );
+            Commands.Run( "click WarMain/pauseMask/continueButton" );
+
+            // both rounds (the second after the first's win) through every turn, then the result: the mask to exit
+            var turns = new List<int> { logic.currentTurn };
+            Assert.True( Player.Until( () => {
+                if ( turns[turns.Count - 1] != logic.currentTurn ) turns.Add( logic.currentTurn );
+                return turns.Count == 8;
+            }, 90 ), "turns played: " + string.Join( ",", turns ) );
+            Assert.Equal( new[] { 0, 1, 2, 3, 0, 1, 2, 3 }, turns );
+            Assert.True( Player.Until( () => Commands.Run( "screen" ).Contains( "type=exit" ), 10 ), Commands.Run( "screen" ) );
+
+            Commands.Run( "click WarMain/pauseMask/exitButton" );
+            Assert.True( Player.Until( () => SceneManager.GetActiveScene().name == "CityScene", 30 ), "not back in the city" );
+        }
+    }
+}
