@@ -73,6 +73,7 @@ namespace GameServer
                 }
             }
             Things.Give(a, Program.Tables["ResourceIds"][kind.ToLower() + "Id"].ToString(), total, c);
+            Console.WriteLine("   collect " + req.bid + ": +" + total + " " + kind.ToLower());
             s.Reply(MsgId.ID_GET_RESOURCE_PRODUCE, new CommonResp { code = RetCode.SUCCESS }, c);
         }
     }
