@@ -130,7 +130,8 @@ namespace Launcher
         static void DragonCaveScene()
         {
             GameObject uiPanel = ScenePanel("DragonCaveMain", typeof(DragonCaveSceneUI)).gameObject;
-            MainCamera(false);
+            // the camera behind the arrows' start (25 before the dragon's ground), facing the dragon along +z
+            MainCamera(false).transform.position = new Vector3(0, 0, -30);
             GameObject dragon = Root("70000005", typeof(Animator), typeof(BoxCollider));
             var grounds = new List<GameObject>();
             for (int i = 1; i <= 4; i++)

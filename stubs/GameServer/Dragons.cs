@@ -4,7 +4,7 @@
 // (a DragonSkill at level 1). Auras level up for DragonAuraUpgrade obsidian; an active aura is activated once its
 // DragonAura.activeCoolDown has passed since the last activation. Tribute goods give their DragonTributeGoods dragon
 // soul and obsidian; one dragon stands in the military position. The evil dragon is attacked for free
-// Constants.evilDragonFreeTimes a day, else for Constants.attackEvilDragonArrowNumber elven arrows.
+// Constants.evilDragonFreeTimes a day, else for Constants.attackEvilDragonArrowNumber elven arrows, by the battle rule.
 using System;
 using System.Collections.Generic;
 using LitJson;
@@ -227,9 +227,11 @@ namespace GameServer
         }
 
         /// <summary>
-        /// 867: a free attack or one for arrows. It takes the attack's damage off the evil dragon's health percent and
-        /// drops one thing of each group of the TreasurePack "evilDragon"; the dragon brought to 0 gives the whole pack
-        /// "evilDragonKill" and a new dragon (100 %) appears.
+        /// 867: a free attack or one for arrows. The lord's army at home (its leader hero, the dragon in the military
+        /// position) fights the evil dragon by the battle rule: the dragon is its Monster row's type with the stats of
+        /// its WorldMonster row, one soldier a percent of its health left; its survivors are its new percent (the
+        /// player's soldiers only shoot from the cave: none are lost). Each attack drops one thing of each group of the
+        /// row's awardPack (TreasurePack); the dragon brought to 0 gives the whole pack and a new dragon (100 %) appears.
         /// </summary>
         static void AttackEvilDragon(Session s, byte[] body)
         {
@@ -257,23 +259,34 @@ namespace GameServer
                 s.Send(MsgId.ID_ATTACK_EVIL_DRAGON, new ThingsResp { code = RetCode.EVILARROW_SHORTAGE });
                 return;
             }
-            ThingsResp resp = new ThingsResp();
             if (log.percent <= 0)
             {
                 log.percent = 100;
             }
-            log.percent = Math.Max(0, log.percent - Damage(a));
-            foreach (ThingInfo t in GoodsShop.OpenPack(T["TreasurePack"]["evilDragon"]))
+            JsonData row = T["WorldMonster"][EvilDragonId][0];
+            BattleSide army = new BattleSide().Of(a).WithHero(a.UserListData.heros.Find(h => h.hid == a.UserData.userRole.leader))
+                .WithDragon(a.UserListData.dragons.Find(d => d.position == Dragon.DragonPosition.POSITION_MILITARY));
+            foreach (Soldier soldier in a.UserListData.soldiers.FindAll(x => x.count > 0))
+            {
+                army.Add(soldier.sid, soldier.count);
+            }
+            BattleSide dragon = new BattleSide { OneTeam = true };
+            dragon.Troops.Add(new BattleTroop { Sid = EvilDragonId, Type = T["Monster"][EvilDragonId]["type"].ToString(), Attack = Battle.Num(row, "attack"), Defence = Battle.Num(row, "defence"), Health = Battle.Num(row, "health"), Count = log.percent });
+            Battle.Fight(army, dragon, Program.Now());
+            log.percent = dragon.Troops[0].Survive;
+            ThingsResp resp = new ThingsResp();
+            JsonData pack = T["TreasurePack"][row["awardPack"].ToString()];
+            foreach (ThingInfo t in GoodsShop.OpenPack(pack))
             {
                 Things.Give(a, t.tid, t.number, c);
                 resp.things.Add(t);
             }
             if (log.percent == 0)
             {
-                resp.treasurePackId = "evilDragonKill";
-                foreach (JsonData row in T["TreasurePack"][resp.treasurePackId])
+                resp.treasurePackId = row["awardPack"].ToString();
+                foreach (JsonData thing in pack)
                 {
-                    Things.Give(a, row["thingId"].ToString(), (int)row["number"], c);
+                    Things.Give(a, thing["thingId"].ToString(), (int)thing["number"], c);
                 }
                 log.percent = 100;
             }
@@ -281,12 +294,7 @@ namespace GameServer
             s.Reply(MsgId.ID_ATTACK_EVIL_DRAGON, resp, c);
         }
 
-        static readonly Random random = new Random();
-
-        /// <summary>The percent of the evil dragon's health one attack takes (pending the battle rule: 5 to 15).</summary>
-        static int Damage(Account a)
-        {
-            return random.Next(5, 16);
-        }
+        /// <summary>The evil dragon's id in the Monster and WorldMonster tables.</summary>
+        const string EvilDragonId = "evilDragon";
     }
 }

@@ -83,6 +83,9 @@ namespace UnityEngine
         // animated models carry an Animator (read unchecked, e.g. src/war/SoldierAction.cs Start)
         static readonly string[] animatedModels = { "Prefabs/Soldiers/Soldiers_", "Prefabs/Monsters/", "Prefabs/Heros/", "Prefabs/Dragons/" };
 
+        // the dragon cave's arrows carry their flight's Animation (src/DragonCaveSceneLogic.cs FlyArrow waits for it, then attacks)
+        static readonly string[] flights = { "Prefabs/Longta_jian_" };
+
         internal static Object Placeholder(Type type, string path)
         {
             string name = Path.GetFileName(path);
@@ -107,6 +110,7 @@ namespace UnityEngine
                     prefab.AddComponent(skeleton);
                 }
                 if (animatedModels.Any(path.StartsWith)) prefab.AddComponent<Animator>();
+                if (flights.Any(path.StartsWith)) prefab.AddComponent<Animation>();
                 AddPanel(prefab, path);
                 return prefab;
             }

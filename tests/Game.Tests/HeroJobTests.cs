@@ -183,6 +183,63 @@ namespace Game.Tests {
             Assert.Equal( 0, Goods( "reviveGoods" ) );
         }
 
+        // J20: the dragon's detail levels it for DragonUpgrade soul and crystal; the tribute's amount view pays dragon meat for soul and obsidian
+        [Fact]
+        public void TheDragonLevelsUpAndTakesTribute() {
+            Player.ReachTheCity();
+            Dragon ember = Data.Inst.Dragons.Find( d => d.gid == "ember" );
+            long soul = Data.Inst.UserResource.dragonSoul, crystal = Data.Inst.City.crystal, obsidian = Data.Inst.UserResource.obsidian;
+            UI.dragoncave.DragonDetailView detail = Open<UI.dragoncave.DragonDetailView>( new Params { { "dragonId", ember.id } } );
+            detail.UI.upgradeButton.onClick.Call();
+            Assert.True( Player.Until( () => Data.Inst.DragonById( ember.id ).level == 2 ) );
+            Assert.Equal( soul - 200, Data.Inst.UserResource.dragonSoul );
+            Assert.Equal( crystal - 100, Data.Inst.City.crystal );
+
+            detail.UI.payTributeButton.onClick.Call();
+            Assert.True( Player.Until( () => UIManager.Inst.GetOpenedView<UI.dragoncave.PayTributeView>() != null ) );
+            UI.dragoncave.PayTributeView tribute = UIManager.Inst.GetOpenedView<UI.dragoncave.PayTributeView>();
+            tribute.UI.treasureList.GetChildren().First( c => ( (UI.dragoncave.UITreasureItem)c ).Gid == "dragonMeat" ).onClick.Call();
+            Assert.True( Player.Until( () => UIManager.Inst.GetCurrentView<UI.dragoncave.TributeNumView>() != null ) );
+            int meat = Goods( "dragonMeat" );
+            UIManager.Inst.GetCurrentView<UI.dragoncave.TributeNumView>().UI.tributeButton.onClick.Call();
+            Assert.True( Player.Until( () => Goods( "dragonMeat" ) < meat ) );
+            int paid = meat - Goods( "dragonMeat" );
+            Assert.Equal( soul - 200 + 50 * paid, Data.Inst.UserResource.dragonSoul );
+            Assert.Equal( obsidian + 20 * paid, Data.Inst.UserResource.obsidian );
+
+            // too little crystal for the next level: the tip, nothing sent
+            UIManager.Inst.CloseAll();
+            Player.Account.UserData.city.crystal = Data.Inst.City.crystal = 0;
+            detail = Open<UI.dragoncave.DragonDetailView>( new Params { { "dragonId", ember.id } } );
+            detail.UI.upgradeButton.onClick.Call();
+            Assert.True( TipShown( FailText( RetCode.CRYSTAL_SHORTAGE ) ) );
+            Assert.Equal( 2, Player.Account.UserListData.dragons.Find( d => d.gid == "ember" ).level );
+        }
+
+        // J21: in the dragon cave a tap on the evil dragon shoots (free attacks first); the battle takes its health, the drop comes from its awardPack
+        [Fact]
+        public void TheEvilDragonIsShotAndDrops() {
+            Player.ReachTheCity( a => a.UserData.userResource.elvenArrow = 5 );
+            UI.UICommon.Inst.GotoDragonCave();
+            Assert.True( Player.Until( () => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "DragonCaveScene" && UIManager.Inst.DragonCaveMainView != null, 30 ) );
+            long soul = Data.Inst.UserResource.heroSoul + Data.Inst.UserResource.dragonSoul;
+            for ( int free = 1; free <= 3; free++ ) {
+                Player.Until( () => false, 1 );
+                string tap = Launcher.Commands.Run( "tap 70000005" );
+                Assert.True( tap.StartsWith( "tapped 70000005" ), tap );
+                Assert.True( Player.Until( () => Data.Inst.EvilDragonLog.freeAttackTimes == free ) );
+            }
+            Assert.True( Data.Inst.EvilDragonLog.percent < 100 );
+            Assert.Equal( Player.Account.UserData.evilDragonLog.percent, Data.Inst.EvilDragonLog.percent );
+            Assert.True( Data.Inst.UserResource.heroSoul + Data.Inst.UserResource.dragonSoul > soul || Goods( "dragonMeat" ) > 5 );
+
+            // no free attack left and 5 arrows of the 10 an attack takes: the tip, nothing sent
+            Player.Until( () => false, 1 );
+            Launcher.Commands.Run( "tap 70000005" );
+            Assert.True( TipShown( FailText( RetCode.EVILARROW_SHORTAGE ) ) );
+            Assert.Equal( 5, Player.Account.UserData.userResource.elvenArrow );
+        }
+
         // the lord's screen, as the main screen's head opens it
         static UI.role.UIMainRole RoleScreen() {
             UIMain main = (UIMain)(object)GameObject.Find( "UIPanel" ).GetComponent<UIPanel>().ui;
