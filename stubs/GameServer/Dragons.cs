@@ -271,7 +271,7 @@ namespace GameServer
                 army.Add(soldier.sid, soldier.count);
             }
             BattleSide dragon = new BattleSide { OneTeam = true };
-            dragon.Troops.Add(new BattleTroop { Sid = EvilDragonId, Type = T["Monster"][EvilDragonId]["type"].ToString(), Attack = Battle.Num(row, "attack"), Defence = Battle.Num(row, "defence"), Health = Battle.Num(row, "health"), Count = log.percent });
+            dragon.Troops.Add(new BattleTroop { Sid = EvilDragonId, Type = T["Monster"][EvilDragonId]["type"].ToString(), Attack = (float)Things.Num(row, "attack"), Defence = (float)Things.Num(row, "defence"), Health = (float)Things.Num(row, "health"), Count = log.percent });
             Battle.Fight(army, dragon, Program.Now());
             log.percent = dragon.Troops[0].Survive;
             ThingsResp resp = new ThingsResp();

@@ -2,8 +2,8 @@
 // alliance coins) a purchase, within the row's time window and its daily and total limits (GoodsShopLog), and gives
 // Shop.number goods a purchase. Using a goods applies its Goods row: directUseType "thing" gives effectValue of the
 // thing effectHash (resources, stamina, VIP points, arrows, ...), "chest" draws one thing of each thingGroup of its
-// TreasurePack rows by their probability weights; other goods (speed-ups, buffs, shields, teleports) are used by
-// the requests of their own jobs.
+// TreasurePack rows by their probability weights; buffs, shields and anti-scout goods are city boosts (CityBoosts,
+// J13); speed-ups and teleports are used by the requests of their own jobs (queues, TRANSFER).
 using System;
 using System.Collections.Generic;
 using LitJson;
@@ -157,17 +157,25 @@ namespace GameServer
             return row.ContainsKey(key) && row[key] != null ? row[key].ToString() : "";
         }
 
-        /// <summary>Goods the bag uses by 545/546: a thing or a chest.</summary>
+        /// <summary>Goods the bag uses by 545/546: a thing, a chest or a city boost (CityBoosts).</summary>
         static bool Usable(string gid)
         {
-            string use = T["Goods"].ContainsKey(gid) ? Field(T["Goods"][gid], "directUseType") : "";
-            return use == "thing" || use == "chest";
+            if (!T["Goods"].ContainsKey(gid))
+            {
+                return false;
+            }
+            string use = Field(T["Goods"][gid], "directUseType");
+            return use == "thing" || use == "chest" || CityBoosts.IsBoost(T["Goods"][gid]);
         }
 
         /// <summary>The effect of number goods of gid (already paid for or taken), the things given listed in resp.</summary>
         public static void Use(Account a, string gid, int number, Changes c, ThingsResp resp)
         {
             JsonData goods = T["Goods"][gid];
+            if (CityBoosts.Apply(a, goods, number, c))
+            {
+                return;
+            }
             if (Field(goods, "directUseType") == "thing")
             {
                 string tid = Field(goods, "effectHash");

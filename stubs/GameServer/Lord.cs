@@ -563,6 +563,15 @@ namespace GameServer
             }
             role.reward += crystal;
             c.User.userRole = role;
+            Account captor = Program.Accounts.Get(role.capturedByUid);
+            Prisoner p = captor == null ? null : captor.UserListData.prisoners.Find(x => x.prisonerUid == a.Uid);
+            if (p != null)
+            {
+                p.reward = role.reward;
+                Changes bounty = new Changes();
+                bounty.Lists.prisoners.Add(p);
+                bounty.Push(captor, MsgId.ID_POST_REWARD);
+            }
             Done(s, MsgId.ID_POST_REWARD, RetCode.SUCCESS, c);
         }
     }
