@@ -107,6 +107,8 @@ namespace UnityEngine
             }
             return states;
         }
+        // the dragon cave's arrows carry their flight's Animation (src/DragonCaveSceneLogic.cs FlyArrow waits for it, then attacks)
+        static readonly string[] flights = { "Prefabs/Longta_jian_" };
 
         internal static Object Placeholder(Type type, string path)
         {
@@ -134,6 +136,7 @@ namespace UnityEngine
                 if (animatedModels.Any(path.StartsWith)) prefab.AddComponent<Animator>().states = Controller(path);
                 // a sound prefab is its AudioSource (src/WarSoundControl.cs)
                 if (path.StartsWith("Sound/")) prefab.AddComponent<AudioSource>();
+                if (flights.Any(path.StartsWith)) prefab.AddComponent<Animation>();
                 AddPanel(prefab, path);
                 return prefab;
             }
