@@ -47,6 +47,18 @@ namespace Game.Tests {
             Frames();
         }
 
+        // the request's reply handled too (the request mask's id cleared), as BuildingJobTests waits
+        static bool Until( Func<bool> done ) {
+            var reqId = typeof( UIManager ).GetField( "_startReqId", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance );
+            return Player.Until( () => done() && (short)reqId.GetValue( UIManager.Inst ) == 0 );
+        }
+
+        // the player's click on the visible UI object at the path (Launcher.Commands)
+        static void Click( string path ) {
+            Assert.StartsWith( "clicked", Launcher.Commands.Run( "click " + path ) );
+            Frames( 5 );
+        }
+
         static int Goods( string gid ) {
             Goods g = Data.Inst.GoodsByGid( gid );
             return g == null ? 0 : g.number;
@@ -107,6 +119,60 @@ namespace Game.Tests {
             Assert.True( Data.Inst.City.food > food || Data.Inst.City.rock > 0 );
             Assert.Equal( 1, Data.Inst.UserTaskStatisticss.Single( st => st.sid == "interiorTimeTask" ).value );
             Assert.Contains( Data.Inst.Tasks, t => t.tid == "4" && !t.receiveAward );
+        }
+
+        // a farm upgrade (J1's views) earns building power points in the start's event: its first step pays at once and
+        // the event's view shows them; the nobility event's award of the rank held is claimed, the next rank's is refused
+        [Fact]
+        public void EventPointsFromABuildingUpgradeAndANobilityAwardClaimed() {
+            InTheCity( a => a.UserData.user.nobility = "2" );
+            int packs = Goods( "foodPack" ), diamonds = Data.Inst.User.diamond;
+            Building farm = Data.Inst.Buildings.Find( b => b.bid == "farm" );
+            UI.building.BuildUpgradeView build = UIManager.Inst.OpenFull<UI.building.BuildUpgradeView>( new Params { { "buildingId", farm.id }, { "type", "upgrade" } } );
+            Frames( 5 );
+            build.UI.buildButton.onClick.Call();
+            Assert.True( Until( () => Data.Inst.Buildings.Find( b => b.id == farm.id ).state == Building.BuildingState.STATE_UPGRADING ) );
+            UI.building.BuildSpeedView speed = UIManager.Inst.OpenFull<UI.building.BuildSpeedView>( new Params { { "queueId", farm.id } } );
+            Frames( 5 );
+            ( (UI.components.UISpeedUp)(object)speed.UI ).goodsList.GetChildren().Cast<UI.components.UISpeedUpGoodsItem>().First( r => r.itemTag == "Diamond" ).buyUseButton.onClick.Call();
+            Assert.True( Until( () => Data.Inst.Buildings.Find( b => b.id == farm.id ).level == 3 ) );
+            CommonEvent solo = Data.Inst.CommonEvents.Single( e => e.eid == "soloEvent" );
+            UserPointEvent points = Data.Inst.UserPointEventByEventId( solo.id );
+            Assert.Equal( 10, points.point ); // farm power 30 - 20, one point a power
+            Assert.Equal( packs + 1, Goods( "foodPack" ) ); // the 10-point step
+            Assert.Contains( Data.Inst.Tasks, t => t.tid == "7" && !t.receiveAward ); // the farm task is done too
+            diamonds = Data.Inst.User.diamond;
+
+            UIManager.Inst.CloseAll();
+            UIManager.Inst.OpenFull<UI.activity.ActivityView>();
+            Frames();
+            GList list = (GList)Launcher.Commands.Find( "Activity/activityList", out _ );
+            int soloIndex = list.GetChildren().ToList().FindIndex( i => ( (UI.activity.UIActivityItem)i ).commonEvent == solo );
+            Click( "Activity/activityList/" + soloIndex );
+            UI.activity.PointAwardView award = UIManager.Inst.GetCurrentView<UI.activity.PointAwardView>();
+            Assert.Equal( "10", award.UI.curScoreLabel.text );
+            Assert.Equal( "490", award.UI.needScoreLabel.text );
+            UIManager.Inst.CloseCurrent();
+            Frames();
+
+            int nobilityIndex = list.GetChildren().ToList().FindIndex( i => ( (UI.activity.UIActivityItem)i ).eid == "nobilityEvent" );
+            Click( "Activity/activityList/" + nobilityIndex );
+            GList rows = UIManager.Inst.GetCurrentView<UI.activity.SpecialEventView>().UI.rewardList;
+            UI.activity.UISpecialRewardItem Row( string awardId ) {
+                return rows.GetChildren().Cast<UI.activity.UISpecialRewardItem>().Single( r => r.targetLabel.text == config.Config.Inst.NobilityHash[awardId].Name );
+            }
+            Assert.Equal( "claim", Row( "2" ).state.selectedPage );
+            Assert.Equal( "goto", Row( "3" ).state.selectedPage );
+            Row( "2" ).claimButton.onClick.Call();
+            Assert.True( Until( () => Data.Inst.EventAwardLogs.Count == 1 ) );
+            Assert.Equal( diamonds + 50, Data.Inst.User.diamond );
+            Assert.Equal( "claimed", Row( "2" ).state.selectedPage );
+
+            // the next rank's award before the rank: the tip, nothing paid
+            Row( "3" ).claimButton.onClick.Call();
+            Assert.True( Player.Until( () => Tips().Contains( FailTip( RetCode.FAIL ) ) ) );
+            Assert.Single( Player.Account.UserListData.eventAwardLogs );
+            Assert.Equal( diamonds + 50, Player.Account.UserData.user.diamond );
         }
     }
 }
