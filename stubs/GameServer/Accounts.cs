@@ -171,6 +171,8 @@ namespace GameServer
                 }
                 a.CustomData.commonSwitch = new CommonSwitch();
                 a.NextId = id;
+                Mails.Welcome(a);
+                Rewards.Start(a, now);
                 Quests.Start(a, now);
                 if (Created != null)
                 {

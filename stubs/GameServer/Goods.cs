@@ -28,8 +28,9 @@ namespace GameServer
         {
             JsonData best = null;
             int now = Program.Now();
-            foreach (JsonData row in T["Shop"])
+            foreach (string sid in T["Shop"].Keys)
             {
+                JsonData row = T["Shop"][sid];
                 if (row["goodsId"].ToString() == gid && (int)row["quickShow"] == 1 && (int)row["startTime"] <= now && now <= (int)row["endTime"]
                     && (best == null || (int)row["orderNum"] < (int)best["orderNum"]))
                 {
@@ -59,7 +60,7 @@ namespace GameServer
             {
                 return RetCode.FAIL;
             }
-            if (!J17Things.Take(a, "diamond", (long)(int)shop["price"] * number, c))
+            if (!Things.Take(a, "diamond", (long)(int)shop["price"] * number, c))
             {
                 return RetCode.DIAMOND_SHORTAGE;
             }
@@ -87,7 +88,7 @@ namespace GameServer
                 s.Send(MsgId.ID_BUY_GOODS, new CommonResp { code = code });
                 return;
             }
-            J17Things.Give(s.Account, shop["goodsId"].ToString(), (int)shop["number"] * req.number, c);
+            Things.Give(s.Account, shop["goodsId"].ToString(), (int)shop["number"] * req.number, c);
             s.Reply(MsgId.ID_BUY_GOODS, new CommonResp(), c);
         }
 
@@ -103,7 +104,7 @@ namespace GameServer
                 return;
             }
             Changes c = new Changes();
-            if (!J17Things.Take(a, goods.gid, req.number, c))
+            if (!Things.Take(a, goods.gid, req.number, c))
             {
                 s.Send(MsgId.ID_DIRECT_USE_GOODS, new ThingsResp { code = RetCode.GOODS_SHORTAGE });
                 return;
@@ -142,12 +143,12 @@ namespace GameServer
                 return;
             }
             Changes c = new Changes();
-            if (!J17Things.Take(s.Account, "unionCoins", (long)(int)shop["price"] * req.number, c))
+            if (!Things.Take(s.Account, "unionCoins", (long)(int)shop["price"] * req.number, c))
             {
                 s.Send(MsgId.ID_BUY_GOODS_FROM_UNION, new CommonResp { code = RetCode.UNIONCOINS_SHORTAGE });
                 return;
             }
-            J17Things.Give(s.Account, shop["goodsId"].ToString(), req.number, c);
+            Things.Give(s.Account, shop["goodsId"].ToString(), req.number, c);
             s.Reply(MsgId.ID_BUY_GOODS_FROM_UNION, new CommonResp(), c);
         }
 
@@ -208,21 +209,18 @@ namespace GameServer
             return things;
         }
 
-        /// <summary>Gives the thing, lists it in the reply; VIP points also raise the VIP level (UserVipLevel thresholds).</summary>
+        /// <summary>Gives the thing and lists it in the reply; VIP points go through Vip.AddPoints (they raise the VIP level).</summary>
         static void Give(Account a, string tid, long number, Changes c, ThingsResp resp)
         {
-            J17Things.Give(a, tid, number, c);
-            resp.things.Add(new ThingInfo { tid = tid, number = (int)number });
             if (tid == T["ResourceIds"]["vipPointId"].ToString())
             {
-                JsonData levels = T["UserVipLevel"];
-                User user = a.UserData.user;
-                while (user.vipLevel + 1 < levels.Count && a.UserData.userResource.vipPoint >= (int)levels[user.vipLevel + 1]["vipPoint"])
-                {
-                    user.vipLevel++;
-                    c.User.user = user;
-                }
+                Vip.AddPoints(a, (int)number, c);
             }
+            else
+            {
+                Things.Give(a, tid, number, c);
+            }
+            resp.things.Add(new ThingInfo { tid = tid, number = (int)number });
         }
     }
 }
