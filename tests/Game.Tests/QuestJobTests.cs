@@ -59,6 +59,15 @@ namespace Game.Tests {
             Frames( 5 );
         }
 
+        // the first object of the type on screen under the component
+        static T Shown<T>( GComponent under ) where T : GObject {
+            foreach ( GObject child in under.GetChildren() ) {
+                T found = child as T ?? ( child is GComponent ? Shown<T>( (GComponent)child ) : null );
+                if ( found != null ) return found;
+            }
+            return null;
+        }
+
         static int Goods( string gid ) {
             Goods g = Data.Inst.GoodsByGid( gid );
             return g == null ? 0 : g.number;
@@ -173,6 +182,96 @@ namespace Game.Tests {
             Assert.True( Player.Until( () => Tips().Contains( FailTip( RetCode.FAIL ) ) ) );
             Assert.Single( Player.Account.UserListData.eventAwardLogs );
             Assert.Equal( diamonds + 50, Player.Account.UserData.user.diamond );
+        }
+
+        // the wheel opens with the day's wheel and free play; the free play pays one of its slots; a paid play without
+        // wheel coins is refused; the record lists the win
+        [Fact]
+        public void TheWheelsFreePlayPaysAndAPlayWithoutCoinsIsRefused() {
+            InTheCity();
+            UIManager.Inst.OpenFull<UI.activity.LuckyWheelView>();
+            Assert.True( Until( () => Data.Inst.UserPersonalData.wheelItems != "" ) );
+            Frames();
+            string[] slots = Data.Inst.UserPersonalData.wheelItems.Split( ',' );
+            Assert.Equal( 8, slots.Length );
+            List<config.Wheel> rows = config.Config.Inst.WheelHashList[Data.Inst.UserPersonalData.wheelGroup].Array;
+            Assert.Equal( Enumerable.Range( 0, 8 ), slots.Select( i => rows[int.Parse( i )].Position ) );
+            Assert.True( Data.Inst.UserPersonalData.wheelFreePlayed );
+
+            Click( "LuckyWheel/freeButton" );
+            Assert.True( Until( () => !Data.Inst.UserPersonalData.wheelFreePlayed ) );
+            Frames( 150 ); // the wheel turns, then shows what it paid
+            UI.activity.LuckyRewardThingsView paid = UIManager.Inst.GetCurrentView<UI.activity.LuckyRewardThingsView>();
+            UI.activity.UILuckyItem thing = (UI.activity.UILuckyItem)paid.UI.thingsList.GetChildAt( 0 );
+            Assert.Equal( 1, paid.UI.thingsList.numItems );
+            Assert.Contains( slots.Select( i => rows[int.Parse( i )] ), r => r.ThingId == thing.tid );
+
+            // once more, now for a coin the account lacks: the tip, nothing changes
+            string items = Player.Account.UserData.userPersonalData.wheelItems;
+            Click( "LuckyRewardThings/oneButton" );
+            Assert.True( Player.Until( () => Tips().Contains( FailTip( RetCode.GOODS_SHORTAGE ) ) ) );
+            Assert.Equal( items, Player.Account.UserData.userPersonalData.wheelItems );
+            Assert.False( Player.Account.UserData.userPersonalData.wheelFreePlayed );
+
+            Frames();
+            Click( "LuckyWheel/recordButton" );
+            Assert.True( Player.Until( () => Shown<UI.activity.UIRecordPop>( GRoot.inst ) != null ) );
+            UI.activity.UIRecordPop record = Shown<UI.activity.UIRecordPop>( GRoot.inst );
+            Assert.Equal( 1, record.recordList.numItems );
+        }
+
+        // the city's pushed offer: buying goes to billing, which is unavailable: its tip, nothing granted; the month card's
+        // day award while days are held
+        [Fact]
+        public void APurchaseStaysUnpaidAndTheMonthCardPaysItsDay() {
+            Player.ReachTheCity( a => {
+                a.UserData.userPersonalData.monthCardLeftDays = 2;
+                a.UserData.userPersonalData.monthDailyAwards = "100;speedup1m;2";
+            } );
+            Assert.True( Player.Until( () => UIManager.Inst.GetCurrentView<UI.shop.ShopOneItemView>() != null ) );
+            Frames();
+            int diamonds = Data.Inst.User.diamond, speedups = Goods( "speedup1m" );
+            Click( "ShopOne/shopItem/buyButton" );
+            Assert.True( Player.Until( () => Tips().Contains( "Purchases are not available on this device." ) ) );
+            Frames( 60 );
+            Assert.Equal( diamonds, Player.Account.UserData.user.diamond );
+            Assert.Equal( diamonds, Data.Inst.User.diamond );
+            Assert.Equal( 0, Player.Account.UserData.userResource.vipPoint );
+            UIManager.Inst.CloseAll();
+
+            UIManager.Inst.OpenFull<UI.shop.MonthCardView>();
+            Frames();
+            Click( "MonthCard/claimButton" );
+            Assert.True( Until( () => Data.Inst.UserPersonalData.monthCardLeftDays == 1 ) );
+            Assert.Equal( diamonds + 100, Data.Inst.User.diamond );
+            Assert.Equal( speedups + 2, Goods( "speedup1m" ) );
+            Assert.Equal( GameUtils.TodayUTC(), Data.Inst.UserPersonalData.monthCardDay );
+        }
+
+        // VIP points from the item's use raise the VIP level; the nobility view's upgrade takes the medal and raises the rank
+        [Fact]
+        public void VipPointsFromAnItemAndANobilityUpgrade() {
+            InTheCity( a => {
+                Things.Give( a, "vipPointPack", 1, new Changes() );
+                Things.Give( a, "nobilityMedal", 1, new Changes() );
+            } );
+            Assert.Equal( 0, Data.Inst.User.vipLevel );
+            ControllerManager.Inst.SendCommand( CommandType.DIRECT_USE_GOODS, new Params { { "goodsId", Data.Inst.GoodsByGid( "vipPointPack" ).id }, { "number", 1 } } );
+            Assert.True( Until( () => Data.Inst.User.vipLevel == 1 ) );
+            Assert.Equal( 100, Data.Inst.UserResource.vipPoint );
+            UI.vip.MainVipView vip = UIManager.Inst.OpenFull<UI.vip.MainVipView>();
+            Frames();
+            Assert.Contains( "1", vip.UI.nowVipTxt.text );
+            UIManager.Inst.CloseAll();
+
+            UI.nobility.MainNobilityView nobility = UIManager.Inst.OpenFull<UI.nobility.MainNobilityView>();
+            Frames();
+            Assert.True( nobility.UI.upgradeButton.enabled );
+            Click( "MainNobility/upgradeButton" );
+            Assert.True( Until( () => Data.Inst.User.nobility == "2" ) );
+            Assert.Equal( 0, Goods( "nobilityMedal" ) );
+            Frames();
+            Assert.False( nobility.UI.upgradeButton.enabled ); // rank 3 needs 5 medals
         }
     }
 }
