@@ -37,9 +37,10 @@ namespace GameServer
         {
             Account a = s.Account;
             UserPersonalData d = a.UserData.userPersonalData;
-            Changes c = new Changes();
+            Changes c = null;
             if (d.wheelRefreshDay != Today())
             {
+                c = new Changes();
                 d.wheelRefreshDay = Today();
                 d.wheelRefreshTimes = 0;
                 d.wheelFreePlayed = true;

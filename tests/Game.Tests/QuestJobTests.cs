@@ -273,5 +273,245 @@ namespace Game.Tests {
             Frames();
             Assert.False( nobility.UI.upgradeButton.enabled ); // rank 3 needs 5 medals
         }
+
+        // a second socket client speaking the messages: a request's data changes, then its reply
+        sealed class Bare : IDisposable {
+            readonly System.Net.Sockets.TcpClient tcp = new System.Net.Sockets.TcpClient();
+            readonly System.IO.Stream stream;
+            public readonly List<DataChange> Changes = new List<DataChange>();
+            public readonly Account Account;
+
+            public Bare( Action<Account> setup = null ) {
+                string[] server = Environment.GetEnvironmentVariable( "GAME_SERVER" ).Split( ':' );
+                tcp.Connect( server[0], int.Parse( server[1] ) );
+                stream = tcp.GetStream();
+                LoginResp login = Ask<LoginResp>( MsgId.ID_LOGIN, new LoginReq { passport = Guid.NewGuid().ToString(), locale = "en" } );
+                Account = Program.Accounts.Get( login.userData.user.uid );
+                lock ( Program.Gate ) setup?.Invoke( Account );
+            }
+
+            public T Ask<T>( MsgId id, object req ) {
+                Changes.Clear();
+                var body = new System.IO.MemoryStream();
+                ProtoBuf.Serializer.NonGeneric.Serialize( body, req );
+                byte[] frame = network.SocketData.BuildWithPbData( (short)id, body.ToArray() ).byteArray;
+                stream.Write( frame, 0, frame.Length );
+                while ( true ) {
+                    byte[] head = Read( 7 );
+                    short got = (short)( head[1] << 8 | head[2] );
+                    int length = head[3] << 24 | head[4] << 16 | head[5] << 8 | head[6];
+                    var data = new System.IO.MemoryStream( network.SocketData.BuildWithSocketData( head[0], got, length, Read( length ) ).pbByteDatas );
+                    if ( got == (short)MsgId.ID_DATA_CHANGE ) Changes.Add( ProtoBuf.Serializer.Deserialize<DataChange>( data ) );
+                    else if ( got == (short)id ) return ProtoBuf.Serializer.Deserialize<T>( data );
+                }
+            }
+
+            public RetCode Code( MsgId id, object req ) {
+                return Ask<CommonResp>( id, req ).code;
+            }
+
+            byte[] Read( int n ) {
+                byte[] buffer = new byte[n];
+                for ( int read = 0; read < n; ) read += stream.Read( buffer, read, n - read );
+                return buffer;
+            }
+
+            public void Dispose() {
+                tcp.Close();
+            }
+        }
+
+        static int Count( Account a, string gid ) {
+            Goods g = a.UserListData.goodss.Find( x => x.gid == gid );
+            return g == null ? 0 : g.number;
+        }
+
+        // statistics count the other jobs' progress once each; a task finishes once, is claimed once; event points by the
+        // rules of the running event only, each step paid once
+        [Fact]
+        public void ProgressCountsTasksAndEventPoints() {
+            using ( var p = new Bare() ) {
+                Account a = p.Account;
+                Assert.Equal( new[] { "1" }, a.UserListData.tasks.Select( t => t.tid ) ); // castle 3 at the start
+                Assert.Equal( 3, a.UserListData.userTaskStatisticss.Single( s => s.sid == "castle" ).value );
+                Assert.Equal( 1, a.UserListData.userTaskStatisticss.Single( s => s.sid == "buildings-farm" ).value );
+                lock ( Program.Gate ) {
+                    var c = new Changes();
+                    Quests.Progress( a, "collectResource", 4000, c );
+                    Assert.Empty( c.Lists.tasks );
+                    Quests.Progress( a, "collectResource", 6000, c );
+                    Assert.Equal( "3", Assert.Single( c.Lists.tasks ).tid );
+                    Assert.Equal( 10000, Assert.Single( c.Lists.userTaskStatisticss ).value );
+                    Quests.Progress( a, "collectResource", 5000, c );
+                    Quests.Reach( a, "castle", 4, c );
+                    Quests.Reach( a, "castle", 2, c ); // a level is not lowered
+                    Assert.Equal( new[] { "3", "6" }, c.Lists.tasks.Select( t => t.tid ) );
+                    Assert.Equal( 4, a.UserListData.userTaskStatisticss.Single( s => s.sid == "castle" ).value );
+                }
+                Task castle = a.UserListData.tasks.Single( t => t.tid == "6" );
+                long power = a.UserData.userPower.power;
+                int hours = Count( a, "speedup1h" );
+                Assert.Equal( RetCode.SUCCESS, p.Code( MsgId.ID_GET_TASK_AWARD, new GetTaskAwardReq { taskId = castle.id } ) );
+                Assert.True( Assert.Single( p.Changes ).userListData.tasks.Single().receiveAward );
+                Assert.Equal( power + 100, a.UserData.userPower.power );
+                Assert.Equal( hours + 1, Count( a, "speedup1h" ) );
+                Assert.Equal( RetCode.FAIL, p.Code( MsgId.ID_GET_TASK_AWARD, new GetTaskAwardReq { taskId = castle.id } ) );
+                Assert.Equal( RetCode.FAIL, p.Code( MsgId.ID_GET_TASK_AWARD, new GetTaskAwardReq { taskId = 99999 } ) );
+                Assert.Empty( p.Changes );
+
+                lock ( Program.Gate ) {
+                    var c = new Changes();
+                    int packs = Count( a, "foodPack" ), wood = Count( a, "woodPack" );
+                    Events.Add( a, "collectFood", 5000, c ); // the gathering category is not the start event's
+                    Assert.Empty( c.Lists.userPointEvents );
+                    Events.Add( a, "buildingPower", 25, c );
+                    Events.Add( a, "buildingPower", 5, c );
+                    UserPointEvent points = a.UserListData.userPointEvents.Single();
+                    Assert.Equal( 30, points.point );
+                    Assert.Equal( packs + 1, Count( a, "foodPack" ) ); // the 10-point step, once
+                    Events.Add( a, "buildingPower", 480, c );
+                    Assert.Equal( wood + 2, Count( a, "woodPack" ) ); // the 500-point step
+                    Assert.Equal( "10,500", points.awards );
+                    a.CustomListData.commonEvents.Single().endTime = Program.Now() - 1;
+                    Events.Add( a, "buildingPower", 100, c ); // the event has ended
+                    Assert.Equal( 510, points.point );
+                }
+            }
+        }
+
+        // one mission of a kind runs at a time; no claim before its end; finish-now takes the client's price and pays;
+        // refresh only after the cool-down, rolling the idle ones anew; the VIP level that finishes at once
+        [Fact]
+        public void TimedMissionRules() {
+            using ( var p = new Bare() ) {
+                Account a = p.Account;
+                List<TimeTask> tasks = a.UserListData.timeTasks;
+                Assert.Equal( 3, tasks.Count );
+                Assert.All( tasks, t => Assert.Equal( "interior", t.type ) );
+                int first = tasks[0].id, second = tasks[1].id;
+                Assert.Equal( RetCode.SUCCESS, p.Code( MsgId.ID_START_TIME_TASK, new StartTimeTaskReq { taskId = first } ) );
+                Assert.Equal( RetCode.FAIL, p.Code( MsgId.ID_START_TIME_TASK, new StartTimeTaskReq { taskId = second } ) );
+                Assert.Equal( RetCode.FAIL, p.Code( MsgId.ID_GET_TIME_TASK_REWARD, new GetTimeTaskRewardReq { taskId = first } ) );
+                Assert.Equal( RetCode.FAIL, p.Code( MsgId.ID_COMPLETE_TIME_TASK, new CompleteTimeTaskReq { taskId = second } ) );
+                Assert.Empty( p.Changes );
+
+                int diamonds = a.UserData.user.diamond;
+                int price = Queues.FinishPrice( tasks[0].endTime - Program.Now() );
+                Assert.True( price > 0 );
+                Assert.Equal( RetCode.SUCCESS, p.Code( MsgId.ID_COMPLETE_TIME_TASK, new CompleteTimeTaskReq { taskId = first } ) );
+                Assert.InRange( a.UserData.user.diamond, diamonds - price, diamonds - price + 1 ); // a second may pass
+                Assert.Equal( new[] { first }, p.Changes.Single().deleteListData.timeTaskIds );
+                Assert.Equal( 1, a.UserListData.userTaskStatisticss.Single( s => s.sid == "interiorTimeTask" ).value );
+
+                Assert.Equal( RetCode.FAIL, p.Code( MsgId.ID_REFRESH_TIME_TASK, new RefreshTimeTaskReq() ) );
+                lock ( Program.Gate ) a.UserData.taskRefreshLog.refreshTime -= 3600;
+                Assert.Equal( RetCode.SUCCESS, p.Code( MsgId.ID_REFRESH_TIME_TASK, new RefreshTimeTaskReq() ) );
+                Assert.Equal( 3, tasks.Count );
+                Assert.Equal( 2, p.Changes.Single().deleteListData.timeTaskIds.Count );
+                Assert.DoesNotContain( tasks, t => t.id == second );
+
+                lock ( Program.Gate ) a.UserData.user.vipLevel = 1; // VIPUnlock interiorTaskAutoFinish
+                Assert.Equal( RetCode.SUCCESS, p.Code( MsgId.ID_GET_TIME_TASK_REWARD, new GetTimeTaskRewardReq { taskId = tasks[0].id } ) );
+                Assert.Equal( 2, tasks.Count );
+            }
+        }
+
+        // the wheel's slots are one row of each position; plays draw by the rows' weights, an onlyOnce row at most once
+        // until a refresh; refreshes free, then priced by the Constants; no coins or diamonds: refused, no change
+        [Fact]
+        public void WheelDrawsByWeightAndPrices() {
+            using ( var p = new Bare( a => {
+                Things.Give( a, "wheelCoinsGoods", 2001, new Changes() );
+                a.UserData.user.diamond = 30;
+            } ) ) {
+                Account a = p.Account;
+                UserPersonalData d = a.UserData.userPersonalData;
+                Assert.Equal( RetCode.SUCCESS, p.Code( MsgId.ID_AUTO_REFRESH_WHEEL, new AutoRefreshWheelReq() ) );
+                Assert.Single( p.Changes );
+                Assert.Equal( RetCode.SUCCESS, p.Code( MsgId.ID_AUTO_REFRESH_WHEEL, new AutoRefreshWheelReq() ) );
+                Assert.Empty( p.Changes ); // the same day: nothing new
+
+                foreach ( int cost in new[] { 0, 10, 20 } ) {
+                    Assert.Equal( RetCode.SUCCESS, p.Code( MsgId.ID_REFRESH_WHEEL, new RefreshWheelReq() ) );
+                    Assert.Equal( 30 - ( cost == 0 ? 0 : cost == 10 ? 10 : 30 ), a.UserData.user.diamond );
+                }
+                Assert.Equal( RetCode.DIAMOND_SHORTAGE, p.Code( MsgId.ID_REFRESH_WHEEL, new RefreshWheelReq() ) );
+                Assert.Equal( 3, d.wheelRefreshTimes );
+
+                lock ( Program.Gate ) d.wheelItems = "0,1,2,3,4,5,6,7"; // the first row of each position
+                JsonRows rows = new JsonRows( Program.Tables["Wheel"][d.wheelGroup] );
+                var won = new Dictionary<int, int>();
+                for ( int i = 0; i < 200; i++ ) {
+                    ThingsResp r = p.Ask<ThingsResp>( MsgId.ID_PLAY_WHEEL, new PlayWheelReq { batch = true } );
+                    Assert.Equal( 10, r.things.Count );
+                    foreach ( ThingInfo t in r.things ) {
+                        int row = rows.Find( t.tid, t.number );
+                        won[row] = won.TryGetValue( row, out int n ) ? n + 1 : 1;
+                    }
+                }
+                Assert.Equal( 1, won[5] ); // onlyOnce rows
+                Assert.Equal( 1, won[7] );
+                Assert.Equal( "5,7", string.Join( ",", d.wheelGotItems.Split( ',' ).OrderBy( x => x ) ) );
+                // the others by weight (20, 20, 15, 8, 12, 12 of 87) over 1998 plays
+                Assert.InRange( won[0], 360, 560 );
+                Assert.InRange( won[2], 260, 430 );
+                Assert.InRange( won[3], 120, 250 );
+                Assert.Equal( 1, Count( a, "wheelCoinsGoods" ) );
+                Assert.Equal( RetCode.GOODS_SHORTAGE, p.Ask<ThingsResp>( MsgId.ID_PLAY_WHEEL, new PlayWheelReq { batch = true } ).code );
+                Assert.Empty( p.Changes );
+            }
+        }
+
+        // the rows of a Wheel group, to tell which one paid
+        sealed class JsonRows {
+            readonly LitJson.JsonData rows;
+            public JsonRows( LitJson.JsonData rows ) { this.rows = rows; }
+            public int Find( string tid, int number ) {
+                for ( int i = 0; i < rows.Count; i++ )
+                    if ( rows[i]["thingId"].ToString() == tid && (int)rows[i]["number"] == number && (int)rows[i]["position"] == i ) return i;
+                return -1;
+            }
+        }
+
+        // billing completed no order, so every verification is refused and grants nothing; the month card pays once a day
+        // while days are held; the castle fund's award needs the fund; nobility needs the rank's power and things
+        [Fact]
+        public void PurchasesAreRefusedMonthCardAndNobilityRules() {
+            using ( var p = new Bare() ) {
+                Account a = p.Account;
+                int diamonds = a.UserData.user.diamond;
+                Assert.Equal( RetCode.PURCHASE_INVALID, p.Ask<UnityPurchaseVerifyResp>( MsgId.ID_UNITY_PURCHASE_VERIFY, new UnityPurchaseVerifyReq { purchaseKey = "diamonds_500", receipt = "{}" } ).code );
+                Assert.Equal( RetCode.PURCHASE_ITEM_NOT_EXIST, p.Ask<UnityPurchaseVerifyResp>( MsgId.ID_UNITY_PURCHASE_VERIFY, new UnityPurchaseVerifyReq { purchaseKey = "nothing", receipt = "{}" } ).code );
+                Assert.Empty( p.Changes );
+                Assert.Equal( diamonds, a.UserData.user.diamond );
+                Assert.Equal( 0, a.UserData.user.payDollar );
+
+                Assert.Equal( RetCode.FAIL, p.Code( MsgId.ID_GET_MONTH_CARD_AWARD, new GetMonthCardAwardReq() ) );
+                lock ( Program.Gate ) {
+                    a.UserData.userPersonalData.monthCardLeftDays = 1;
+                    a.UserData.userPersonalData.monthDailyAwards = "100;;";
+                }
+                Assert.Equal( RetCode.SUCCESS, p.Code( MsgId.ID_GET_MONTH_CARD_AWARD, new GetMonthCardAwardReq() ) );
+                Assert.Equal( diamonds + 100, a.UserData.user.diamond );
+                Assert.Equal( 0, a.UserData.userPersonalData.monthCardLeftDays );
+                Assert.Equal( RetCode.FAIL, p.Code( MsgId.ID_GET_MONTH_CARD_AWARD, new GetMonthCardAwardReq() ) );
+
+                Assert.Equal( RetCode.FAIL, p.Code( MsgId.ID_GET_EVENT_AWARD, new GetEventAwardReq { eid = "castleFundEvent", awardId = "4" } ) );
+                lock ( Program.Gate ) a.UserData.userPower.power = 499;
+                Assert.Equal( RetCode.FAIL, p.Code( MsgId.ID_UPGRADE_NOBILITY, new UpgradeNobilityReq() ) );
+                lock ( Program.Gate ) a.UserData.userPower.power = 500;
+                Assert.Equal( RetCode.GOODS_SHORTAGE, p.Code( MsgId.ID_UPGRADE_NOBILITY, new UpgradeNobilityReq() ) );
+                Assert.Empty( p.Changes );
+                lock ( Program.Gate ) Things.Give( a, "nobilityMedal", 1, new Changes() );
+                Assert.Equal( RetCode.SUCCESS, p.Code( MsgId.ID_UPGRADE_NOBILITY, new UpgradeNobilityReq() ) );
+                Assert.Equal( "2", a.UserData.user.nobility );
+                lock ( Program.Gate ) {
+                    a.UserData.user.nobility = "4"; // the last rank
+                    Vip.AddPoints( a, 450, new Changes() );
+                }
+                Assert.Equal( RetCode.FAIL, p.Code( MsgId.ID_UPGRADE_NOBILITY, new UpgradeNobilityReq() ) );
+                Assert.Equal( 2, a.UserData.user.vipLevel ); // 450 points: level 2 (400)
+            }
+        }
     }
 }
