@@ -13,14 +13,21 @@ namespace Game.Tests {
     // J38: a battle replay (WarScene) as a report hands it, played through the soldiers' animation events
     public class ReplayTests : IDisposable {
         public ReplayTests() {
+            ForgetTransitions();
             EngineLoop.Reset();
             LocalServer.Start();
         }
 
         public void Dispose() {
-            Time.timeScale = 1;
+            ForgetTransitions();
             EngineLoop.Reset();
             LocalServer.Stop();
+        }
+
+        // the scene transitions' singletons hold art objects that EngineLoop.Reset destroys: each test makes new ones
+        static void ForgetTransitions() {
+            foreach ( Type t in new[] { typeof( UI.components.UICloudSpineLoad ), typeof( UI.components.UILightScreenLoad ) } )
+                t.GetField( "_inst", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static ).SetValue( null, null );
         }
 
         // the attacker's infantry and masters against the defender's infantry: three turns, the attacker wins
@@ -77,7 +84,7 @@ namespace Game.Tests {
             Assert.True( Player.Until( () => Commands.Run( "screen" ).Contains( "type=exit" ), 10 ), Commands.Run( "screen" ) );
 
             Commands.Run( "click WarMain/pauseMask/exitButton" );
-            Assert.True( Player.Until( () => SceneManager.GetActiveScene().name == "CityScene", 30 ), "not back in the city" );
+            Assert.True( Player.Until( () => SceneManager.GetActiveScene().name == "CityScene" && !UI.components.UICloudSpineLoad.Exist, 30 ), "not back in the city" );
         }
     }
 }
