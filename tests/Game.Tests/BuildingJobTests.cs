@@ -34,7 +34,7 @@ namespace Game.Tests {
 
         static T Open<T>( Params p ) where T : IView, new() {
             T view = UIManager.Inst.OpenFull<T>( p );
-            for ( int i = 0; i < 5; i++ ) EngineLoop.Frame( 1 / 30f );
+            Assert.True( Player.Until( () => view.GetUI().parent != null ) );
             return view;
         }
 
@@ -48,9 +48,15 @@ namespace Game.Tests {
             return Enumerable.Range( 0, GRoot.inst.numChildren ).Select( i => GRoot.inst.GetChildAt( i ) ).OfType<UITips>().Select( t => t.title );
         }
 
-        static UISpeedUpGoodsItem SpeedRow( BuildSpeedView view, Func<UISpeedUpGoodsItem, bool> which ) {
+        // the player's click (the launcher's typed command) on a UI object by path
+        static void Click( string path ) {
+            Assert.Equal( "clicked " + path, Launcher.Commands.Run( "click " + path ) );
+        }
+
+        // the path of the speed view's row that matches
+        static string SpeedRow( BuildSpeedView view, Func<UISpeedUpGoodsItem, bool> which ) {
             GList list = ( (UISpeedUp)(object)view.UI ).goodsList;
-            return Enumerable.Range( 0, list.numChildren ).Select( i => (UISpeedUpGoodsItem)list.GetChildAt( i ) ).First( which );
+            return "SpeedUp/goodsList/" + Enumerable.Range( 0, list.numChildren ).First( i => which( (UISpeedUpGoodsItem)list.GetChildAt( i ) ) );
         }
 
         // build a farm on an empty plot, finish it free, upgrade the castle, speed it up with an owned item,
@@ -61,10 +67,11 @@ namespace Game.Tests {
                 a.UserData.city.rock = 2000;
                 Things.Give( a, "speedup1m", 2, new Changes() );
             } );
+            Launcher.Commands.Frame = () => { EngineLoop.Frame( 1 / 30f ); System.Threading.Thread.Sleep( 1 ); };
             long food = Data.Inst.City.food, wood = Data.Inst.City.wood;
 
             BuildUpgradeView build = Open<BuildUpgradeView>( new Params { { "bid", "farm" }, { "landId", "land_farm2" }, { "type", "build" } } );
-            build.UI.buildButton.onClick.Call();
+            Click( "BuildUpgrade/buildButton" );
             Assert.True( Until( () => Client( "farm", "land_farm2" ) != null ) );
             nornera.proto.Building farm = Client( "farm", "land_farm2" );
             Assert.Equal( BState.STATE_UPGRADING, farm.state );
@@ -74,7 +81,7 @@ namespace Game.Tests {
 
             // inside the free window: the speed view's finish row costs nothing
             BuildSpeedView speed = Open<BuildSpeedView>( new Params { { "queueId", farm.id } } );
-            SpeedRow( speed, r => r.itemTag == "Diamond" ).buyUseButton.onClick.Call();
+            Click( SpeedRow( speed, r => r.itemTag == "Diamond" ) + "/buyUseButton" );
             Assert.True( Until( () => Client( "farm", "land_farm2" ).level == 1 ) );
             Assert.Equal( 500, Data.Inst.User.diamond );
             Assert.NotNull( Data.Inst.ResourceProduceByBuildingId( farm.id ) );
@@ -83,7 +90,7 @@ namespace Game.Tests {
             nornera.proto.Building castle = Client( "castle" );
             UIManager.Inst.CloseAll();
             build = Open<BuildUpgradeView>( new Params { { "buildingId", castle.id }, { "type", "upgrade" } } );
-            build.UI.buildButton.onClick.Call();
+            Click( "BuildUpgrade/buildButton" );
             Assert.True( Until( () => Client( "castle" ).state == BState.STATE_UPGRADING ) );
             int end = Client( "castle" ).stateEndTime;
             Assert.Equal( 960, end - Client( "castle" ).stateStartTime );
@@ -91,14 +98,18 @@ namespace Game.Tests {
 
             speed = Open<BuildSpeedView>( new Params { { "queueId", castle.id } } );
             int owned = Data.Inst.GoodsByGid( "speedup1m" ).number;
-            SpeedRow( speed, r => r.Gid == "speedup1m" ).useButton.onClick.Call();
-            Assert.True( Until( () => Client( "castle" ).stateEndTime == end - 60 ) );
-            Assert.Equal( owned - 1, Data.Inst.GoodsByGid( "speedup1m" ).number );
+            Click( SpeedRow( speed, r => r.Gid == "speedup1m" ) + "/batchUseButton" ); // more than one held: the batch view
+            Launcher.Commands.Run( "wait 1" );
+            Click( "BatchUse/batchUseButton" );
+            Assert.True( Until( () => Client( "castle" ).stateEndTime < end ) );
+            int used = owned - ( Data.Inst.GoodsByGid( "speedup1m" ) == null ? 0 : Data.Inst.GoodsByGid( "speedup1m" ).number );
+            Assert.True( used > 0 );
+            Assert.Equal( end - 60 * used, Client( "castle" ).stateEndTime );
 
             int left = Client( "castle" ).stateEndTime - Program.Now();
             int price = Queues.BuildingFinishPrice( Player.Account, left );
             Assert.True( price > 0 );
-            SpeedRow( speed, r => r.itemTag == "Diamond" ).buyUseButton.onClick.Call();
+            Click( SpeedRow( speed, r => r.itemTag == "Diamond" ) + "/buyUseButton" );
             Assert.True( Until( () => Client( "castle" ).level == 4 && UIManager.Inst.GetCurrentView<CastleUpgradeView>() != null ) );
             Assert.InRange( Data.Inst.User.diamond, 500 - price - 1, 500 - price + 1 ); // a second may pass between
             Assert.Equal( Player.Account.UserData.user.diamond, Data.Inst.User.diamond );
@@ -107,9 +118,10 @@ namespace Game.Tests {
             UIManager.Inst.CloseAll();
             nornera.proto.Building sawmill = Client( "sawmill" );
             build = Open<BuildUpgradeView>( new Params { { "buildingId", sawmill.id }, { "type", "upgrade" } } );
-            build.UI.buildButton.onClick.Call();
+            Click( "BuildUpgrade/buildButton" );
             for ( int i = 0; i < 30; i++ ) EngineLoop.Frame( 1 / 30f );
             Assert.Contains( "Not enough stone.", Tips() );
+            Launcher.Commands.Frame = () => EngineLoop.Frame( 1 / 30f );
             Assert.Equal( BState.STATE_NORMAL, Player.Account.UserListData.buildings.Find( b => b.id == sawmill.id ).state );
             Assert.Equal( 400, Player.Account.UserData.city.rock );
         }
@@ -124,12 +136,7 @@ namespace Game.Tests {
 
             CitySceneLogic logic = GameObject.Find( "SceneLogic" ).GetComponent<CitySceneLogic>();
             Assert.True( Player.Until( () => !logic.ClickInterval ) );
-            Vector3 screen = Camera.main.WorldToScreenPoint( GameObject.Find( "building_" + farm.id ).transform.position );
-            foreach ( TouchPhase phase in new[] { TouchPhase.Began, TouchPhase.Ended } ) {
-                Input.SetTouches( new Touch { position = new Vector2( screen.x, screen.y ), phase = phase } );
-                EngineLoop.Frame( 1 / 30f );
-            }
-            Input.SetTouches();
+            Assert.StartsWith( "tapped building_" + farm.id, Launcher.Commands.Run( "tap building_" + farm.id ) );
             Assert.True( Until( () => Data.Inst.ResourceProduceByBuildingId( farm.id ).startTime != started ) );
             int spent = Data.Inst.ResourceProduceByBuildingId( farm.id ).startTime - started;
             Assert.InRange( spent, 7200, 7260 );
