@@ -275,7 +275,8 @@ namespace GameServer
 
         /// <summary>
         /// 515: stops an upgrade and returns Constants.stopBuildReturnRatio percent of its resources and goods;
-        /// a building that was being built (level 0) leaves its plot.
+        /// a building that was being built stays on its plot at level 0 (the client reads it after the reply,
+        /// and its detail view shows level 0 buildings).
         /// </summary>
         static void Cancel(Session s, byte[] body)
         {
@@ -298,16 +299,7 @@ namespace GameServer
             b.state = BState.STATE_NORMAL;
             b.queue = BQueue.QUEUE_DEFAULT;
             b.stateStartTime = b.stateEndTime = b.originalEndTime = 0;
-            if (b.level == 0)
-            {
-                a.UserListData.buildings.Remove(b);
-                c.Deletes.buildingIds.Add(b.id);
-                Power(a, c);
-            }
-            else
-            {
-                c.Lists.buildings.Add(b);
-            }
+            c.Lists.buildings.Add(b);
             s.Reply(MsgId.ID_CANCEL_BUILDING, new CommonResp { code = RetCode.SUCCESS }, c);
         }
 
