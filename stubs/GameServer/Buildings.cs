@@ -174,6 +174,8 @@ namespace GameServer
                 b.level++;
                 b.state = BState.STATE_NORMAL;
                 b.stateStartTime = b.stateEndTime = b.originalEndTime = 0;
+                Quests.Check(a, c);
+                Events.Add(a, T["EventPointRuleIds"]["buildingPowerId"].ToString(), (long)(Things.Num(LevelRow(b.bid, b.level), "power") - Things.Num(LevelRow(b.bid, b.level - 1), "power")), c);
                 return RetCode.SUCCESS;
             }
             BQueue? queue = FreeQueue(a, time);

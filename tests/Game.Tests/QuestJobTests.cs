@@ -123,7 +123,7 @@ namespace Game.Tests {
             int owned = Goods( item.Gid );
             item.useButton.onClick.Call();
             Assert.True( Player.Until( () => Data.Inst.TimeTaskById( task.id ) == null ) );
-            Assert.Equal( owned - 1, Goods( item.Gid ) );
+            Assert.Equal( owned - 1 + ( task.thingId == item.Gid ? 1 : 0 ), Goods( item.Gid ) ); // the mission's thing may be one
             Assert.True( Data.Inst.UserResource.exp > exp );
             Assert.True( Data.Inst.City.food > food || Data.Inst.City.rock > 0 );
             Assert.Equal( 1, Data.Inst.UserTaskStatisticss.Single( st => st.sid == "interiorTimeTask" ).value );
@@ -251,10 +251,7 @@ namespace Game.Tests {
         // VIP points from the item's use raise the VIP level; the nobility view's upgrade takes the medal and raises the rank
         [Fact]
         public void VipPointsFromAnItemAndANobilityUpgrade() {
-            InTheCity( a => {
-                Things.Give( a, "vipPointPack", 1, new Changes() );
-                Things.Give( a, "nobilityMedal", 1, new Changes() );
-            } );
+            InTheCity( a => Things.Give( a, "vipPointPack", 1, new Changes() ) ); // the start city gives a medal
             Assert.Equal( 0, Data.Inst.User.vipLevel );
             ControllerManager.Inst.SendCommand( CommandType.DIRECT_USE_GOODS, new Params { { "goodsId", Data.Inst.GoodsByGid( "vipPointPack" ).id }, { "number", 1 } } );
             Assert.True( Until( () => Data.Inst.User.vipLevel == 1 ) );
@@ -477,7 +474,7 @@ namespace Game.Tests {
         // while days are held; the castle fund's award needs the fund; nobility needs the rank's power and things
         [Fact]
         public void PurchasesAreRefusedMonthCardAndNobilityRules() {
-            using ( var p = new Bare() ) {
+            using ( var p = new Bare( a => Things.Take( a, "nobilityMedal", 1, new Changes() ) ) ) {
                 Account a = p.Account;
                 int diamonds = a.UserData.user.diamond;
                 Assert.Equal( RetCode.PURCHASE_INVALID, p.Ask<UnityPurchaseVerifyResp>( MsgId.ID_UNITY_PURCHASE_VERIFY, new UnityPurchaseVerifyReq { purchaseKey = "diamonds_500", receipt = "{}" } ).code );
