@@ -55,6 +55,7 @@ namespace GameServer
             Hero hero = NewHero(a, f.hid);
             a.UserListData.heros.Add(hero);
             c.Lists.heros.Add(hero);
+            Quests.Check(a, c);
             s.Reply(MsgId.ID_SUMMON_HERO, new CommonResp(), c);
         }
 

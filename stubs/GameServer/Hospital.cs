@@ -159,6 +159,7 @@ namespace GameServer
                 if (code == RetCode.SUCCESS)
                 {
                     heal.ForEach(d => Barracks.AddSoldiers(a, d.sid, d.number, -d.number, c));
+                    heal.ForEach(d => Quests.Progress(a, T["TaskFinishHashIds"]["healSoldierId"].ToString(), d.number, c));
                 }
             }
             else
@@ -192,6 +193,7 @@ namespace GameServer
         static void Finish(Account a, SoldierHeal h, Changes c)
         {
             Parse(h.soldiers).ForEach(d => Barracks.AddSoldiers(a, d.sid, d.number, 0, c));
+            Parse(h.soldiers).ForEach(d => Quests.Progress(a, T["TaskFinishHashIds"]["healSoldierId"].ToString(), d.number, c));
             End(a, h, c);
         }
 

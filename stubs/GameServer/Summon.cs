@@ -137,6 +137,7 @@ namespace GameServer
             }
             log.luck += count;
             c.User.heroCallLog = log;
+            Quests.Progress(a, T["TaskFinishHashIds"]["callHeroId"].ToString(), count, c);
             s.Reply(id, resp, c);
         }
 
