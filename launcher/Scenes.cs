@@ -70,7 +70,8 @@ namespace Launcher
             Wake();
         }
 
-        /// <summary>Each side holds its team slots (a GroupAction each) and the hero's place; the logic finds them in Awake.</summary>
+        /// <summary>Each side holds its team slots (a GroupAction each, on the slot's "group" child) and the hero's place; the
+        /// logic finds the sides in Awake.</summary>
         static void WarScene()
         {
             ScenePanel("WarMain", typeof(WarSceneUI));
@@ -104,7 +105,9 @@ namespace Launcher
             {
                 for (int i = stype == "cavalry" ? 2 : 1; i <= 3; i++)
                 {
-                    GroupAction group = Child(side, stype + i, typeof(GroupAction)).GetComponent<GroupAction>();
+                    // the slot holds the team's soldiers and its "group" child the GroupAction, which follows their centre
+                    // (SoldierAction.SetParent finds it with GetComponentInChildren)
+                    GroupAction group = Child(Child(side, stype + i), "group", typeof(GroupAction)).GetComponent<GroupAction>();
                     group.stype = stype;
                     group.isEnemy = isEnemy;
                     group.teamId = (nornera.proto.BattleTeamId)Enum.Parse(typeof(nornera.proto.BattleTeamId), "TEAM_" + stype.ToUpper() + "_" + i);
@@ -130,7 +133,8 @@ namespace Launcher
         static void DragonCaveScene()
         {
             GameObject uiPanel = ScenePanel("DragonCaveMain", typeof(DragonCaveSceneUI)).gameObject;
-            MainCamera(false);
+            // the camera behind the arrows' start (25 before the dragon's ground), facing the dragon along +z
+            MainCamera(false).transform.position = new Vector3(0, 0, -30);
             GameObject dragon = Root("70000005", typeof(Animator), typeof(BoxCollider));
             var grounds = new List<GameObject>();
             for (int i = 1; i <= 4; i++)

@@ -363,7 +363,7 @@ namespace GameServer
             return Program.Accounts.All().Exists(x => x != except && string.Equals(x.UserData.user.name, name, StringComparison.OrdinalIgnoreCase));
         }
 
-        /// <summary>532: whether the lord's name is taken by another account (or a kingdom has cities).</summary>
+        /// <summary>532: whether the lord's name is taken by another account (or an alliance's name or tag, or a kingdom has cities).</summary>
         static void CheckExist(Session s, byte[] body)
         {
             CheckExistReq req = Program.Parse<CheckExistReq>(body);
@@ -371,6 +371,10 @@ namespace GameServer
             if (!string.IsNullOrEmpty(req.userName))
             {
                 exist = NameTaken(req.userName, s.Account);
+            }
+            else if (!string.IsNullOrEmpty(req.unionName) || !string.IsNullOrEmpty(req.unionTag))
+            {
+                exist = Alliances.Taken(req.unionName, req.unionTag);
             }
             else if (!string.IsNullOrEmpty(req.kingdom))
             {
@@ -563,6 +567,15 @@ namespace GameServer
             }
             role.reward += crystal;
             c.User.userRole = role;
+            Account captor = Program.Accounts.Get(role.capturedByUid);
+            Prisoner p = captor == null ? null : captor.UserListData.prisoners.Find(x => x.prisonerUid == a.Uid);
+            if (p != null)
+            {
+                p.reward = role.reward;
+                Changes bounty = new Changes();
+                bounty.Lists.prisoners.Add(p);
+                bounty.Push(captor, MsgId.ID_POST_REWARD);
+            }
             Done(s, MsgId.ID_POST_REWARD, RetCode.SUCCESS, c);
         }
     }
