@@ -17,11 +17,14 @@ namespace Game.Tests {
         // the start as StartTests runs it; setup (on the server, before the login's snapshot) gives the account what the job needs
         public static void ReachTheCity( Action<Account> setup = null ) {
             Accounts.Created = setup;
+            UI.role.RoleCommon.Inst.ShopDataList = null;
             Scenes.Register();
             SceneManager.LoadScene( "LoadScene" );
             Assert.True( LocalServer.RunUntil( () => SceneManager.GetActiveScene().name == "CityScene" && Data.Inst.Buildings.Count > 0
                 && Data.Inst.Buildings.TrueForAll( b => GameObject.Find( "building_" + b.id ) != null ), 60 ),
                 "not in the city with its buildings; scene " + SceneManager.GetActiveScene().name );
+            // the lazy login's reply handled: the pushed offer (if any) opens now, not over the test's first view
+            Assert.True( LocalServer.RunUntil( () => UI.role.RoleCommon.Inst.ShopDataList != null, 30 ), "no lazy login data" );
             Accounts.Created = null;
         }
 

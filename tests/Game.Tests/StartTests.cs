@@ -30,10 +30,7 @@ namespace Game.Tests {
         }
 
         static void ReachTheCity() {
-            Scenes.Register();
-            SceneManager.LoadScene( "LoadScene" );
-            Assert.True( LocalServer.RunUntil( () => SceneManager.GetActiveScene().name == "CityScene" && AllBuildingsPlaced(), 60 ),
-                "not in the city with its buildings; scene " + SceneManager.GetActiveScene().name );
+            Player.ReachTheCity();
         }
 
         static nornera.proto.Building Castle() {
