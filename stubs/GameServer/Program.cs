@@ -90,8 +90,6 @@ namespace GameServer
             { MsgId.ID_ON_DEMAND_CUSTOM_DATA, OnDemandCustomData },
             { MsgId.ID_HEART_BEAT, HeartBeat },
             { MsgId.ID_SAVE_GUIDE, SaveGuide },
-            { MsgId.ID_POSITION_USER, PositionUser },
-            { MsgId.ID_GET_MAP_ELEMENTS, GetMapElements },
             { MsgId.ID_SAVE_ADID, (s, body) => { } },
             { MsgId.ID_REGISTERED_TOKEN, (s, body) => { } },
         };
@@ -359,8 +357,8 @@ namespace GameServer
         }
 
         /// <summary>
-        /// 257: what the account has beyond the login snapshot. The stand-in keeps no marches, alliance
-        /// diplomacy or nobility gift, so those lists are empty and unionDiplomacy 0; the chat channels with
+        /// 257: what the account has beyond the login snapshot. The marches at the account's city (Marches); the stand-in keeps no alliance
+        /// diplomacy or nobility gift, so unionDiplomacy is 0; the chat channels with
         /// their history (Chat) and the unread mail counts (Mails); the stores are the offers on sale to the account.
         /// </summary>
         static void LazyLoginData(Session s, byte[] body)
@@ -368,6 +366,7 @@ namespace GameServer
             LazyLoginDataResp resp = new LazyLoginDataResp { code = s.Account == null ? RetCode.FAIL : RetCode.SUCCESS };
             if (s.Account != null)
             {
+                resp.marchingTroopss.AddRange(Marches.At(s.Account));
                 resp.chatChannelDatas.AddRange(Chat.Channels(s.Account));
                 resp.unreadMails.AddRange(Mails.Unread(s.Account));
                 resp.stores.AddRange(accounts.Stores(s.Account));
@@ -412,36 +411,6 @@ namespace GameServer
         {
             HeartbeatReq req = Parse<HeartbeatReq>(body);
             s.Send(MsgId.ID_HEART_BEAT, new HeartbeatResp { code = RetCode.SUCCESS, timeOffset = Offset(req.timestamp) });
-        }
-
-        /// <summary>4097: a new free cell for the city (no kingdom or xy, or the wall destroyed), sent as a data change before the reply.</summary>
-        static void PositionUser(Session s, byte[] body)
-        {
-            if (s.Account == null)
-            {
-                s.Send(MsgId.ID_POSITION_USER, new CommonResp { code = RetCode.FAIL });
-                return;
-            }
-            accounts.Position(s.Account);
-            s.Send(MsgId.ID_DATA_CHANGE, new DataChange { msgId = MsgId.ID_POSITION_USER, userData = new UserData { city = s.Account.UserData.city } });
-            s.Send(MsgId.ID_POSITION_USER, new CommonResp { code = RetCode.SUCCESS });
-        }
-
-        /// <summary>4098: the castles of the accounts' cities on the requested cells of the kingdom; nothing else stands on the map.</summary>
-        static void GetMapElements(Session s, byte[] body)
-        {
-            GetMapElementsReq req = Parse<GetMapElementsReq>(body);
-            GetMapElementsResp resp = new GetMapElementsResp { centerXy = req.centerXy };
-            string castleId = configs.Main["BuildingIds"]["castleId"].ToString();
-            foreach (Account a in accounts.InKingdom(req.kingdom))
-            {
-                if (req.xys.Contains(a.UserData.city.xy))
-                {
-                    Building castle = a.UserListData.buildings.Find(b => b.bid == castleId);
-                    resp.worldCastles.Add(new WorldCastle { uid = a.Uid, xy = a.UserData.city.xy, name = a.UserData.user.name, level = castle == null ? 1 : castle.level });
-                }
-            }
-            s.Send(MsgId.ID_GET_MAP_ELEMENTS, resp);
         }
 
         /// <summary>259: kept in the account's guides (sent back at the next login); no reply.</summary>

@@ -1,0 +1,170 @@
+// Stand-in for the game server: what a march does at another player's city (J34). A city battle is the battle rule
+// between the troop (hero, dragon) and the city's soldiers with its wall; the fallen of both sides are wounded into
+// their hospitals as far as these hold them (the rest die); the wall loses what the battle took (J8). A won battle
+// loots each city resource beyond the warehouse's protectionStorage, the survivors' carry shared evenly over the
+// five, and takes the lord to the attacker's prison (J11) when the attacker has one. Both players get a battle
+// report with the replay (J27). A scout writes the city's soldiers, wall and resources into the scouter's report
+// and a be-scouted report to the city.
+using System;
+using System.Collections.Generic;
+using LitJson;
+using nornera.proto;
+
+namespace GameServer
+{
+    public static class Fights
+    {
+        static JsonData T { get { return Program.Tables; } }
+
+        /// <summary>The troop as a battle side: its soldiers, hero and dragon; all its fallen wounded (the hospital decides).</summary>
+        public static BattleSide Side(Account a, Troops t)
+        {
+            BattleSide side = new BattleSide { WoundedPercent = 100 }.Of(a);
+            side.UnionTag = a.UnionData.union == null ? "" : a.UnionData.union.tag;
+            foreach (SoldierData d in Marches.Parse(t.soldiers))
+            {
+                side.Add(d.sid, d.number);
+            }
+            side.WithHero(a.UserListData.heros.Find(h => h.id == t.heroId));
+            side.WithDragon(a.UserListData.dragons.Find(d => d.id == t.dragonId));
+            return side;
+        }
+
+        public static BHero Hero(Account a, int heroId)
+        {
+            Hero h = a.UserListData.heros.Find(x => x.id == heroId);
+            return h == null ? null : new BHero { hid = h.hid, level = h.level, star = h.star, quality = (int)h.quality };
+        }
+
+        /// <summary>The troop keeps its survivors; its wounded go to the hospital. Returns the report's soldier lines.</summary>
+        public static List<BPlayerSoldier> Losses(Account a, Troops t, BattleSide side, Changes c)
+        {
+            List<BPlayerSoldier> lines = new List<BPlayerSoldier>();
+            List<SoldierData> left = new List<SoldierData>();
+            foreach (BattleTroop bt in side.Troops)
+            {
+                int wounded = Hospital.AddWounded(a, bt.Sid, bt.Wounded, c);
+                lines.Add(new BPlayerSoldier { sid = bt.Sid, original = bt.Count, wounded = wounded, survive = bt.Survive, battleSurvive = bt.Survive });
+                left.Add(new SoldierData { sid = bt.Sid, number = bt.Survive });
+            }
+            t.soldiers = Marches.Format(left);
+            int n = 0;
+            left.ForEach(d => n += d.number);
+            t.soldierNum = n;
+            return lines;
+        }
+
+        static BUser User(Account a)
+        {
+            return new BUser { uid = a.Uid, name = a.UserData.user.name, unionTag = a.UnionData.union == null ? "" : a.UnionData.union.tag, kingdom = a.UserData.city.kingdom, xy = a.UserData.city.xy, vipLevel = a.UserData.user.vipLevel, leader = a.UserData.userRole.leader };
+        }
+
+        /// <summary>The fight shown to the map's viewers where it happens.</summary>
+        public static void ShowBattle(Account a, Troops t, string kingdom)
+        {
+            MapElementNotify n = new MapElementNotify();
+            n.worldBattles.Add(new WorldBattle { id = t.id, uid = a.Uid, xy = a.UserData.city.xy, targetXy = t.targetXy, soldiers = t.soldiers, source4Grid = true, target4Grid = true, battleStartTime = t.battleStartTime });
+            World.Notify(kingdom, n, t.targetXy);
+        }
+
+        /// <summary>The city's defenders: its soldiers in the city, its wall and battery, its hero.</summary>
+        public static BattleSide Defence(Account d, int now)
+        {
+            BattleSide side = new BattleSide { WoundedPercent = 100 }.Of(d);
+            side.UnionTag = d.UnionData.union == null ? "" : d.UnionData.union.tag;
+            foreach (Soldier s in d.UserListData.soldiers)
+            {
+                if (s.count > 0) side.Add(s.sid, s.count);
+            }
+            int wall = Castle.MaxLevel(d, T["BuildingIds"]["wallId"].ToString());
+            side.WithWall(Math.Min(wall, T["WallUpgrade"].Count), 0);
+            side.WallHp = Math.Max(0, side.WallHealth - Wall.Lost(d, now));
+            return side;
+        }
+
+        /// <summary>The troop attacks the city: the battle, losses, wall, loot, capture and both reports.</summary>
+        public static void City(Account a, Troops t, Account d, int now, Changes c)
+        {
+            BattleSide atk = Side(a, t);
+            BattleSide def = Defence(d, now);
+            int wallBefore = def.WallHp;
+            RoundBattleResultData round = Battle.Fight(atk, def, now);
+            t.battleStartTime = now;
+            Changes dc = new Changes();
+            BattleReport report = new BattleReport { win = round.warResult, mapType = BattleReport.MapType.MAP_TYPE_CASTLE, happenKingdom = d.UserData.city.kingdom, happenXy = d.UserData.city.xy, resource = new ReliefResource() };
+            report.attack = new BSide { user = User(a), hero = Hero(a, t.heroId) };
+            report.attack.players.Add(new BPlayer { uid = a.Uid, name = a.UserData.user.name, troopId = t.id });
+            report.attack.players[0].playerSoldiers.AddRange(Losses(a, t, atk, c));
+            report.defence = new BSide { user = User(d), wall = new BWall { originalHp = wallBefore, loseHp = wallBefore - def.WallHp, level = def.WallLevel } };
+            BPlayer defender = new BPlayer { uid = d.Uid, name = d.UserData.user.name };
+            foreach (BattleTroop bt in def.Troops)
+            {
+                Barracks.AddSoldiers(d, bt.Sid, -(bt.Count - bt.Survive), 0, dc);
+                int wounded = Hospital.AddWounded(d, bt.Sid, bt.Wounded, dc);
+                defender.playerSoldiers.Add(new BPlayerSoldier { sid = bt.Sid, original = bt.Count, wounded = wounded, survive = bt.Survive, battleSurvive = bt.Survive });
+            }
+            report.defence.players.Add(defender);
+            if (wallBefore > def.WallHp)
+            {
+                Wall.Damage(d, wallBefore - def.WallHp, 0, 0, dc);
+            }
+            if (round.warResult)
+            {
+                Loot(a, t, d, report.resource, dc);
+                int prison = Castle.MaxLevel(a, T["BuildingIds"]["prisonId"].ToString());
+                if (prison > 0 && d.UserData.userRole.leaderState == UserRole.LeaderState.LEADER_STATE_NORMAL && d.UserListData.troopss.Count == 0)
+                {
+                    Prison.Capture(a, d, c);
+                }
+            }
+            a.UserData.city.protectEndTime = 0;
+            c.User.city = a.UserData.city;
+            Mails.Report(a, T["ReportIds"]["battleAttackerReportId"].ToString(), d.UserData.user.name, "", report, round);
+            Mails.Report(d, T["ReportIds"]["battleDefenderReportId"].ToString(), a.UserData.user.name, "", report, round);
+            dc.Push(d, MsgId.ID_MARCH_TROOPS);
+            ShowBattle(a, t, d.UserData.city.kingdom);
+            World.NotifyCastle(d);
+        }
+
+        /// <summary>Each city resource above the warehouse's protection, up to an even share of the survivors' carry.</summary>
+        static void Loot(Account a, Troops t, Account d, ReliefResource got, Changes dc)
+        {
+            int carry = Marches.Carry(Marches.Parse(t.soldiers));
+            int level = Castle.MaxLevel(d, T["BuildingIds"]["warehouseId"].ToString());
+            long protect = level > 0 && level <= T["WarehouseUpgrade"].Count ? (long)Things.Num(T["WarehouseUpgrade"][level - 1], "protectionStorage") : 0;
+            foreach (string r in Things.CityResources)
+            {
+                string rid = T["ResourceIds"][r + "Id"].ToString();
+                long take = Math.Max(0, Math.Min(carry / Things.CityResources.Length, Things.Count(d, rid) - protect));
+                if (take <= 0) continue;
+                Things.Take(d, rid, take, dc);
+                Marches.TripOf(t).Load[rid] = take;
+                switch (r)
+                {
+                    case "food": got.food = take; break;
+                    case "wood": got.wood = take; break;
+                    case "rock": got.rock = take; break;
+                    case "iron": got.iron = take; break;
+                    case "crystal": got.crystal = take; break;
+                }
+            }
+        }
+
+        /// <summary>The scouter's report of the city (soldiers, wounded, wall, resources) and the city's be-scouted report.</summary>
+        public static void Scout(Account a, Troops t, Account d, int now)
+        {
+            ScoutReport report = new ScoutReport { success = true, mapType = ScoutReport.MapType.MAP_TYPE_CASTLE, user = User(d), soldiersAccurate = true, kingdom = d.UserData.city.kingdom, xy = d.UserData.city.xy };
+            foreach (Soldier s in d.UserListData.soldiers)
+            {
+                if (s.count > 0) report.soldiers.Add(new BPlayerSoldier { sid = s.sid, original = s.count, survive = s.count });
+                if (s.woundedCount > 0) report.woundedSoldiers.Add(new BPlayerSoldier { sid = s.sid, wounded = s.woundedCount });
+            }
+            BattleSide def = Defence(d, now);
+            report.wall = new BWall { originalHp = def.WallHealth, loseHp = def.WallHealth - def.WallHp, level = def.WallLevel };
+            City city = d.UserData.city;
+            report.resource = new ReliefResource { food = city.food, wood = city.wood, rock = city.rock, iron = city.iron, crystal = city.crystal };
+            Mails.Report(a, T["ReportIds"]["scoutUserReportId"].ToString(), d.UserData.user.name, "", report);
+            Mails.Report(d, T["ReportIds"]["beScoutReportId"].ToString(), a.UserData.user.name, "", new BeScoutReport { mapType = BeScoutReport.MapType.MAP_TYPE_CASTLE, kingdom = a.UserData.city.kingdom, xy = city.xy, uid = a.Uid, name = a.UserData.user.name, unionTag = a.UnionData.union == null ? "" : a.UnionData.union.tag, leader = a.UserData.userRole.leader });
+        }
+    }
+}
