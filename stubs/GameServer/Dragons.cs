@@ -158,7 +158,7 @@ namespace GameServer
             JsonData row = T["DragonTributeGoods"][goods.gid];
             Things.Give(a, "dragonSoul", (long)(int)row["dragonSoul"] * req.number, c);
             Things.Give(a, "obsidian", (long)(int)row["obsidian"] * req.number, c);
-            Done(s, MsgId.ID_DRAGON_PAY_TRIBUTE, RetCode.SUCCESS, c);
+            GoodsShop.ReplyKeepingUsedUp(s, MsgId.ID_DRAGON_PAY_TRIBUTE, new CommonResp(), c, goods);
         }
 
         /// <summary>869: the dragon takes the position; the one in the military position before leaves it.</summary>

@@ -111,7 +111,26 @@ namespace GameServer
             }
             ThingsResp resp = new ThingsResp();
             Use(a, goods.gid, req.number, c, resp);
-            s.Reply(MsgId.ID_DIRECT_USE_GOODS, resp, c);
+            ReplyKeepingUsedUp(s, MsgId.ID_DIRECT_USE_GOODS, resp, c, goods);
+        }
+
+        /// <summary>
+        /// The reply of a use that may have taken the last unit of the goods: the reply's handler reads the entry back
+        /// (BagController.DirectUseGoodsFunc, DragonController.DragonPayTributeFunc), so a used-up entry goes at 0
+        /// with the changes and its deletion follows the reply.
+        /// </summary>
+        public static void ReplyKeepingUsedUp<T>(Session s, MsgId id, T reply, Changes c, nornera.proto.Goods goods)
+        {
+            if (!c.Deletes.goodsIds.Remove(goods.id))
+            {
+                s.Reply(id, reply, c);
+                return;
+            }
+            c.Lists.goodss.Add(new nornera.proto.Goods { id = goods.id, gid = goods.gid, number = 0 });
+            s.Reply(id, reply, c);
+            Changes gone = new Changes();
+            gone.Deletes.goodsIds.Add(goods.id);
+            gone.Send(s, id);
         }
 
         /// <summary>546: number purchases of the Shop row, their goods used at once.</summary>

@@ -92,7 +92,8 @@ namespace UnityEngine
             if (type == typeof(GameObject))
             {
                 var prefab = new GameObject(name, true);
-                prefab.AddComponent<BoxCollider>();
+                // effects (particles) take no taps: a collider on them would catch the tap meant for their building
+                if (!path.StartsWith("Effects/")) prefab.AddComponent<BoxCollider>();
                 // a blank model: the code reads its renderer (materials, sorting order)
                 prefab.AddComponent<MeshRenderer>();
                 string[] children;

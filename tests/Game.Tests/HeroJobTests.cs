@@ -92,9 +92,20 @@ namespace Game.Tests {
             Assert.True( Player.Until( () => Data.Inst.City.food >= food + 1000 ) );
             Assert.Equal( packs, Goods( "foodPack" ) );
 
+            // the last chest: the reply finds its entry (at 0) and shows what it gave, then the entry goes
+            bag.UI.typeControl.selectedPage = "chest";
+            Player.Until( () => false, 1 );
+            int speedups = Goods( "speedup1m" );
+            Pick<UI.bag.UIBagSubItem>( bag.UI.goodsOwnList, i => ( (Goods)i.data ).gid == "resourceChest" ).onClick.Call();
+            bag.UI.useButton.onClick.Call();
+            Assert.True( Player.Until( () => Goods( "speedup1m" ) == speedups + 2 && Data.Inst.GoodsByGid( "resourceChest" ) == null ) );
+            Assert.True( Player.Until( () => UIManager.Inst.GetCurrentView<UI.components.CommonRewardView>() != null ) );
+            UIManager.Inst.CloseCurrent();
+
             // too few diamonds for the shop's price: the tip, nothing bought
             Player.Account.UserData.user.diamond = Data.Inst.User.diamond = 5;
             bag.UI.tabControl.selectedPage = "diamondShop";
+            bag.UI.typeControl.selectedPage = "resource";
             Player.Until( () => false, 1 );
             Pick<UI.bag.UIStoreSubItem>( bag.UI.goodsList, i => i.sid == "shop_foodPack" ).onClick.Call();
             bag.UI.buyButton.onClick.Call();
