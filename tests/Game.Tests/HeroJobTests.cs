@@ -103,6 +103,7 @@ namespace Game.Tests {
             UIManager.Inst.CloseCurrent();
 
             // too few diamonds for the shop's price: the tip, nothing bought
+            packs = Goods( "foodPack" );
             Player.Account.UserData.user.diamond = Data.Inst.User.diamond = 5;
             bag.UI.tabControl.selectedPage = "diamondShop";
             bag.UI.typeControl.selectedPage = "resource";
