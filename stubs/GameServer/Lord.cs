@@ -5,9 +5,10 @@
 // its TalentUpgrade rows once its dependTalent has dependTalentLevel; a reset or a switch of group takes a
 // resetTalentPointGoodsId (a switch is free with TechnologyIds.freeChangeTalentId at its top level). Names are
 // unique among the accounts and Constants.minUserNameLength..maxUserNameLength long; a rename takes a
-// changeNameGoodsId (the first, from the start name, is free without one). Captured or killed: the lord dies by suicide for the suicide goods (one per started day of
-// the kill wait left), revives free when the death has passed or for a reviveGoodsId, is released for the ransom in
-// crystal (to the captor), and a bounty in crystal is posted on the captor.
+// changeNameGoodsId (the first, from the start name, is free without one). Captured or killed: the lord dies by
+// suicide for the suicide goods (one per started day of the kill wait left), revives free when the death has passed
+// or for a reviveGoodsId, is released for the ransom in crystal (to the captor), and a bounty in crystal is posted
+// on the captor (shown on the captor's prisoner).
 using System;
 using System.Collections.Generic;
 using LitJson;
