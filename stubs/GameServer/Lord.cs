@@ -377,6 +377,10 @@ namespace GameServer
             {
                 exist = Alliances.Taken(req.unionName, req.unionTag);
             }
+            else if (!string.IsNullOrEmpty(req.unionName) || !string.IsNullOrEmpty(req.unionTag))
+            {
+                exist = Alliances.Taken(req.unionName, req.unionTag, Alliances.Of(s.Account));
+            }
             else if (!string.IsNullOrEmpty(req.kingdom))
             {
                 exist = Program.Accounts.InKingdom(req.kingdom).Count > 0;
