@@ -70,10 +70,10 @@ namespace Game.Tests {
             Launcher.Commands.Frame = () => { EngineLoop.Frame( 1 / 30f ); System.Threading.Thread.Sleep( 1 ); };
             long food = Data.Inst.City.food, wood = Data.Inst.City.wood;
 
-            BuildUpgradeView build = Open<BuildUpgradeView>( new Params { { "bid", "farm" }, { "landId", "land_farm2" }, { "type", "build" } } );
+            BuildUpgradeView build = Open<BuildUpgradeView>( new Params { { "bid", "11000011" }, { "landId", "land_farm2" }, { "type", "build" } } );
             Click( "BuildUpgrade/buildButton" );
-            Assert.True( Until( () => Client( "farm", "land_farm2" ) != null ) );
-            nornera.proto.Building farm = Client( "farm", "land_farm2" );
+            Assert.True( Until( () => Client( "11000011", "land_farm2" ) != null ) );
+            nornera.proto.Building farm = Client( "11000011", "land_farm2" );
             Assert.Equal( BState.STATE_UPGRADING, farm.state );
             Assert.Equal( 60, farm.stateEndTime - farm.stateStartTime );
             Assert.Equal( food - 200, Data.Inst.City.food );
@@ -82,7 +82,7 @@ namespace Game.Tests {
             // inside the free window: the speed view's finish row costs nothing
             BuildSpeedView speed = Open<BuildSpeedView>( new Params { { "queueId", farm.id } } );
             Click( SpeedRow( speed, r => r.itemTag == "Diamond" ) + "/buyUseButton" );
-            Assert.True( Until( () => Client( "farm", "land_farm2" ).level == 1 ) );
+            Assert.True( Until( () => Client( "11000011", "land_farm2" ).level == 1 ) );
             Assert.Equal( 500, Data.Inst.User.diamond );
             Assert.NotNull( Data.Inst.ResourceProduceByBuildingId( farm.id ) );
             Assert.Equal( Player.Account.UserData.userPower.power, Data.Inst.UserPower.power );
@@ -116,7 +116,7 @@ namespace Game.Tests {
 
             // the sawmill's next level needs 900 stone, 400 are left: the client's shortage tip, no request
             UIManager.Inst.CloseAll();
-            nornera.proto.Building sawmill = Client( "sawmill" );
+            nornera.proto.Building sawmill = Client( "11000012" );
             build = Open<BuildUpgradeView>( new Params { { "buildingId", sawmill.id }, { "type", "upgrade" } } );
             Click( "BuildUpgrade/buildButton" );
             for ( int i = 0; i < 30; i++ ) EngineLoop.Frame( 1 / 30f );
@@ -130,7 +130,7 @@ namespace Game.Tests {
         [Fact]
         public void CollectFromAFarmThroughItsMenu() {
             Player.ReachTheCity( a => a.UserListData.resourceProduces.ForEach( p => p.startTime -= 7200 ) );
-            nornera.proto.Building farm = Client( "farm" );
+            nornera.proto.Building farm = Client( "11000011" );
             long food = Data.Inst.City.food;
             int started = Data.Inst.ResourceProduceByBuildingId( farm.id ).startTime;
 
@@ -164,31 +164,31 @@ namespace Game.Tests {
         public void QueuesAreLimitedAndACancelRefundsHalf() {
             Player.ReachTheCity();
             City city = Player.Account.UserData.city;
-            Assert.Equal( RetCode.SUCCESS, Send( MsgId.ID_UPGRADE_BUILDING, new UpgradeBuildingReq { buildingId = Server( "farm" ).id } ) );
+            Assert.Equal( RetCode.SUCCESS, Send( MsgId.ID_UPGRADE_BUILDING, new UpgradeBuildingReq { buildingId = Server( "11000011" ).id } ) );
             long wood = city.wood, rock = city.rock, food = city.food;
-            Assert.Equal( RetCode.BUILDING_QUEUE_FULL, Send( MsgId.ID_UPGRADE_BUILDING, new UpgradeBuildingReq { buildingId = Server( "sawmill" ).id } ) );
-            Assert.Equal( BState.STATE_NORMAL, Server( "sawmill" ).state );
+            Assert.Equal( RetCode.BUILDING_QUEUE_FULL, Send( MsgId.ID_UPGRADE_BUILDING, new UpgradeBuildingReq { buildingId = Server( "11000012" ).id } ) );
+            Assert.Equal( BState.STATE_NORMAL, Server( "11000012" ).state );
             Assert.Equal( wood, city.wood );
 
             Assert.Equal( RetCode.SUCCESS, Send( MsgId.ID_ACTIVE_EXTRA_BUILDING_QUEUE, new ActiveExtraBuildingQueueReq { number = 1 } ) );
             Assert.Equal( 400, Player.Account.UserData.user.diamond );
             Assert.InRange( city.extraBuildQueueEndTime - Program.Now(), 172790, 172800 );
             Assert.True( Player.Until( () => Data.Inst.City.extraBuildQueueEndTime == city.extraBuildQueueEndTime ) );
-            Assert.Equal( RetCode.SUCCESS, Send( MsgId.ID_UPGRADE_BUILDING, new UpgradeBuildingReq { buildingId = Server( "sawmill" ).id } ) );
-            Assert.Equal( nornera.proto.Building.BuildingQueue.QUEUE_EXTRA, Server( "sawmill" ).queue );
-            Assert.Equal( RetCode.BUILDING_QUEUE_FULL, Send( MsgId.ID_UPGRADE_BUILDING, new UpgradeBuildingReq { buildingId = Server( "quarry" ).id } ) );
+            Assert.Equal( RetCode.SUCCESS, Send( MsgId.ID_UPGRADE_BUILDING, new UpgradeBuildingReq { buildingId = Server( "11000012" ).id } ) );
+            Assert.Equal( nornera.proto.Building.BuildingQueue.QUEUE_EXTRA, Server( "11000012" ).queue );
+            Assert.Equal( RetCode.BUILDING_QUEUE_FULL, Send( MsgId.ID_UPGRADE_BUILDING, new UpgradeBuildingReq { buildingId = Server( "11000013" ).id } ) );
             lock ( Program.Gate ) city.extraBuildQueueEndTime = Program.Now() + 100; // the extra queue ends before the sawmill's job would
-            Assert.Equal( RetCode.SUCCESS, Send( MsgId.ID_CANCEL_BUILDING, new CancelBuildingReq { buildingId = Server( "sawmill" ).id } ) );
-            Assert.Equal( RetCode.BUILDING_QUEUE_FULL, Send( MsgId.ID_UPGRADE_BUILDING, new UpgradeBuildingReq { buildingId = Server( "sawmill" ).id } ) );
+            Assert.Equal( RetCode.SUCCESS, Send( MsgId.ID_CANCEL_BUILDING, new CancelBuildingReq { buildingId = Server( "11000012" ).id } ) );
+            Assert.Equal( RetCode.BUILDING_QUEUE_FULL, Send( MsgId.ID_UPGRADE_BUILDING, new UpgradeBuildingReq { buildingId = Server( "11000012" ).id } ) );
 
             // farm level 2 -> 3 cost 1800 wood, 900 stone, 1800 food; half comes back
             wood = city.wood; rock = city.rock; food = city.food;
-            Assert.Equal( RetCode.SUCCESS, Send( MsgId.ID_CANCEL_BUILDING, new CancelBuildingReq { buildingId = Server( "farm" ).id } ) );
+            Assert.Equal( RetCode.SUCCESS, Send( MsgId.ID_CANCEL_BUILDING, new CancelBuildingReq { buildingId = Server( "11000011" ).id } ) );
             Assert.Equal( new long[] { wood + 900, rock + 450, food + 900 }, new[] { city.wood, city.rock, city.food } );
-            Assert.Equal( BState.STATE_NORMAL, Server( "farm" ).state );
-            Assert.Equal( 2, Server( "farm" ).level );
-            Assert.True( Player.Until( () => Data.Inst.City.wood == city.wood && Client( "farm" ).state == BState.STATE_NORMAL ) );
-            Assert.Equal( RetCode.FAIL, Send( MsgId.ID_CANCEL_BUILDING, new CancelBuildingReq { buildingId = Server( "farm" ).id } ) );
+            Assert.Equal( BState.STATE_NORMAL, Server( "11000011" ).state );
+            Assert.Equal( 2, Server( "11000011" ).level );
+            Assert.True( Player.Until( () => Data.Inst.City.wood == city.wood && Client( "11000011" ).state == BState.STATE_NORMAL ) );
+            Assert.Equal( RetCode.FAIL, Send( MsgId.ID_CANCEL_BUILDING, new CancelBuildingReq { buildingId = Server( "11000011" ).id } ) );
         }
 
         // finishing is free inside the VIP level's window, else diamonds for the time beyond it; speed-ups; the tick's push
@@ -196,7 +196,7 @@ namespace Game.Tests {
         public void FinishingIsFreeInsideTheWindowAndTheTickEndsDueUpgrades() {
             Player.ReachTheCity( a => Things.Give( a, "speedup1h", 1, new Changes() ) );
             Account a0 = Player.Account;
-            Assert.Equal( RetCode.SUCCESS, Send( MsgId.ID_START_BUILDING, new StartBuildingReq { bid = "farm", land = "land_farm2" } ) );
+            Assert.Equal( RetCode.SUCCESS, Send( MsgId.ID_START_BUILDING, new StartBuildingReq { bid = "11000011", land = "land_farm2" } ) );
             nornera.proto.Building farm = a0.UserListData.buildings.Find( b => b.land == "land_farm2" );
             Assert.Equal( RetCode.SUCCESS, Send( MsgId.ID_COMPLETE_BUILDING, new CompleteBuildingReq { buildingId = farm.id } ) ); // 60 s left, 300 free
             Assert.Equal( new[] { 1, 500 }, new[] { farm.level, a0.UserData.user.diamond } );
@@ -227,7 +227,7 @@ namespace Game.Tests {
             Assert.Equal( RetCode.SUCCESS, Send( MsgId.ID_UPGRADE_BUILDING, new UpgradeBuildingReq { buildingId = farm.id } ) );
             Assert.Equal( RetCode.GOODS_SHORTAGE, Send( MsgId.ID_SPEED_UP_BUILDING, new SpeedUpBuildingReq { buildingId = farm.id, goodsId = goodsId, number = 1 } ) );
             lock ( Program.Gate ) farm.stateEndTime = Program.Now();
-            Assert.True( Player.Until( () => Client( "farm", "land_farm2" ).level == 2 && Client( "farm", "land_farm2" ).state == BState.STATE_NORMAL, 5 ) );
+            Assert.True( Player.Until( () => Client( "11000011", "land_farm2" ).level == 2 && Client( "11000011", "land_farm2" ).state == BState.STATE_NORMAL, 5 ) );
         }
 
         // production stops growing at Constants.resourceFullTime hours; only resource buildings collect
@@ -235,9 +235,9 @@ namespace Game.Tests {
         public void ProductionIsCappedAtTheFullTime() {
             Player.ReachTheCity( a => a.UserListData.resourceProduces.ForEach( p => p.startTime -= 20 * 3600 ) );
             long food = Player.Account.UserData.city.food;
-            Assert.Equal( RetCode.SUCCESS, Send( MsgId.ID_GET_RESOURCE_PRODUCE, new GetResourceProduceReq { bid = "farm" } ) );
+            Assert.Equal( RetCode.SUCCESS, Send( MsgId.ID_GET_RESOURCE_PRODUCE, new GetResourceProduceReq { bid = "11000011" } ) );
             Assert.Equal( food + 10 * 200, Player.Account.UserData.city.food ); // 10 hours of a level 2 farm
-            Assert.Equal( RetCode.SUCCESS, Send( MsgId.ID_GET_RESOURCE_PRODUCE, new GetResourceProduceReq { bid = "farm" } ) );
+            Assert.Equal( RetCode.SUCCESS, Send( MsgId.ID_GET_RESOURCE_PRODUCE, new GetResourceProduceReq { bid = "11000011" } ) );
             Assert.InRange( Player.Account.UserData.city.food, food + 2000, food + 2001 );
             Assert.Equal( RetCode.FAIL, Send( MsgId.ID_GET_RESOURCE_PRODUCE, new GetResourceProduceReq { bid = "castle" } ) );
         }

@@ -36,7 +36,7 @@ namespace Game.Tests {
 
         [Fact]
         public void LoginThenDataChangeReplacesUpsertsDeletesAndNotifies() {
-            Login( B( 3, "castle", 3 ), B( 1, "farm", 2 ) );
+            Login( B( 3, "castle", 3 ), B( 1, "11000011", 2 ) );
             Assert.Equal( new[] { 1, 3 }, Data.Inst.Buildings.Select( b => b.id ) );
             Assert.Equal( "castle", Data.Inst.BuildingByLand( "land_castle" ).bid );
 
@@ -50,7 +50,7 @@ namespace Game.Tests {
             try {
                 var change = new DataChange { msgId = MsgId.ID_LOGIN, userData = new UserData { user = new User { uid = 7, name = "Renamed" } }, userListData = new UserListData(), deleteListData = new DeleteListData() };
                 change.userListData.buildings.Add( B( 3, "castle", 4 ) );
-                change.userListData.buildings.Add( B( 2, "sawmill", 1 ) );
+                change.userListData.buildings.Add( B( 2, "11000012", 1 ) );
                 change.deleteListData.buildingIds.Add( 1 );
                 ApplyDataChange( change );
             } finally {
@@ -70,7 +70,7 @@ namespace Game.Tests {
         // an id the store doesn't hold (already gone, or listed twice) removes nothing and sends no delete notice
         [Fact]
         public void DeletingAnIdNotHeldRemovesNothing() {
-            Login( B( 1, "farm", 2 ), B( 3, "castle", 3 ) );
+            Login( B( 1, "11000011", 2 ), B( 3, "castle", 3 ) );
             var deletedIds = new List<int>();
             Action<DataType, int> deleted = ( t, id ) => deletedIds.Add( id );
             DataNotification.Inst.AddDeleteNotObservers( new[] { DataType.BUILDINGS }, deleted );

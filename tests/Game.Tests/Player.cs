@@ -14,9 +14,32 @@ namespace Game.Tests {
             get { return GameServer.Program.Accounts.Get( Data.Inst.User.uid ); }
         }
 
-        // the start as StartTests runs it; setup (on the server, before the login's snapshot) gives the account what the job needs
-        public static void ReachTheCity( Action<Account> setup = null ) {
-            Accounts.Created = setup;
+        // the buildings a player has past the tutorial (J42) and then built through J1, which the job tests use: bid, land, level
+        static readonly string[,] Built = {
+            { "11000011", "10000026", "2" }, { "11000012", "10000031", "2" }, { "11000013", "10000039", "1" }, { "11000017", "10000018", "2" },
+            { "hospital", "land_plot2", "1" }, { "academy", "land_plot3", "1" }, { "warehouse", "land_plot4", "1" },
+            { "watchTower", "land_plot5", "1" }, { "altar", "land_plot6", "1" }, { "blacksmith", "land_plot7", "10" } };
+
+        // past the tutorial: its last step (9999) saved and those buildings (the resource ones producing from the start)
+        public static void PastTheTutorial( Account a ) {
+            int now = GameServer.Program.Now();
+            for ( int i = 0; i < Built.GetLength( 0 ); i++ ) {
+                var b = new nornera.proto.Building { id = a.NewId(), bid = Built[i, 0], land = Built[i, 1], level = int.Parse( Built[i, 2] ) };
+                a.UserListData.buildings.Add( b );
+                if ( GameServer.Resources.ResourceOf( b.bid ) != "" )
+                    a.UserListData.resourceProduces.Add( new nornera.proto.ResourceProduce { id = a.NewId(), buildingId = b.id, startTime = now } );
+            }
+            GameServer.Buildings.Power( a, new Changes() );
+            a.UserListData.guides.Add( new nornera.proto.Guide { id = a.NewId(), guideId = "9999", type = nornera.proto.Guide.GuideType.TYPE_NOVICE } );
+        }
+
+        // the start as StartTests runs it, past the tutorial unless the test is the tutorial's; setup (on the server, before the
+        // login's snapshot) gives the account what the job needs
+        public static void ReachTheCity( Action<Account> setup = null, bool tutorial = false ) {
+            Accounts.Created = a => {
+                if ( !tutorial ) PastTheTutorial( a );
+                if ( setup != null ) setup( a );
+            };
             UI.role.RoleCommon.Inst.ShopDataList = null;
             Scenes.Register();
             SceneManager.LoadScene( "LoadScene" );

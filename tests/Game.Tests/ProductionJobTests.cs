@@ -89,7 +89,7 @@ namespace Game.Tests {
         [Fact]
         public void J3_TrainingSoldiersFillsTheBarracksQueueAndTheirCollectionRaisesTheSoldiers() {
             ReachTheCity();
-            Building barracks = BuildingOf( "barracks" );
+            Building barracks = BuildingOf( "11000017" );
             BarracksView view = Open<BarracksView>( new Params { { "buildingId", barracks.id } } );
             long food = Data.Inst.City.food;
             view.UI.numberSlider.Number = 20;
@@ -203,7 +203,7 @@ namespace Game.Tests {
         [Fact]
         public void BarracksRules() {
             ReachTheCity();
-            Building barracks = BuildingOf( "barracks" );
+            Building barracks = BuildingOf( "11000017" );
             long food = Data.Inst.City.food;
             int limit = config.Config.Inst.BarrackUpgradeList[barracks.level - 1].TrainingLimit;
             Assert.Equal( RetCode.SOLDIER_EXCEED_TRAINING_CAPACITY, Ask( MsgId.ID_RECRUIT_SOLDIER, new RecruitSoldierReq { buildingId = barracks.id, sid = "infantry1", number = limit + 1 } ) );

@@ -136,7 +136,7 @@ namespace Game.Tests {
         public void EventPointsFromABuildingUpgradeAndANobilityAwardClaimed() {
             InTheCity( a => a.UserData.user.nobility = "2" );
             int packs = Goods( "foodPack" ), diamonds = Data.Inst.User.diamond;
-            Building farm = Data.Inst.Buildings.Find( b => b.bid == "farm" );
+            Building farm = Data.Inst.Buildings.Find( b => b.bid == "11000011" );
             UI.building.BuildUpgradeView build = UIManager.Inst.OpenFull<UI.building.BuildUpgradeView>( new Params { { "buildingId", farm.id }, { "type", "upgrade" } } );
             Frames( 5 );
             build.UI.buildButton.onClick.Call();
@@ -331,7 +331,7 @@ namespace Game.Tests {
                 Account a = p.Account;
                 Assert.Equal( new[] { "1" }, a.UserListData.tasks.Select( t => t.tid ) ); // castle 3 at the start
                 Assert.Equal( 3, a.UserListData.userTaskStatisticss.Single( s => s.sid == "castle" ).value );
-                Assert.Equal( 1, a.UserListData.userTaskStatisticss.Single( s => s.sid == "buildings-farm" ).value );
+                Assert.Equal( 0, a.UserListData.userTaskStatisticss.Single( s => s.sid == "buildings-11000011" ).value ); // no farm before the tutorial
                 lock ( Program.Gate ) {
                     var c = new Changes();
                     Quests.Progress( a, "collectResource", 4000, c );
