@@ -41,6 +41,8 @@ namespace Game.Tests {
                 if ( setup != null ) setup( a );
             };
             UI.role.RoleCommon.Inst.ShopDataList = null;
+            CitySceneLogic.isFirstEnter = true; // a fresh start of the game: the city's first entry sets up the guide
+
             Scenes.Register();
             SceneManager.LoadScene( "LoadScene" );
             Assert.True( LocalServer.RunUntil( () => SceneManager.GetActiveScene().name == "CityScene" && Data.Inst.Buildings.Count > 0
