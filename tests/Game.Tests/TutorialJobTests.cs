@@ -36,7 +36,7 @@ namespace Game.Tests {
 
         // typed clicks: the guide's two dialog lines (0001), its circle on the empty land 10000018 (0002) opens the build
         // list with the barracks first, build (0003) and build (0004): the server starts barracks 11000017 there (512); the
-        // circle on it (0005) finishes it free (514), and the guide goes on to the task's claim (0006)
+        // circle on it (0005) finishes it free (514), and the guide points at the task's claim (0006)
         [Fact]
         public void J42ANewAccountFollowsTheTutorialsFirstSteps() {
             Player.ReachTheCity( null, true );
@@ -59,7 +59,30 @@ namespace Game.Tests {
             Assert.True( Player.Until( () => Step() == "0006" ) );
             Assert.Equal( 1, barracks.level );
             Assert.Equal( Building.BuildingState.STATE_NORMAL, Data.Inst.Buildings.Single( b => b.id == barracks.id ).state );
-            Assert.Equal( new[] { "0001", "0002", "0003", "0004", "0005", "0006" }, Player.Account.UserListData.guides.Select( g => g.guideId ) );
+
+            // the finished "build a barracks" task claimed (566); a dialog line (0010); the circle on the barracks (0011) opens its
+            // menu, whose "train" (0012) opens the barracks (0013); recruit (0014, 800), speed up (0015) with the second item,
+            // the 1-minute speed-up (SPEED_UP_RECRUIT): a minute less; then the guide waits on the task's claim (0016)
+            Click( "Main/recommendTask/claimBtn" );
+            Assert.True( Player.Until( () => Step() == "0010" ) );
+            Assert.True( Player.Account.UserListData.tasks.Single( t => t.tid == "barracks" ).receiveAward );
+            Click( "GuideLayer" );
+            Assert.True( Player.Until( () => Step() == "0011" ) );
+            Click( "GuideLayer/circle" );
+            Assert.Equal( "0012", Step() );
+            Click( "WorldUI/Menu/menu3" );
+            Assert.Equal( "0013", Step() );
+            Click( "Military/recruitButton" );
+            Assert.True( Player.Until( () => Step() == "0014" ) );
+            SoldierRecruit recruit = Assert.Single( Player.Account.UserListData.soldierRecruits );
+            int end = recruit.stateEndTime;
+            Click( "Military/speedButton" );
+            Assert.Equal( "0015", Step() );
+            Click( "SpeedUp/goodsList/1/useButton" );
+            Assert.True( Player.Until( () => Step() == "0016" ) );
+            Assert.Equal( end - 60, recruit.stateEndTime );
+            Assert.Equal( new[] { "0001", "0002", "0003", "0004", "0005", "0006", "0010", "0011", "0012", "0013", "0014", "0015", "0016" },
+                Player.Account.UserListData.guides.Select( g => g.guideId ) );
             Assert.True( Player.Account.UserListData.guides.All( g => g.type == Guide.GuideType.TYPE_NOVICE ) );
         }
 
