@@ -95,5 +95,17 @@ namespace Game.Tests {
             Assert.Equal( "", Step() );
             Assert.Single( Player.Account.UserListData.guides );
         }
+
+        // the tutorial's end saved on the device (9999): a trigger guide fires when its condition comes, the talent lesson
+        // (300000) when the lord's view opens; saved as a trigger step (259)
+        [Fact]
+        public void AfterTheTutorialATriggerGuideFires() {
+            Player.ReachTheCity( a => PlayerPrefs.SetString( "guide-" + a.Uid, "9999" ) );
+            Click( "Main/headInfo/userIcon" );
+            Assert.True( Player.Until( () => Step() == "300000" ) );
+            string error;
+            Assert.NotNull( Commands.Find( "GuideLayer", out error ) );
+            Assert.True( Player.Until( () => Player.Account.UserListData.guides.Exists( g => g.guideId == "300000" && g.type == Guide.GuideType.TYPE_TRIGGER ) ) );
+        }
     }
 }
