@@ -256,13 +256,13 @@ namespace GameServer
             }
         }
 
-        /// <summary>The first cell from the start city's xy on that no city of the kingdom stands (xy = (x-1)*1000 + (y-1)).</summary>
+        /// <summary>The first cell from the start city's xy, two at a time, where no city of the kingdom stands on its four cells (xy = (x-1)*1000 + (y-1)).</summary>
         int FreeXy(string kingdom)
         {
             int xy = (int)start["xy"];
-            while (InKingdom(kingdom).Exists(a => a.UserData.city.xy == xy))
+            while (InKingdom(kingdom).Exists(a => Math.Abs(a.UserData.city.xy - xy) < 2))
             {
-                xy++;
+                xy += 2;
             }
             return xy;
         }

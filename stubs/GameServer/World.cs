@@ -2,7 +2,7 @@
 // holds resource mines, monsters and the temples of the Temple table, each on its cells (a city, monster and temple
 // cover four: xy, xy-1, xy-1000, xy-1001, with xy = (x-1)*1000 + (y-1)). The map is laid out in blocks of 20x20
 // cells when a player first looks at one: in each block every MonsterRefresh row puts its number of monsters of
-// its level, and every WorldResource row a mine of the level of the ResourceDistribution square (around the map's
+// its level (each staying lastTime seconds), and every WorldResource row a mine of the level of the ResourceDistribution square (around the map's
 // centre) the cell lies in, on free cells drawn with System.Random; the temples' forbidArea squares stay empty (Resources/Datas/map.bytes
 // has only open land). What is used up is placed again on a free cell of its block. The players looking at the
 // map (4098) get the changes near their window as 4099; 4096 ends it. Tile info 4118-4121, 4131; 532 search;
@@ -54,6 +54,24 @@ namespace GameServer
             handlers[MsgId.ID_CREATE_BOOKMARK] = CreateBookmark;
             handlers[MsgId.ID_EDIT_BOOKMARK] = EditBookmark;
             handlers[MsgId.ID_DELETE_BOOKMARK] = DeleteBookmark;
+            Program.Ticks.Add(Tick);
+        }
+
+        /// <summary>A monster past its MonsterRefresh lastTime leaves the map and a new one takes its block.</summary>
+        static void Tick(int now)
+        {
+            Of("");
+            foreach (Kingdom k in new List<Kingdom>(kingdoms.Values))
+            {
+                foreach (object e in new List<object>(k.Elements.Values))
+                {
+                    WorldMonster m = e as WorldMonster;
+                    if (m != null && m.endTime > 0 && m.endTime < now)
+                    {
+                        Replace(k.Id, m);
+                    }
+                }
+            }
         }
 
         public static int NewId()
@@ -239,7 +257,7 @@ namespace GameServer
             {
                 for (int i = 0; i < (int)Things.Num(row, "number"); i++)
                 {
-                    PlaceMonster(k, block, row["monsterId"].ToString(), (int)Things.Num(row, "level"));
+                    PlaceMonster(k, block, row["monsterId"].ToString(), (int)Things.Num(row, "level"), (int)Things.Num(row, "lastTime"));
                 }
             }
             foreach (string rid in T["WorldResource"].Keys)
@@ -248,14 +266,14 @@ namespace GameServer
             }
         }
 
-        public static WorldMonster PlaceMonster(Kingdom k, int block, string mid, int level)
+        public static WorldMonster PlaceMonster(Kingdom k, int block, string mid, int level, int lastTime)
         {
             int? xy = FreeIn(k, block, true);
             if (xy == null)
             {
                 return null;
             }
-            WorldMonster m = new WorldMonster { id = NewId(), xy = xy.Value, mid = mid, level = level };
+            WorldMonster m = new WorldMonster { id = NewId(), xy = xy.Value, mid = mid, level = level, endTime = Program.Now() + lastTime };
             k.Elements[m.xy] = m;
             return m;
         }
@@ -285,7 +303,12 @@ namespace GameServer
             n.removeXys.Add(xy);
             if (monster != null)
             {
-                WorldMonster m = PlaceMonster(k, BlockOf(xy), monster.mid, monster.level);
+                JsonData row = null;
+                foreach (JsonData r in T["MonsterRefresh"])
+                {
+                    if (r["monsterId"].ToString() == monster.mid && (int)Things.Num(r, "level") == monster.level) row = r;
+                }
+                WorldMonster m = PlaceMonster(k, BlockOf(xy), monster.mid, monster.level, (int)Things.Num(row, "lastTime"));
                 if (m != null) n.worldMonsters.Add(m);
             }
             else

@@ -27,6 +27,8 @@ namespace Game.Tests {
         public void Dispose() {
             EngineLoop.Reset();
             LocalServer.Stop();
+            // the cloud of the scene switch is a static widget over the scene's spine object, which the reset destroyed
+            typeof( UICloudSpineLoad ).GetField( "_inst", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static ).SetValue( null, null );
         }
 
         static IEnumerable<string> Tips() {
@@ -43,8 +45,10 @@ namespace Game.Tests {
         }
 
         static void EnterTheWorld() {
+            LocalData.Inst.SetRoleRenamed(); // renamed, and the map introduced before
+            LocalData.Inst.HasMapIntroduced = 1;
             Main.sceneSwitchButton.onClick.Call();
-            Assert.True( Player.Until( () => SceneManager.GetActiveScene().name == "WorldScene" && ObjectUtils.WorldSceneLogic() != null, 30 ), "not in the world" );
+            Assert.True( Player.Until( () => SceneManager.GetActiveScene().name == "WorldScene" && ObjectUtils.WorldSceneLogic() != null && !UICloudSpineLoad.Exist, 30 ), "not in the world" );
         }
 
         static T View<T>() where T : class, UI.IView {
@@ -61,21 +65,25 @@ namespace Game.Tests {
         // by the battle rule, comes home with the monster's pack and the hunt report; the map saw the march; without stamina the tip
         [Fact]
         public void AMonsterTappedOnTheMapIsHuntedAndTheTroopComesBackWithAReport() {
-            Player.ReachTheCity( Ready );
+            Player.ReachTheCity( a => { Ready( a ); a.UserData.userResource.stamina = 9; a.UserData.userResource.staminaRecoverTime = GameServer.Program.Now() - 8; } );
             Account me = Player.Account;
             int monsterXy;
             lock ( GameServer.Program.Gate ) {
                 monsterXy = World.Xy( World.X( me.UserData.city.xy ) + 3, World.Y( me.UserData.city.xy ) );
-                World.Of( me.UserData.city.kingdom ).Elements[monsterXy] = new nornera.proto.WorldMonster { id = World.NewId(), xy = monsterXy, mid = "goblin", level = 1 };
+                World.Of( me.UserData.city.kingdom ).Elements[monsterXy] = new nornera.proto.WorldMonster { id = World.NewId(), xy = monsterXy, mid = "goblin", level = 1, endTime = GameServer.Program.Now() + 3600 };
             }
             EnterTheWorld();
-            Assert.True( Player.Until( () => GameObject.Find( "Monster_" + monsterXy ) != null, 20 ), "no monster on the map" );
+            Assert.True( Player.Until( () => GameObject.Find( "Monster_" + monsterXy ) != null, 20 ), "no monster on the map " + monsterXy + Launcher.Screen.Print().Split( "scene WorldScene" )[1] );
             TapCell( monsterXy );
             MonsterInfoView info = View<MonsterInfoView>();
             Assert.True( Player.Until( () => info.UI.healthPb.max == 500 ) ); // 4119: the monster's health
+            info.UI.attackBtn.onClick.Call(); // 9 stamina of the 10 it needs: the tip, nothing sent
+            Assert.True( Player.Until( () => Tips().Contains( "Not enough stamina." ) ) );
+            Assert.Null( UIManager.Inst.GetCurrentView<MarchView>() );
+            Assert.True( Player.Until( () => WorldCommon.Inst.CurrentStamina() == 10, 5 ) ); // a point every 10 s (originalStaminaRecover 360 an hour)
             info.UI.attackBtn.onClick.Call();
             MarchView march = View<MarchView>();
-            Assert.NotNull( march );
+            Assert.True( march != null, string.Join( ";", Tips() ) + Launcher.Screen.Print() );
             Assert.True( Player.Until( () => march.UI.selection.selectedPage == "true" ) ); // the view fills the rows up to the hero's leadership
             march.UI.btnMarch.onClick.Call();
             Assert.True( Player.Until( () => Data.Inst.Troopss.Count == 1 ), string.Join( ";", Tips() ) + Launcher.Screen.Print() );
@@ -85,7 +93,80 @@ namespace Game.Tests {
             long exp = Data.Inst.UserResource.exp;
             Assert.True( Player.Until( () => Data.Inst.Troopss.Count == 0, 60 ), "the troop did not come home" );
             Assert.True( Data.Inst.UserResource.exp > exp );
-            Assert.Single( Mails.Box( me ).FindAll( g => g.MailTypeId == "huntReport" && g.Rounds.Count == 1 ) );
+            Assert.Single( Mails.Box( me ).FindAll( g => g.MailTypeId == "huntReport" && g.Rounds.Count == 1 && ( (HuntReport)g.Reports[0] ).success ) );
+
+        }
+
+        static void Menu( int item ) {
+            Assert.True( Player.Until( () => !Commands.Run( "screen" ).Contains( "no WorldMenu" ) && Commands.Run( "screen" ).Contains( "WorldMenu UIWorldMenu" ), 5 ), "no menu" );
+            Assert.StartsWith( "clicked", Commands.Run( "click WorldUI/WorldMenu/menu" + item ) );
+        }
+
+        static MarchView March() {
+            MarchView march = View<MarchView>();
+            Assert.True( march != null, string.Join( ";", Tips() ) + Launcher.Screen.Print() );
+            Assert.True( Player.Until( () => march.UI.selection.selectedPage == "true" ) );
+            return march;
+        }
+
+        // J34: another player's city scouted then attacked; they see the march at them, their fallen go to their hospital,
+        // their resources beyond the warehouse's protection are carried home; both get the battle report with the replay
+        [Fact]
+        public void ACityIsScoutedAndAttacked() {
+            Player.ReachTheCity( Ready );
+            Accounts.Created = a => { // a city without a wall, with 20 soldiers
+                a.UserListData.soldiers.ForEach( x => { x.count = x.sid == "infantry1" ? 20 : 0; x.woundedCount = 0; } );
+                a.UserListData.buildings.RemoveAll( b => b.bid == GameServer.Program.Tables["BuildingIds"]["wallId"].ToString() );
+            };
+            using var other = new OtherPlayer( "other" );
+            Accounts.Created = null;
+            Account me = Player.Account, them = other.Account;
+            int theirXy = them.UserData.city.xy;
+            long food = Data.Inst.City.food, crystal = Data.Inst.City.crystal, theirFood = them.UserData.city.food;
+            EnterTheWorld();
+            Assert.True( Player.Until( () => GameObject.Find( "Caslte_" + theirXy + "_1" ) != null, 20 ) );
+            TapCell( theirXy );
+            Menu( 2 ); // info, scout, attack, rally
+            ScoutView scout = View<ScoutView>();
+            Assert.NotNull( scout );
+            Assert.True( Player.Until( () => scout.UI.scoutButton.GetChild( "label" ).text == "2" ) ); // 4130: a crystal a cell
+            scout.UI.scoutButton.onClick.Call();
+            Assert.True( Player.Until( () => Mails.Box( me ).Exists( g => g.MailTypeId == "scoutUserReport" ), 20 ) );
+            Assert.Equal( crystal - 2, Data.Inst.City.crystal );
+            Assert.Contains( Mails.Box( them ), g => g.MailTypeId == "beScoutReport" );
+            Assert.True( Player.Until( () => Data.Inst.Troopss.Count == 0, 20 ) );
+
+            TapCell( theirXy );
+            Menu( 3 );
+            March().UI.btnMarch.onClick.Call();
+            Assert.True( Player.Until( () => Data.Inst.Troopss.Count == 1 ), string.Join( ";", Tips() ) );
+            Assert.True( Player.Until( () => other.All<RelatedTroopsNotify>( MsgId.ID_RELATED_TROOPS_NOTIFY ).Exists( n => n.marchingTroopss[0].isEnemy && n.marchingTroopss[0].uid == me.Uid ) ) );
+            Assert.True( Player.Until( () => Data.Inst.Troopss.Count == 0, 30 ), "the troop did not come home" );
+            Soldier theirs = them.UserListData.soldiers.Find( x => x.sid == "infantry1" );
+            Assert.True( theirs.count == 0, string.Join( ",", Mails.Box( me ).Select( g => g.MailTypeId ) ) + " " + Data.Inst.Troopss.Count );
+            Assert.Equal( 0, theirs.count );
+            Assert.Equal( 20, theirs.woundedCount );
+            Assert.True( them.UserData.city.food < theirFood );
+            Assert.Equal( food + theirFood - them.UserData.city.food, Data.Inst.City.food );
+            Assert.Contains( Mails.Box( me ), g => g.MailTypeId == "battleAttackerReport" && ( (BattleReport)g.Reports[0] ).win && g.Rounds.Count == 1 );
+            Assert.Contains( Mails.Box( them ), g => g.MailTypeId == "battleDefenderReport" );
+        }
+
+        // J33 rules: a block's monsters and mines from MonsterRefresh and WorldResource on free cells, none in a temple's forbidden
+        // square; the same cells asked again give the same elements; a used-up monster is placed again in its block
+        [Fact]
+        public void TheMapIsLaidOutFromTheTables() {
+            using var p = new OtherPlayer( "first" );
+            string k = p.Account.UserData.city.kingdom;
+            List<int> cells = new List<int>();
+            for ( int x = 481; x <= 500; x++ ) for ( int y = 481; y <= 500; y++ ) cells.Add( World.Xy( x, y ) );
+            GetMapElementsReq req = new GetMapElementsReq { kingdom = k, centerXy = cells[210] };
+            req.xys.AddRange( cells );
+            GetMapElementsResp one = p.Request<GetMapElementsResp>( MsgId.ID_GET_MAP_ELEMENTS, req );
+            Assert.Equal( 3, one.worldMonsters.Count ); // 2 of level 1, 1 of level 2
+            Assert.Equal( 4, one.worldMines.Count );
+            Assert.All( one.worldMines, m => Assert.Equal( 2, m.level ) ); // within the level-2 square of 100 around the centre
+            Assert.Single( one.worldCastles );
         }
     }
 }
