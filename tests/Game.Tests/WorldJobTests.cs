@@ -168,5 +168,27 @@ namespace Game.Tests {
             Assert.All( one.worldMines, m => Assert.Equal( 2, m.level ) ); // within the level-2 square of 100 around the centre
             Assert.Single( one.worldCastles );
         }
+
+        // J36 rules: resources sent to an alliance member arrive less the sender's embassy tax (EmbassyUpgrade 0.1 percent), the
+        // carrier comes home empty, both get a transport report; to a player of no alliance the transport is refused and nothing moves
+        [Fact]
+        public void ATransportReachesTheMemberLessTheTax() {
+            Accounts.Created = a => {
+                a.UserData.user.unionId = a.Passport == "loner" ? 0 : 7;
+                a.UserListData.buildings.Add( new Building { id = a.NewId(), bid = "embassy", land = "", level = 1 } );
+            };
+            using var sender = new OtherPlayer( "sender" );
+            using var member = new OtherPlayer( "member" );
+            using var loner = new OtherPlayer( "loner" );
+            Accounts.Created = null;
+            long wood = sender.Account.UserData.city.wood, theirs = member.Account.UserData.city.wood;
+            Assert.Equal( RetCode.FAIL, sender.Request<CommonResp>( MsgId.ID_TRANSPORT, new TransportReq { targetUid = loner.Account.Uid, wood = 1000 } ).code );
+            Assert.Equal( wood, sender.Account.UserData.city.wood );
+            Assert.Equal( RetCode.SUCCESS, sender.Request<CommonResp>( MsgId.ID_TRANSPORT, new TransportReq { targetUid = member.Account.Uid, wood = 1000 } ).code );
+            Assert.Equal( wood - 1000, sender.Account.UserData.city.wood );
+            Assert.True( Player.Until( () => sender.Account.UserListData.troopss.Count == 0, 20 ) );
+            Assert.Equal( theirs + 999, member.Account.UserData.city.wood );
+            Assert.Contains( Mails.Box( member.Account ), g => g.MailTypeId == "beTransportReport" );
+        }
     }
 }
