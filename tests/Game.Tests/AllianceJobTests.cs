@@ -87,5 +87,88 @@ namespace Game.Tests {
             Assert.True( Player.Until( () => Data.Inst.Union.member == 2 && home.UI.memberLabel.text == "2/30" ) );
             Assert.Single( Alliances.All() );
         }
+        // the player's alliance "Knights" [KNT] (the create view's command) with the other player joined (free entry)
+        static OtherPlayer KnightsWithTheOther() {
+            Player.ReachTheCity( a => { a.UserData.user.diamond = 1000; a.UserData.userFirstLog.enterUnion = true; } );
+            Commands.Run( "click ShopOne/closeButton" );
+            ControllerManager.Inst.SendCommand( CommandType.CREATE_UNION, new Params { { "unionName", "Knights" }, { "unionTag", "KNT" }, { "unionFlag", "" }, { "language", "en" } } );
+            Opened<UnionHomeView>();
+            var other = new OtherPlayer( "other" );
+            Assert.Equal( RetCode.SUCCESS, other.Request<ApplyJoinResp>( MsgId.ID_APPLY_JOIN, new ApplyJoinReq { unionId = Data.Inst.User.unionId } ).code );
+            Assert.True( Player.Until( () => Data.Inst.Union.member == 2 ) );
+            return other;
+        }
+
+        // J30: the leader promotes the other player (the member menu's command: this client's rank-1 rows offer only the officer
+        // buttons) and writes the announcement through the home view's board and the words view; both see it. A demotion below
+        // rank 1 is refused with its tip and changes nothing
+        [Fact]
+        public void TheLeaderPromotesAMemberAndWritesTheAnnouncement() {
+            using var other = KnightsWithTheOther();
+            ControllerManager.Inst.SendCommand( CommandType.PROMOTE_MEMBERS, new Params { { "memberUid", other.Account.Uid } } );
+            Assert.True( Player.Until( () => other.Account.UserData.user.unionPos == User.UnionPos.UNION_POS_R2 ) );
+            Assert.True( Player.Until( () => other.All<DataChange>( MsgId.ID_DATA_CHANGE ).Any( d => d.msgId == MsgId.ID_PROMOTE_MEMBERS && d.userData.user.unionPos == User.UnionPos.UNION_POS_R2 ) ) );
+
+            Type( "click UnionHome/billBoard" );
+            Opened<ChangeWordsView>();
+            Type( "type ChangeWords/textInput Rally at dawn", "click ChangeWords/changeButton" );
+            UnionHomeView home = Opened<UnionHomeView>();
+            Assert.True( Player.Until( () => Data.Inst.Union.announcement == "Rally at dawn" && UIManager.Inst.GetCurrentView<UnionHomeView>() != null ) );
+            Assert.True( Player.Until( () => home.UI.billBoard.inputTxt.text == "Rally at dawn" ) );
+            Assert.True( Player.Until( () => other.All<UnionData>( MsgId.ID_UNION_DATA ).Any( u => u.union?.announcement == "Rally at dawn" ) ) );
+
+            ControllerManager.Inst.SendCommand( CommandType.DEMOTE_MEMBERS, new Params { { "memberUid", other.Account.Uid } } );
+            Assert.True( Player.Until( () => other.Account.UserData.user.unionPos == User.UnionPos.UNION_POS_R1 ) );
+            Type( "wait 1" );
+            ControllerManager.Inst.SendCommand( CommandType.DEMOTE_MEMBERS, new Params { { "memberUid", other.Account.Uid } } );
+            Assert.True( Player.Until( () => Tips().Contains( "Your rank does not allow that." ) ), string.Join( "|", Tips() ) );
+            Assert.Equal( User.UnionPos.UNION_POS_R1, other.Account.UserData.user.unionPos );
+        }
+
+        // J31: the other player asks help on its castle upgrade; the leader's help (help view, help all) takes unionHelpTime off
+        // its timer, earns coins and pushes 1602. Both donate to the alliance-size technology (the donate view's button; the other
+        // by 1576): the day's donation task (2) is done and fills the big gift's key, so each member gets a silver chest; the player
+        // opens it in the gift view. Helping again with nothing to help is refused with its tip
+        [Fact]
+        public void HelpShortensTheMembersUpgradeDonationsFillTheKeyAndAGiftIsOpened() {
+            using var other = KnightsWithTheOther();
+            Alliance al = Mine;
+            al.Data.unionDaily.tid = "donate";
+            int end = GameServer.Program.Now() + 3600;
+            Building castle = other.Account.UserListData.buildings.Find( b => b.bid == "castle" );
+            castle.state = Building.BuildingState.STATE_UPGRADING;
+            castle.stateStartTime = end - 3600;
+            castle.stateEndTime = castle.originalEndTime = end;
+            Assert.Equal( RetCode.SUCCESS, other.Request<CommonResp>( MsgId.ID_ASK_UNION_HELP, new AskUnionHelpReq { queueType = AskUnionHelpReq.QueueType.QUEUE_TYPE_BUILDING, queueId = castle.id } ).code );
+            Assert.True( Player.Until( () => Data.Inst.UnionHelps.Count == 1 ) );
+
+            Type( "click UnionHome/speedHelpButton" );
+            Opened<UnionHelpView>();
+            Type( "wait 1", "click UnionHelp/helpAllButton" );
+            Assert.True( Player.Until( () => castle.stateEndTime == end - 60 ) );
+            Assert.True( Player.Until( () => Data.Inst.UserResource.unionCoins == 10 ) );
+            Assert.True( Player.Until( () => other.All<UnionHelpNotify>( MsgId.ID_UNION_HELP_NOTIFY ).Any( n => n.helperName == Data.Inst.User.name ) ) );
+            Assert.Contains( other.All<DataChange>( MsgId.ID_DATA_CHANGE ), d => d.msgId == MsgId.ID_DO_UNION_HELP && d.userListData.buildings.Any( b => b.stateEndTime == end - 60 ) );
+            Assert.True( Player.Until( () => Data.Inst.UnionHelps.Single().helpUids == Data.Inst.User.uid.ToString() ) );
+            Type( "click UnionHelp/helpAllButton", "wait 1" );
+            Assert.Equal( end - 60, castle.stateEndTime );
+            Type( "click UnionHelp/closeButton" );
+
+            ControllerManager.Inst.SendCommand( CommandType.DONATE_UNION_TECHNOLOGY, new Params { { "tid", "1" }, { "useDiamond", false } } );
+            Assert.True( Player.Until( () => Data.Inst.UnionTechnologyByTid( "1" )?.point >= 10 ) );
+            Assert.Equal( RetCode.SUCCESS, other.Request<DonateUnionTechnologyResp>( MsgId.ID_DONATE_UNION_TECHNOLOGY, new DonateUnionTechnologyReq { tid = "1" } ).code );
+            Assert.True( Player.Until( () => Data.Inst.UnionTechnologyByTid( "1" )?.point >= 20 && Data.Inst.UserUnionGifts.Count == 1 ) );
+            Assert.Equal( "unionGiftSilver", Data.Inst.UserUnionGifts[0].gid );
+            Assert.Single( other.Account.UserListData.userUnionGifts );
+            Assert.True( Player.Until( () => Data.Inst.UnionDaily.summonPoint == 500 ) );
+
+            Type( "click UnionHome/giftButton" );
+            Opened<UnionGiftView>();
+            Type( "wait 1", "click UnionGift/openAllButton" );
+            Assert.True( Player.Until( () => !string.IsNullOrEmpty( Data.Inst.UserUnionGifts[0].thingId ) ) );
+            Assert.Equal( 1, Data.Inst.Goodss.Find( g => g.gid == "speedup1h" )?.number ?? 0 );
+            Assert.True( Player.Until( () => Data.Inst.Union.giftExp == 50 ) );
+        }
+
     }
 }
