@@ -427,7 +427,7 @@ namespace GameServer
             s.Send(MsgId.ID_POSITION_USER, new CommonResp { code = RetCode.SUCCESS });
         }
 
-        /// <summary>4098: the castles of the accounts' cities on the requested cells of the kingdom; nothing else stands on the map.</summary>
+        /// <summary>4098: the castles of the accounts' cities and the alliances' fortresses, territory and vortexes on the requested cells of the kingdom.</summary>
         static void GetMapElements(Session s, byte[] body)
         {
             GetMapElementsReq req = Parse<GetMapElementsReq>(body);
@@ -441,6 +441,7 @@ namespace GameServer
                     resp.worldCastles.Add(new WorldCastle { uid = a.Uid, xy = a.UserData.city.xy, name = a.UserData.user.name, level = castle == null ? 1 : castle.level });
                 }
             }
+            AllianceCastle.Elements(req.kingdom, req.xys, resp.worldUnionCastles, resp.worldUnionTerritorys, resp.worldVortexs);
             s.Send(MsgId.ID_GET_MAP_ELEMENTS, resp);
         }
 

@@ -170,5 +170,38 @@ namespace Game.Tests {
             Assert.True( Player.Until( () => Data.Inst.Union.giftExp == 50 ) );
         }
 
+
+        // J32: the castle button with too few members shows the fortress alert and sends nothing; with ten members and the power,
+        // it goes to the world map in placement mode; the placement confirmed at the cell the menu shows (the placement menu's
+        // confirm: its WorldMenu rows come with the map's config, J33) places the fortress with its territory: both players have
+        // it, the other sees it in 4098 and got the 4099 change. Then the other player leaves: the member count drops
+        [Fact]
+        public void TheLeaderPlacesTheFortressBothSeeItAndTheMemberLeaves() {
+            using var other = KnightsWithTheOther();
+            Type( "click UnionHome/baseBtn", "wait 1" );
+            Assert.NotNull( UIManager.Inst.GetCurrentView<UnionHomeView>() );
+            Assert.Equal( 0, Data.Inst.UnionCastle.xy );
+            Alliance al = Mine;
+            Player.Account.UserData.userPower.power = 100000;
+            for ( int i = 0; i < 8; i++ ) Alliances.Join( GameServer.Program.Accounts.Create( "extra" + i, "en", GameServer.Program.Now() ), al, User.UnionPos.UNION_POS_R1, new Changes() );
+            Assert.True( Player.Until( () => Data.Inst.Union.member == 10 && Data.Inst.Union.power >= 100000 ) );
+
+            Type( "click UnionHome/baseBtn" );
+            Assert.True( Player.Until( () => GameObject.Find( "PlaceGrid4" ) != null, 20 ) );
+            var cell = System.Text.RegularExpressions.Regex.Match( Type( "wait 1", "screen" ), @"X:(\d+) Y:(\d+)" );
+            int xy = GameUtils.EncodeLocation( int.Parse( cell.Groups[1].Value ), int.Parse( cell.Groups[2].Value ) );
+            ObjectUtils.WorldSceneLogic().ConfirmPlacement( xy, Data.Inst.City.kingdom );
+            Assert.True( Player.Until( () => Data.Inst.UnionCastle.xy == xy && Data.Inst.UnionTerritorys.Count == 25 ) );
+            Assert.Equal( xy, al.Data.unionCastle.xy );
+            Assert.True( Player.Until( () => other.All<UnionData>( MsgId.ID_UNION_DATA ).Any( u => u.unionCastle?.xy == xy ) ) );
+            Assert.Contains( other.All<MapElementNotify>( MsgId.ID_MAP_ELEMENTS_NOTIFY ), n => n.worldUnionCastles.Any( c => c.xy == xy && c.unionTag == "KNT" ) );
+            GetMapElementsResp map = other.Request<GetMapElementsResp>( MsgId.ID_GET_MAP_ELEMENTS, new GetMapElementsReq { kingdom = Data.Inst.City.kingdom, centerXy = xy, xys = { xy, xy + 1 } } );
+            Assert.Equal( xy, Assert.Single( map.worldUnionCastles ).xy );
+            Assert.Equal( 2, map.worldUnionTerritorys.Count );
+
+            Assert.Equal( RetCode.SUCCESS, other.Request<CommonResp>( MsgId.ID_LEAVE_UNION, new LeaveUnionReq() ).code );
+            Assert.True( Player.Until( () => Data.Inst.Union.member == 9 ) );
+            Assert.Equal( 0, other.Account.UserData.user.unionId );
+        }
     }
 }
