@@ -456,6 +456,7 @@ namespace GameServer
                 if (Forbidden(xy)) resp.forbidXys.Add(xy);
             }
             resp.marchingTroopss.AddRange(Marches.Marching(req.kingdom));
+            AllianceCastle.Elements(req.kingdom, req.xys, resp.worldUnionCastles, resp.worldUnionTerritorys, resp.worldVortexs);
             if (s.Account != null)
             {
                 viewers[s.Account.Uid] = new Viewer { Kingdom = req.kingdom, Center = req.centerXy };
