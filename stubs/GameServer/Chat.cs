@@ -98,16 +98,24 @@ namespace GameServer
                 s.Send(MsgId.ID_SEND_CHAT, new CommonResp { code = RetCode.FAIL });
                 return;
             }
-            m.userInfo = InfoOf(s.Account);
+            s.Send(MsgId.ID_SEND_CHAT, new CommonResp { code = RetCode.SUCCESS });
+            Post(s.Account, req.chatChannel, m);
+        }
+
+        /// <summary>The message stamped with the sender and the time, kept in the sender's channel and pushed (22786) to its online members.</summary>
+        public static void Post(Account from, ChatChannel channel, ChatMessage m)
+        {
+            string key = KeyOf(from, channel);
+            if (key == null) return;
+            m.userInfo = InfoOf(from);
             m.time = Program.Now();
             History(key).Add(m);
-            s.Send(MsgId.ID_SEND_CHAT, new CommonResp { code = RetCode.SUCCESS });
             foreach (Account a in Program.Accounts.All())
             {
                 Session to = Program.SessionOf(a.Uid);
-                if (to != null && KeyOf(a, req.chatChannel) == key && !Mails.Blocks(a, s.Account))
+                if (to != null && KeyOf(a, channel) == key && !Mails.Blocks(a, from))
                 {
-                    to.Send(MsgId.ID_CHAT_NOTIFY, new ChatNotify { chatChannel = req.chatChannel, chatMessage = m });
+                    to.Send(MsgId.ID_CHAT_NOTIFY, new ChatNotify { chatChannel = channel, chatMessage = m });
                 }
             }
         }

@@ -75,7 +75,7 @@ namespace GameServer
         }
 
         /// <summary>The lord is no longer the captor's: the prisoner entry goes, the captive's lord takes the state.</summary>
-        static void Free(Account captor, Prisoner p, UserRole.LeaderState state, Changes c, MsgId id)
+        public static void Free(Account captor, Prisoner p, UserRole.LeaderState state, Changes c, MsgId id)
         {
             captor.UserListData.prisoners.Remove(p);
             c.Deletes.prisonerIds.Add(p.id);

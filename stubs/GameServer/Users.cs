@@ -43,6 +43,7 @@ namespace GameServer
                 lockedFigure = a.UserData.userRole.lockedFigure
             };
             info.armors.AddRange(a.UserListData.armors.FindAll(x => x.@using));
+            info.vassalTitleIds.AddRange(a.UserListData.userVassalTitles.ConvertAll(x => x.tid));
             if (UnionOf != null)
             {
                 UnionOf(a, info);
