@@ -84,6 +84,9 @@ namespace Game.Tests {
             Assert.True( Player.Until( () => Data.Inst.CityAppearances.Count == 1 ) );
             string bought = Data.Inst.CityAppearances[0].appearance;
             Assert.Equal( diamonds - (int)config.Config.Inst.AppearanceHash[bought].Price, Data.Inst.User.diamond );
+            // wear it
+            Click( skins.UI.changeButton );
+            Assert.True( Player.Until( () => Data.Inst.City.castleAppearance == bought ) );
 
             // a second purchase of the same skin: the client stops it, the server refuses it
             Assert.Equal( RetCode.CITY_APPEARANCE_DUPLICATE, new Raw().Ask<CommonResp>( MsgId.ID_BUY_CASTLE_APPEARANCE, new BuyCastleAppearanceReq { appearance = bought } ).code );
@@ -345,6 +348,34 @@ namespace Game.Tests {
             Assert.Equal( Prisoner.PrisonerState.PRISONER_STATE_ESCAPE_WAIT, held.prisonerState );
             held.stateEndTime = Server.Now() - 1;
             Assert.True( Player.Until( () => a.UserListData.prisoners.Count == 0, 5 ) );
+        }
+
+        // J13: the bag's use button (545) on a build boost and a shield: the ends CityBuffView counts down
+        [Fact]
+        public void J13UseABoostItemFromTheBag() {
+            Player.ReachTheCity( a => { Things.Give( a, "buildBoost8h", 1, null ); Things.Give( a, "shield8h", 1, null ); } );
+            var bag = UIManager.Inst.OpenFull<UI.bag.BagStoreView>( new Params { { "type", "bag" } } );
+            bag.UI.typeControl.selectedPage = "buff";
+            Frames( 30 );
+            foreach ( string gid in new[] { "buildBoost8h", "shield8h" } ) {
+                bag.UI.goodsOwnList.GetChildren().SelectMany( r => ( (GComponent)r ).GetChildren().OfType<GList>().SelectMany( l => l.GetChildren() ) ).OfType<UI.bag.UIBagSubItem>().First( i => ( (nornera.proto.Goods)i.data ).gid == gid ).onClick.Call();
+                Click( bag.UI.useButton );
+                Assert.True( Player.Until( () => UICommon.Inst.GetGoodsOwnCount( gid ) == 0 ) );
+            }
+            int now = Server.Now();
+            UserBuffTemporary boost = Data.Inst.UserBuffTemporarys.Single( b => b.buffId == "buildingSpeedRate" );
+            Assert.InRange( boost.endTime - now, 28790, 28800 );
+            Assert.InRange( Data.Inst.City.protectEndTime - now, 28790, 28800 );
+            UIManager.Inst.CloseAll();
+            var buffs = UIManager.Inst.OpenFull<UI.main.CityBuffView>( new Params() ); // as the main screen's boostButton
+            Frames( 40 );
+            var rows = buffs.UI.buffList.GetChildren().Cast<UI.main.UICityBuffItem>().SelectMany( c => c.buffList.GetChildren().Cast<UI.main.UICityBuffSubItem>() ).ToList();
+            foreach ( var row in rows.Where( r => r.boostData.BoostId == "buildingSpeedRate" || r.boostData.BoostId == "protect" ) ) {
+                Assert.True( row.timePb.visible, row.boostData.BoostId );
+                Assert.Equal( row.boostData.BoostId == "protect" ? Data.Inst.City.protectEndTime : boost.endTime, row.boostData.EndTime );
+                Assert.Matches( "^0(7:59|8:00):", row.timePb.GetChild( "value" ).asTextField.text );
+            }
+            Assert.Equal( 2, rows.Count( r => r.boostData.BoostId == "buildingSpeedRate" || r.boostData.BoostId == "protect" ) );
         }
 
         [Fact]
