@@ -116,14 +116,21 @@ namespace Launcher
             }
         }
 
-        /// <summary>The stage markers stage1..stage10 belong to the chapter's map prefab, which is art: the scene provides them.</summary>
+        /// <summary>The stage markers stage1..stage10 belong to the chapter's map prefab, which is art: the scene provides them.
+        /// The logic turns the camera (yaw only) to the current stage's angle (its rotates: 143..159 degrees), so stage n
+        /// stands on the ground in that direction from the camera, a path leading away from it, seen from above enough
+        /// that no marker's box (30 high) hides the one behind it: all ten show at any of those angles.</summary>
         static void ChallengeScene()
         {
             ScenePanel("ChallengeMain", typeof(ChallengeSceneUI));
-            MainCamera(false);
+            GameObject camera = MainCamera(false);
+            camera.transform.position = new Vector3(0, 150, 0);
+            camera.transform.eulerAngles = new Vector3(50, 143, 0);
+            float[] rotates = { 143f, 144f, 147f, 150f, 150f, 150f, 153f, 156f, 162f, 159f };
             for (int i = 1; i <= 10; i++)
             {
-                Root("stage" + i);
+                float yaw = rotates[i - 1] * Mathf.Deg2Rad, distance = 30 + 20 * i;
+                Root("stage" + i).transform.position = new Vector3(Mathf.Sin(yaw) * distance, 0, Mathf.Cos(yaw) * distance);
             }
             Root("SceneLogic", typeof(ChallengeSceneLogic));
             Wake();

@@ -51,7 +51,8 @@ namespace Launcher
             return sb.ToString();
         }
 
-        /// <summary>The screen point of a scene object's position; false when no camera sees it.</summary>
+        /// <summary>The screen point of a scene object's position (of its box's centre, where a model standing on the
+        /// object shows, when its box is raised off it); false when no camera sees it.</summary>
         public static bool ScreenPoint(GameObject go, out Vector2 point)
         {
             point = Vector2.zero;
@@ -60,7 +61,9 @@ namespace Launcher
             {
                 return false;
             }
-            Vector3 p = camera.WorldToScreenPoint(go.transform.position);
+            BoxCollider box = go.GetComponent<BoxCollider>();
+            Vector3 at = box != null ? go.transform.position + Vector3.Scale(go.transform.lossyScale, box.center) : go.transform.position;
+            Vector3 p = camera.WorldToScreenPoint(at);
             point = new Vector2(p.x, p.y);
             return p.z > 0 && p.x >= 0 && p.y >= 0 && p.x <= UnityEngine.Screen.width && p.y <= UnityEngine.Screen.height;
         }

@@ -37,10 +37,10 @@ namespace Game.Tests {
             return view;
         }
 
-        // typed clicks: main challenge button → ChallengeScene, collect the idle reward; the current stage (33010002, after the start's
-        // cleared 33010001; its marker is tapped through the scene logic's tap handler, the launcher's markers not being on screen) →
-        // attack → the quick choice cleared and march: only the tip; quick choice and march: the server's round goes to the
-        // WarScene, the stage is cleared with its crystal, the fallen leave the account's soldiers
+        // typed clicks: main challenge button → ChallengeScene, collect the idle reward; a tap on the current stage (33010002, after
+        // the start's cleared 33010001) → attack → the quick choice cleared and march: only the tip; quick choice and march: the
+        // server's round goes to the WarScene, the stage is cleared with its crystal, the fallen leave the account's soldiers; the
+        // replay plays to its last turn and the result (victory, statistics); closed, the map shows the next stage current
         [Fact]
         public void AWinUnlocksTheNextStage() {
             Player.ReachTheCity( a => a.UserData.userChallengeLog.afkStartTime -= 3600 );
@@ -56,7 +56,7 @@ namespace Game.Tests {
             Assert.Equal( "0", main.UI.crystalLabel.text );
             crystal += 20;
 
-            GameObject.Find( "SceneLogic" ).GetComponent<ChallengeSceneLogic>().TapOnStage( GameObject.Find( "stage2" ).transform );
+            Assert.StartsWith( "tapped stage2", Commands.Run( "tap stage2" ) );
             Opened<ChallengeStageView>();
             Click( "ChallengeStage/attackButton" );
             Opened<ChallengeAtkView>();
@@ -79,6 +79,18 @@ namespace Game.Tests {
             int lost = round.attackSide.soldiers.Sum( s => s.original - s.survive );
             Assert.True( lost > 0 );
             Assert.Equal( 300 - lost, Data.Inst.Soldiers.Sum( s => s.count ) );
+
+            ChallengeResultView result = Opened<ChallengeResultView>();
+            Assert.Equal( "victory", result.UI.resultControl.selectedPage );
+            WarMainView war = Assert.IsType<WarMainView>( GameObject.Find( "UIPanel" ).GetComponent<WarSceneUI>().ui );
+            Assert.Equal( "Turn " + round.battleTurns.Count + "/" + round.battleTurns.Count, war.UI.turn.text );
+            Click( "ChallengeResult/statisticsButton" );
+            Opened<ChallengeStatisticsView>();
+            Click( "ChallengeStatistics/closeButton" );
+            Click( "ChallengeResult/closeButton" );
+            Assert.True( Player.Until( () => SceneManager.GetActiveScene().name == "ChallengeScene" && GameObject.Find( "stage3" )?.GetComponent<BoxCollider>() != null, 30 ) );
+            main = Assert.IsType<ChallengeMainView>( GameObject.Find( "UIPanel" ).GetComponent<ChallengeSceneUI>().ui );
+            Assert.Equal( "3/10", main.UI.processNumberLabel.text );
         }
 
         // 300 against 50 infantry1 (attack 3, defence 2, health 10): teams of 100 deal 100×3×3/5 = 180, 18 kills on the
