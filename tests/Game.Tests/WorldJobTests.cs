@@ -114,7 +114,8 @@ namespace Game.Tests {
         [Fact]
         public void ACityIsScoutedAndAttacked() {
             Player.ReachTheCity( Ready );
-            Accounts.Created = a => { // a city without a wall, with 20 soldiers
+            Accounts.Created = a => { // a city past the tutorial without a wall, with 20 soldiers
+                Player.PastTheTutorial( a );
                 a.UserListData.soldiers.ForEach( x => { x.count = x.sid == "infantry1" ? 20 : 0; x.woundedCount = 0; } );
                 a.UserListData.buildings.RemoveAll( b => b.bid == GameServer.Program.Tables["BuildingIds"]["wallId"].ToString() );
             };
@@ -131,7 +132,7 @@ namespace Game.Tests {
             Assert.NotNull( scout );
             Assert.True( Player.Until( () => scout.UI.scoutButton.GetChild( "label" ).text == "2" ) ); // 4130: a crystal a cell
             scout.UI.scoutButton.onClick.Call();
-            Assert.True( Player.Until( () => Mails.Box( me ).Exists( g => g.MailTypeId == "scoutUserReport" ), 20 ) );
+            Assert.True( Player.Until( () => Mails.Box( me ).Exists( g => g.MailTypeId == "scoutUserReport" ) && Mails.Box( them ).Exists( g => g.MailTypeId == "beScoutReport" ), 20 ) );
             Assert.Equal( crystal - 2, Data.Inst.City.crystal );
             Assert.Contains( Mails.Box( them ), g => g.MailTypeId == "beScoutReport" );
             Assert.True( Player.Until( () => Data.Inst.Troopss.Count == 0, 20 ) );
