@@ -65,7 +65,7 @@ namespace Game.Tests {
             // the 1-minute speed-up (SPEED_UP_RECRUIT): a minute less; then the guide waits on the task's claim (0016)
             Click( "Main/recommendTask/claimBtn" );
             Assert.True( Player.Until( () => Step() == "0010" ) );
-            Assert.True( Player.Account.UserListData.tasks.Single( t => t.tid == "barracks" ).receiveAward );
+            Assert.True( Player.Account.UserListData.tasks.Single( t => t.tid == "buildBarracks" ).receiveAward );
             Click( "GuideLayer" );
             Assert.True( Player.Until( () => Step() == "0011" ) );
             Click( "GuideLayer/circle" );
