@@ -77,5 +77,66 @@ namespace Game.Tests {
             Assert.True( Player.Until( () => Launcher.Screen.Announce().Contains( "cooling" ) ) );
             Assert.Equal( 400, Things.Count( me, "diamond" ) );
         }
+
+        // J35: the presets view lists the technology's presets; a preset's set button opens the formation; saving without
+        // soldiers shows the tip; with soldiers typed in it is stored (4160), and renamed (4161)
+        [Fact]
+        public void ABattalionPresetIsSavedAndRenamed() {
+            Player.ReachTheCity( a => {
+                a.UserListData.technologys.Add( new Technology { id = a.NewId(), tid = "battalionSaver", level = 1 } );
+                Rally.FillSavers( a, new Changes() );
+            } );
+            Assert.Single( Data.Inst.BattalionSavers );
+            UIManager.Inst.OpenFull<UI.mass.BattalionSaverView>();
+            Assert.NotNull( View<UI.mass.BattalionSaverView>() );
+            Click( "TalentPreset/preTalentList/0/setButton" );
+            Assert.NotNull( View<UI.mass.FormationSetView>() );
+            Launcher.Screen.Announce();
+            Click( "FormationSet/saveButton" );
+            Assert.NotEqual( "", Launcher.Screen.Announce() ); // no soldiers: the tip, no request
+            Assert.Equal( "", Player.Account.UserListData.battalionSavers[0].soldiers );
+            Click( "FormationSet/soldierList/0/numberSlider/addButton" );
+            Click( "FormationSet/saveButton" );
+            Assert.True( Player.Until( () => Data.Inst.BattalionSavers[0].soldiers == "infantry1,1" ), "not saved: " + Data.Inst.BattalionSavers[0].soldiers );
+            ControllerManager.Inst.SendCommand( CommandType.SET_BATTALION_SAVER_NAME, new Params { { "name", "Raid" }, { "saverId", Data.Inst.BattalionSavers[0].id } } );
+            Assert.True( Player.Until( () => Data.Inst.BattalionSavers[0].name == "Raid" ) );
+        }
+
+        static string said = "";
+
+        static void Send( CommandType id, Params p ) {
+            Launcher.Screen.Announce();
+            ControllerManager.Inst.SendCommand( id, p );
+            Player.Until( () => ( said += Launcher.Screen.Announce() ) == null, 1 );
+        }
+
+        // J37 rules: one title a player and one holder a title (the king's never given), taken back; a largess once a
+        // player up to its number; a player without a title has no privilege
+        [Fact]
+        public void TitlesAndLargessFollowTheirLimits() {
+            Player.ReachTheCity( King );
+            Account me = Player.Account, other = Other( me ), third = Other( other );
+            Send( CommandType.AWARD_TITLE, new Params { { "tid", "general" }, { "targetUid", other.Uid } } );
+            Assert.Equal( "general", other.UserListData.userVassalTitles.Single().tid );
+            Send( CommandType.AWARD_TITLE, new Params { { "tid", "queen" }, { "targetUid", other.Uid } } ); // TARGET_ALREADY_AWARDED
+            Send( CommandType.AWARD_TITLE, new Params { { "tid", "general" }, { "targetUid", third.Uid } } ); // held
+            Send( CommandType.AWARD_TITLE, new Params { { "tid", "king" }, { "targetUid", third.Uid } } );
+            Assert.Empty( third.UserListData.userVassalTitles );
+            Assert.Single( other.UserListData.userVassalTitles );
+            Send( CommandType.CANCEL_AWARD_TITLE, new Params { { "targetUid", other.Uid } } );
+            Assert.Empty( other.UserListData.userVassalTitles );
+            long chests = Things.Count( other, "resourceChest" ), mine = Things.Count( me, "resourceChest" ), thirds = Things.Count( third, "resourceChest" );
+            Send( CommandType.GIVE_LARGESS, new Params { { "gid", "resourceChest" }, { "targetUid", other.Uid } } );
+            Send( CommandType.GIVE_LARGESS, new Params { { "gid", "resourceChest" }, { "targetUid", other.Uid } } ); // GIVEN_LARGESS
+            Send( CommandType.GIVE_LARGESS, new Params { { "gid", "resourceChest" }, { "targetUid", third.Uid } } );
+            Send( CommandType.GIVE_LARGESS, new Params { { "gid", "resourceChest" }, { "targetUid", me.Uid } } ); // number 2 reached
+            Assert.Equal( chests + 1, Things.Count( other, "resourceChest" ) );
+            Assert.Equal( thirds + 1, Things.Count( third, "resourceChest" ) );
+            Assert.Equal( mine, Things.Count( me, "resourceChest" ) );
+            Assert.Contains( "already got", said );
+            lock ( GameServer.Program.Gate ) me.UserListData.userVassalTitles.Clear();
+            Send( CommandType.GIVE_LARGESS, new Params { { "gid", "speedup1h" }, { "targetUid", other.Uid } } );
+            Assert.Contains( "king or queen", said );
+        }
     }
 }
