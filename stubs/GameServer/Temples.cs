@@ -483,11 +483,105 @@ namespace GameServer
 
         // ---- occupation by march ----
 
-        public static bool Arrive(Account a, Troops t, WorldTemple temple, int now, Changes c) { return false; }
-        public static void Leave(Account a, Troops t) { }
+        static bool Ours(Account a, Account b)
+        {
+            return a == b || a.UserData.user.unionId != 0 && a.UserData.user.unionId == b.UserData.user.unionId;
+        }
 
+        /// <summary>The troop reaches the temple: beside its own side's troops it stays; else it fights the stationed troops
+        /// one by one (battle reports to both); when none is left it stays, its side holding the temple from now.</summary>
+        public static bool Arrive(Account a, Troops t, WorldTemple temple, int now, Changes c)
+        {
+            if (temple == null || temple.templeState == WorldTemple.TempleState.STATE_NOT_OPEN) return false;
+            Hold h = Of(temple);
+            List<Account> owners;
+            List<Troops> garrison = Garrison(temple, out owners);
+            if (garrison.Count > 0 && Ours(a, owners[0]))
+            {
+                Stay(a, t, now, c);
+                return true;
+            }
+            for (int i = 0; i < garrison.Count; i++)
+            {
+                if (!Fight(a, t, owners[i], garrison[i], h, now, c)) return false;
+            }
+            Stay(a, t, now, c);
+            if (temple.templeState != WorldTemple.TempleState.STATE_FIGHT) h.FightStart = now;
+            temple.templeState = WorldTemple.TempleState.STATE_FIGHT;
+            temple.commanderUid = a.Uid;
+            temple.unionId = a.UserData.user.unionId;
+            temple.unionTag = a.UnionData.union == null ? "" : a.UnionData.union.tag;
+            JsonData stage = null;
+            foreach (JsonData row in T["TempleOccupationTime"][temple.tid])
+            {
+                if (Things.Num(row, "battleDuration") * 3600 <= now - h.FightStart) stage = row;
+            }
+            h.StateEndTime = now + (int)(stage == null ? 0 : Things.Num(stage, "occupationTime") * 60);
+            MapElementNotify n = new MapElementNotify();
+            n.worldTemples.Add(temple);
+            World.Notify(h.Kingdom, n, h.Xy);
+            return true;
+        }
+
+        static void Stay(Account a, Troops t, int now, Changes c)
+        {
+            t.state = Troops.TroopState.STATE_STAY;
+            t.startTime = now;
+            t.endTime = t.originalEndTime = now;
+            c.Lists.troopss.Add(t);
+            c.Push(a, MsgId.ID_TROOPS_NOTIFY);
+            Marches.Show(a, t, false);
+        }
+
+        /// <summary>The troop against one stationed troop: both keep their survivors (the beaten one goes home); true when the attacker won.</summary>
+        static bool Fight(Account a, Troops t, Account d, Troops g, Hold h, int now, Changes c)
+        {
+            BattleSide atk = Fights.Side(a, t), def = Fights.Side(d, g);
+            RoundBattleResultData round = Battle.Fight(atk, def, now);
+            t.battleStartTime = now;
+            Changes dc = new Changes();
+            BattleReport report = new BattleReport { win = round.warResult, happenKingdom = h.Kingdom, happenXy = h.Xy, resource = new ReliefResource() };
+            report.attack = new BSide { hero = Fights.Hero(a, t.heroId) };
+            report.attack.players.Add(new BPlayer { uid = a.Uid, name = a.UserData.user.name, troopId = t.id });
+            report.attack.players[0].playerSoldiers.AddRange(Fights.Losses(a, t, atk, c));
+            report.defence = new BSide { hero = Fights.Hero(d, g.heroId) };
+            report.defence.players.Add(new BPlayer { uid = d.Uid, name = d.UserData.user.name, troopId = g.id });
+            report.defence.players[0].playerSoldiers.AddRange(Fights.Losses(d, g, def, dc));
+            dc.Lists.troopss.Add(g);
+            if (round.warResult) Marches.Return(d, g, now, dc);
+            else dc.Push(d, MsgId.ID_TROOPS_NOTIFY);
+            Mails.Report(a, Id("ReportIds", "battleAttackerReportId"), d.UserData.user.name, "", report, round);
+            Mails.Report(d, Id("ReportIds", "battleDefenderReportId"), a.UserData.user.name, "", report, round);
+            Fights.ShowBattle(a, t, h.Kingdom);
+            return round.warResult;
+        }
+
+        /// <summary>A stationed troop is recalled: with its side's last troop gone the fight's count stops.</summary>
+        public static void Leave(Account a, Troops t)
+        {
+            if (t.task != Troops.TroopTask.TASK_OCCUPY_TEMPLE) return;
+            WorldTemple temple = World.At(Marches.TripOf(t).Kingdom, t.targetXy) as WorldTemple;
+            if (temple == null || temple.templeState != WorldTemple.TempleState.STATE_FIGHT) return;
+            List<Account> owners;
+            if (Garrison(temple, out owners).Exists(g => g != t)) return;
+            Hold h = Of(temple);
+            h.StateEndTime = 0;
+            temple.commanderUid = h.OccupierUid;
+            MapElementNotify n = new MapElementNotify();
+            n.worldTemples.Add(temple);
+            World.Notify(h.Kingdom, n, h.Xy);
+        }
+
+        /// <summary>A side that has held a temple for its stage's occupation time takes it (its first stationed troop's player).</summary>
         static void Tick(int now)
         {
+            Fresh();
+            foreach (KeyValuePair<WorldTemple, Hold> e in new List<KeyValuePair<WorldTemple, Hold>>(holds))
+            {
+                if (e.Key.templeState != WorldTemple.TempleState.STATE_FIGHT || e.Value.StateEndTime == 0 || e.Value.StateEndTime > now) continue;
+                List<Account> owners;
+                if (Garrison(e.Key, out owners).Count > 0) Take(owners[0], e.Key, now);
+            }
         }
     }
 }

@@ -77,5 +77,52 @@ namespace Game.Tests {
             Assert.True( Player.Until( () => Launcher.Screen.Announce().Contains( "cooling" ) ) );
             Assert.Equal( 400, Things.Count( me, "diamond" ) );
         }
+
+        // troops of the account leave for the cell now, arriving on the next tick
+        static Troops Send( Account a, int xy, int soldiers, Troops.TroopTask task ) {
+            lock ( GameServer.Program.Gate ) {
+                Changes c = new Changes();
+                Barracks.AddSoldiers( a, "infantry1", soldiers, 0, c );
+                return Marches.Leave( a, a.UserData.city.kingdom, xy, new System.Collections.Generic.List<SoldierData> { new SoldierData { sid = "infantry1", number = soldiers } }, 0, 0, task, 1, c );
+            }
+        }
+
+        static bool Home( Account a ) {
+            lock ( GameServer.Program.Gate ) a.UserListData.troopss.ForEach( t => { if ( t.state == Troops.TroopState.STATE_RETURN ) t.endTime = 0; } );
+            return a.UserListData.troopss.Count == 0;
+        }
+
+        // J37 rules: a troop on a free temple stays and starts the stage's occupation time; recalled, the count stops; an
+        // attacker beaten by the garrison goes home (reports to both); held for the time, the temple is taken (king)
+        [Fact]
+        public void ATempleIsOccupiedByMarch() {
+            Account a;
+            lock ( GameServer.Program.Gate ) a = GameServer.Program.Accounts.Create( "holder", "en", GameServer.Program.Now() );
+            Account b = Other( a );
+            WorldTemple temple = Capital( a );
+            Temples.Hold h = Temples.Of( temple );
+            Troops t = Send( a, h.Xy, 50, Troops.TroopTask.TASK_OCCUPY_TEMPLE );
+            Assert.True( Player.Until( () => h.StateEndTime > 0 ) );
+            Assert.Equal( Troops.TroopState.STATE_STAY, t.state );
+            Assert.Equal( WorldTemple.TempleState.STATE_FIGHT, temple.templeState );
+            Assert.Equal( t.startTime + 60 * 60, h.StateEndTime ); // stage 0: 60 minutes
+            lock ( GameServer.Program.Gate ) Marches.EndStay( a, t, GameServer.Program.Now() );
+            Assert.Equal( 0, h.StateEndTime );
+            Assert.True( Player.Until( () => Home( a ) ) );
+
+            t = Send( a, h.Xy, 50, Troops.TroopTask.TASK_OCCUPY_TEMPLE );
+            Assert.True( Player.Until( () => h.StateEndTime > 0 ) );
+            Send( b, h.Xy, 5, Troops.TroopTask.TASK_OCCUPY_TEMPLE );
+            Assert.True( Player.Until( () => Home( b ) && Mails.Box( a ).Count > 0 ) );
+            Assert.Contains( Mails.Box( b ), g => g.MailTypeId == "battleAttackerReport" );
+            Assert.Contains( Mails.Box( a ), g => g.MailTypeId == "battleDefenderReport" );
+            Assert.Equal( Troops.TroopState.STATE_STAY, t.state );
+            Assert.Equal( a.Uid, temple.commanderUid );
+            lock ( GameServer.Program.Gate ) h.StateEndTime = GameServer.Program.Now();
+            Assert.True( Player.Until( () => a.UserListData.userVassalTitles.Count > 0 ) );
+            Assert.Equal( WorldTemple.TempleState.STATE_PROTECTED, temple.templeState );
+            Assert.Equal( a.Uid, h.OccupierUid );
+            Assert.Contains( a.UserListData.userVassalTitles, v => v.tid == "king" );
+        }
     }
 }
