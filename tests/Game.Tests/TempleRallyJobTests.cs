@@ -137,6 +137,7 @@ namespace Game.Tests {
             lock ( GameServer.Program.Gate ) me.UserListData.userVassalTitles.Clear();
             Send( CommandType.GIVE_LARGESS, new Params { { "gid", "speedup1h" }, { "targetUid", other.Uid } } );
             Assert.Contains( "king or queen", said );
+        }
 
         // troops of the account leave for the cell now, arriving on the next tick
         static Troops Send( Account a, int xy, int soldiers, Troops.TroopTask task ) {
