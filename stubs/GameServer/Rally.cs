@@ -16,6 +16,9 @@ namespace GameServer
         {
             handlers[MsgId.ID_SET_BATTALION_SAVER] = SetSaver;
             handlers[MsgId.ID_SET_BATTALION_SAVER_NAME] = SetSaverName;
+            handlers[MsgId.ID_JOIN_RALLY] = Join;
+            handlers[MsgId.ID_CANCEL_RALLY] = Cancel;
+            handlers[MsgId.ID_GET_RALLY_TROOPS] = Troopss;
             Program.Ticks.Add(Tick);
         }
 
@@ -118,14 +121,229 @@ namespace GameServer
             };
         }
 
-        public static bool Launched(Troops t) { return false; }
-        public static bool Waiting(Troops t) { return false; }
-        public static RetCode CanStart(Account a, object target, string rallyTimeId) { return RetCode.FAIL; }
-        public static void Start(Account a, Troops t, object target, string rallyTimeId, Changes c) { }
-        public static void Arrive(Account a, Troops t, object target, int now, Changes c) { }
+        /// <summary>A rally: the leader's troop and the members' troops waiting at its city, then marching as one.</summary>
+        class Mass
+        {
+            public RallyTask Task;
+            public Account Leader;
+            public Troops Troop;
+            public int MarchTime;
+            public readonly List<Account> Owners = new List<Account>();
+            public readonly List<Troops> Troops = new List<Troops>();
+        }
+
+        static readonly Dictionary<int, Mass> masses = new Dictionary<int, Mass>();
+        static Accounts owner;
+
+        static Mass Of(int id)
+        {
+            if (owner != Program.Accounts)
+            {
+                owner = Program.Accounts;
+                masses.Clear();
+            }
+            Mass m;
+            return masses.TryGetValue(id, out m) ? m : null;
+        }
+
+        static Mass Of(Troops t) { return t.rallyTaskId == 0 ? null : Of(t.rallyTaskId); }
+
+        public static bool Launched(Troops t) { Mass m = Of(t); return m != null && m.Task.state == RallyTask.RallyState.STATE_MARCH; }
+
+        /// <summary>Waiting at the leader's city, or (a member's troop) marching with the leader's, which settles it.</summary>
+        public static bool Waiting(Troops t) { Mass m = Of(t); return m != null && (m.Task.state != RallyTask.RallyState.STATE_MARCH || t != m.Troop); }
+
+        /// <summary>A rally needs an alliance, the rally point, a RallyTime row and an enemy city.</summary>
+        public static RetCode CanStart(Account a, object target, string rallyTimeId)
+        {
+            Account d = target as Account;
+            if (a.UserData.user.unionId == 0 || Capacity(a) < 1 || !T["RallyTime"].ContainsKey(rallyTimeId ?? "")) return RetCode.FAIL;
+            if (d == null || d == a) return RetCode.TROOPS_TARGET_CHANGE;
+            return d.UserData.user.unionId == a.UserData.user.unionId ? RetCode.FAIL : RetCode.SUCCESS;
+        }
+
+        static List<Account> Members(Account a)
+        {
+            List<Account> list = new List<Account>();
+            Alliance al = Alliances.Get(a.UserData.user.unionId);
+            if (al != null) foreach (int uid in al.Members) { Account m = Program.Accounts.Get(uid); if (m != null) list.Add(m); }
+            if (!list.Contains(a)) list.Add(a);
+            return list;
+        }
+
+        /// <summary>The rally's entry pushed to every member (or deleted).</summary>
+        static void Publish(Mass m, bool gone, MsgId id, Changes own)
+        {
+            foreach (Account o in Members(m.Leader))
+            {
+                Changes c = o == m.Leader && own != null ? own : new Changes();
+                o.UnionListData.rallyTasks.RemoveAll(x => x.id == m.Task.id);
+                if (c.UnionLists == null) c.UnionLists = new UnionListData();
+                if (gone)
+                {
+                    if (c.UnionDeletes == null) c.UnionDeletes = new UnionDeleteListData();
+                    c.UnionDeletes.rallyTaskIds.Add(m.Task.id);
+                }
+                else
+                {
+                    o.UnionListData.rallyTasks.Add(m.Task);
+                    c.UnionLists.rallyTasks.Add(m.Task);
+                }
+                if (c != own) c.Push(o, id);
+            }
+        }
+
+        /// <summary>The leader's troop waits the RallyTime's minutes at its city; the alliance sees the rally.</summary>
+        public static void Start(Account a, Troops t, object target, string rallyTimeId, Changes c)
+        {
+            int now = Program.Now();
+            Mass m = new Mass { Leader = a, Troop = t, MarchTime = t.endTime - t.startTime };
+            int end = now + (int)Things.Num(T["RallyTime"][rallyTimeId], "minute") * 60;
+            m.Task = new RallyTask { id = a.NewId(), initiateUid = a.Uid, respondNumber = 1, maxPlayerNum = (int)Things.Num(T["Constants"], "rallyPlayerNum"), maxTroopsNum = Capacity(a), usedTroopsNum = t.soldierNum, stateStartTime = now, stateEndTime = end, originalEndTime = end, targetXy = t.targetXy, kingdom = Marches.TripOf(t).Kingdom, state = RallyTask.RallyState.STATE_RALLY, troopsId = t.id };
+            Of(0);
+            masses[m.Task.id] = m;
+            m.Owners.Add(a);
+            m.Troops.Add(t);
+            t.rallyTaskId = m.Task.id;
+            t.state = Troops.TroopState.STATE_STAY;
+            t.startTime = now;
+            t.endTime = t.originalEndTime = end;
+            Publish(m, false, MsgId.ID_MARCH_TROOPS, c);
+        }
+
+        /// <summary>1169: an alliance member's soldiers join the waiting rally, within its players and capacity.</summary>
+        static void Join(Session s, byte[] body)
+        {
+            JoinRallyReq req = Program.Parse<JoinRallyReq>(body);
+            Account a = s.Account;
+            Mass m = Of(req.rallyId);
+            int n = 0;
+            req.soldiers.ForEach(d => n += d.number);
+            RetCode code = m == null || m.Task.state == RallyTask.RallyState.STATE_MARCH || m.Owners.Contains(a) || a.UserData.user.unionId != m.Leader.UserData.user.unionId ? RetCode.FAIL : Marches.Check(a, m.Task.kingdom, m.Leader.UserData.city.xy, req.soldiers, true);
+            if (code == RetCode.SUCCESS && (m.Owners.Count >= m.Task.maxPlayerNum || m.Task.usedTroopsNum + n > m.Task.maxTroopsNum)) code = RetCode.FAIL;
+            if (code != RetCode.SUCCESS)
+            {
+                Refuse(s, MsgId.ID_JOIN_RALLY, code);
+                return;
+            }
+            Changes c = new Changes();
+            Troops t = Marches.Leave(a, m.Task.kingdom, m.Task.targetXy, req.soldiers, 0, 0, Troops.TroopTask.TASK_RALLY, m.MarchTime, c);
+            t.rallyTaskId = m.Task.id;
+            t.state = Troops.TroopState.STATE_STAY;
+            t.endTime = t.originalEndTime = m.Task.stateEndTime;
+            m.Owners.Add(a);
+            m.Troops.Add(t);
+            m.Task.respondNumber = m.Owners.Count;
+            m.Task.usedTroopsNum += n;
+            Publish(m, false, MsgId.ID_JOIN_RALLY, c);
+            s.Reply(MsgId.ID_JOIN_RALLY, new CommonResp(), c);
+            foreach (Account o in Members(m.Leader))
+            {
+                Session os = Program.SessionOf(o.Uid);
+                if (os != null) os.Send(MsgId.ID_RALLY_REINFORCE_TROOPS_NOTIFY, new RallyReinforceTroopsNotify { rallyId = m.Task.id });
+            }
+        }
+
+        /// <summary>1170: the leader cancels the waiting rally; every troop is home again.</summary>
+        static void Cancel(Session s, byte[] body)
+        {
+            CancelRallyReq req = Program.Parse<CancelRallyReq>(body);
+            Mass m = Of(req.rallyId);
+            if (m == null || m.Leader != s.Account || m.Task.state == RallyTask.RallyState.STATE_MARCH)
+            {
+                Refuse(s, MsgId.ID_CANCEL_RALLY, RetCode.FAIL);
+                return;
+            }
+            Changes c = new Changes();
+            End(m, c);
+            for (int i = 0; i < m.Troops.Count; i++)
+            {
+                if (m.Owners[i] != s.Account) Marches.Home(m.Owners[i], m.Troops[i], new Changes());
+                Session os = Program.SessionOf(m.Owners[i].Uid);
+                if (os != null && m.Owners[i] != s.Account) os.Send(MsgId.ID_CANCEL_RALLY_NOTIFY, new CommonResp());
+            }
+            Marches.Home(s.Account, m.Troop, new Changes());
+            s.Reply(MsgId.ID_CANCEL_RALLY, new CommonResp(), c);
+        }
+
+        static void End(Mass m, Changes own)
+        {
+            masses.Remove(m.Task.id);
+            Publish(m, true, MsgId.ID_CANCEL_RALLY, own);
+            foreach (Troops t in m.Troops) t.rallyTaskId = 0;
+        }
+
+        /// <summary>1171: the rally's troops.</summary>
+        static void Troopss(Session s, byte[] body)
+        {
+            Mass m = Of(Program.Parse<GetRallyTroopsReq>(body).rallyId);
+            GetRallyTroopsResp resp = new GetRallyTroopsResp { code = m == null ? RetCode.FAIL : RetCode.SUCCESS };
+            if (m != null) for (int i = 0; i < m.Troops.Count; i++) resp.troopsDatas.Add(Data(m.Owners[i], m.Troops[i]));
+            s.Send(MsgId.ID_GET_RALLY_TROOPS, resp);
+        }
+
+        /// <summary>The waiting time is over: all the troops march from now as the leader's march (1174 to them).</summary>
+        static void Launch(Mass m, int now)
+        {
+            m.Task.state = RallyTask.RallyState.STATE_MARCH;
+            m.Task.stateStartTime = now;
+            m.Task.stateEndTime = m.Task.originalEndTime = now + m.MarchTime;
+            Publish(m, false, MsgId.ID_RALLY_MARCHING_NOTIFY, null);
+            for (int i = 0; i < m.Troops.Count; i++)
+            {
+                Troops t = m.Troops[i];
+                t.state = Troops.TroopState.STATE_MARCH;
+                t.xy = m.Leader.UserData.city.xy;
+                t.startTime = now;
+                t.endTime = t.originalEndTime = m.Task.stateEndTime;
+                Changes c = new Changes();
+                c.Lists.troopss.Add(t);
+                c.Push(m.Owners[i], MsgId.ID_TROOPS_NOTIFY);
+                Session os = Program.SessionOf(m.Owners[i].Uid);
+                if (os != null) os.Send(MsgId.ID_RALLY_MARCHING_NOTIFY, new CommonResp());
+            }
+            Marches.Show(m.Leader, m.Troop, false);
+        }
+
+        /// <summary>The rally reaches the city: one battle with all its soldiers; the survivors shared back by each troop's part; all turn home.</summary>
+        public static void Arrive(Account a, Troops t, object target, int now, Changes c)
+        {
+            Mass m = Of(t);
+            if (m == null) return;
+            Dictionary<string, int> before = new Dictionary<string, int>();
+            foreach (Troops r in m.Troops) foreach (SoldierData d in Marches.Parse(r.soldiers)) { int v; before.TryGetValue(d.sid, out v); before[d.sid] = v + d.number; }
+            List<SoldierData> all = new List<SoldierData>();
+            foreach (KeyValuePair<string, int> kv in before) all.Add(new SoldierData { sid = kv.Key, number = kv.Value });
+            string own = t.soldiers;
+            t.soldiers = Marches.Format(all);
+            Account d0 = target as Account;
+            if (d0 != null && d0 != a) Fights.City(a, t, d0, now, c);
+            Dictionary<string, int> left = new Dictionary<string, int>();
+            foreach (SoldierData d in Marches.Parse(t.soldiers)) left[d.sid] = d.number;
+            t.soldiers = own;
+            End(m, c);
+            for (int i = m.Troops.Count - 1; i >= 0; i--)
+            {
+                List<SoldierData> mine = new List<SoldierData>();
+                foreach (SoldierData d in Marches.Parse(m.Troops[i].soldiers))
+                {
+                    int l;
+                    left.TryGetValue(d.sid, out l);
+                    int keep = i == 0 ? l : (int)((long)l * d.number / before[d.sid]);
+                    left[d.sid] = l - keep;
+                    mine.Add(new SoldierData { sid = d.sid, number = keep });
+                }
+                m.Troops[i].soldiers = Marches.Format(mine);
+                if (i > 0) Marches.Return(m.Owners[i], m.Troops[i], now, new Changes());
+            }
+        }
 
         static void Tick(int now)
         {
+            foreach (Mass m in new List<Mass>(masses.Values))
+            {
+                if (owner == Program.Accounts && m.Task.state != RallyTask.RallyState.STATE_MARCH && m.Task.stateEndTime <= now) Launch(m, now);
+            }
             foreach (Account a in Program.Accounts.All())
             {
                 Changes c = new Changes();

@@ -124,5 +124,54 @@ namespace Game.Tests {
             Assert.Equal( a.Uid, h.OccupierUid );
             Assert.Contains( a.UserListData.userVassalTitles, v => v.tid == "king" );
         }
+
+        // J35 rules: a rally (4112) waits its RallyTime at the leader's city, the alliance sees it; a member joins (1169, 1171
+        // lists both); a join beyond the capacity fails; at the launch both troops march as one (1174) on the target city,
+        // fight once and both come home; a second rally is cancelled (1170) and its troops are home at once
+        [Fact]
+        public void ARallyIsJoinedLaunchedAndCancelled() {
+            Player.ReachTheCity( a => { } );
+            Account target = Player.Account;
+            using var leader = new OtherPlayer( "leader" );
+            using var member = new OtherPlayer( "member" );
+            Account l = leader.Account, m = member.Account;
+            lock ( GameServer.Program.Gate ) {
+                l.UserData.user.diamond = 10000;
+                l.UserListData.buildings.Add( new Building { id = l.NewId(), bid = "rallyPoint", level = 1 } );
+                Barracks.AddSoldiers( l, "infantry1", 100, 0, new Changes() );
+                Barracks.AddSoldiers( m, "infantry1", 2000, 0, new Changes() );
+            }
+            Assert.Equal( RetCode.SUCCESS, leader.Request<CreateUnionResp>( MsgId.ID_CREATE_UNION, new CreateUnionReq { unionName = "Wolves", unionTag = "WLF", language = "en" } ).code );
+            lock ( GameServer.Program.Gate ) Alliances.Join( m, Alliances.Of( l ), User.UnionPos.UNION_POS_R1, new Changes() );
+            MarchTroopReq march = new MarchTroopReq { kingdom = target.UserData.city.kingdom, targetXy = target.UserData.city.xy, rallyTimeId = "rally5", troopTask = MarchTroopReq.TroopTask.TASK_RALLY };
+            march.soldiers.Add( new SoldierData { sid = "infantry1", number = 100 } );
+            Assert.Equal( RetCode.SUCCESS, leader.Request<CommonResp>( MsgId.ID_MARCH_TROOPS, march ).code );
+            RallyTask task = m.UnionListData.rallyTasks.Single();
+            Assert.Equal( 5 * 60, task.stateEndTime - task.stateStartTime );
+            JoinRallyReq join = new JoinRallyReq { rallyId = task.id };
+            join.soldiers.Add( new SoldierData { sid = "infantry1", number = 1000 } ); // 100 + 1000 > 1000
+            Assert.Equal( RetCode.FAIL, member.Request<CommonResp>( MsgId.ID_JOIN_RALLY, join ).code );
+            join.soldiers[0].number = 900;
+            Assert.Equal( RetCode.SUCCESS, member.Request<CommonResp>( MsgId.ID_JOIN_RALLY, join ).code );
+            Assert.Equal( 2, leader.Request<GetRallyTroopsResp>( MsgId.ID_GET_RALLY_TROOPS, new GetRallyTroopsReq { rallyId = task.id } ).troopsDatas.Count );
+            Assert.Equal( 1000, task.usedTroopsNum );
+            lock ( GameServer.Program.Gate ) task.stateEndTime = 0;
+            Assert.True( Player.Until( () => member.All<CommonResp>( MsgId.ID_RALLY_MARCHING_NOTIFY ).Count > 0 ) );
+            lock ( GameServer.Program.Gate ) l.UserListData.troopss.Concat( m.UserListData.troopss ).ToList().ForEach( t => t.endTime = 0 );
+            Assert.True( Player.Until( () => Home( l ) && Home( m ), 20 ) );
+            Assert.Contains( Mails.Box( l ), g => g.MailTypeId == "battleAttackerReport" );
+            Assert.Empty( m.UnionListData.rallyTasks );
+
+            march.soldiers[0].number = 10;
+            Assert.Equal( RetCode.SUCCESS, leader.Request<CommonResp>( MsgId.ID_MARCH_TROOPS, march ).code );
+            task = m.UnionListData.rallyTasks.Single();
+            join.rallyId = task.id;
+            join.soldiers[0].number = 10;
+            Assert.Equal( RetCode.SUCCESS, member.Request<CommonResp>( MsgId.ID_JOIN_RALLY, join ).code );
+            Assert.Equal( RetCode.SUCCESS, leader.Request<CommonResp>( MsgId.ID_CANCEL_RALLY, new CancelRallyReq { rallyId = task.id } ).code );
+            Assert.Empty( l.UserListData.troopss );
+            Assert.Empty( m.UserListData.troopss );
+            Assert.True( Player.Until( () => member.All<CommonResp>( MsgId.ID_CANCEL_RALLY_NOTIFY ).Count == 1 ) ); // pushed before the leader's reply
+        }
     }
 }
