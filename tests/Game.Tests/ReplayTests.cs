@@ -86,5 +86,33 @@ namespace Game.Tests {
             Commands.Run( "click WarMain/pauseMask/exitButton" );
             Assert.True( Player.Until( () => SceneManager.GetActiveScene().name == "CityScene" && !UI.components.UICloudSpineLoad.Exist, 30 ), "not back in the city" );
         }
+
+        // a goblin hunt fought by the server's battle rule and reported by mail: the report's replay (1808) plays the monster's
+        // turns to the result and returns to the mail
+        [Fact]
+        public void AHuntReportsReplayPlaysFromTheMail() {
+            int turns = 0;
+            Player.ReachTheCity( a => {
+                var monster = new GameServer.BattleSide { UserName = "goblin", OneTeam = true };
+                monster.Troops.Add( new GameServer.BattleTroop { Sid = "goblin", Type = "infantry", Attack = 1, Defence = 1, Health = 5, Count = 100 } );
+                RoundBattleResultData round = GameServer.Battle.Fight( new GameServer.BattleSide().Add( "infantry1", 100 ), monster, GameServer.Program.Now() );
+                turns = round.battleTurns.Count;
+                GameServer.Mails.Report( a, "huntReport", "Mid_goblin", "", new HuntReport { success = round.warResult, monster = new BMonster { mid = "goblin", level = 1, number = 100 } }, round );
+            } );
+            Assert.Equal( "clicked Main/menu/mailBtn", Commands.Run( "click Main/menu/mailBtn" ) );
+            Assert.True( Player.Until( () => Commands.Run( "screen" ).Contains( "mailTitleTxt GTextField \"Welcome" ) ) ); // the system mails first
+            Assert.Equal( "clicked MailSystem/reportButton", Commands.Run( "click MailSystem/reportButton" ) );
+            // the report list replaces the system list when its outline arrives: its first mail, the hunt report
+            Assert.True( Player.Until( () => Commands.Run( "click MailSystem/mailList/0" ).StartsWith( "clicked" ) && Commands.Run( "wait 0.1" ) != null
+                && Commands.Run( "screen" ).Contains( "icon=AB://icons/Monsters/goblin" ) ), Commands.Run( "screen" ) );
+            Commands.Run( "click MailSystem/huntContent/result/replayButton" );
+            WarSceneLogic logic = null;
+            Assert.True( Player.Until( () => ( logic = ObjectUtils.WarSceneLogic() ) != null && logic.IsRun, 30 ), "the replay does not start" );
+            Assert.Equal( WarSceneLogic.WarType.HUNT, WarSceneLogic.warParams.WarType );
+            Assert.True( Player.Until( () => Commands.Run( "screen" ).Contains( "maskState=pause" ) && logic.currentTurn == turns, 60 ), "turn " + logic.currentTurn + " of " + turns );
+            Assert.Contains( "turn GTextField \"Turn " + turns + "/" + turns + "\"", Commands.Run( "screen" ) );
+            Commands.Run( "click WarMain/pauseMask/exitButton" );
+            Assert.True( Player.Until( () => SceneManager.GetActiveScene().name == "CityScene" && Commands.Run( "screen" ).Contains( "MailSystem" ), 30 ), "not back at the mail" );
+        }
     }
 }
