@@ -119,6 +119,8 @@ namespace Game.Tests {
 
             ControllerManager.Inst.SendCommand( CommandType.DEMOTE_MEMBERS, new Params { { "memberUid", other.Account.Uid } } );
             Assert.True( Player.Until( () => other.Account.UserData.user.unionPos == User.UnionPos.UNION_POS_R1 ) );
+            var reqId = typeof( UIManager ).GetField( "_startReqId", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance );
+            Assert.True( Player.Until( () => (short)reqId.GetValue( UIManager.Inst ) == 0 ) ); // the first demote's reply handled
             Type( "wait 1" );
             ControllerManager.Inst.SendCommand( CommandType.DEMOTE_MEMBERS, new Params { { "memberUid", other.Account.Uid } } );
             Assert.True( Player.Until( () => Tips().Contains( "Your rank does not allow that." ) ), string.Join( "|", Tips() ) );
