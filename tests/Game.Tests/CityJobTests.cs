@@ -5,12 +5,9 @@ using Launcher;
 using manager;
 using network;
 using nornera.proto;
-using ProtoBuf;
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
-using System.Net.Sockets;
 using UI;
 using UI.components;
 using UnityEngine;
@@ -54,6 +51,11 @@ namespace Game.Tests {
             return config.Config.Inst.FailTipHash[code.ToString()].TipText;
         }
 
+        // a second connection as the player's account (the shared OtherPlayer client logged in by the player's passport)
+        static OtherPlayer Me() {
+            return new OtherPlayer( Player.Account.Passport );
+        }
+
         static void Level( Account a, string bid, int level ) {
             a.UserListData.buildings.Find( b => b.bid == bid ).level = level;
         }
@@ -89,7 +91,8 @@ namespace Game.Tests {
             Assert.True( Player.Until( () => Data.Inst.City.castleAppearance == bought ) );
 
             // a second purchase of the same skin: the client stops it, the server refuses it
-            Assert.Equal( RetCode.CITY_APPEARANCE_DUPLICATE, new Raw().Ask<CommonResp>( MsgId.ID_BUY_CASTLE_APPEARANCE, new BuyCastleAppearanceReq { appearance = bought } ).code );
+            using var raw = Me();
+            Assert.Equal( RetCode.CITY_APPEARANCE_DUPLICATE, raw.Request<CommonResp>( MsgId.ID_BUY_CASTLE_APPEARANCE, new BuyCastleAppearanceReq { appearance = bought } ).code );
         }
 
         [Fact]
@@ -97,35 +100,35 @@ namespace Game.Tests {
             Player.ReachTheCity( a => {
                 a.UserListData.heros.Add( new Hero { id = a.NewId(), hid = "merlin", level = 2, star = 1, quality = Hero.HeroQuality.QUALITY_PURPLE } );
             } );
-            var raw = new Raw();
+            using var raw = Me();
             Account a = Player.Account;
             int arthur = a.UserListData.heros[0].id, merlin = a.UserListData.heros[1].id;
             // the deputy slots open at castle level 5; no such hero; then arthur to research, then moved to building
-            Assert.Equal( RetCode.BUILDING_PRE_COND, raw.Ask<CommonResp>( MsgId.ID_APPOINT, new AppointReq { heroId = arthur, position = 1, index = 1 } ).code );
-            Assert.Equal( RetCode.HERO_NOT_EXIST, raw.Ask<CommonResp>( MsgId.ID_APPOINT, new AppointReq { heroId = 999, position = 1 } ).code );
-            Assert.Equal( RetCode.SUCCESS, raw.Ask<CommonResp>( MsgId.ID_APPOINT, new AppointReq { heroId = arthur, position = 1 } ).code );
-            Assert.Equal( RetCode.SUCCESS, raw.Ask<CommonResp>( MsgId.ID_APPOINT, new AppointReq { heroId = arthur, position = 0 } ).code );
+            Assert.Equal( RetCode.BUILDING_PRE_COND, raw.Request<CommonResp>( MsgId.ID_APPOINT, new AppointReq { heroId = arthur, position = 1, index = 1 } ).code );
+            Assert.Equal( RetCode.HERO_NOT_EXIST, raw.Request<CommonResp>( MsgId.ID_APPOINT, new AppointReq { heroId = 999, position = 1 } ).code );
+            Assert.Equal( RetCode.SUCCESS, raw.Request<CommonResp>( MsgId.ID_APPOINT, new AppointReq { heroId = arthur, position = 1 } ).code );
+            Assert.Equal( RetCode.SUCCESS, raw.Request<CommonResp>( MsgId.ID_APPOINT, new AppointReq { heroId = arthur, position = 0 } ).code );
             Assert.Equal( CityOfficer.OfficerPosition.POSITION_BUILDING, Assert.Single( a.UserListData.cityOfficers ).position );
-            Assert.Contains( raw.Deletes.SelectMany( d => d.cityOfficerIds ), id => id > 0 );
+            Assert.Contains( raw.All<DataChange>( MsgId.ID_DATA_CHANGE ).SelectMany( d => d.deleteListData.cityOfficerIds ), id => id > 0 );
             // a post whose work runs keeps its officer
             a.UserListData.buildings[0].state = Building.BuildingState.STATE_UPGRADING;
-            Assert.Equal( RetCode.FAIL, raw.Ask<CommonResp>( MsgId.ID_CANCEL_APPOINT, new CancelAppointReq { officerId = a.UserListData.cityOfficers[0].id } ).code );
+            Assert.Equal( RetCode.FAIL, raw.Request<CommonResp>( MsgId.ID_CANCEL_APPOINT, new CancelAppointReq { officerId = a.UserListData.cityOfficers[0].id } ).code );
             a.UserListData.buildings[0].state = Building.BuildingState.STATE_NORMAL;
-            Assert.Equal( RetCode.SUCCESS, raw.Ask<CommonResp>( MsgId.ID_CANCEL_APPOINT, new CancelAppointReq { officerId = a.UserListData.cityOfficers[0].id } ).code );
+            Assert.Equal( RetCode.SUCCESS, raw.Request<CommonResp>( MsgId.ID_CANCEL_APPOINT, new CancelAppointReq { officerId = a.UserListData.cityOfficers[0].id } ).code );
             Assert.Empty( a.UserListData.cityOfficers );
             Assert.Equal( 0, a.UserListData.userBuffs.Find( b => b.buffId == "buildingSpeedRate" ).value, 3 );
             // auto appoint: all or none (one hero twice fails)
             var twice = new AutoAppointReq();
             twice.positions.Add( new AutoAppointReq.PositionData { heroId = merlin, position = 1 } );
             twice.positions.Add( new AutoAppointReq.PositionData { heroId = merlin, position = 0 } );
-            Assert.Equal( RetCode.FAIL, raw.Ask<CommonResp>( MsgId.ID_AUTO_APPOINT, twice ).code );
+            Assert.Equal( RetCode.FAIL, raw.Request<CommonResp>( MsgId.ID_AUTO_APPOINT, twice ).code );
             twice.positions[1].heroId = arthur;
-            Assert.Equal( RetCode.SUCCESS, raw.Ask<CommonResp>( MsgId.ID_AUTO_APPOINT, twice ).code );
+            Assert.Equal( RetCode.SUCCESS, raw.Request<CommonResp>( MsgId.ID_AUTO_APPOINT, twice ).code );
             Assert.Equal( 2, a.UserListData.cityOfficers.Count );
             // skins: unknown, not owned, too dear
-            Assert.Equal( RetCode.CITY_APPEARANCE_LACKED, raw.Ask<CommonResp>( MsgId.ID_CASTLE_APPEARANCE, new CastleAppearanceReq { appearanceId = 12345 } ).code );
+            Assert.Equal( RetCode.CITY_APPEARANCE_LACKED, raw.Request<CommonResp>( MsgId.ID_CASTLE_APPEARANCE, new CastleAppearanceReq { appearanceId = 12345 } ).code );
             a.UserData.user.diamond = 1;
-            Assert.Equal( RetCode.DIAMOND_SHORTAGE, raw.Ask<CommonResp>( MsgId.ID_BUY_CASTLE_APPEARANCE, new BuyCastleAppearanceReq { appearance = "stoneKeep" } ).code );
+            Assert.Equal( RetCode.DIAMOND_SHORTAGE, raw.Request<CommonResp>( MsgId.ID_BUY_CASTLE_APPEARANCE, new BuyCastleAppearanceReq { appearance = "stoneKeep" } ).code );
             Assert.Empty( a.UserListData.cityAppearances );
         }
 
@@ -144,7 +147,8 @@ namespace Game.Tests {
             Assert.Equal( 0, Data.Inst.WallState.originLoseHealth );
 
             // a whole wall: nothing to repair, nothing paid
-            Assert.Equal( RetCode.FAIL, new Raw().Ask<CommonResp>( MsgId.ID_REPAIR_WALL, new RepairWallReq() ).code );
+            using var raw = Me();
+            Assert.Equal( RetCode.FAIL, raw.Request<CommonResp>( MsgId.ID_REPAIR_WALL, new RepairWallReq() ).code );
             Assert.Equal( diamonds - 13, Player.Account.UserData.user.diamond );
         }
 
@@ -152,13 +156,13 @@ namespace Game.Tests {
         public void WallRules() {
             Player.ReachTheCity();
             Account a = Player.Account;
-            var raw = new Raw();
+            using var raw = Me();
             int now = Server.Now();
             // burning: no extinguisher, then one puts the fire out and the wall repairs itself
             a.UserData.wallState = new WallState { state = WallState.StateType.STATE_FIRE, originLoseHealth = 100, hourRate = 3600, stateStartTime = now - 10, fireEndTime = now + 100 };
-            Assert.Equal( RetCode.GOODS_SHORTAGE, raw.Ask<CommonResp>( MsgId.ID_EXTINGUISH_FIRE, new ExtinguishFireReq() ).code );
+            Assert.Equal( RetCode.GOODS_SHORTAGE, raw.Request<CommonResp>( MsgId.ID_EXTINGUISH_FIRE, new ExtinguishFireReq() ).code );
             Things.Give( a, "extinguishFireGoods", 1, null );
-            Assert.Equal( RetCode.SUCCESS, raw.Ask<CommonResp>( MsgId.ID_EXTINGUISH_FIRE, new ExtinguishFireReq() ).code );
+            Assert.Equal( RetCode.SUCCESS, raw.Request<CommonResp>( MsgId.ID_EXTINGUISH_FIRE, new ExtinguishFireReq() ).code );
             WallState w = a.UserData.wallState;
             Assert.Equal( WallState.StateType.STATE_BROKEN, w.state );
             Assert.InRange( w.originLoseHealth, 110, 112 );
@@ -166,7 +170,7 @@ namespace Game.Tests {
             Assert.Equal( 0, Things.Count( a, "extinguishFireGoods" ) );
             // too few diamonds for the repair
             a.UserData.user.diamond = 1;
-            Assert.Equal( RetCode.DIAMOND_SHORTAGE, raw.Ask<CommonResp>( MsgId.ID_REPAIR_WALL, new RepairWallReq() ).code );
+            Assert.Equal( RetCode.DIAMOND_SHORTAGE, raw.Request<CommonResp>( MsgId.ID_REPAIR_WALL, new RepairWallReq() ).code );
             Assert.Equal( WallState.StateType.STATE_BROKEN, a.UserData.wallState.state );
             // a fire that burns out leaves the wall broken (the tick)
             a.UserData.wallState = new WallState { state = WallState.StateType.STATE_FIRE, originLoseHealth = 50, hourRate = 3600, stateStartTime = now - 20, fireEndTime = now - 10 };
@@ -213,32 +217,32 @@ namespace Game.Tests {
         public void AdvanceMarketRules() {
             Player.ReachTheCity( a => Level( a, "castle", 5 ) );
             Account a = Player.Account;
-            var raw = new Raw();
-            Assert.Equal( RetCode.SUCCESS, raw.Ask<CommonResp>( MsgId.ID_INIT_ADVANCE_MARKET, new InitAdvanceMarketReq() ).code );
+            using var raw = Me();
+            Assert.Equal( RetCode.SUCCESS, raw.Request<CommonResp>( MsgId.ID_INIT_ADVANCE_MARKET, new InitAdvanceMarketReq() ).code );
             Assert.Equal( 6, a.UserListData.advanceMarkets.Count );
             List<int> offers = a.UserListData.advanceMarkets.Select( m => m.id ).ToList();
-            Assert.Equal( RetCode.SUCCESS, raw.Ask<CommonResp>( MsgId.ID_INIT_ADVANCE_MARKET, new InitAdvanceMarketReq() ).code );
+            Assert.Equal( RetCode.SUCCESS, raw.Request<CommonResp>( MsgId.ID_INIT_ADVANCE_MARKET, new InitAdvanceMarketReq() ).code );
             Assert.Equal( offers, a.UserListData.advanceMarkets.Select( m => m.id ).ToList() );
             // within the cooldown a refresh is paid: the base price, then dearer
-            Assert.Equal( RetCode.FAIL, raw.Ask<CommonResp>( MsgId.ID_REFRESH_ADVANCE_MARKET, new RefreshAdvanceMarketReq { useDiamond = false } ).code );
+            Assert.Equal( RetCode.FAIL, raw.Request<CommonResp>( MsgId.ID_REFRESH_ADVANCE_MARKET, new RefreshAdvanceMarketReq { useDiamond = false } ).code );
             int diamonds = a.UserData.user.diamond;
-            Assert.Equal( RetCode.SUCCESS, raw.Ask<CommonResp>( MsgId.ID_REFRESH_ADVANCE_MARKET, new RefreshAdvanceMarketReq { useDiamond = true } ).code );
-            Assert.Equal( RetCode.SUCCESS, raw.Ask<CommonResp>( MsgId.ID_REFRESH_ADVANCE_MARKET, new RefreshAdvanceMarketReq { useDiamond = true } ).code );
+            Assert.Equal( RetCode.SUCCESS, raw.Request<CommonResp>( MsgId.ID_REFRESH_ADVANCE_MARKET, new RefreshAdvanceMarketReq { useDiamond = true } ).code );
+            Assert.Equal( RetCode.SUCCESS, raw.Request<CommonResp>( MsgId.ID_REFRESH_ADVANCE_MARKET, new RefreshAdvanceMarketReq { useDiamond = true } ).code );
             var c = config.Config.Inst.Constants;
             Assert.Equal( diamonds - 2 * c.RefreshAdvanceMarketDiamond - c.AdvMktRefreshAddDiamond, a.UserData.user.diamond );
             Assert.Equal( 2, a.UserData.marketRefreshLog.advanceRefreshTimes );
             // buying: the price short, then bought once
             AdvanceMarket offer = a.UserListData.advanceMarkets[0];
             Things.Take( a, offer.needThingId, Things.Count( a, offer.needThingId ), null );
-            Assert.NotEqual( RetCode.SUCCESS, raw.Ask<CommonResp>( MsgId.ID_BUY_ADVANCE_MARKET_THING, new BuyAdvanceMarketThingReq { marketId = offer.id } ).code );
+            Assert.NotEqual( RetCode.SUCCESS, raw.Request<CommonResp>( MsgId.ID_BUY_ADVANCE_MARKET_THING, new BuyAdvanceMarketThingReq { marketId = offer.id } ).code );
             Things.Give( a, offer.needThingId, offer.needThingNumber, null );
-            Assert.Equal( RetCode.SUCCESS, raw.Ask<CommonResp>( MsgId.ID_BUY_ADVANCE_MARKET_THING, new BuyAdvanceMarketThingReq { marketId = offer.id } ).code );
-            Assert.Equal( RetCode.FAIL, raw.Ask<CommonResp>( MsgId.ID_BUY_ADVANCE_MARKET_THING, new BuyAdvanceMarketThingReq { marketId = offer.id } ).code );
+            Assert.Equal( RetCode.SUCCESS, raw.Request<CommonResp>( MsgId.ID_BUY_ADVANCE_MARKET_THING, new BuyAdvanceMarketThingReq { marketId = offer.id } ).code );
+            Assert.Equal( RetCode.FAIL, raw.Request<CommonResp>( MsgId.ID_BUY_ADVANCE_MARKET_THING, new BuyAdvanceMarketThingReq { marketId = offer.id } ).code );
             Assert.True( offer.sold );
             // after the cooldown the refresh is free and the cooldown starts again
             a.UserData.marketRefreshLog.advanceCoolDownStartTime -= c.RefreshAdvanceMarketCoolDown;
             diamonds = a.UserData.user.diamond;
-            Assert.Equal( RetCode.SUCCESS, raw.Ask<CommonResp>( MsgId.ID_REFRESH_ADVANCE_MARKET, new RefreshAdvanceMarketReq { useDiamond = false } ).code );
+            Assert.Equal( RetCode.SUCCESS, raw.Request<CommonResp>( MsgId.ID_REFRESH_ADVANCE_MARKET, new RefreshAdvanceMarketReq { useDiamond = false } ).code );
             Assert.Equal( diamonds, a.UserData.user.diamond );
             Assert.InRange( a.UserData.marketRefreshLog.advanceCoolDownStartTime, Server.Now() - 2, Server.Now() );
         }
@@ -259,11 +263,11 @@ namespace Game.Tests {
 
             // the queue is full now (warehouse level 1: one treasure)
             Things.Give( Player.Account, "goldenChalice", 4, null );
-            var raw = new Raw();
-            Assert.Equal( RetCode.TREASURE_QUEUE_FULL, raw.Ask<FuseTreasureResp>( MsgId.ID_FUSE_TREASURE, new FuseTreasureReq { fragmentId = Player.Account.UserListData.treasureFragments[0].id } ).code );
+            using var raw = Me();
+            Assert.Equal( RetCode.TREASURE_QUEUE_FULL, raw.Request<FuseTreasureResp>( MsgId.ID_FUSE_TREASURE, new FuseTreasureReq { fragmentId = Player.Account.UserListData.treasureFragments[0].id } ).code );
             var detail = new GetTreasureDetailReq();
             detail.treasureId.Add( t.id );
-            TreasureDetail d = Assert.Single( raw.Ask<GetTreasureDetailResp>( MsgId.ID_GET_TREASURE_DETAIL, detail ).treasureDetails );
+            TreasureDetail d = Assert.Single( raw.Request<GetTreasureDetailResp>( MsgId.ID_GET_TREASURE_DETAIL, detail ).treasureDetails );
             Assert.False( d.digging );
         }
 
@@ -322,26 +326,26 @@ namespace Game.Tests {
             Account captive = null;
             Player.ReachTheCity( a => captive = Captive( a, Prisoner.PrisonerState.PRISONER_STATE_KILL_WAIT ) );
             Account a = Player.Account;
-            var raw = new Raw();
+            using var raw = Me();
             Prisoner p = a.UserListData.prisoners[0];
             // waiting: not yet to be killed, at once only with the goods
-            Assert.Equal( RetCode.FAIL, raw.Ask<CommonResp>( MsgId.ID_KILL_PRISONER, new KillPrisonerReq { prisonerUid = captive.Uid } ).code );
-            Assert.Equal( RetCode.GOODS_SHORTAGE, raw.Ask<CommonResp>( MsgId.ID_KILL_PRISONER, new KillPrisonerReq { prisonerUid = captive.Uid, immediately = true } ).code );
+            Assert.Equal( RetCode.FAIL, raw.Request<CommonResp>( MsgId.ID_KILL_PRISONER, new KillPrisonerReq { prisonerUid = captive.Uid } ).code );
+            Assert.Equal( RetCode.GOODS_SHORTAGE, raw.Request<CommonResp>( MsgId.ID_KILL_PRISONER, new KillPrisonerReq { prisonerUid = captive.Uid, immediately = true } ).code );
             // ransom below the least, the figure locked for its goods
-            Assert.Equal( RetCode.FAIL, raw.Ask<CommonResp>( MsgId.ID_SET_RANSOM, new SetRansomReq { prisonerUid = captive.Uid, crystal = 5 } ).code );
-            Assert.Equal( RetCode.GOODS_SHORTAGE, raw.Ask<CommonResp>( MsgId.ID_LOCK_PRISONER_FIGURE, new LockPrisonerFigureReq { prisonerUid = captive.Uid, fid = "pig" } ).code );
+            Assert.Equal( RetCode.FAIL, raw.Request<CommonResp>( MsgId.ID_SET_RANSOM, new SetRansomReq { prisonerUid = captive.Uid, crystal = 5 } ).code );
+            Assert.Equal( RetCode.GOODS_SHORTAGE, raw.Request<CommonResp>( MsgId.ID_LOCK_PRISONER_FIGURE, new LockPrisonerFigureReq { prisonerUid = captive.Uid, fid = "pig" } ).code );
             Things.Give( a, "lockPrisonerFigureGoods", 1, null );
-            Assert.Equal( RetCode.SUCCESS, raw.Ask<CommonResp>( MsgId.ID_LOCK_PRISONER_FIGURE, new LockPrisonerFigureReq { prisonerUid = captive.Uid, fid = "pig" } ).code );
+            Assert.Equal( RetCode.SUCCESS, raw.Request<CommonResp>( MsgId.ID_LOCK_PRISONER_FIGURE, new LockPrisonerFigureReq { prisonerUid = captive.Uid, fid = "pig" } ).code );
             Assert.Equal( "pig", captive.UserData.userRole.lockedFigure );
             // the wait over (the tick): may be killed
             p.stateEndTime = Server.Now() - 1;
             Assert.True( Player.Until( () => p.prisonerState == Prisoner.PrisonerState.PRISONER_STATE_COULD_KILL, 5 ) );
             Assert.Equal( UserRole.LeaderState.LEADER_STATE_COULD_KILL, captive.UserData.userRole.leaderState );
             // released: home again
-            Assert.Equal( RetCode.SUCCESS, raw.Ask<CommonResp>( MsgId.ID_RELEASE_PRISONER, new ReleasePrisonerReq { prisonerUid = captive.Uid } ).code );
+            Assert.Equal( RetCode.SUCCESS, raw.Request<CommonResp>( MsgId.ID_RELEASE_PRISONER, new ReleasePrisonerReq { prisonerUid = captive.Uid } ).code );
             Assert.Empty( a.UserListData.prisoners );
             Assert.Equal( UserRole.LeaderState.LEADER_STATE_NORMAL, captive.UserData.userRole.leaderState );
-            Assert.Equal( RetCode.FAIL, raw.Ask<CommonResp>( MsgId.ID_RELEASE_PRISONER, new ReleasePrisonerReq { prisonerUid = captive.Uid } ).code );
+            Assert.Equal( RetCode.FAIL, raw.Request<CommonResp>( MsgId.ID_RELEASE_PRISONER, new ReleasePrisonerReq { prisonerUid = captive.Uid } ).code );
             // a captor below the kill level holds the lord only until the wait ends, then the lord goes home
             Level( a, "castle", 3 );
             Prisoner held = Prison.Capture( a, captive, new Changes() );
@@ -420,7 +424,8 @@ namespace Game.Tests {
             Assert.True( Player.Until( () => Data.Inst.UserPersonalData.signDays == 1 ) );
             Assert.Equal( before + first.Number, Things.Count( Player.Account, first.ThingId ) );
             Assert.Equal( GameUtils.TodayUTC(), Data.Inst.UserPersonalData.signDay );
-            Assert.Equal( RetCode.FAIL, new Raw().Ask<CommonResp>( MsgId.ID_RECEIVE_SIGN_AWARD, new ReceiveSignAwardReq() ).code );
+            using var raw = Me();
+            Assert.Equal( RetCode.FAIL, raw.Request<CommonResp>( MsgId.ID_RECEIVE_SIGN_AWARD, new ReceiveSignAwardReq() ).code );
             Assert.Equal( 1, Player.Account.UserData.userPersonalData.signDays );
             Assert.Equal( before + first.Number, Things.Count( Player.Account, first.ThingId ) );
         }
@@ -429,66 +434,28 @@ namespace Game.Tests {
         public void RewardRules() {
             Player.ReachTheCity();
             Account a = Player.Account;
-            var raw = new Raw();
+            using var raw = Me();
             UserPersonalData d = a.UserData.userPersonalData;
             // nothing to collect; the online pack not yet due
-            Assert.Equal( RetCode.FAIL, raw.Ask<GetPrisonerATKRateResp>( MsgId.ID_COLLECT_RELIEF_RESOURCE, new CollectReliefResourceReq() ).code );
+            Assert.Equal( RetCode.FAIL, raw.Request<GetPrisonerATKRateResp>( MsgId.ID_COLLECT_RELIEF_RESOURCE, new CollectReliefResourceReq() ).code );
             Assert.True( d.onlineReceiveTime > Server.Now() );
-            Assert.Equal( RetCode.FAIL, raw.Ask<CommonResp>( MsgId.ID_RECEIVE_ONLINE_PACK, new ReceiveOnlinePackReq() ).code );
+            Assert.Equal( RetCode.FAIL, raw.Request<CommonResp>( MsgId.ID_RECEIVE_ONLINE_PACK, new ReceiveOnlinePackReq() ).code );
             // the critical pack: every onlinePackCritFrequency-th gives onlinePackCritRate times
             var c = config.Config.Inst.Constants;
             d.onlineReceiveTime = Server.Now() - 1;
             d.onlineReceiveNumber = c.OnlinePackCritFrequency - 1;
             string thing = d.onlineThingId;
             long had = Things.Count( a, thing ), number = d.onlineThingNumber;
-            Assert.Equal( RetCode.SUCCESS, raw.Ask<CommonResp>( MsgId.ID_RECEIVE_ONLINE_PACK, new ReceiveOnlinePackReq() ).code );
+            Assert.Equal( RetCode.SUCCESS, raw.Request<CommonResp>( MsgId.ID_RECEIVE_ONLINE_PACK, new ReceiveOnlinePackReq() ).code );
             Assert.Equal( had + number * c.OnlinePackCritRate, Things.Count( a, thing ) );
             Assert.Equal( 0, d.onlineReceiveNumber );
             // after the round's last day the next round starts
             d.signRound = "round1";
             d.signDays = 7;
             d.signDay = "2000-01-01";
-            Assert.Equal( RetCode.SUCCESS, raw.Ask<CommonResp>( MsgId.ID_RECEIVE_SIGN_AWARD, new ReceiveSignAwardReq() ).code );
+            Assert.Equal( RetCode.SUCCESS, raw.Request<CommonResp>( MsgId.ID_RECEIVE_SIGN_AWARD, new ReceiveSignAwardReq() ).code );
             Assert.Equal( "round2", d.signRound );
             Assert.Equal( 1, d.signDays );
-        }
-
-        // a second connection as the player's account (replies and data changes read here)
-        class Raw {
-            readonly NetworkStream stream;
-            public readonly List<DeleteListData> Deletes = new List<DeleteListData>();
-
-            public Raw() {
-                string server = Environment.GetEnvironmentVariable( "GAME_SERVER" );
-                var client = new TcpClient( "127.0.0.1", int.Parse( server.Substring( server.LastIndexOf( ':' ) + 1 ) ) );
-                stream = client.GetStream();
-                Ask<LoginResp>( MsgId.ID_LOGIN, new LoginReq { uid = Player.Account.Uid, passport = Player.Account.Passport } );
-            }
-
-            public T Ask<T>( MsgId id, object req ) {
-                var ms = new MemoryStream();
-                Serializer.NonGeneric.Serialize( ms, req );
-                byte[] frame = SocketData.BuildWithPbData( (short)id, ms.ToArray() ).byteArray;
-                stream.Write( frame, 0, frame.Length );
-                while ( true ) {
-                    byte[] head = Read( 7 );
-                    short got = (short)( head[1] << 8 | head[2] );
-                    int length = head[3] << 24 | head[4] << 16 | head[5] << 8 | head[6];
-                    byte[] body = SocketData.BuildWithSocketData( head[0], got, length, Read( length ) ).pbByteDatas;
-                    if ( got == (short)MsgId.ID_DATA_CHANGE ) Deletes.Add( Serializer.Deserialize<DataChange>( new MemoryStream( body ) ).deleteListData );
-                    if ( got == (short)id ) return Serializer.Deserialize<T>( new MemoryStream( body ) );
-                }
-            }
-
-            byte[] Read( int n ) {
-                byte[] b = new byte[n];
-                for ( int read = 0; read < n; ) {
-                    int k = stream.Read( b, read, n - read );
-                    if ( k <= 0 ) throw new IOException( "closed" );
-                    read += k;
-                }
-                return b;
-            }
         }
     }
 }
