@@ -1,5 +1,6 @@
 // Stand-in for the game server: the city's free rewards (J14). The relief supply (ReliefResource, set aside for the
-// city elsewhere) is collected into the city's resources and the one-hour heal and train speed-up goods. The
+// city when a battle plunders it: what was taken, through MilitaryBuff.ReliefResource, the account's reliefResource
+// buff on each amount) is collected into the city's resources and the one-hour heal and train speed-up goods. The
 // online pack is drawn by weight from the server's "OnlinePack" rows (a thing, its number and the seconds until
 // it is due); every Constants.onlinePackCritFrequency-th one gives onlinePackCritRate times its number. The daily
 // sign-in gives, once a UTC day, the next SignRoundAward row of the round (Constants.signInitialRound at first);
@@ -49,6 +50,24 @@ namespace GameServer
                     return;
                 }
             }
+        }
+
+        /// <summary>The relief supply of a plundered city: each resource taken, with the city's reliefResource buff (MilitaryBuff.ReliefResource).</summary>
+        public static void Relief(Account d, ReliefResource taken, Changes dc)
+        {
+            ReliefResource r = d.UserData.reliefResource ?? new ReliefResource();
+            r.food += Amount(d, taken.food);
+            r.wood += Amount(d, taken.wood);
+            r.rock += Amount(d, taken.rock);
+            r.iron += Amount(d, taken.iron);
+            r.crystal += Amount(d, taken.crystal);
+            d.UserData.reliefResource = r;
+            dc.User.reliefResource = r;
+        }
+
+        static long Amount(Account d, long taken)
+        {
+            return taken <= 0 ? 0 : (long)Math.Round(Queues.WithBuff(d, taken, T["BuffIds"]["reliefResourceId"].ToString()));
         }
 
         /// <summary>4137: the relief supply into the city; none to collect fails.</summary>

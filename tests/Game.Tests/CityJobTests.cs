@@ -438,6 +438,13 @@ namespace Game.Tests {
             UserPersonalData d = a.UserData.userPersonalData;
             // nothing to collect; the online pack not yet due
             Assert.Equal( RetCode.FAIL, raw.Request<GetPrisonerATKRateResp>( MsgId.ID_COLLECT_RELIEF_RESOURCE, new CollectReliefResourceReq() ).code );
+            // a plundered city's relief: what was taken, added up over battles, then collected
+            Rewards.Relief( a, new ReliefResource { food = 300, crystal = 20 }, new Changes() );
+            Rewards.Relief( a, new ReliefResource { food = 100 }, new Changes() );
+            long food = a.UserData.city.food;
+            Assert.Equal( RetCode.SUCCESS, raw.Request<GetPrisonerATKRateResp>( MsgId.ID_COLLECT_RELIEF_RESOURCE, new CollectReliefResourceReq() ).code );
+            Assert.Equal( food + 400, a.UserData.city.food );
+            Assert.Equal( 0, a.UserData.reliefResource.crystal );
             Assert.True( d.onlineReceiveTime > Server.Now() );
             Assert.Equal( RetCode.FAIL, raw.Request<CommonResp>( MsgId.ID_RECEIVE_ONLINE_PACK, new ReceiveOnlinePackReq() ).code );
             // the critical pack: every onlinePackCritFrequency-th gives onlinePackCritRate times
