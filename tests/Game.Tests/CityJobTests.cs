@@ -271,6 +271,27 @@ namespace Game.Tests {
             Assert.False( d.digging );
         }
 
+        // 914/915: a digging troop sped up by dig speed-ups owned, then by one bought; a troop that is not there, too few goods
+        [Fact]
+        public void DigSpeedUpRules() {
+            Player.ReachTheCity( a => Things.Give( a, "digSpeedup", 2, null ) );
+            Account a = Player.Account;
+            using var raw = Me();
+            int end = Server.Now() + 3600, diamonds = a.UserData.user.diamond;
+            Troops dig = new Troops { id = a.NewId(), endTime = end, state = Troops.TroopState.STATE_STAY };
+            a.UserListData.troopss.Add( dig );
+            int goods = a.UserListData.goodss.Find( g => g.gid == "digSpeedup" ).id;
+            Assert.Equal( RetCode.TROOPS_NOT_EXIST, raw.Request<CommonResp>( MsgId.ID_SPEED_UP_DIG_TREASURE, new SpeedUpDigTreasureReq { troopsId = 999, goodsId = goods, number = 1 } ).code );
+            Assert.Equal( RetCode.GOODS_SHORTAGE, raw.Request<CommonResp>( MsgId.ID_SPEED_UP_DIG_TREASURE, new SpeedUpDigTreasureReq { troopsId = dig.id, goodsId = goods, number = 3 } ).code );
+            Assert.Equal( RetCode.SUCCESS, raw.Request<CommonResp>( MsgId.ID_SPEED_UP_DIG_TREASURE, new SpeedUpDigTreasureReq { troopsId = dig.id, goodsId = goods, number = 2 } ).code );
+            Assert.Equal( end - 120, dig.endTime );
+            Assert.Equal( RetCode.SUCCESS, raw.Request<CommonResp>( MsgId.ID_SPEED_UP_DIG_TREASURE_WITH_BUY, new SpeedUpDigTreasureWithBuyReq { troopsId = dig.id, sid = "shop_digSpeedup" } ).code );
+            Assert.Equal( end - 180, dig.endTime );
+            Assert.Equal( diamonds - 10, a.UserData.user.diamond );
+            // a general speed-up does not speed a dig
+            Assert.Equal( RetCode.FAIL, raw.Request<CommonResp>( MsgId.ID_SPEED_UP_DIG_TREASURE_WITH_BUY, new SpeedUpDigTreasureWithBuyReq { troopsId = dig.id, sid = "shop_speedup1m" } ).code );
+        }
+
         // the captive: a second account whose lord the player holds
         static Account Captive( Account captor, Prisoner.PrisonerState state ) {
             Accounts.Created = null;
