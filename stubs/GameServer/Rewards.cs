@@ -1,7 +1,7 @@
 // Stand-in for the game server: the city's free rewards (J14). The relief supply (ReliefResource, set aside for the
 // city when a battle plunders it: what was taken, through MilitaryBuff.ReliefResource, the account's reliefResource
 // buff on each amount) is collected into the city's resources and the one-hour heal and train speed-up goods. The
-// online pack is drawn by weight from the server's "OnlinePack" rows (a thing, its number and the seconds until
+// online pack is drawn by weight from the server's "OnlinePack" rows (a thing (resources, goods, treasure fragments), its number and the seconds until
 // it is due); every Constants.onlinePackCritFrequency-th one gives onlinePackCritRate times its number. The daily
 // sign-in gives, once a UTC day, the next SignRoundAward row of the round (Constants.signInitialRound at first);
 // after a round's last day the next sign-in starts its SignRound.nextRound (or the same round again).
