@@ -186,76 +186,41 @@ namespace Game.Tests {
             Assert.DoesNotContain( created, l => l.Contains( "(Shield_A10," ) );
         }
 
-        // a second player speaking the messages over its own socket; its login makes its account
-        class Raw {
-            readonly NetworkStream stream;
-            public readonly Account Account;
-
-            public Raw( string passport ) {
-                string server = Environment.GetEnvironmentVariable( "GAME_SERVER" );
-                stream = new TcpClient( "127.0.0.1", int.Parse( server.Substring( server.LastIndexOf( ':' ) + 1 ) ) ).GetStream();
-                Account = Server.Accounts.Get( Ask<LoginResp>( MsgId.ID_LOGIN, new LoginReq { passport = passport } ).userData.user.uid );
-            }
-
-            public T Ask<T>( MsgId id, object req ) {
-                var ms = new MemoryStream();
-                Serializer.NonGeneric.Serialize( ms, req );
-                byte[] frame = SocketData.BuildWithPbData( (short)id, ms.ToArray() ).byteArray;
-                stream.Write( frame, 0, frame.Length );
-                while ( true ) {
-                    byte[] head = Read( 7 );
-                    short got = (short)( head[1] << 8 | head[2] );
-                    byte[] body = SocketData.BuildWithSocketData( head[0], got, head[3] << 24 | head[4] << 16 | head[5] << 8 | head[6], Read( head[3] << 24 | head[4] << 16 | head[5] << 8 | head[6] ) ).pbByteDatas;
-                    if ( got == (short)id ) return Serializer.Deserialize<T>( new MemoryStream( body ) );
-                }
-            }
-
-            byte[] Read( int n ) {
-                byte[] b = new byte[n];
-                for ( int read = 0; read < n; ) {
-                    int k = stream.Read( b, read, n - read );
-                    if ( k <= 0 ) throw new IOException( "closed" );
-                    read += k;
-                }
-                return b;
-            }
-        }
-
         // rankings from every account, highest first, the asker's place; SERVER counts the asker's kingdom only; profiles and
         // statistics of unknown players; the switches kept once and deleted; the rating award once
         [Fact]
         public void ProfileAndSettingsRules() {
-            Raw me = new Raw( "me" ), far = new Raw( "far" ), near = new Raw( "near" );
+            OtherPlayer me = new OtherPlayer( "me" ), far = new OtherPlayer( "far" ), near = new OtherPlayer( "near" );
             me.Account.UserData.userPower.power = 500;
             me.Account.UserData.userDataStatistics.troopsKilled = 9;
             near.Account.UserData.userPower.power = 700;
             far.Account.UserData.userPower.power = 900;
             far.Account.UserData.city.kingdom = "far-kingdom";
-            GetRankListResp all = me.Ask<GetRankListResp>( MsgId.ID_GET_RANK_LIST, new GetRankListReq { rankType = GetRankListReq.RankType.POWER_ALL } );
+            GetRankListResp all = me.Request<GetRankListResp>( MsgId.ID_GET_RANK_LIST, new GetRankListReq { rankType = GetRankListReq.RankType.POWER_ALL } );
             Assert.Equal( new[] { far.Account.Uid, near.Account.Uid, me.Account.Uid }, all.userInfos.Select( u => u.uid ) );
             Assert.Equal( 3, all.myRank );
-            GetRankListResp server = me.Ask<GetRankListResp>( MsgId.ID_GET_RANK_LIST, new GetRankListReq { rankType = GetRankListReq.RankType.POWER_SERVER } );
+            GetRankListResp server = me.Request<GetRankListResp>( MsgId.ID_GET_RANK_LIST, new GetRankListReq { rankType = GetRankListReq.RankType.POWER_SERVER } );
             Assert.Equal( new[] { near.Account.Uid, me.Account.Uid }, server.userInfos.Select( u => u.uid ) );
-            GetRankListResp kills = me.Ask<GetRankListResp>( MsgId.ID_GET_RANK_LIST, new GetRankListReq { rankType = GetRankListReq.RankType.KILL_SERVER } );
+            GetRankListResp kills = me.Request<GetRankListResp>( MsgId.ID_GET_RANK_LIST, new GetRankListReq { rankType = GetRankListReq.RankType.KILL_SERVER } );
             Assert.Equal( me.Account.Uid, kills.userInfos[0].uid );
             Assert.Equal( 1, kills.myRank );
             Assert.Equal( 9, kills.userInfos[0].troopsKilled );
 
-            Assert.Equal( RetCode.USER_NOT_EXIST, me.Ask<LoadUserInfoResp>( MsgId.ID_LOAD_USER_INFO, new LoadUserInfoReq { searchUid = 1 } ).code );
-            Assert.Equal( RetCode.USER_NOT_EXIST, me.Ask<LoadUserStatisticsInfoResp>( MsgId.ID_LOAD_USER_STATISTICS_INFO, new LoadUserStatisticsInfoReq { searchUid = 1 } ).code );
+            Assert.Equal( RetCode.USER_NOT_EXIST, me.Request<LoadUserInfoResp>( MsgId.ID_LOAD_USER_INFO, new LoadUserInfoReq { searchUid = 1 } ).code );
+            Assert.Equal( RetCode.USER_NOT_EXIST, me.Request<LoadUserStatisticsInfoResp>( MsgId.ID_LOAD_USER_STATISTICS_INFO, new LoadUserStatisticsInfoReq { searchUid = 1 } ).code );
             LoadUsersInfoReq some = new LoadUsersInfoReq();
             some.searchUids.AddRange( new[] { near.Account.Uid, 1, far.Account.Uid } );
-            Assert.Equal( new[] { near.Account.Uid, far.Account.Uid }, me.Ask<LoadUsersInfoResp>( MsgId.ID_LOAD_USERS_INFO, some ).userInfos.Select( u => u.uid ) );
+            Assert.Equal( new[] { near.Account.Uid, far.Account.Uid }, me.Request<LoadUsersInfoResp>( MsgId.ID_LOAD_USERS_INFO, some ).userInfos.Select( u => u.uid ) );
 
             for ( int i = 0; i < 2; i++ )
-                Assert.Equal( RetCode.SUCCESS, me.Ask<CommonResp>( MsgId.ID_SET_NOTIFICATION, new SetNotificationReq { nid = "staminaFull", disabled = true } ).code );
+                Assert.Equal( RetCode.SUCCESS, me.Request<CommonResp>( MsgId.ID_SET_NOTIFICATION, new SetNotificationReq { nid = "staminaFull", disabled = true } ).code );
             Assert.Single( me.Account.UserListData.notificationDisableds );
-            me.Ask<CommonResp>( MsgId.ID_SET_NOTIFICATION, new SetNotificationReq { nid = "staminaFull", disabled = false } );
+            me.Request<CommonResp>( MsgId.ID_SET_NOTIFICATION, new SetNotificationReq { nid = "staminaFull", disabled = false } );
             Assert.Empty( me.Account.UserListData.notificationDisableds );
 
             int diamond = me.Account.UserData.user.diamond;
-            Assert.Equal( RetCode.SUCCESS, me.Ask<CommonResp>( MsgId.ID_GET_SCORE_AWARD, new GetScoreAwardReq() ).code );
-            Assert.Equal( RetCode.FAIL, me.Ask<CommonResp>( MsgId.ID_GET_SCORE_AWARD, new GetScoreAwardReq() ).code );
+            Assert.Equal( RetCode.SUCCESS, me.Request<CommonResp>( MsgId.ID_GET_SCORE_AWARD, new GetScoreAwardReq() ).code );
+            Assert.Equal( RetCode.FAIL, me.Request<CommonResp>( MsgId.ID_GET_SCORE_AWARD, new GetScoreAwardReq() ).code );
             Assert.Equal( diamond + (int)Server.Tables["Constants"]["scoreDiamond"], me.Account.UserData.user.diamond );
         }
     }

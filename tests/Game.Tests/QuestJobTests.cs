@@ -271,50 +271,29 @@ namespace Game.Tests {
             Assert.False( nobility.UI.upgradeButton.enabled ); // rank 3 needs 5 medals
         }
 
-        // a second socket client speaking the messages: a request's data changes, then its reply
+        // the other player's socket client (OtherPlayer) with the data changes of its last request
         sealed class Bare : IDisposable {
-            readonly System.Net.Sockets.TcpClient tcp = new System.Net.Sockets.TcpClient();
-            readonly System.IO.Stream stream;
-            public readonly List<DataChange> Changes = new List<DataChange>();
-            public readonly Account Account;
+            readonly OtherPlayer other = new OtherPlayer( Guid.NewGuid().ToString() );
+            public List<DataChange> Changes = new List<DataChange>();
+            public Account Account { get { return other.Account; } }
 
             public Bare( Action<Account> setup = null ) {
-                string[] server = Environment.GetEnvironmentVariable( "GAME_SERVER" ).Split( ':' );
-                tcp.Connect( server[0], int.Parse( server[1] ) );
-                stream = tcp.GetStream();
-                LoginResp login = Ask<LoginResp>( MsgId.ID_LOGIN, new LoginReq { passport = Guid.NewGuid().ToString(), locale = "en" } );
-                Account = Program.Accounts.Get( login.userData.user.uid );
                 lock ( Program.Gate ) setup?.Invoke( Account );
             }
 
             public T Ask<T>( MsgId id, object req ) {
-                Changes.Clear();
-                var body = new System.IO.MemoryStream();
-                ProtoBuf.Serializer.NonGeneric.Serialize( body, req );
-                byte[] frame = network.SocketData.BuildWithPbData( (short)id, body.ToArray() ).byteArray;
-                stream.Write( frame, 0, frame.Length );
-                while ( true ) {
-                    byte[] head = Read( 7 );
-                    short got = (short)( head[1] << 8 | head[2] );
-                    int length = head[3] << 24 | head[4] << 16 | head[5] << 8 | head[6];
-                    var data = new System.IO.MemoryStream( network.SocketData.BuildWithSocketData( head[0], got, length, Read( length ) ).pbByteDatas );
-                    if ( got == (short)MsgId.ID_DATA_CHANGE ) Changes.Add( ProtoBuf.Serializer.Deserialize<DataChange>( data ) );
-                    else if ( got == (short)id ) return ProtoBuf.Serializer.Deserialize<T>( data );
-                }
+                int before = other.All<DataChange>( MsgId.ID_DATA_CHANGE ).Count;
+                T reply = other.Request<T>( id, req );
+                Changes = other.All<DataChange>( MsgId.ID_DATA_CHANGE ).Skip( before ).ToList();
+                return reply;
             }
 
             public RetCode Code( MsgId id, object req ) {
                 return Ask<CommonResp>( id, req ).code;
             }
 
-            byte[] Read( int n ) {
-                byte[] buffer = new byte[n];
-                for ( int read = 0; read < n; ) read += stream.Read( buffer, read, n - read );
-                return buffer;
-            }
-
             public void Dispose() {
-                tcp.Close();
+                other.Dispose();
             }
         }
 
