@@ -1,6 +1,6 @@
 // Stand-in for the game server: the accounts, kept in memory while the server runs. A new account's
 // city, buildings, soldiers (and wounded), materials, gems, resources, dragons and running events come from the "StartCity" section of data/config.json,
-// its nobility, hero and challenge stage from the Constants (initNobility, initHero, challengeInitialStageId);
+// its nobility and hero from the Constants (initNobility, initHero), no challenge stage cleared yet;
 // its city stands on the first free cell of the start kingdom from the start xy; the offers on sale to it
 // come from the Purchase and PurchaseGroup tables; its first tasks from Quests.Start.
 using System;
@@ -92,7 +92,7 @@ namespace GameServer
                 d.userDonationLog = new UserDonationLog();
                 d.taskRefreshLog = new TaskRefreshLog();
                 d.userHelpLog = new UserHelpLog();
-                d.userChallengeLog = new UserChallengeLog { stage = constants["challengeInitialStageId"].ToString(), afkStartTime = now };
+                d.userChallengeLog = new UserChallengeLog();
                 d.userDataStatistics = new UserDataStatistics();
                 d.reliefResource = new ReliefResource();
                 d.userPersonalData = new UserPersonalData();

@@ -30,6 +30,7 @@ namespace Game.Tests {
                     a.UserListData.resourceProduces.Add( new nornera.proto.ResourceProduce { id = a.NewId(), buildingId = b.id, startTime = now } );
             }
             GameServer.Buildings.Power( a, new Changes() );
+            a.UserData.userChallengeLog = new nornera.proto.UserChallengeLog { stage = "33010001", afkStartTime = now };
             a.UserListData.guides.Add( new nornera.proto.Guide { id = a.NewId(), guideId = "9999", type = nornera.proto.Guide.GuideType.TYPE_NOVICE } );
         }
 

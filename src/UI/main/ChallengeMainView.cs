@@ -167,6 +167,10 @@ namespace UI.main
 
         private void CheckRedDot()
         {
+            if (string.IsNullOrEmpty(Data.Inst.UserChallengeLog.stage))
+            {
+                return;
+            }
             // Throws if the stage is empty or unknown, since the hash lookup has no fallback.
             ChallengeStage currstage = Config.Inst.ChallengeStageHash[Data.Inst.UserChallengeLog.stage];
             // Converts the stored exp into seconds of idle time at the stage's hourly rate; e.g.
