@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Hosts a scene's main view on the "UIPanel" object, whose UIPanel holds the view's component.
-/// Start builds the view after every Awake, and the host ticks it: UpdateUI each frame and
+/// Start builds the view after every Awake and opens it (its open notice, as a window's), and the host ticks it: UpdateUI each frame and
 /// TimeProgress once a second, as UIManager does for the views on its stack (scene views are not
 /// on it). The view is disposed with the scene.
 /// </summary>
@@ -22,6 +22,7 @@ public abstract class BaseSceneUI : MonoBehaviour
 		ui = _createView();
 		ui.Init(null);
 		ui.InitData();
+		ui.OnOpen();
 	}
 
 	protected virtual void Update()
