@@ -141,6 +141,7 @@ namespace Game.Tests {
         [Fact]
         public void ALostChallengeLeavesTheStageAndCostsTheFallen() {
             Account a = GameServer.Program.Accounts.Create( null, "en", 1000 );
+            a.UserData.userChallengeLog = new UserChallengeLog { stage = "33010001", afkStartTime = 1000 }; // the first stage cleared
             var rounds = new System.Collections.Generic.List<RoundBattleResultData>();
             Changes c = new Changes();
             Assert.Equal( RetCode.SOLDIER_SHORTAGE, Challenge.Fight( a, Req( "infantry1", 201 ), 2000, c, rounds ) );
@@ -161,6 +162,7 @@ namespace Game.Tests {
         [Fact]
         public void TheIdleRewardAccruesAtTheClearedStagesRateUpToTheFullTime() {
             Account a = GameServer.Program.Accounts.Create( null, "en", 10000 );
+            a.UserData.userChallengeLog = new UserChallengeLog { stage = "33010001", afkStartTime = 10000 }; // the first stage cleared
             Assert.Equal( new long[] { 50, 5, 10 }, Challenge.Accrued( a, 10000 + 1800 ) );
             Assert.Equal( new long[] { 800, 80, 160 }, Challenge.Accrued( a, 10000 + 100 * 3600 ) );
             a.UserData.userChallengeLog.afkExp = 300;

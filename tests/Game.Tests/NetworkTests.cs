@@ -25,6 +25,8 @@ namespace Game.Tests {
             // the scene transitions' singletons hold art objects that EngineLoop.Reset destroyed: each test makes new ones
             foreach ( Type t in new[] { typeof( UI.components.UICloudSpineLoad ), typeof( UI.components.UILightScreenLoad ) } )
                 t.GetField( "_inst", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static ).SetValue( null, null );
+            // the last test's guide (its layer and observers) goes, as the game disposes it on leaving (UICommon.DisposeLoneUI)
+            ( typeof( UI.Guide ).GetField( "_inst", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static ).GetValue( null ) as UI.Guide )?.Dispose();
         }
 
         public static void Stop() {

@@ -24,9 +24,14 @@ namespace Game.Tests {
         static void Click( string path ) {
             string said = Commands.Run( "click " + path );
             Assert.True( said.StartsWith( "clicked" ), said );
+            Frames();
+        }
+
+        // a second of frames (the replies come meanwhile)
+        static void Frames() {
             for ( int i = 0; i < 30; i++ ) {
                 EngineLoop.Frame( 1 / 30f );
-                System.Threading.Thread.Sleep( 5 );
+                System.Threading.Thread.Sleep( 3 );
             }
         }
 
@@ -34,56 +39,56 @@ namespace Game.Tests {
             return PlayerPrefs.GetString( "guide-" + Data.Inst.User.uid );
         }
 
-        // typed clicks: the guide's two dialog lines (0001), its circle on the empty land 10000018 (0002) opens the build
-        // list with the barracks first, build (0003) and build (0004): the server starts barracks 11000017 there (512); the
-        // circle on it (0005) finishes it free (514), and the guide points at the task's claim (0006)
+        // the tutorial typed as README shows it: each command, then the step (or view) it leads to ("" none): dialogs move on by a
+        // tap on the guide layer (a tap there at a pointing step does nothing), the circle does what it points at, the views
+        // opened are clicked by their own buttons; the war's dialogs by a tap on the war view
+        static readonly string[] Typed = {
+            "click GuideLayer|0001", "click GuideLayer|0002", "click GuideLayer|0002", "click GuideLayer/circle|0003",
+            "click Build/buildButton|0004", "click BuildUpgrade/buildButton|0005", "click GuideLayer/circle|0006",
+            "click Main/recommendTask/claimBtn|0010", "click GuideLayer|0011", "click GuideLayer/circle|0012", "click WorldUI/Menu/menu3|0013",
+            "click Military/recruitButton|0014", "click Military/speedButton|0015", "click SpeedUp/goodsList/1/useButton|0016",
+            "click Main/recommendTask/claimBtn|0021", "click Main/challengeBtn|0022", "click GuideLayer/circle|0023",
+            "click ChallengeStage/attackButton|0024", "click March/btnMarch|0025", "wait 5|", "click WarMain|", "wait 5|", "click WarMain|",
+            "wait 10|ChallengeResult", "click ChallengeResult/closeButton|0030", "click GuideLayer/circle|0031",
+            "click ChallengeStage/attackButton|0032", "click March/btnMarch|0033", "wait 20|ChallengeResult",
+            "click ChallengeResult/closeButton|0034", "click ChallengeMain/closeButton|0040", "wait 3|", "click GuideLayer|0040", "click GuideLayer|0041",
+            "click GuideLayer/circle|0042", "click BuildUpgrade/buildButton|0043", "click GuideLayer/circle|0051",
+            "click GuideLayer/circle|0052", "click BuildUpgrade/buildButton|0053", "click GuideLayer/circle|0061",
+            "click GuideLayer/circle|0062", "click BuildUpgrade/buildButton|0063", "click GuideLayer/circle|0071",
+            "click GuideLayer/circle|0072", "click BuildUpgrade/buildButton|0073", "click GuideLayer/circle|9999",
+            "click GuideLayer|GameStoryLine", "click GameStoryLine|", "click GameStoryLine|", "click GameStoryLine|", "click GameStoryLine|IntroduceLayer",
+            "click IntroduceLayer|" };
+
+        // a new account (castle and wall) typed through the whole tutorial: the barracks built on the land 10000018 and finished
+        // free, its task claimed; 20 infantry trained within the 1-minute speed-up, their task claimed; the challenge's first two
+        // stages won; the iron mine, sawmill, farm and quarry built on the lands the guide points at; each step saved (259) up to
+        // 9999, then the story; after it the talent lesson (a trigger guide) fires when the lord's view opens
         [Fact]
-        public void J42ANewAccountFollowsTheTutorialsFirstSteps() {
+        public void J42ANewAccountTypesThroughTheTutorialToItsEnd() {
             Player.ReachTheCity( null, true );
             Assert.Equal( 2, Player.Account.UserListData.buildings.Count );
             Assert.True( Player.Until( () => Step() == "0001" ) );
-            Click( "GuideLayer" );
-            Click( "GuideLayer" );
-            Assert.Equal( "0002", Step() );
-            Assert.NotNull( GameObject.Find( "land_10000018" ) );
-            Click( "GuideLayer/circle" );
-            Assert.Equal( "0003", Step() );
-            Click( "Build/buildButton" );
-            Assert.Equal( "0004", Step() );
-            Click( "BuildUpgrade/buildButton" );
-            Assert.True( Player.Until( () => Step() == "0005" ) );
-            Building barracks = Player.Account.UserListData.buildings.Single( b => b.land == "10000018" );
-            Assert.Equal( "11000017", barracks.bid );
-            Assert.Equal( Building.BuildingState.STATE_UPGRADING, barracks.state );
-            Click( "GuideLayer/circle" );
-            Assert.True( Player.Until( () => Step() == "0006" ) );
-            Assert.Equal( 1, barracks.level );
-            Assert.Equal( Building.BuildingState.STATE_NORMAL, Data.Inst.Buildings.Single( b => b.id == barracks.id ).state );
+            foreach ( string line in Typed ) {
+                string[] t = line.Split( '|' );
+                string said = "", error;
+                // a player waits until what the command names shows (a scene loaded, the camera at the guide's circle)
+                Assert.True( Player.Until( () => !(said = Commands.Run( t[0] )).StartsWith( "no" ), 30 ), line + ": " + said );
+                Assert.True( Player.Until( () => t[1] == "" || (char.IsDigit( t[1][0] ) ? Step() == t[1] : Commands.Find( t[1], out error ) != null), 30 ),
+                    line + ": step " + Step() + "\n" + Launcher.Screen.Print() );
+                Frames();
+                if ( t[1] == "0010" || t[1] == "0021" )
+                    Assert.True( Player.Account.UserListData.tasks.Single( k => k.tid == (t[1] == "0010" ? "buildBarracks" : "trainInfantry") ).receiveAward );
+            }
+            Account a = Player.Account;
+            Assert.Equal( "33010002", a.UserData.userChallengeLog.stage );
+            Assert.Equal( new[] { "11000017@10000018", "11000014@10000043", "11000012@10000031", "11000011@10000026", "11000013@10000039" },
+                a.UserListData.buildings.Skip( 2 ).Select( b => b.bid + "@" + b.land ) );
+            Assert.True( a.UserListData.buildings.All( b => b.state == Building.BuildingState.STATE_NORMAL && b.level >= 1 ) );
+            Assert.Equal( "9999", a.UserListData.guides.Last().guideId );
+            Assert.Equal( 38, a.UserListData.guides.Count( g => g.type == Guide.GuideType.TYPE_NOVICE ) );
 
-            // the finished "build a barracks" task claimed (566); a dialog line (0010); the circle on the barracks (0011) opens its
-            // menu, whose "train" (0012) opens the barracks (0013); recruit (0014, 800), speed up (0015) with the second item,
-            // the 1-minute speed-up (SPEED_UP_RECRUIT): a minute less; then the guide waits on the task's claim (0016)
-            Click( "Main/recommendTask/claimBtn" );
-            Assert.True( Player.Until( () => Step() == "0010" ) );
-            Assert.True( Player.Account.UserListData.tasks.Single( t => t.tid == "buildBarracks" ).receiveAward );
-            Click( "GuideLayer" );
-            Assert.True( Player.Until( () => Step() == "0011" ) );
-            Click( "GuideLayer/circle" );
-            Assert.Equal( "0012", Step() );
-            Click( "WorldUI/Menu/menu3" );
-            Assert.Equal( "0013", Step() );
-            Click( "Military/recruitButton" );
-            Assert.True( Player.Until( () => Step() == "0014" ) );
-            SoldierRecruit recruit = Assert.Single( Player.Account.UserListData.soldierRecruits );
-            int end = recruit.stateEndTime;
-            Click( "Military/speedButton" );
-            Assert.Equal( "0015", Step() );
-            Click( "SpeedUp/goodsList/1/useButton" );
-            Assert.True( Player.Until( () => Step() == "0016" ) );
-            Assert.Equal( end - 60, recruit.stateEndTime );
-            Assert.Equal( new[] { "0001", "0002", "0003", "0004", "0005", "0006", "0010", "0011", "0012", "0013", "0014", "0015", "0016" },
-                Player.Account.UserListData.guides.Select( g => g.guideId ) );
-            Assert.True( Player.Account.UserListData.guides.All( g => g.type == Guide.GuideType.TYPE_NOVICE ) );
+            Click( "Main/headInfo/userIcon" );
+            Assert.True( Player.Until( () => Step() == "300000" && a.UserListData.guides.Last().type == Guide.GuideType.TYPE_TRIGGER ) );
         }
 
         // an account past the tutorial (more than four buildings, its end saved) meets no forced guide
