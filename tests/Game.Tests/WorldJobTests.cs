@@ -191,5 +191,18 @@ namespace Game.Tests {
             Assert.Equal( theirs + 999, member.Account.UserData.city.wood );
             Assert.Contains( Mails.Box( member.Account ), g => g.MailTypeId == "beTransportReport" );
         }
+
+        // J34 rules: march time is the distance over the slowest soldier's speed (marchTimeRate 1), a scout's distance x scoutTimeRate;
+        // a troop's load is the soldiers' carry
+        [Fact]
+        public void MarchTimeAndLoadFollowTheSoldierTable() {
+            using var p = new OtherPlayer( "marcher" );
+            List<SoldierData> troop = new List<SoldierData> { new SoldierData { sid = "infantry1", number = 10 }, new SoldierData { sid = "cavalry1", number = 5 } };
+            double slowest = Math.Min( Things.Num( GameServer.Program.Tables["Soldier"]["infantry1"], "speed" ), Things.Num( GameServer.Program.Tables["Soldier"]["cavalry1"], "speed" ) );
+            Assert.Equal( (int)Math.Ceiling( 7.5 / slowest ), Marches.MarchTime( p.Account, Troops.TroopTask.TASK_ATTACK_MONSTER, 7.5f, troop ) );
+            Assert.Equal( 8, Marches.MarchTime( p.Account, Troops.TroopTask.TASK_SCOUT, 7.5f, null ) );
+            Assert.Equal( 10 * 10 + (int)Math.Ceiling( 5 * Things.Num( GameServer.Program.Tables["Soldier"]["cavalry1"], "carry" ) ), Marches.Carry( troop ) );
+            Assert.Equal( 2.5 * Math.Sqrt( 2 ), Marches.Distance( World.Xy( 500, 500 ), World.Xy( 502, 502 ), false ), 3 ); // from the castle's middle (499.5, 499.5)
+        }
     }
 }
