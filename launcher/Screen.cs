@@ -11,6 +11,8 @@ namespace Launcher
     public static class Screen
     {
         static readonly HashSet<GObject> shown = new HashSet<GObject>();
+        // the tags src/WorldSceneLogic.cs gives the map's elements
+        static readonly string[] mapTags = { "WorldCastle", "WorldMonster", "WorldResource", "WorldTreasure", "WorldBabarian", "WorldUnionCastle", "WorldVortex" };
 
         /// <summary>The visible UI roots, bottom first: the scene's panels (main view, world-anchored UI), then the
         /// children of the FairyGUI root (views, windows, tips; top last).</summary>
@@ -40,7 +42,13 @@ namespace Launcher
                 Tree(sb, root, root.name, 0, true);
             }
             sb.Append("scene ").Append(SceneManager.GetActiveScene().name).AppendLine(":");
-            foreach (GameObject go in Input.Hittable())
+            var objects = new List<GameObject>(Input.Hittable());
+            // the world map's elements take no hit themselves: a tap on them reaches the ground's cell under them
+            foreach (string tag in mapTags)
+            {
+                objects.AddRange(GameObject.FindGameObjectsWithTag(tag));
+            }
+            foreach (GameObject go in objects)
             {
                 Vector2 point;
                 if (ScreenPoint(go, out point))

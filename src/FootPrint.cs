@@ -148,7 +148,7 @@ public class FootPrint : MonoBehaviour {
 
 	private bool _troopsInVision(MarchingTroops troops){
 		//结束时间(ms)
-		long endTimeMills = troops.endTime * 1000 - GameUtils.NowMillUTC();
+		long endTimeMills = troops.endTime * 1000L - GameUtils.NowMillUTC();
 		long battleTime = GameUtils.NowUTC() - troops.battleStartTime;
 		// An army that has arrived, or whose battle is 8 seconds old or less, counts as out of
 		// view.

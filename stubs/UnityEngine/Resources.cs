@@ -110,14 +110,26 @@ namespace UnityEngine
         // the dragon cave's arrows carry their flight's Animation (src/DragonCaveSceneLogic.cs FlyArrow waits for it, then attacks)
         static readonly string[] flights = { "Prefabs/Longta_jian_" };
 
+        // the world map's ground tiles, markers and element models; the marching troops' models and the placement grid
+        // are tapped by their own collider (by tag and by name)
+        static readonly string[] tappedOnTheMap = { "Prefabs/MapBuildings/MarchingTroops", "Prefabs/MapBuildings/scout_troops",
+            "Prefabs/MapBuildings/yunshumache", "Prefabs/MapBuildings/fulu", "Prefabs/Map/placegrid" };
+
+        static bool OnTheMap(string path)
+        {
+            return (path.StartsWith("Prefabs/Map/") || path.StartsWith("Prefabs/MapBuildings/") || path.StartsWith("Prefabs/Monsters/Monsters_H/"))
+                && !tappedOnTheMap.Any(path.StartsWith);
+        }
+
         internal static Object Placeholder(Type type, string path)
         {
             string name = Path.GetFileName(path);
             if (type == typeof(GameObject))
             {
                 var prefab = new GameObject(name, true);
-                // effects (particles) take no taps: a collider on them would catch the tap meant for their building
-                if (!path.StartsWith("Effects/")) prefab.AddComponent<BoxCollider>();
+                // effects (particles) take no taps: a collider on them would catch the tap meant for their building; nor do
+                // the world map's models: its tap reads the ground's cell under the finger (src/WorldSceneLogic.cs InitGesture)
+                if (!path.StartsWith("Effects/") && !OnTheMap(path)) prefab.AddComponent<BoxCollider>();
                 // a blank model: the code reads its renderer (materials, sorting order)
                 prefab.AddComponent<MeshRenderer>();
                 string[] children;
@@ -138,6 +150,12 @@ namespace UnityEngine
                 // a sound prefab is its AudioSource (src/WarSoundControl.cs)
                 if (path.StartsWith("Sound/")) prefab.AddComponent<AudioSource>();
                 if (flights.Any(path.StartsWith)) prefab.AddComponent<Animation>();
+                // a march's route: its line and the game's FootPrint (src/WorldSceneLogic.cs _locateFootPrint)
+                if (path == "Prefabs/Map/footprint")
+                {
+                    prefab.AddComponent<LineRenderer>();
+                    prefab.AddComponent(Type.GetType("FootPrint, Game"));
+                }
                 AddPanel(prefab, path);
                 return prefab;
             }

@@ -74,7 +74,7 @@ namespace Game.Tests {
             }
             EnterTheWorld();
             Assert.True( Player.Until( () => GameObject.Find( "Monster_" + monsterXy ) != null, 20 ), "no monster on the map " + monsterXy + Launcher.Screen.Print().Split( "scene WorldScene" )[1] );
-            TapCell( monsterXy );
+            Assert.StartsWith( "tapped Monster_" + monsterXy, Commands.Run( "tap Monster_" + monsterXy ) ); // the typed tap on the model
             MonsterInfoView info = View<MonsterInfoView>();
             Assert.True( Player.Until( () => info.UI.healthPb.max == 500 ) ); // 4119: the monster's health
             info.UI.attackBtn.onClick.Call(); // 9 stamina of the 10 it needs: the tip, nothing sent
@@ -88,6 +88,7 @@ namespace Game.Tests {
             march.UI.btnMarch.onClick.Call();
             Assert.True( Player.Until( () => Data.Inst.Troopss.Count == 1 ), string.Join( ";", Tips() ) + Launcher.Screen.Print() );
             Troops troop = Data.Inst.Troopss[0];
+            Assert.True( Player.Until( () => GameObject.FindGameObjectsWithTag( "MarchingTroops" ).Length == 1 ) ); // the troop on the map
             Assert.Equal( Troops.TroopTask.TASK_ATTACK_MONSTER, troop.task );
             Assert.Equal( 10 - 10, Data.Inst.UserResource.stamina ); // huntOriginalStamina 10, needStamina 10
             long exp = Data.Inst.UserResource.exp;
@@ -151,6 +152,60 @@ namespace Game.Tests {
             Assert.Equal( food + theirFood - them.UserData.city.food, Data.Inst.City.food );
             Assert.Contains( Mails.Box( me ), g => g.MailTypeId == "battleAttackerReport" && ( (BattleReport)g.Reports[0] ).win && g.Rounds.Count == 1 );
             Assert.Contains( Mails.Box( them ), g => g.MailTypeId == "battleDefenderReport" );
+        }
+
+        // J34: a mine tapped on the map, its menu's collect opens the march; the troop gathers at the mine's WorldResource speed
+        // up to what is left, comes home and the food is in the city with a gathering report
+        [Fact]
+        public void AMineIsGatheredAndItsResourcesComeHome() {
+            Player.ReachTheCity( Ready );
+            Account me = Player.Account;
+            int mineXy;
+            lock ( GameServer.Program.Gate ) {
+                mineXy = World.Xy( World.X( me.UserData.city.xy ), World.Y( me.UserData.city.xy ) + 3 );
+                World.Of( me.UserData.city.kingdom ).Elements[mineXy] = new WorldMine { id = World.NewId(), xy = mineXy, resourceId = "food", level = 1, collectedNumber = 5000 - 30 };
+            }
+            long food = Data.Inst.City.food;
+            EnterTheWorld();
+            Assert.True( Player.Until( () => ObjectUtils.WorldSceneLogic() != null && GameObject.Find( "FoodMine_" + mineXy + "_0" ) != null, 20 ), "no mine on the map" );
+            TapCell( mineXy );
+            Menu( 2 ); // view, collect
+            March().UI.btnMarch.onClick.Call();
+            Assert.True( Player.Until( () => Data.Inst.Troopss.Count == 1 && Data.Inst.Troopss[0].state == Troops.TroopState.STATE_STAY, 20 ), string.Join( ";", Tips() ) );
+            Assert.Equal( Troops.TroopTask.TASK_COLLECT, Data.Inst.Troopss[0].task );
+            Assert.True( Player.Until( () => Data.Inst.Troopss.Count == 0, 30 ), "the troop did not come home" );
+            Assert.Equal( food + 30, Data.Inst.City.food );
+            Assert.Contains( Mails.Box( me ), g => g.MailTypeId == "collectReport" );
+        }
+
+        // J34 rule: a gatherer's load is its soldiers' carry or what the mine has left, whichever is less, gathered at the mine
+        // level's WorldResource collectSpeed; it comes home with it
+        [Fact]
+        public void AGathererLoadsItsCarryOrWhatIsLeftAtTheMinesSpeed() {
+            Accounts.Created = a => { a.UserData.user.nobility = "2"; a.UserListData.soldiers.Find( x => x.sid == "infantry1" ).count = 3; };
+            using var p = new OtherPlayer( "gatherer" );
+            Accounts.Created = null;
+            Account me = p.Account;
+            WorldMine full, few;
+            lock ( GameServer.Program.Gate ) {
+                int x = World.X( me.UserData.city.xy ), y = World.Y( me.UserData.city.xy );
+                full = new WorldMine { id = World.NewId(), xy = World.Xy( x + 2, y ), resourceId = "food", level = 2 }; // 10000 at 20 a second
+                few = new WorldMine { id = World.NewId(), xy = World.Xy( x, y + 2 ), resourceId = "food", level = 1, collectedNumber = 5000 - 5 };
+                World.Of( me.UserData.city.kingdom ).Elements[full.xy] = full;
+                World.Of( me.UserData.city.kingdom ).Elements[few.xy] = few;
+            }
+            long food = me.UserData.city.food;
+            foreach ( var ( mine, n ) in new[] { ( full, 2 ), ( few, 1 ) } ) {
+                MarchTroopReq req = new MarchTroopReq { kingdom = me.UserData.city.kingdom, targetXy = mine.xy, troopTask = MarchTroopReq.TroopTask.TASK_COLLECT };
+                req.soldiers.Add( new SoldierData { sid = "infantry1", number = n } );
+                Assert.Equal( RetCode.SUCCESS, p.Request<CommonResp>( MsgId.ID_MARCH_TROOPS, req ).code );
+            }
+            Assert.True( Player.Until( () => full.collectingUid == me.Uid && few.collectingUid == me.Uid, 10 ) );
+            Assert.Equal( ( 2 * 10, 20 ), ( full.carry, full.collectSpeed ) );
+            Assert.Equal( ( 5, 10 ), ( few.carry, few.collectSpeed ) );
+            Assert.True( Player.Until( () => me.UserListData.troopss.Count == 0, 20 ) );
+            Assert.Equal( food + 25, me.UserData.city.food );
+            Assert.Equal( 20, full.collectedNumber );
         }
 
         // J33 rules: a block's monsters and mines from MonsterRefresh and WorldResource on free cells, none in a temple's forbidden

@@ -274,7 +274,7 @@ namespace UI.world
                         {
                             // Milliseconds since gathering began; startTime is in seconds, so it
                             // is multiplied by 1000 before subtracting from the millisecond clock.
-                            long _gatherEndTimeMill = GameUtils.NowMillUTC() - mine.startTime * 1000;
+                            long _gatherEndTimeMill = GameUtils.NowMillUTC() - mine.startTime * 1000L;
                             int _resNumber = (int)(currentResNum - mine.collectSpeed * _gatherEndTimeMill / 1000f);
                             // Clamps the shown count so it never drops below currentResNum minus
                             // carry, the most this gatherer can take. E.g. 1000 left and carry 400
