@@ -4,7 +4,9 @@
 // loots each city resource beyond the warehouse's protectionStorage, the survivors' carry shared evenly over the
 // five, and takes the lord to the attacker's prison (J11) when the attacker has one. Both players get a battle
 // report with the replay (J27). A scout writes the city's soldiers, wall and resources into the scouter's report
-// and a be-scouted report to the city.
+// and a be-scouted report to the city. A barbarian fights with its Barbarian row's soldiers; beaten, it leaves the map
+// and the attacker gets a relic (BarbarianGoods) drawn from the row's relicPack, unless the relic fields
+// (barbarianGoodsInitialField and the alliance's technology) are full; the battle report with the replay.
 using System;
 using System.Collections.Generic;
 using LitJson;
@@ -124,6 +126,48 @@ namespace GameServer
             dc.Push(d, MsgId.ID_MARCH_TROOPS);
             ShowBattle(a, t, d.UserData.city.kingdom);
             World.NotifyCastle(d);
+        }
+
+        /// <summary>The troop attacks the barbarian: the battle, losses, a relic for a win, the report.</summary>
+        public static void Barbarian(Account a, Troops t, WorldBarbarian b, string kingdom, int now, Changes c)
+        {
+            BattleSide atk = Side(a, t);
+            BattleSide def = new BattleSide { UserName = "barbarian" };
+            foreach (SoldierData d in World.BarbarianSoldiers(b.level)) def.Add(d.sid, d.number);
+            RoundBattleResultData round = Battle.Fight(atk, def, now);
+            t.battleStartTime = now;
+            BattleReport report = new BattleReport { win = round.warResult, mapType = BattleReport.MapType.MAP_TYPE_BARBARIAN, happenKingdom = kingdom, happenXy = b.xy, resource = new ReliefResource() };
+            report.attack = new BSide { user = User(a), hero = Hero(a, t.heroId) };
+            report.attack.players.Add(new BPlayer { uid = a.Uid, name = a.UserData.user.name, troopId = t.id });
+            report.attack.players[0].playerSoldiers.AddRange(Losses(a, t, atk, c));
+            report.defence = new BSide { barbarianLevel = b.level };
+            foreach (BattleTroop bt in def.Troops)
+            {
+                report.defence.monsters.Add(new BMonster { mid = bt.Sid, level = b.level, number = bt.Count, survive = bt.Survive });
+            }
+            if (round.warResult)
+            {
+                int fields = (int)Things.Num(T["Constants"], "barbarianGoodsInitialField");
+                Alliance al = Alliances.Of(a);
+                if (al != null) fields += (int)Alliances.TechEffect(al, T["UnionTechnologyIds"]["barbarianGoodsFieldId"].ToString());
+                if (a.UserListData.barbarianGoodss.Count >= fields)
+                {
+                    report.barbarianGoodsFullUids.Add(a.Uid);
+                }
+                else
+                {
+                    foreach (ThingInfo th in GoodsShop.OpenPack(T["TreasurePack"][T["Barbarian"][b.level - 1]["relicPack"].ToString()]))
+                    {
+                        BarbarianGoods g = new BarbarianGoods { id = a.NewId(), gid = th.tid, state = BarbarianGoods.StateType.STATE_CLOSED };
+                        a.UserListData.barbarianGoodss.Add(g);
+                        c.Lists.barbarianGoodss.Add(g);
+                        report.things.Add(th);
+                    }
+                }
+                World.Replace(kingdom, b);
+            }
+            Mails.Report(a, T["ReportIds"]["battleAttackerReportId"].ToString(), "", "", report, round);
+            ShowBattle(a, t, kingdom);
         }
 
         /// <summary>Each city resource above the warehouse's protection, up to an even share of the survivors' carry.</summary>

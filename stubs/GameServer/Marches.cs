@@ -5,7 +5,8 @@
 // 100 parts of its WorldMonster health, each part with the row's attack and defence; huntDmgBoost stamina-paid
 // attacks and the hunt combo raise the troop's attack); a mine is gathered at its WorldResource collectSpeed until
 // the troop's load (Soldier.carry) or the mine is full; a treasure is dug for its Treasure.digTime; a city is fought
-// (soldiers, wall, loot within the warehouse protection, the lord taken to the captor's prison, the wall's damage);
+// (soldiers, wall, loot within the warehouse protection, the lord taken to the captor's prison, the wall's damage),
+// a barbarian by its Barbarian row's soldiers (a relic for a win);
 // a scout writes its reports. The fallen are wounded into the hospital as far as it holds them, the rest die; the
 // troop then goes home at the same pace with its load. Reports go by mail; the map's viewers see the marches
 // (4099) and the target's player the march at them (1136). Recall (a recall goods on the way), end of gathering and
@@ -350,6 +351,9 @@ namespace GameServer
                 case Troops.TroopTask.TASK_DIGG:
                     if (!(target is Treasure)) code = RetCode.TROOPS_TARGET_CHANGE;
                     break;
+                case Troops.TroopTask.TASK_ATTACK_BARBARIAN:
+                    if (!(target is WorldBarbarian)) code = RetCode.TROOPS_TARGET_CHANGE;
+                    break;
                 case Troops.TroopTask.TASK_ATTACK_CITY:
                     Account city = target as Account;
                     if (city == a) code = RetCode.TROOPS_TARGET_IS_MYSELF;
@@ -665,6 +669,10 @@ namespace GameServer
                 case Troops.TroopTask.TASK_ATTACK_CITY:
                     Account d = target as Account;
                     if (d != null && d != a) Fights.City(a, t, d, now, c);
+                    break;
+                case Troops.TroopTask.TASK_ATTACK_BARBARIAN:
+                    WorldBarbarian b = target as WorldBarbarian;
+                    if (b != null) Fights.Barbarian(a, t, b, TripOf(t).Kingdom, now, c);
                     break;
                 case Troops.TroopTask.TASK_SCOUT:
                     Account e = target as Account;

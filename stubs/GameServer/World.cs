@@ -1,11 +1,12 @@
 // Stand-in for the game server: the world map of each kingdom (J33). Besides the accounts' cities and treasures it
-// holds resource mines, monsters and the temples of the Temple table, each on its cells (a city, monster and temple
+// holds resource mines, monsters, barbarians and the temples of the Temple table, each on its cells (a city, monster and temple
 // cover four: xy, xy-1, xy-1000, xy-1001, with xy = (x-1)*1000 + (y-1)). The map is laid out in blocks of 20x20
 // cells when a player first looks at one: in each block every MonsterRefresh row puts its number of monsters of
-// its level (each staying lastTime seconds), and every WorldResource row a mine of the level of the ResourceDistribution square (around the map's
+// its level (each staying lastTime seconds), every Barbarian row (the server's own: the client reads none; the
+// level's soldiers from the Soldier table, its power theirs) its number of barbarians likewise, every WorldResource row a mine of the level of the ResourceDistribution square (around the map's
 // centre) the cell lies in, on free cells drawn with System.Random; the temples' forbidArea squares stay empty (Resources/Datas/map.bytes
 // has only open land). What is used up is placed again on a free cell of its block. The players looking at the
-// map (4098) get the changes near their window as 4099; 4096 ends it. Tile info 4118-4121, 4131; 532 search;
+// map (4098) get the changes near their window as 4099; 4096 ends it. Tile info 4118-4121 (4120 a barbarian's power), 4131; 532 search;
 // 4249 kingdoms; bookmarks 4132-4134.
 using System;
 using System.Collections.Generic;
@@ -48,6 +49,7 @@ namespace GameServer
             handlers[MsgId.ID_MINE_INFO] = MineInfo;
             handlers[MsgId.ID_MONSTER_INFO] = MonsterInfo;
             handlers[MsgId.ID_TREASURE_INFO] = TreasureInfo;
+            handlers[MsgId.ID_BARBARIAN_INFO] = BarbarianInfo;
             handlers[MsgId.ID_GET_IMPRISONED_LORD] = ImprisonedLord;
             handlers[MsgId.ID_CHECK_EXIST] = CheckExist;
             handlers[MsgId.ID_GET_ALL_KINGDOMS] = AllKingdoms;
@@ -57,7 +59,7 @@ namespace GameServer
             Program.Ticks.Add(Tick);
         }
 
-        /// <summary>A monster past its MonsterRefresh lastTime leaves the map and a new one takes its block.</summary>
+        /// <summary>A monster (barbarian) past its MonsterRefresh (Barbarian) lastTime leaves the map and a new one takes its block.</summary>
         static void Tick(int now)
         {
             Of("");
@@ -66,9 +68,10 @@ namespace GameServer
                 foreach (object e in new List<object>(k.Elements.Values))
                 {
                     WorldMonster m = e as WorldMonster;
-                    if (m != null && m.endTime > 0 && m.endTime < now)
+                    WorldBarbarian b = e as WorldBarbarian;
+                    if (m != null && m.endTime > 0 && m.endTime < now || b != null && b.endTime > 0 && b.endTime < now)
                     {
-                        Replace(k.Id, m);
+                        Replace(k.Id, e);
                     }
                 }
             }
@@ -260,10 +263,43 @@ namespace GameServer
                     PlaceMonster(k, block, row["monsterId"].ToString(), (int)Things.Num(row, "level"), (int)Things.Num(row, "lastTime"));
                 }
             }
+            foreach (JsonData row in T["Barbarian"])
+            {
+                for (int i = 0; i < (int)Things.Num(row, "number"); i++)
+                {
+                    PlaceBarbarian(k, block, (int)Things.Num(row, "level"));
+                }
+            }
             foreach (string rid in T["WorldResource"].Keys)
             {
                 PlaceMine(k, block, rid);
             }
+        }
+
+        public static WorldBarbarian PlaceBarbarian(Kingdom k, int block, int level)
+        {
+            int? xy = FreeIn(k, block, false);
+            if (xy == null)
+            {
+                return null;
+            }
+            WorldBarbarian b = new WorldBarbarian { id = NewId(), xy = xy.Value, level = level, endTime = Program.Now() + (int)Things.Num(T["Barbarian"][level - 1], "lastTime") };
+            k.Elements[b.xy] = b;
+            return b;
+        }
+
+        /// <summary>The barbarians' soldiers of the level (Barbarian.soldiers: "sid,count,...").</summary>
+        public static List<SoldierData> BarbarianSoldiers(int level)
+        {
+            return Marches.Parse(T["Barbarian"][level - 1]["soldiers"].ToString());
+        }
+
+        /// <summary>Their power: each soldier's Soldier.power.</summary>
+        public static int BarbarianPower(int level)
+        {
+            double power = 0;
+            foreach (SoldierData d in BarbarianSoldiers(level)) power += d.number * Things.Num(T["Soldier"][d.sid], "power");
+            return (int)power;
         }
 
         public static WorldMonster PlaceMonster(Kingdom k, int block, string mid, int level, int lastTime)
@@ -297,7 +333,8 @@ namespace GameServer
             Kingdom k = Of(kingdom);
             WorldMonster monster = used as WorldMonster;
             WorldMine mine = used as WorldMine;
-            int xy = monster != null ? monster.xy : mine.xy;
+            WorldBarbarian barbarian = used as WorldBarbarian;
+            int xy = monster != null ? monster.xy : barbarian != null ? barbarian.xy : mine.xy;
             k.Elements.Remove(xy);
             MapElementNotify n = new MapElementNotify();
             n.removeXys.Add(xy);
@@ -310,6 +347,11 @@ namespace GameServer
                 }
                 WorldMonster m = PlaceMonster(k, BlockOf(xy), monster.mid, monster.level, (int)Things.Num(row, "lastTime"));
                 if (m != null) n.worldMonsters.Add(m);
+            }
+            else if (barbarian != null)
+            {
+                WorldBarbarian b = PlaceBarbarian(k, BlockOf(xy), barbarian.level);
+                if (b != null) n.worldBarbarians.Add(b);
             }
             else
             {
@@ -413,7 +455,7 @@ namespace GameServer
         }
 
         /// <summary>The elements anchored on the cells (laid out first), as 4098 and 4100 send them.</summary>
-        static void Collect(string kingdom, IList<int> xys, List<WorldCastle> castles, List<WorldMine> mines, List<WorldMonster> monsters, List<WorldTreasure> treasures, List<WorldOccupyTroop> occupy, List<WorldTemple> temples)
+        static void Collect(string kingdom, IList<int> xys, List<WorldCastle> castles, List<WorldMine> mines, List<WorldMonster> monsters, List<WorldTreasure> treasures, List<WorldOccupyTroop> occupy, List<WorldTemple> temples, List<WorldBarbarian> barbarians)
         {
             Kingdom k = Of(kingdom);
             HashSet<int> cells = new HashSet<int>(xys);
@@ -431,6 +473,7 @@ namespace GameServer
                 if (e.Value is WorldMonster) monsters.Add((WorldMonster)e.Value);
                 if (e.Value is WorldOccupyTroop) occupy.Add((WorldOccupyTroop)e.Value);
                 if (e.Value is WorldTemple) temples.Add((WorldTemple)e.Value);
+                if (e.Value is WorldBarbarian) barbarians.Add((WorldBarbarian)e.Value);
             }
             foreach (Account a in Cities(kingdom))
             {
@@ -450,7 +493,7 @@ namespace GameServer
         {
             GetMapElementsReq req = Program.Parse<GetMapElementsReq>(body);
             GetMapElementsResp resp = new GetMapElementsResp { centerXy = req.centerXy };
-            Collect(req.kingdom, req.xys, resp.worldCastles, resp.worldMines, resp.worldMonsters, resp.worldTreasures, resp.worldOccupyTroops, resp.worldTemples);
+            Collect(req.kingdom, req.xys, resp.worldCastles, resp.worldMines, resp.worldMonsters, resp.worldTreasures, resp.worldOccupyTroops, resp.worldTemples, resp.worldBarbarians);
             foreach (int xy in req.xys)
             {
                 if (Forbidden(xy)) resp.forbidXys.Add(xy);
@@ -469,7 +512,7 @@ namespace GameServer
         {
             GetPureMapElementsReq req = Program.Parse<GetPureMapElementsReq>(body);
             GetPureMapElementsResp resp = new GetPureMapElementsResp { code = RetCode.SUCCESS };
-            Collect(req.kingdom, req.xys, resp.worldCastles, resp.worldMines, resp.worldMonsters, resp.worldTreasures, resp.worldOccupyTroops, resp.worldTemples);
+            Collect(req.kingdom, req.xys, resp.worldCastles, resp.worldMines, resp.worldMonsters, resp.worldTreasures, resp.worldOccupyTroops, resp.worldTemples, resp.worldBarbarians);
             s.Send(MsgId.ID_GET_PURE_MAP_ELEMENTS, resp);
         }
 
@@ -537,6 +580,19 @@ namespace GameServer
             }
             int[] combo = Marches.Combo(s.Account, m.id);
             s.Send(MsgId.ID_MONSTER_INFO, new MonsterInfoResp { code = RetCode.SUCCESS, monsterInfo = new MonsterInfo { id = m.id, xy = m.xy, kingdom = kingdom, mid = m.mid, level = m.level, loseHealth = m.loseHealth, huntTimes = combo[0], time = combo[1] } });
+        }
+
+        /// <summary>4120: a barbarian's place and power.</summary>
+        static void BarbarianInfo(Session s, byte[] body)
+        {
+            string kingdom;
+            WorldBarbarian b = Find<WorldBarbarian>(Program.Parse<BarbarianInfoReq>(body).barbarianId, out kingdom);
+            if (b == null)
+            {
+                s.Send(MsgId.ID_BARBARIAN_INFO, new BarbarianInfoResp { code = RetCode.TROOPS_TARGET_CHANGE });
+                return;
+            }
+            s.Send(MsgId.ID_BARBARIAN_INFO, new BarbarianInfoResp { code = RetCode.SUCCESS, barbarianInfo = new BarbarianInfo { id = b.id, level = b.level, kingdom = kingdom, xy = b.xy, power = BarbarianPower(b.level) } });
         }
 
         /// <summary>4121: a treasure on the map and who digs it.</summary>

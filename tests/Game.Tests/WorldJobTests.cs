@@ -208,7 +208,44 @@ namespace Game.Tests {
             Assert.Equal( 20, full.collectedNumber );
         }
 
-        // J33 rules: a block's monsters and mines from MonsterRefresh and WorldResource on free cells, none in a temple's forbidden
+        // J33/J34 rules: a barbarian's power (4120) is its Barbarian row's soldiers' Soldier.power; 100 soldiers beat its 30 and
+        // bring a relic, the beaten barbarian leaves its cell; one soldier loses, nothing is won, the barbarian stays
+        [Fact]
+        public void ABarbarianFightsWithItsRowsSoldiers() {
+            Accounts.Created = a => { a.UserData.user.nobility = "2"; a.UserListData.soldiers.Find( x => x.sid == "infantry1" ).count = 101; };
+            using var p = new OtherPlayer( "raider" );
+            Accounts.Created = null;
+            Account me = p.Account;
+            string k = me.UserData.city.kingdom;
+            WorldBarbarian strong, weak;
+            lock ( GameServer.Program.Gate ) {
+                int x = World.X( me.UserData.city.xy ), y = World.Y( me.UserData.city.xy );
+                strong = new WorldBarbarian { id = World.NewId(), xy = World.Xy( x + 2, y ), level = 1, endTime = GameServer.Program.Now() + 3600 };
+                weak = new WorldBarbarian { id = World.NewId(), xy = World.Xy( x, y + 2 ), level = 1, endTime = strong.endTime };
+                World.Of( k ).Elements[strong.xy] = strong;
+                World.Of( k ).Elements[weak.xy] = weak;
+            }
+            BarbarianInfoResp info = p.Request<BarbarianInfoResp>( MsgId.ID_BARBARIAN_INFO, new BarbarianInfoReq { barbarianId = strong.id } );
+            Assert.Equal( ( 1, 30 ), ( info.barbarianInfo.level, info.barbarianInfo.power ) );
+            foreach ( var ( b, n ) in new[] { ( strong, 100 ), ( weak, 1 ) } ) {
+                MarchTroopReq req = new MarchTroopReq { kingdom = k, targetXy = b.xy, troopTask = MarchTroopReq.TroopTask.TASK_ATTACK_BARBARIAN };
+                req.soldiers.Add( new SoldierData { sid = "infantry1", number = n } );
+                Assert.Equal( RetCode.SUCCESS, p.Request<CommonResp>( MsgId.ID_MARCH_TROOPS, req ).code );
+            }
+            Assert.True( Player.Until( () => Mails.Box( me ).Count( g => g.MailTypeId == "battleAttackerReport" ) == 2, 10 ) );
+            List<BattleReport> reports = Mails.Box( me ).Where( g => g.MailTypeId == "battleAttackerReport" ).Select( g => (BattleReport)g.Reports[0] ).ToList();
+            BattleReport won = reports.Single( r => r.happenXy == strong.xy ), lost = reports.Single( r => r.happenXy == weak.xy );
+            Assert.True( won.win && won.mapType == BattleReport.MapType.MAP_TYPE_BARBARIAN && won.defence.monsters[0].survive == 0 );
+            Assert.Equal( won.things[0].tid, Assert.Single( me.UserListData.barbarianGoodss ).gid );
+            Assert.False( lost.win );
+            Assert.Empty( lost.things );
+            lock ( GameServer.Program.Gate ) {
+                Assert.Null( World.At( k, strong.xy ) );
+                Assert.Same( weak, World.At( k, weak.xy ) );
+            }
+        }
+
+        // J33 rules: a block's monsters, barbarians and mines from MonsterRefresh, Barbarian and WorldResource on free cells, none in a temple's forbidden
         // square; the same cells asked again give the same elements; a used-up monster is placed again in its block
         [Fact]
         public void TheMapIsLaidOutFromTheTables() {
@@ -223,6 +260,7 @@ namespace Game.Tests {
             Assert.Equal( 4, one.worldMines.Count );
             Assert.All( one.worldMines, m => Assert.Equal( 2, m.level ) ); // within the level-2 square of 100 around the centre
             Assert.Single( one.worldCastles );
+            Assert.Equal( new[] { 1, 2 }, one.worldBarbarians.Select( b => b.level ).OrderBy( l => l ) ); // a Barbarian row's number each
         }
 
         // J36 rules: resources sent to an alliance member arrive less the sender's embassy tax (EmbassyUpgrade 0.1 percent), the
