@@ -205,5 +205,57 @@ namespace Game.Tests {
             Assert.True( Player.Until( () => Data.Inst.Union.member == 9 ) );
             Assert.Equal( 0, other.Account.UserData.user.unionId );
         }
+
+        // rules: a kick without the privilege (rank 1, then rank 4 once the leader took kickMembers from rank 4) is refused and
+        // changes nothing; given back, the rank-4 member kicks (1553 to the kicked); a rank the tables don't mark editable can't be
+        // given it. Without free entry an application waits (a second one refused) until a manager accepts it; the own help refused
+        [Fact]
+        public void PrivilegesApplicationsAndHelpRules() {
+            Player.ReachTheCity();
+            using var a = new OtherPlayer( "a" );
+            using var b = new OtherPlayer( "b" );
+            using var c = new OtherPlayer( "c" );
+            a.Account.UserData.user.diamond = 1000;
+            int id = a.Request<CreateUnionResp>( MsgId.ID_CREATE_UNION, new CreateUnionReq { unionName = "Ravens", unionTag = "RVN", language = "en" } ).unionData.union.unionId;
+            Assert.Equal( RetCode.SUCCESS, b.Request<ApplyJoinResp>( MsgId.ID_APPLY_JOIN, new ApplyJoinReq { unionId = id } ).code );
+            Assert.Equal( RetCode.SUCCESS, c.Request<ApplyJoinResp>( MsgId.ID_APPLY_JOIN, new ApplyJoinReq { unionId = id } ).code );
+            Assert.Equal( RetCode.UNION_INSUFFICIENT_PRIVILEGE, b.Request<CommonResp>( MsgId.ID_KICK_MEMBERS, new KickMembersReq { memberUid = c.Account.Uid } ).code );
+            for ( int i = 0; i < 3; i++ ) a.Request<CommonResp>( MsgId.ID_PROMOTE_MEMBERS, new PromoteMembersReq { memberUid = b.Account.Uid } );
+            Assert.Equal( User.UnionPos.UNION_POS_R4, b.Account.UserData.user.unionPos );
+            Assert.Equal( RetCode.FAIL, a.Request<CommonResp>( MsgId.ID_EDIT_UNION_PRIVILEGE, new EditUnionPrivilegeReq { pid = "kickMembers", unionPos = EditUnionPrivilegeReq.UnionPos.UNION_POS_R2, selected = true } ).code );
+            Assert.Equal( RetCode.UNION_INSUFFICIENT_PRIVILEGE, b.Request<CommonResp>( MsgId.ID_EDIT_UNION_PRIVILEGE, new EditUnionPrivilegeReq { pid = "kickMembers", unionPos = EditUnionPrivilegeReq.UnionPos.UNION_POS_R4, selected = false } ).code );
+            Assert.Equal( RetCode.SUCCESS, a.Request<CommonResp>( MsgId.ID_EDIT_UNION_PRIVILEGE, new EditUnionPrivilegeReq { pid = "kickMembers", unionPos = EditUnionPrivilegeReq.UnionPos.UNION_POS_R4, selected = false } ).code );
+            Assert.Equal( "5", Alliances.Get( id ).Lists.unionPrivileges.Single().positions );
+            Assert.Equal( RetCode.UNION_INSUFFICIENT_PRIVILEGE, b.Request<CommonResp>( MsgId.ID_KICK_MEMBERS, new KickMembersReq { memberUid = c.Account.Uid } ).code );
+            Assert.Equal( id, c.Account.UserData.user.unionId );
+            a.Request<CommonResp>( MsgId.ID_EDIT_UNION_PRIVILEGE, new EditUnionPrivilegeReq { pid = "kickMembers", unionPos = EditUnionPrivilegeReq.UnionPos.UNION_POS_R4, selected = true } );
+            Assert.Equal( RetCode.UNION_INSUFFICIENT_PRIVILEGE, b.Request<CommonResp>( MsgId.ID_KICK_MEMBERS, new KickMembersReq { memberUid = a.Account.Uid } ).code );
+            Assert.Equal( RetCode.SUCCESS, b.Request<CommonResp>( MsgId.ID_KICK_MEMBERS, new KickMembersReq { memberUid = c.Account.Uid } ).code );
+            Assert.Equal( 0, c.Account.UserData.user.unionId );
+            Assert.True( Player.Until( () => c.All<CommonResp>( MsgId.ID_KICKED_FROM_UNION_NOTIFY ).Count == 1 ) );
+            Assert.Equal( 2, Alliances.Get( id ).Union.member );
+
+            Assert.Equal( RetCode.SUCCESS, a.Request<CommonResp>( MsgId.ID_EDIT_UNION_RECRUITMENT_LIMIT, new EditUnionRecruitmentLimitReq { freeAdd = false } ).code );
+            ApplyJoinResp applied = c.Request<ApplyJoinResp>( MsgId.ID_APPLY_JOIN, new ApplyJoinReq { unionId = id } );
+            Assert.Null( applied.unionData );
+            Assert.Equal( 0, c.Account.UserData.user.unionId );
+            Assert.Equal( RetCode.USER_HAS_APPLIED_UNION, c.Request<ApplyJoinResp>( MsgId.ID_APPLY_JOIN, new ApplyJoinReq { unionId = id } ).code );
+            UnionApply apply = Alliances.Get( id ).Lists.unionApplys.Single();
+            Assert.Equal( RetCode.SUCCESS, a.Request<CommonResp>( MsgId.ID_ACCEPT_APPLICATION, new AcceptApplicationReq { applyId = apply.id } ).code );
+            Assert.Equal( id, c.Account.UserData.user.unionId );
+            Assert.Empty( Alliances.Get( id ).Lists.unionApplys );
+            Assert.True( Player.Until( () => c.All<JoinUnionNotify>( MsgId.ID_JOIN_UNION_NOTIFY ).Count == 1 ) );
+
+            Building castle = c.Account.UserListData.buildings.Find( x => x.bid == "castle" );
+            castle.state = Building.BuildingState.STATE_UPGRADING;
+            castle.stateEndTime = GameServer.Program.Now() + 600;
+            c.Request<CommonResp>( MsgId.ID_ASK_UNION_HELP, new AskUnionHelpReq { queueType = AskUnionHelpReq.QueueType.QUEUE_TYPE_BUILDING, queueId = castle.id } );
+            Assert.Equal( RetCode.UNION_HELP_EXIST, c.Request<CommonResp>( MsgId.ID_ASK_UNION_HELP, new AskUnionHelpReq { queueType = AskUnionHelpReq.QueueType.QUEUE_TYPE_BUILDING, queueId = castle.id } ).code );
+            int helpId = Alliances.Get( id ).Lists.unionHelps.Single().id;
+            Assert.Equal( RetCode.FAIL, c.Request<CommonResp>( MsgId.ID_DO_UNION_HELP, new DoUnionHelpReq { helpIds = { helpId } } ).code );
+            Assert.Equal( RetCode.SUCCESS, b.Request<CommonResp>( MsgId.ID_DO_UNION_HELP, new DoUnionHelpReq { helpIds = { helpId } } ).code );
+            Assert.Equal( RetCode.FAIL, b.Request<CommonResp>( MsgId.ID_DO_UNION_HELP, new DoUnionHelpReq { helpIds = { helpId } } ).code );
+            Assert.InRange( castle.stateEndTime - GameServer.Program.Now(), 530, 540 );
+        }
     }
 }
