@@ -99,17 +99,21 @@ namespace Game.Tests {
             return other;
         }
 
-        // J30: the leader promotes the other player (the member menu's command: this client's rank-1 rows offer only the officer
-        // buttons) and writes the announcement through the home view's board and the words view; both see it. A demotion below
+        // J30: the leader promotes the other player (the member list's rank-1 row, its menu's promote button; the list then shows
+        // the member among rank 2) and writes the announcement through the home view's board and the words view; both see it. A demotion below
         // rank 1 is refused with its tip and changes nothing
         [Fact]
         public void TheLeaderPromotesAMemberAndWritesTheAnnouncement() {
             using var other = KnightsWithTheOther();
-            ControllerManager.Inst.SendCommand( CommandType.PROMOTE_MEMBERS, new Params { { "memberUid", other.Account.Uid } } );
+            Type( "click UnionHome/memberButton", "wait 1" );
+            UnionMemberView members = Opened<UnionMemberView>();
+            Assert.True( Player.Until( () => members.UI.memberGroupList.numItems == 6 ) );
+            Type( "click UnionMember/memberGroupList/5/memberList/0/checkButton", "click MessagePopup/MemberMenu/promoteButton" );
             Assert.True( Player.Until( () => other.Account.UserData.user.unionPos == User.UnionPos.UNION_POS_R2 ) );
             Assert.True( Player.Until( () => other.All<DataChange>( MsgId.ID_DATA_CHANGE ).Any( d => d.msgId == MsgId.ID_PROMOTE_MEMBERS && d.userData.user.unionPos == User.UnionPos.UNION_POS_R2 ) ) );
 
-            Type( "click UnionHome/billBoard" );
+            Assert.True( Player.Until( () => members.UI.memberGroupList.numItems == 6 && ( (UIMemberGroup)members.UI.memberGroupList.GetChildAt( 4 ) ).memberList.numItems == 1 ) );
+            Type( "click UnionMember/closeButton", "click UnionHome/billBoard" );
             Opened<ChangeWordsView>();
             Type( "type ChangeWords/textInput Rally at dawn", "click ChangeWords/changeButton" );
             UnionHomeView home = Opened<UnionHomeView>();

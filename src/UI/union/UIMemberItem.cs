@@ -102,7 +102,7 @@ namespace UI.union
             // null check.
             _unionPos = posIcon as UIUnionPos;
 
-            if (whoCheck == WhoCheck.UNION_OTHER && unionPos != (int)nornera.proto.User.UnionPos.UNION_POS_R1)
+            if (whoCheck == WhoCheck.UNION_OTHER && unionPos != (int)nornera.proto.User.UnionPos.UNION_POS_UNKNOWN)
             {
                 typeControl.SetSelectedPage("sendMail");
             }
@@ -117,7 +117,7 @@ namespace UI.union
             {
                 typeControl.SetSelectedPage("check");
             }
-            else if (unionPos == (int)nornera.proto.User.UnionPos.UNION_POS_R1)
+            else if (unionPos == (int)nornera.proto.User.UnionPos.UNION_POS_UNKNOWN)
             {
                 // 是普通的成员
                 if (whoCheck == WhoCheck.UNION_LEADER)
