@@ -178,8 +178,7 @@ namespace Game.Tests {
 
 
         // J32: the castle button with too few members shows the fortress alert and sends nothing; with ten members and the power,
-        // it goes to the world map in placement mode; the placement confirmed at the cell the menu shows (the placement menu's
-        // confirm: its WorldMenu rows come with the map's config, J33) places the fortress with its territory: both players have
+        // it goes to the world map in placement mode; the placement menu's confirm at the cell it shows places the fortress with its territory: both players have
         // it, the other sees it in 4098 and got the 4099 change. Then the other player leaves: the member count drops
         [Fact]
         public void TheLeaderPlacesTheFortressBothSeeItAndTheMemberLeaves() {
@@ -196,7 +195,7 @@ namespace Game.Tests {
             Assert.True( Player.Until( () => GameObject.Find( "PlaceGrid4" ) != null, 20 ) );
             var cell = System.Text.RegularExpressions.Regex.Match( Type( "wait 1", "screen" ), @"X:(\d+) Y:(\d+)" );
             int xy = GameUtils.EncodeLocation( int.Parse( cell.Groups[1].Value ), int.Parse( cell.Groups[2].Value ) );
-            ObjectUtils.WorldSceneLogic().ConfirmPlacement( xy, Data.Inst.City.kingdom );
+            Type( "click WorldUI/WorldMenu/menu1" ); // the placement menu's confirm
             Assert.True( Player.Until( () => Data.Inst.UnionCastle.xy == xy && Data.Inst.UnionTerritorys.Count == 25 ) );
             Assert.Equal( xy, al.Data.unionCastle.xy );
             Assert.True( Player.Until( () => other.All<UnionData>( MsgId.ID_UNION_DATA ).Any( u => u.unionCastle?.xy == xy ) ) );
