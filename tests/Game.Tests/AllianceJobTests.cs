@@ -178,7 +178,7 @@ namespace Game.Tests {
 
 
         // J32: the castle button with too few members shows the fortress alert and sends nothing; with ten members and the power,
-        // it goes to the world map in placement mode; the placement menu's confirm at the cell it shows places the fortress with its territory: both players have
+        // it goes to the world map in placement mode; the placement menu's confirm at the cell it shows places the fortress with its territory (a tap on it shows its menu, whose View opens its info): both players have
         // it, the other sees it in 4098 and got the 4099 change. Then the other player leaves: the member count drops
         [Fact]
         public void TheLeaderPlacesTheFortressBothSeeItAndTheMemberLeaves() {
@@ -198,6 +198,11 @@ namespace Game.Tests {
             Type( "click WorldUI/WorldMenu/menu1" ); // the placement menu's confirm
             Assert.True( Player.Until( () => Data.Inst.UnionCastle.xy == xy && Data.Inst.UnionTerritorys.Count == 25 ) );
             Assert.Equal( xy, al.Data.unionCastle.xy );
+            var at = System.Text.RegularExpressions.Regex.Match( Type( "wait 1", "screen" ), @"UnionCastle_" + xy + @"_0 \((\d+), (\d+)\)" );
+            Type( "tap " + at.Groups[1].Value + " " + ( int.Parse( at.Groups[2].Value ) + 18 ), "wait 1" ); // on the fortress's own cell
+            Assert.Contains( "[KNT]", ( (UI.world.UIWorldMenu)Commands.Find( "WorldUI/WorldMenu", out _ ) ).eleName.text );
+            Type( "click WorldUI/WorldMenu/menu1" );
+            Assert.True( Player.Until( () => UIManager.Inst.GetCurrentView<UI.world.UnionCastleInfoView>()?.UI.unionNameLabel.text == "[KNT]Knights" ) );
             Assert.True( Player.Until( () => other.All<UnionData>( MsgId.ID_UNION_DATA ).Any( u => u.unionCastle?.xy == xy ) ) );
             Assert.Contains( other.All<MapElementNotify>( MsgId.ID_MAP_ELEMENTS_NOTIFY ), n => n.worldUnionCastles.Any( c => c.xy == xy && c.unionTag == "KNT" ) );
             GetMapElementsResp map = other.Request<GetMapElementsResp>( MsgId.ID_GET_MAP_ELEMENTS, new GetMapElementsReq { kingdom = Data.Inst.City.kingdom, centerXy = xy, xys = { xy, xy + 1 } } );
