@@ -1,5 +1,5 @@
 // Stand-in for FairyGUI's event types (EventListener, EventContext, InputEvent, callback delegates):
-// listeners hold callbacks and Call() runs them synchronously; a tap (Stage.Tap) bubbles its touch and
+// listeners hold callbacks (a callback added again is held once) and Call() runs them synchronously; a tap (Stage.Tap) bubbles its touch and
 // click events from the target up to the root until a handler stops the propagation.
 using System;
 using System.Collections.Generic;
@@ -16,7 +16,7 @@ namespace FairyGUI
     {
         internal readonly List<Delegate> _callbacks = new List<Delegate>();
 
-        public void Add(EventCallback0 callback) { if (callback != null) _callbacks.Add(callback); }
+        public void Add(EventCallback0 callback) { if (callback != null) { _callbacks.Remove(callback); _callbacks.Add(callback); } }
         public void Set(EventCallback0 callback) { _callbacks.Clear(); Add(callback); }
     }
 
@@ -29,7 +29,7 @@ namespace FairyGUI
 
         internal EventListener(object owner) { _owner = owner; }
 
-        public void Add(EventCallback1 callback) { if (callback != null) _callbacks.Add(callback); }
+        public void Add(EventCallback1 callback) { if (callback != null) { _callbacks.Remove(callback); _callbacks.Add(callback); } }
         public void Set(EventCallback1 callback) { _callbacks.Clear(); Add(callback); }
         public void Remove(EventCallback1 callback) { _callbacks.Remove(callback); }
         public void AddCapture(EventCallback1 callback) { if (callback != null) _captures.Add(callback); }

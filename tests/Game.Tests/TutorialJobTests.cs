@@ -47,7 +47,7 @@ namespace Game.Tests {
             "click Build/buildButton|0004", "click BuildUpgrade/buildButton|0005", "click GuideLayer/circle|0006",
             "click Main/recommendTask/claimBtn|0010", "click GuideLayer|0011", "click GuideLayer/circle|0012", "click WorldUI/Menu/menu3|0013",
             "click Military/recruitButton|0014", "click Military/speedButton|0015", "click SpeedUp/goodsList/1/useButton|0016",
-            "click Main/recommendTask/claimBtn|0021", "click Main/challengeBtn|0022", "click GuideLayer/circle|0023",
+            "click Main/recommendTask/claimBtn|0020", "click GuideLayer|0021", "click Main/challengeBtn|0022", "click GuideLayer/circle|0023",
             "click ChallengeStage/attackButton|0024", "click March/btnMarch|0025", "wait 5|", "click WarMain|", "wait 5|", "click WarMain|",
             "wait 10|ChallengeResult", "click ChallengeResult/closeButton|0030", "click GuideLayer/circle|0031",
             "click ChallengeStage/attackButton|0032", "click March/btnMarch|0033", "wait 20|ChallengeResult",
