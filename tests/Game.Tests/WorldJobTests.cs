@@ -74,7 +74,7 @@ namespace Game.Tests {
             }
             EnterTheWorld();
             Assert.True( Player.Until( () => GameObject.Find( "Monster_" + monsterXy ) != null, 20 ), "no monster on the map " + monsterXy + Launcher.Screen.Print().Split( "scene WorldScene" )[1] );
-            TapCell( monsterXy );
+            Assert.StartsWith( "tapped Monster_" + monsterXy, Commands.Run( "tap Monster_" + monsterXy ) ); // the typed tap on the model
             MonsterInfoView info = View<MonsterInfoView>();
             Assert.True( Player.Until( () => info.UI.healthPb.max == 500 ) ); // 4119: the monster's health
             info.UI.attackBtn.onClick.Call(); // 9 stamina of the 10 it needs: the tip, nothing sent
@@ -88,6 +88,7 @@ namespace Game.Tests {
             march.UI.btnMarch.onClick.Call();
             Assert.True( Player.Until( () => Data.Inst.Troopss.Count == 1 ), string.Join( ";", Tips() ) + Launcher.Screen.Print() );
             Troops troop = Data.Inst.Troopss[0];
+            Assert.True( Player.Until( () => GameObject.FindGameObjectsWithTag( "MarchingTroops" ).Length == 1 ) ); // the troop on the map
             Assert.Equal( Troops.TroopTask.TASK_ATTACK_MONSTER, troop.task );
             Assert.Equal( 10 - 10, Data.Inst.UserResource.stamina ); // huntOriginalStamina 10, needStamina 10
             long exp = Data.Inst.UserResource.exp;
@@ -153,7 +154,98 @@ namespace Game.Tests {
             Assert.Contains( Mails.Box( them ), g => g.MailTypeId == "battleDefenderReport" );
         }
 
-        // J33 rules: a block's monsters and mines from MonsterRefresh and WorldResource on free cells, none in a temple's forbidden
+        // J34: a mine tapped on the map, its menu's collect opens the march; the troop gathers at the mine's WorldResource speed
+        // up to what is left, comes home and the food is in the city with a gathering report
+        [Fact]
+        public void AMineIsGatheredAndItsResourcesComeHome() {
+            Player.ReachTheCity( Ready );
+            Account me = Player.Account;
+            int mineXy;
+            lock ( GameServer.Program.Gate ) {
+                mineXy = World.Xy( World.X( me.UserData.city.xy ), World.Y( me.UserData.city.xy ) + 3 );
+                World.Of( me.UserData.city.kingdom ).Elements[mineXy] = new WorldMine { id = World.NewId(), xy = mineXy, resourceId = "food", level = 1, collectedNumber = 5000 - 30 };
+            }
+            long food = Data.Inst.City.food;
+            EnterTheWorld();
+            Assert.True( Player.Until( () => ObjectUtils.WorldSceneLogic() != null && GameObject.Find( "FoodMine_" + mineXy + "_0" ) != null, 20 ), "no mine on the map" );
+            TapCell( mineXy );
+            Menu( 2 ); // view, collect
+            March().UI.btnMarch.onClick.Call();
+            Assert.True( Player.Until( () => Data.Inst.Troopss.Count == 1 && Data.Inst.Troopss[0].state == Troops.TroopState.STATE_STAY, 20 ), string.Join( ";", Tips() ) );
+            Assert.Equal( Troops.TroopTask.TASK_COLLECT, Data.Inst.Troopss[0].task );
+            Assert.True( Player.Until( () => Data.Inst.Troopss.Count == 0, 30 ), "the troop did not come home" );
+            Assert.Equal( food + 30, Data.Inst.City.food );
+            Assert.Contains( Mails.Box( me ), g => g.MailTypeId == "collectReport" );
+        }
+
+        // J34 rule: a gatherer's load is its soldiers' carry or what the mine has left, whichever is less, gathered at the mine
+        // level's WorldResource collectSpeed; it comes home with it
+        [Fact]
+        public void AGathererLoadsItsCarryOrWhatIsLeftAtTheMinesSpeed() {
+            Accounts.Created = a => { a.UserData.user.nobility = "2"; a.UserListData.soldiers.Find( x => x.sid == "infantry1" ).count = 3; };
+            using var p = new OtherPlayer( "gatherer" );
+            Accounts.Created = null;
+            Account me = p.Account;
+            WorldMine full, few;
+            lock ( GameServer.Program.Gate ) {
+                int x = World.X( me.UserData.city.xy ), y = World.Y( me.UserData.city.xy );
+                full = new WorldMine { id = World.NewId(), xy = World.Xy( x + 2, y ), resourceId = "food", level = 2 }; // 10000 at 20 a second
+                few = new WorldMine { id = World.NewId(), xy = World.Xy( x, y + 2 ), resourceId = "food", level = 1, collectedNumber = 5000 - 5 };
+                World.Of( me.UserData.city.kingdom ).Elements[full.xy] = full;
+                World.Of( me.UserData.city.kingdom ).Elements[few.xy] = few;
+            }
+            long food = me.UserData.city.food;
+            foreach ( var ( mine, n ) in new[] { ( full, 2 ), ( few, 1 ) } ) {
+                MarchTroopReq req = new MarchTroopReq { kingdom = me.UserData.city.kingdom, targetXy = mine.xy, troopTask = MarchTroopReq.TroopTask.TASK_COLLECT };
+                req.soldiers.Add( new SoldierData { sid = "infantry1", number = n } );
+                Assert.Equal( RetCode.SUCCESS, p.Request<CommonResp>( MsgId.ID_MARCH_TROOPS, req ).code );
+            }
+            Assert.True( Player.Until( () => full.collectingUid == me.Uid && few.collectingUid == me.Uid, 10 ) );
+            Assert.Equal( ( 2 * 10, 20 ), ( full.carry, full.collectSpeed ) );
+            Assert.Equal( ( 5, 10 ), ( few.carry, few.collectSpeed ) );
+            Assert.True( Player.Until( () => me.UserListData.troopss.Count == 0, 20 ) );
+            Assert.Equal( food + 25, me.UserData.city.food );
+            Assert.Equal( 20, full.collectedNumber );
+        }
+
+        // J33/J34 rules: a barbarian's power (4120) is its Barbarian row's soldiers' Soldier.power; 100 soldiers beat its 30 and
+        // bring a relic, the beaten barbarian leaves its cell; one soldier loses, nothing is won, the barbarian stays
+        [Fact]
+        public void ABarbarianFightsWithItsRowsSoldiers() {
+            Accounts.Created = a => { a.UserData.user.nobility = "2"; a.UserListData.soldiers.Find( x => x.sid == "infantry1" ).count = 101; };
+            using var p = new OtherPlayer( "raider" );
+            Accounts.Created = null;
+            Account me = p.Account;
+            string k = me.UserData.city.kingdom;
+            WorldBarbarian strong, weak;
+            lock ( GameServer.Program.Gate ) {
+                int x = World.X( me.UserData.city.xy ), y = World.Y( me.UserData.city.xy );
+                strong = new WorldBarbarian { id = World.NewId(), xy = World.Xy( x + 2, y ), level = 1, endTime = GameServer.Program.Now() + 3600 };
+                weak = new WorldBarbarian { id = World.NewId(), xy = World.Xy( x, y + 2 ), level = 1, endTime = strong.endTime };
+                World.Of( k ).Elements[strong.xy] = strong;
+                World.Of( k ).Elements[weak.xy] = weak;
+            }
+            BarbarianInfoResp info = p.Request<BarbarianInfoResp>( MsgId.ID_BARBARIAN_INFO, new BarbarianInfoReq { barbarianId = strong.id } );
+            Assert.Equal( ( 1, 30 ), ( info.barbarianInfo.level, info.barbarianInfo.power ) );
+            foreach ( var ( b, n ) in new[] { ( strong, 100 ), ( weak, 1 ) } ) {
+                MarchTroopReq req = new MarchTroopReq { kingdom = k, targetXy = b.xy, troopTask = MarchTroopReq.TroopTask.TASK_ATTACK_BARBARIAN };
+                req.soldiers.Add( new SoldierData { sid = "infantry1", number = n } );
+                Assert.Equal( RetCode.SUCCESS, p.Request<CommonResp>( MsgId.ID_MARCH_TROOPS, req ).code );
+            }
+            Assert.True( Player.Until( () => Mails.Box( me ).Count( g => g.MailTypeId == "battleAttackerReport" ) == 2, 10 ) );
+            List<BattleReport> reports = Mails.Box( me ).Where( g => g.MailTypeId == "battleAttackerReport" ).Select( g => (BattleReport)g.Reports[0] ).ToList();
+            BattleReport won = reports.Single( r => r.happenXy == strong.xy ), lost = reports.Single( r => r.happenXy == weak.xy );
+            Assert.True( won.win && won.mapType == BattleReport.MapType.MAP_TYPE_BARBARIAN && won.defence.monsters[0].survive == 0 );
+            Assert.Equal( won.things[0].tid, Assert.Single( me.UserListData.barbarianGoodss ).gid );
+            Assert.False( lost.win );
+            Assert.Empty( lost.things );
+            lock ( GameServer.Program.Gate ) {
+                Assert.Null( World.At( k, strong.xy ) );
+                Assert.Same( weak, World.At( k, weak.xy ) );
+            }
+        }
+
+        // J33 rules: a block's monsters, barbarians and mines from MonsterRefresh, Barbarian and WorldResource on free cells, none in a temple's forbidden
         // square; the same cells asked again give the same elements; a used-up monster is placed again in its block
         [Fact]
         public void TheMapIsLaidOutFromTheTables() {
@@ -168,6 +260,7 @@ namespace Game.Tests {
             Assert.Equal( 4, one.worldMines.Count );
             Assert.All( one.worldMines, m => Assert.Equal( 2, m.level ) ); // within the level-2 square of 100 around the centre
             Assert.Single( one.worldCastles );
+            Assert.Equal( new[] { 1, 2 }, one.worldBarbarians.Select( b => b.level ).OrderBy( l => l ) ); // a Barbarian row's number each
         }
 
         // J36 rules: resources sent to an alliance member arrive less the sender's embassy tax (EmbassyUpgrade 0.1 percent), the
@@ -190,6 +283,19 @@ namespace Game.Tests {
             Assert.True( Player.Until( () => sender.Account.UserListData.troopss.Count == 0, 20 ) );
             Assert.Equal( theirs + 999, member.Account.UserData.city.wood );
             Assert.Contains( Mails.Box( member.Account ), g => g.MailTypeId == "beTransportReport" );
+        }
+
+        // J34 rules: march time is the distance over the slowest soldier's speed (marchTimeRate 1), a scout's distance x scoutTimeRate;
+        // a troop's load is the soldiers' carry
+        [Fact]
+        public void MarchTimeAndLoadFollowTheSoldierTable() {
+            using var p = new OtherPlayer( "marcher" );
+            List<SoldierData> troop = new List<SoldierData> { new SoldierData { sid = "infantry1", number = 10 }, new SoldierData { sid = "cavalry1", number = 5 } };
+            double slowest = Math.Min( Things.Num( GameServer.Program.Tables["Soldier"]["infantry1"], "speed" ), Things.Num( GameServer.Program.Tables["Soldier"]["cavalry1"], "speed" ) );
+            Assert.Equal( (int)Math.Ceiling( 7.5 / slowest ), Marches.MarchTime( p.Account, Troops.TroopTask.TASK_ATTACK_MONSTER, 7.5f, troop ) );
+            Assert.Equal( 8, Marches.MarchTime( p.Account, Troops.TroopTask.TASK_SCOUT, 7.5f, null ) );
+            Assert.Equal( 10 * 10 + (int)Math.Ceiling( 5 * Things.Num( GameServer.Program.Tables["Soldier"]["cavalry1"], "carry" ) ), Marches.Carry( troop ) );
+            Assert.Equal( 2.5 * Math.Sqrt( 2 ), Marches.Distance( World.Xy( 500, 500 ), World.Xy( 502, 502 ), false ), 3 ); // from the castle's middle (499.5, 499.5)
         }
     }
 }
