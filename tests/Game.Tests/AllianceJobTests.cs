@@ -99,17 +99,21 @@ namespace Game.Tests {
             return other;
         }
 
-        // J30: the leader promotes the other player (the member menu's command: this client's rank-1 rows offer only the officer
-        // buttons) and writes the announcement through the home view's board and the words view; both see it. A demotion below
+        // J30: the leader promotes the other player (the member list's rank-1 row, its menu's promote button; the list then shows
+        // the member among rank 2) and writes the announcement through the home view's board and the words view; both see it. A demotion below
         // rank 1 is refused with its tip and changes nothing
         [Fact]
         public void TheLeaderPromotesAMemberAndWritesTheAnnouncement() {
             using var other = KnightsWithTheOther();
-            ControllerManager.Inst.SendCommand( CommandType.PROMOTE_MEMBERS, new Params { { "memberUid", other.Account.Uid } } );
+            Type( "click UnionHome/memberButton", "wait 1" );
+            UnionMemberView members = Opened<UnionMemberView>();
+            Assert.True( Player.Until( () => members.UI.memberGroupList.numItems == 6 ) );
+            Type( "click UnionMember/memberGroupList/5/memberList/0/checkButton", "click MessagePopup/MemberMenu/promoteButton" );
             Assert.True( Player.Until( () => other.Account.UserData.user.unionPos == User.UnionPos.UNION_POS_R2 ) );
             Assert.True( Player.Until( () => other.All<DataChange>( MsgId.ID_DATA_CHANGE ).Any( d => d.msgId == MsgId.ID_PROMOTE_MEMBERS && d.userData.user.unionPos == User.UnionPos.UNION_POS_R2 ) ) );
 
-            Type( "click UnionHome/billBoard" );
+            Assert.True( Player.Until( () => members.UI.memberGroupList.numItems == 6 && ( (UIMemberGroup)members.UI.memberGroupList.GetChildAt( 4 ) ).memberList.numItems == 1 ) );
+            Type( "click UnionMember/closeButton", "click UnionHome/billBoard" );
             Opened<ChangeWordsView>();
             Type( "type ChangeWords/textInput Rally at dawn", "click ChangeWords/changeButton" );
             UnionHomeView home = Opened<UnionHomeView>();
@@ -174,8 +178,7 @@ namespace Game.Tests {
 
 
         // J32: the castle button with too few members shows the fortress alert and sends nothing; with ten members and the power,
-        // it goes to the world map in placement mode; the placement confirmed at the cell the menu shows (the placement menu's
-        // confirm: its WorldMenu rows come with the map's config, J33) places the fortress with its territory: both players have
+        // it goes to the world map in placement mode; the placement menu's confirm at the cell it shows places the fortress with its territory (a tap on it shows its menu, whose View opens its info): both players have
         // it, the other sees it in 4098 and got the 4099 change. Then the other player leaves: the member count drops
         [Fact]
         public void TheLeaderPlacesTheFortressBothSeeItAndTheMemberLeaves() {
@@ -192,9 +195,14 @@ namespace Game.Tests {
             Assert.True( Player.Until( () => GameObject.Find( "PlaceGrid4" ) != null, 20 ) );
             var cell = System.Text.RegularExpressions.Regex.Match( Type( "wait 1", "screen" ), @"X:(\d+) Y:(\d+)" );
             int xy = GameUtils.EncodeLocation( int.Parse( cell.Groups[1].Value ), int.Parse( cell.Groups[2].Value ) );
-            ObjectUtils.WorldSceneLogic().ConfirmPlacement( xy, Data.Inst.City.kingdom );
+            Type( "click WorldUI/WorldMenu/menu1" ); // the placement menu's confirm
             Assert.True( Player.Until( () => Data.Inst.UnionCastle.xy == xy && Data.Inst.UnionTerritorys.Count == 25 ) );
             Assert.Equal( xy, al.Data.unionCastle.xy );
+            var at = System.Text.RegularExpressions.Regex.Match( Type( "wait 1", "screen" ), @"UnionCastle_" + xy + @"_0 \((\d+), (\d+)\)" );
+            Type( "tap " + at.Groups[1].Value + " " + ( int.Parse( at.Groups[2].Value ) + 18 ), "wait 1" ); // on the fortress's own cell
+            Assert.Contains( "[KNT]", ( (UI.world.UIWorldMenu)Commands.Find( "WorldUI/WorldMenu", out _ ) ).eleName.text );
+            Type( "click WorldUI/WorldMenu/menu1" );
+            Assert.True( Player.Until( () => UIManager.Inst.GetCurrentView<UI.world.UnionCastleInfoView>()?.UI.unionNameLabel.text == "[KNT]Knights" ) );
             Assert.True( Player.Until( () => other.All<UnionData>( MsgId.ID_UNION_DATA ).Any( u => u.unionCastle?.xy == xy ) ) );
             Assert.Contains( other.All<MapElementNotify>( MsgId.ID_MAP_ELEMENTS_NOTIFY ), n => n.worldUnionCastles.Any( c => c.xy == xy && c.unionTag == "KNT" ) );
             GetMapElementsResp map = other.Request<GetMapElementsResp>( MsgId.ID_GET_MAP_ELEMENTS, new GetMapElementsReq { kingdom = Data.Inst.City.kingdom, centerXy = xy, xys = { xy, xy + 1 } } );
@@ -204,6 +212,58 @@ namespace Game.Tests {
             Assert.Equal( RetCode.SUCCESS, other.Request<CommonResp>( MsgId.ID_LEAVE_UNION, new LeaveUnionReq() ).code );
             Assert.True( Player.Until( () => Data.Inst.Union.member == 9 ) );
             Assert.Equal( 0, other.Account.UserData.user.unionId );
+        }
+
+        // rules: a kick without the privilege (rank 1, then rank 4 once the leader took kickMembers from rank 4) is refused and
+        // changes nothing; given back, the rank-4 member kicks (1553 to the kicked); a rank the tables don't mark editable can't be
+        // given it. Without free entry an application waits (a second one refused) until a manager accepts it; the own help refused
+        [Fact]
+        public void PrivilegesApplicationsAndHelpRules() {
+            Player.ReachTheCity();
+            using var a = new OtherPlayer( "a" );
+            using var b = new OtherPlayer( "b" );
+            using var c = new OtherPlayer( "c" );
+            a.Account.UserData.user.diamond = 1000;
+            int id = a.Request<CreateUnionResp>( MsgId.ID_CREATE_UNION, new CreateUnionReq { unionName = "Ravens", unionTag = "RVN", language = "en" } ).unionData.union.unionId;
+            Assert.Equal( RetCode.SUCCESS, b.Request<ApplyJoinResp>( MsgId.ID_APPLY_JOIN, new ApplyJoinReq { unionId = id } ).code );
+            Assert.Equal( RetCode.SUCCESS, c.Request<ApplyJoinResp>( MsgId.ID_APPLY_JOIN, new ApplyJoinReq { unionId = id } ).code );
+            Assert.Equal( RetCode.UNION_INSUFFICIENT_PRIVILEGE, b.Request<CommonResp>( MsgId.ID_KICK_MEMBERS, new KickMembersReq { memberUid = c.Account.Uid } ).code );
+            for ( int i = 0; i < 3; i++ ) a.Request<CommonResp>( MsgId.ID_PROMOTE_MEMBERS, new PromoteMembersReq { memberUid = b.Account.Uid } );
+            Assert.Equal( User.UnionPos.UNION_POS_R4, b.Account.UserData.user.unionPos );
+            Assert.Equal( RetCode.FAIL, a.Request<CommonResp>( MsgId.ID_EDIT_UNION_PRIVILEGE, new EditUnionPrivilegeReq { pid = "kickMembers", unionPos = EditUnionPrivilegeReq.UnionPos.UNION_POS_R2, selected = true } ).code );
+            Assert.Equal( RetCode.UNION_INSUFFICIENT_PRIVILEGE, b.Request<CommonResp>( MsgId.ID_EDIT_UNION_PRIVILEGE, new EditUnionPrivilegeReq { pid = "kickMembers", unionPos = EditUnionPrivilegeReq.UnionPos.UNION_POS_R4, selected = false } ).code );
+            Assert.Equal( RetCode.SUCCESS, a.Request<CommonResp>( MsgId.ID_EDIT_UNION_PRIVILEGE, new EditUnionPrivilegeReq { pid = "kickMembers", unionPos = EditUnionPrivilegeReq.UnionPos.UNION_POS_R4, selected = false } ).code );
+            Assert.Equal( "5", Alliances.Get( id ).Lists.unionPrivileges.Single().positions );
+            Assert.Equal( RetCode.UNION_INSUFFICIENT_PRIVILEGE, b.Request<CommonResp>( MsgId.ID_KICK_MEMBERS, new KickMembersReq { memberUid = c.Account.Uid } ).code );
+            Assert.Equal( id, c.Account.UserData.user.unionId );
+            a.Request<CommonResp>( MsgId.ID_EDIT_UNION_PRIVILEGE, new EditUnionPrivilegeReq { pid = "kickMembers", unionPos = EditUnionPrivilegeReq.UnionPos.UNION_POS_R4, selected = true } );
+            Assert.Equal( RetCode.UNION_INSUFFICIENT_PRIVILEGE, b.Request<CommonResp>( MsgId.ID_KICK_MEMBERS, new KickMembersReq { memberUid = a.Account.Uid } ).code );
+            Assert.Equal( RetCode.SUCCESS, b.Request<CommonResp>( MsgId.ID_KICK_MEMBERS, new KickMembersReq { memberUid = c.Account.Uid } ).code );
+            Assert.Equal( 0, c.Account.UserData.user.unionId );
+            Assert.True( Player.Until( () => c.All<CommonResp>( MsgId.ID_KICKED_FROM_UNION_NOTIFY ).Count == 1 ) );
+            Assert.Equal( 2, Alliances.Get( id ).Union.member );
+
+            Assert.Equal( RetCode.SUCCESS, a.Request<CommonResp>( MsgId.ID_EDIT_UNION_RECRUITMENT_LIMIT, new EditUnionRecruitmentLimitReq { freeAdd = false } ).code );
+            ApplyJoinResp applied = c.Request<ApplyJoinResp>( MsgId.ID_APPLY_JOIN, new ApplyJoinReq { unionId = id } );
+            Assert.Null( applied.unionData );
+            Assert.Equal( 0, c.Account.UserData.user.unionId );
+            Assert.Equal( RetCode.USER_HAS_APPLIED_UNION, c.Request<ApplyJoinResp>( MsgId.ID_APPLY_JOIN, new ApplyJoinReq { unionId = id } ).code );
+            UnionApply apply = Alliances.Get( id ).Lists.unionApplys.Single();
+            Assert.Equal( RetCode.SUCCESS, a.Request<CommonResp>( MsgId.ID_ACCEPT_APPLICATION, new AcceptApplicationReq { applyId = apply.id } ).code );
+            Assert.Equal( id, c.Account.UserData.user.unionId );
+            Assert.Empty( Alliances.Get( id ).Lists.unionApplys );
+            Assert.True( Player.Until( () => c.All<JoinUnionNotify>( MsgId.ID_JOIN_UNION_NOTIFY ).Count == 1 ) );
+
+            Building castle = c.Account.UserListData.buildings.Find( x => x.bid == "castle" );
+            castle.state = Building.BuildingState.STATE_UPGRADING;
+            castle.stateEndTime = GameServer.Program.Now() + 600;
+            c.Request<CommonResp>( MsgId.ID_ASK_UNION_HELP, new AskUnionHelpReq { queueType = AskUnionHelpReq.QueueType.QUEUE_TYPE_BUILDING, queueId = castle.id } );
+            Assert.Equal( RetCode.UNION_HELP_EXIST, c.Request<CommonResp>( MsgId.ID_ASK_UNION_HELP, new AskUnionHelpReq { queueType = AskUnionHelpReq.QueueType.QUEUE_TYPE_BUILDING, queueId = castle.id } ).code );
+            int helpId = Alliances.Get( id ).Lists.unionHelps.Single().id;
+            Assert.Equal( RetCode.FAIL, c.Request<CommonResp>( MsgId.ID_DO_UNION_HELP, new DoUnionHelpReq { helpIds = { helpId } } ).code );
+            Assert.Equal( RetCode.SUCCESS, b.Request<CommonResp>( MsgId.ID_DO_UNION_HELP, new DoUnionHelpReq { helpIds = { helpId } } ).code );
+            Assert.Equal( RetCode.FAIL, b.Request<CommonResp>( MsgId.ID_DO_UNION_HELP, new DoUnionHelpReq { helpIds = { helpId } } ).code );
+            Assert.InRange( castle.stateEndTime - GameServer.Program.Now(), 530, 540 );
         }
     }
 }
