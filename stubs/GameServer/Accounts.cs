@@ -159,7 +159,7 @@ namespace GameServer
                 }
                 foreach (JsonData aid in start["armors"])
                 {
-                    a.UserListData.armors.Add(new Armor { id = id++, aid = aid.ToString() });
+                    a.UserListData.armors.Add(new Armor { id = id++, aid = aid.ToString(), gems = Blacksmith.EmptySlots() });
                 }
                 for (int i = 0; i < (int)start["armorMemorys"]; i++)
                 {

@@ -95,7 +95,7 @@ namespace GameServer
         }
 
         /// <summary>One slot entry for each gem position any armour has ("0" empty; those past the armour's own gemPosition stay locked).</summary>
-        static string EmptySlots()
+        internal static string EmptySlots()
         {
             int slots = 1;
             foreach (string aid in T["Armor"].Keys)

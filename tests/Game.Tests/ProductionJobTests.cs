@@ -171,6 +171,8 @@ namespace Game.Tests {
         [Fact]
         public void J6_ForgingFromMaterialsFusingAndInlayingAGem() {
             ReachTheCity();
+            // the start armours come with their gem slots empty ("0"), as the inlay view reads them
+            Assert.All( Data.Inst.Armors, x => Assert.All( x.gems.Split( ',' ), g => Assert.Equal( "0", g ) ) );
             Building smith = BuildingOf( "blacksmith" );
             int armors = Data.Inst.Armors.Count;
             ForgeUpgradeView view = Open<ForgeUpgradeView>( new Params { { "aid", "ironSword" } } );
