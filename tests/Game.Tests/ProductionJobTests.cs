@@ -302,6 +302,11 @@ namespace Game.Tests {
             Assert.Equal( RetCode.SUCCESS, Ask( MsgId.ID_FUSE_GEM, new FuseGemReq { gemId = Data.Inst.Gems.Find( g => g.gid == "rubyI" ).id } ) );
             Assert.Equal( new[] { 1, 1 }, new[] { "rubyI", "rubyII" }.Select( gid => Data.Inst.Gems.Find( g => g.gid == gid ).number ) );
             int armorId = Data.Inst.Armors.Last().id;
+            // below the Constants' gemOpenLevel the slots stay locked
+            Building smith = Player.Account.UserListData.buildings.Find( b => b.bid == "blacksmith" );
+            lock ( GameServer.Program.Gate ) smith.level = config.Config.Inst.Constants.GemOpenLevel - 1;
+            Assert.Equal( RetCode.FAIL, Ask( MsgId.ID_INLAY_GEM, new InlayGemReq { gemId = Data.Inst.Gems.Find( g => g.gid == "rubyII" ).id, armorId = armorId, gemPosition = 0 } ) );
+            lock ( GameServer.Program.Gate ) smith.level = 10;
             Assert.Equal( RetCode.SUCCESS, Ask( MsgId.ID_INLAY_GEM, new InlayGemReq { gemId = Data.Inst.Gems.Find( g => g.gid == "rubyII" ).id, armorId = armorId, gemPosition = 0 } ) );
             Assert.Equal( RetCode.FAIL, Ask( MsgId.ID_INLAY_GEM, new InlayGemReq { gemId = Data.Inst.Gems.Find( g => g.gid == "rubyI" ).id, armorId = armorId, gemPosition = 0 } ) );
             Assert.Equal( RetCode.SUCCESS, Ask( MsgId.ID_EXTRACT_GEM, new ExtractGemReq { armorId = armorId, gemPosition = 0 } ) );
