@@ -38,12 +38,12 @@ namespace Game.Tests {
         }
 
         // typed clicks: main challenge button → ChallengeScene, collect the idle reward; a tap on the current stage (33010002, after
-        // the start's cleared 33010001) → attack → the quick choice cleared and march: only the tip; quick choice and march: the
+        // the cleared 33010001) → attack → the quick choice cleared and march: only the tip; quick choice and march: the
         // server's round goes to the WarScene, the stage is cleared with its crystal, the fallen leave the account's soldiers; the
         // replay plays to its last turn and the result (victory, statistics); closed, the map shows the next stage current
         [Fact]
         public void AWinUnlocksTheNextStage() {
-            Player.ReachTheCity( a => a.UserData.userChallengeLog.afkStartTime -= 3600 );
+            Player.ReachTheCity( a => Cleared( a, "33010001", GameServer.Program.Now() - 3600 ) );
             long crystal = Data.Inst.City.crystal, heroSoul = Data.Inst.UserResource.heroSoul;
             Click( "Main/challengeBtn" );
             Assert.True( Player.Until( () => SceneManager.GetActiveScene().name == "ChallengeScene" && GameObject.Find( "stage2" )?.GetComponent<BoxCollider>() != null, 30 ) );
@@ -131,6 +131,15 @@ namespace Game.Tests {
             Assert.Equal( new[] { 99, 1 }, new[] { attack.Troops[0].Survive, defence.Troops[0].Survive } );
         }
 
+        // the account's cleared stage and the start of its idle time, 200 infantry1 and 100 cavalry1 (whatever a new account holds)
+        static Account Cleared( Account a, string stage, int afkStart ) {
+            a.UserData.userChallengeLog = new UserChallengeLog { stage = stage, afkStartTime = afkStart };
+            a.UserListData.soldiers.RemoveAll( s => s.sid == "infantry1" || s.sid == "cavalry1" );
+            a.UserListData.soldiers.Add( new Soldier { id = a.NewId(), sid = "infantry1", count = 200 } );
+            a.UserListData.soldiers.Add( new Soldier { id = a.NewId(), sid = "cavalry1", count = 100 } );
+            return a;
+        }
+
         static StartChallengeReq Req( params object[] sidNumbers ) {
             StartChallengeReq req = new StartChallengeReq();
             for ( int i = 0; i < sidNumbers.Length; i += 2 ) req.soldiers.Add( new SoldierData { sid = (string)sidNumbers[i], number = (int)sidNumbers[i + 1] } );
@@ -140,7 +149,7 @@ namespace Game.Tests {
         // against 33010002 (100 infantry1) 10 infantry fall and the stage stays; too many soldiers or an unknown hero change nothing
         [Fact]
         public void ALostChallengeLeavesTheStageAndCostsTheFallen() {
-            Account a = GameServer.Program.Accounts.Create( null, "en", 1000 );
+            Account a = Cleared( GameServer.Program.Accounts.Create( null, "en", 1000 ), "33010001", 1000 );
             var rounds = new System.Collections.Generic.List<RoundBattleResultData>();
             Changes c = new Changes();
             Assert.Equal( RetCode.SOLDIER_SHORTAGE, Challenge.Fight( a, Req( "infantry1", 201 ), 2000, c, rounds ) );
@@ -160,7 +169,7 @@ namespace Game.Tests {
         // a won stage banks what accrued at the old rate and accrues from then at the new one
         [Fact]
         public void TheIdleRewardAccruesAtTheClearedStagesRateUpToTheFullTime() {
-            Account a = GameServer.Program.Accounts.Create( null, "en", 10000 );
+            Account a = Cleared( GameServer.Program.Accounts.Create( null, "en", 10000 ), "33010001", 10000 );
             Assert.Equal( new long[] { 50, 5, 10 }, Challenge.Accrued( a, 10000 + 1800 ) );
             Assert.Equal( new long[] { 800, 80, 160 }, Challenge.Accrued( a, 10000 + 100 * 3600 ) );
             a.UserData.userChallengeLog.afkExp = 300;
