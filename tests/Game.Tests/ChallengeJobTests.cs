@@ -165,10 +165,16 @@ namespace Game.Tests {
             Assert.Equal( 190, a.UserListData.soldiers.Find( x => x.sid == "infantry1" ).count );
         }
 
-        // 33010001 gives 100 exp, 10 hero soul and 20 crystal an hour, up to afkAwardFullTime (8) hours with what is banked;
-        // a won stage banks what accrued at the old rate and accrues from then at the new one
+        // nothing accrues before a first cleared stage, whose win starts the idle time; 33010001 gives 100 exp, 10 hero soul and
+        // 20 crystal an hour, up to afkAwardFullTime (8) hours with what is banked; a won stage banks what accrued at the old
+        // rate and accrues from then at the new one
         [Fact]
         public void TheIdleRewardAccruesAtTheClearedStagesRateUpToTheFullTime() {
+            Account fresh = Cleared( GameServer.Program.Accounts.Create( null, "en", 5000 ), "", 0 );
+            Assert.Equal( new long[] { 0, 0, 0 }, Challenge.Accrued( fresh, 9000 ) );
+            Assert.Equal( RetCode.SUCCESS, Challenge.Fight( fresh, Req( "infantry1", 200 ), 9000, new Changes(), new System.Collections.Generic.List<RoundBattleResultData>() ) );
+            Assert.Equal( new object[] { "33010001", 9000 }, new object[] { fresh.UserData.userChallengeLog.stage, fresh.UserData.userChallengeLog.afkStartTime } );
+
             Account a = Cleared( GameServer.Program.Accounts.Create( null, "en", 10000 ), "33010001", 10000 );
             Assert.Equal( new long[] { 50, 5, 10 }, Challenge.Accrued( a, 10000 + 1800 ) );
             Assert.Equal( new long[] { 800, 80, 160 }, Challenge.Accrued( a, 10000 + 100 * 3600 ) );
