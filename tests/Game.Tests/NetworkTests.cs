@@ -22,8 +22,9 @@ namespace Game.Tests {
             Environment.SetEnvironmentVariable( "GAME_WEB", "http://127.0.0.1:" + httpPort );
             Environment.SetEnvironmentVariable( "GAME_DATA", Directory.CreateTempSubdirectory( "game-data" ).FullName );
             GameServer.Program.Start( port, httpPort );
-            // the scene transitions' singletons hold art objects that EngineLoop.Reset destroyed: each test makes new ones
-            foreach ( Type t in new[] { typeof( UI.components.UICloudSpineLoad ), typeof( UI.components.UILightScreenLoad ) } )
+            // the scene transitions' singletons hold art objects that EngineLoop.Reset destroyed, and UICommon the last test's scene
+            // (a switch to the scene it ended in would be skipped): each test makes new ones, as a fresh start of the game has
+            foreach ( Type t in new[] { typeof( UI.components.UICloudSpineLoad ), typeof( UI.components.UILightScreenLoad ), typeof( UI.UICommon ) } )
                 t.GetField( "_inst", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static ).SetValue( null, null );
             // the last test's guide (its layer and observers) goes, as the game disposes it on leaving (UICommon.DisposeLoneUI)
             ( typeof( UI.Guide ).GetField( "_inst", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static ).GetValue( null ) as UI.Guide )?.Dispose();
