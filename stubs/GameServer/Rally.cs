@@ -1,6 +1,7 @@
 // Stand-in for the game server: rallies and battalion presets (J35). Presets: as many as the battalionSaver
 // technology's effectValue at the account's level (kept in step by the tick); 4160 stores a hero, dragon and soldiers
-// (owned ones), 4161 a name.
+// (owned ones), 4161 a name. A rally on a city of another alliance shows that alliance a reinforce task (its
+// assist tab): 1175 the attacked member's embassy room and the rally's leader, 1176 the troops stationed there.
 using System;
 using System.Collections.Generic;
 using LitJson;
@@ -19,6 +20,8 @@ namespace GameServer
             handlers[MsgId.ID_JOIN_RALLY] = Join;
             handlers[MsgId.ID_CANCEL_RALLY] = Cancel;
             handlers[MsgId.ID_GET_RALLY_TROOPS] = Troopss;
+            handlers[MsgId.ID_GET_REINFORCE_TASK] = ReinforceTasks;
+            handlers[MsgId.ID_GET_REINFORCE_TROOPS] = ReinforceTroops;
             Program.Ticks.Add(Tick);
         }
 
@@ -126,6 +129,8 @@ namespace GameServer
         {
             public RallyTask Task;
             public Account Leader;
+            public Account Target;
+            public ReinforceTask Defend;
             public Troops Troop;
             public int MarchTime;
             public readonly List<Account> Owners = new List<Account>();
@@ -153,11 +158,15 @@ namespace GameServer
         /// <summary>Waiting at the leader's city, or (a member's troop) marching with the leader's, which settles it.</summary>
         public static bool Waiting(Troops t) { Mass m = Of(t); return m != null && (m.Task.state != RallyTask.RallyState.STATE_MARCH || t != m.Troop); }
 
-        /// <summary>A rally needs an alliance, the rally point, a RallyTime row and an enemy city.</summary>
+        /// <summary>A rally needs an alliance, the rally point, a RallyTime row, no other rally of the leader and an enemy city.</summary>
         public static RetCode CanStart(Account a, object target, string rallyTimeId)
         {
             Account d = target as Account;
-            if (a.UserData.user.unionId == 0 || Capacity(a) < 1 || !T["RallyTime"].ContainsKey(rallyTimeId ?? "")) return RetCode.FAIL;
+            if (a.UserData.user.unionId == 0) return RetCode.TROOPS_RALLY_JOIN_UNION;
+            if (Capacity(a) < 1) return RetCode.TROOPS_RALLY_MASS;
+            if (!T["RallyTime"].ContainsKey(rallyTimeId ?? "")) return RetCode.FAIL;
+            Of(0);
+            foreach (Mass m in masses.Values) if (m.Leader == a) return RetCode.TROOPS_RALLY_UNIQUE;
             if (d == null || d == a) return RetCode.TROOPS_TARGET_CHANGE;
             return d.UserData.user.unionId == a.UserData.user.unionId ? RetCode.FAIL : RetCode.SUCCESS;
         }
@@ -197,7 +206,7 @@ namespace GameServer
         public static void Start(Account a, Troops t, object target, string rallyTimeId, Changes c)
         {
             int now = Program.Now();
-            Mass m = new Mass { Leader = a, Troop = t, MarchTime = t.endTime - t.startTime };
+            Mass m = new Mass { Leader = a, Troop = t, Target = target as Account, MarchTime = t.endTime - t.startTime };
             int end = now + (int)Things.Num(T["RallyTime"][rallyTimeId], "minute") * 60;
             m.Task = new RallyTask { id = a.NewId(), initiateUid = a.Uid, respondNumber = 1, maxPlayerNum = (int)Things.Num(T["Constants"], "rallyPlayerNum"), maxTroopsNum = Capacity(a), usedTroopsNum = t.soldierNum, stateStartTime = now, stateEndTime = end, originalEndTime = end, targetXy = t.targetXy, kingdom = Marches.TripOf(t).Kingdom, state = RallyTask.RallyState.STATE_RALLY, troopsId = t.id };
             Of(0);
@@ -209,6 +218,89 @@ namespace GameServer
             t.startTime = now;
             t.endTime = t.originalEndTime = end;
             Publish(m, false, MsgId.ID_MARCH_TROOPS, c);
+            Alliance al = Alliances.Of(m.Target);
+            if (al != null)
+            {
+                m.Defend = new ReinforceTask { id = al.NewId(), initiateUid = a.Uid, targetXy = t.targetXy, kingdom = m.Task.kingdom };
+                Defend(m, false, MsgId.ID_MARCH_TROOPS);
+            }
+        }
+
+        /// <summary>The reinforce task (in the rally's state) to the attacked city's alliance, or its end.</summary>
+        static void Defend(Mass m, bool gone, MsgId id)
+        {
+            Alliance al = m.Defend == null ? null : Alliances.Of(m.Target);
+            if (al == null) return;
+            ReinforceTask d = m.Defend;
+            d.state = (ReinforceTask.RallyState)(int)m.Task.state;
+            d.stateStartTime = m.Task.stateStartTime;
+            d.stateEndTime = m.Task.stateEndTime;
+            d.originalEndTime = m.Task.originalEndTime;
+            al.Lists.reinforceTasks.RemoveAll(x => x.id == d.id);
+            if (!gone) al.Lists.reinforceTasks.Add(d);
+            Alliances.PushAll(al, id, c =>
+            {
+                if (gone) c.UnionDeletes = new UnionDeleteListData { reinforceTaskIds = { d.id } };
+                else c.UnionLists = new UnionListData { reinforceTasks = { d } };
+            });
+        }
+
+        /// <summary>A reinforcement came to or left the host's city: the alliance's views of a rally on it refresh (1177).</summary>
+        public static void Reinforced(Account host)
+        {
+            foreach (Mass m in masses.Values)
+            {
+                Alliance al = m.Target == host && m.Defend != null ? Alliances.Of(host) : null;
+                if (al == null) continue;
+                foreach (Account o in Alliances.MembersOf(al))
+                {
+                    Session os = Program.SessionOf(o.Uid);
+                    if (os != null) os.Send(MsgId.ID_RALLY_REINFORCE_TROOPS_NOTIFY, new RallyReinforceTroopsNotify { reinforceId = m.Defend.id });
+                }
+            }
+        }
+
+        static Mass Defended(Account a, int reinforceId)
+        {
+            Of(0);
+            foreach (Mass m in masses.Values)
+            {
+                if (m.Defend != null && m.Defend.id == reinforceId && Alliances.Of(m.Target) == Alliances.Of(a) && Alliances.Of(a) != null) return m;
+            }
+            return null;
+        }
+
+        /// <summary>1175: the alliance's reinforce tasks: the attacked member, its embassy room, the rally's leader.</summary>
+        static void ReinforceTasks(Session s, byte[] body)
+        {
+            GetReinforceTaskResp resp = new GetReinforceTaskResp { code = RetCode.SUCCESS };
+            Alliance al = Alliances.Of(s.Account);
+            if (al != null) foreach (ReinforceTask d in al.Lists.reinforceTasks)
+            {
+                Mass m = Defended(s.Account, d.id);
+                if (m == null) continue;
+                Account t = m.Target, l = m.Leader;
+                resp.reinforceTaskDatas.Add(new ReinforceTaskData
+                {
+                    reinforceId = d.id, uid = t.Uid, userName = t.UserData.user.name, leader = t.UserData.userRole.leader, lockedFigure = t.UserData.userRole.lockedFigure, reinforce = Embassy.Reinforce(t), maxReinforce = Embassy.MaxReinforce(t),
+                    initiateName = l.UserData.user.name, initiateTag = l.UnionData.union == null ? "" : l.UnionData.union.tag, initiateLeader = l.UserData.userRole.leader, initiateLockedFigure = l.UserData.userRole.lockedFigure, initiateXy = l.UserData.city.xy
+                });
+            }
+            s.Send(MsgId.ID_GET_REINFORCE_TASK, resp);
+        }
+
+        /// <summary>1176: the troops stationed in the attacked member's city (their ids the host's entries).</summary>
+        static void ReinforceTroops(Session s, byte[] body)
+        {
+            Mass m = Defended(s.Account, Program.Parse<GetReinforceTroopsReq>(body).reinforceId);
+            GetReinforceTroopsResp resp = new GetReinforceTroopsResp { code = m == null ? RetCode.FAIL : RetCode.SUCCESS };
+            if (m != null) foreach (Embassy.Guest g in Embassy.At(m.Target))
+            {
+                TroopsData d = Data(g.Owner, g.Troop);
+                d.id = g.Entry.id;
+                resp.troopsDatas.Add(d);
+            }
+            s.Send(MsgId.ID_GET_REINFORCE_TROOPS, resp);
         }
 
         /// <summary>1169: an alliance member's soldiers join the waiting rally, within its players and capacity.</summary>
@@ -220,7 +312,8 @@ namespace GameServer
             int n = 0;
             req.soldiers.ForEach(d => n += d.number);
             RetCode code = m == null || m.Task.state == RallyTask.RallyState.STATE_MARCH || m.Owners.Contains(a) || a.UserData.user.unionId != m.Leader.UserData.user.unionId ? RetCode.FAIL : Marches.Check(a, m.Task.kingdom, m.Leader.UserData.city.xy, req.soldiers, true);
-            if (code == RetCode.SUCCESS && (m.Owners.Count >= m.Task.maxPlayerNum || m.Task.usedTroopsNum + n > m.Task.maxTroopsNum)) code = RetCode.FAIL;
+            if (code == RetCode.SUCCESS && m.Owners.Count >= m.Task.maxPlayerNum) code = RetCode.RALLY_USERS_FULL;
+            if (code == RetCode.SUCCESS && m.Task.usedTroopsNum + n > m.Task.maxTroopsNum) code = RetCode.RALLY_SOLDIERS_FULL;
             if (code != RetCode.SUCCESS)
             {
                 Refuse(s, MsgId.ID_JOIN_RALLY, code);
@@ -270,6 +363,7 @@ namespace GameServer
         {
             masses.Remove(m.Task.id);
             Publish(m, true, MsgId.ID_CANCEL_RALLY, own);
+            Defend(m, true, MsgId.ID_CANCEL_RALLY);
             foreach (Troops t in m.Troops) t.rallyTaskId = 0;
         }
 
@@ -289,6 +383,7 @@ namespace GameServer
             m.Task.stateStartTime = now;
             m.Task.stateEndTime = m.Task.originalEndTime = now + m.MarchTime;
             Publish(m, false, MsgId.ID_RALLY_MARCHING_NOTIFY, null);
+            Defend(m, false, MsgId.ID_RALLY_MARCHING_NOTIFY);
             for (int i = 0; i < m.Troops.Count; i++)
             {
                 Troops t = m.Troops[i];

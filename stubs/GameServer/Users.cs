@@ -40,7 +40,9 @@ namespace GameServer
                 unionPos = (UserInfo.UnionPos)(int)u.unionPos,
                 unionOfficer = (UserInfo.UnionOfficer)(int)u.unionOfficer,
                 leader = a.UserData.userRole.leader,
-                lockedFigure = a.UserData.userRole.lockedFigure
+                lockedFigure = a.UserData.userRole.lockedFigure,
+                reinforce = Embassy.Reinforce(a),
+                maxReinforce = Embassy.MaxReinforce(a)
             };
             info.armors.AddRange(a.UserListData.armors.FindAll(x => x.@using));
             info.vassalTitleIds.AddRange(a.UserListData.userVassalTitles.ConvertAll(x => x.tid));

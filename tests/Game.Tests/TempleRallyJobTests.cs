@@ -12,7 +12,7 @@ using UI.world;
 using Xunit;
 
 namespace Game.Tests {
-    // J37 the king's powers from the temple's views; J35 battalion presets
+    // J37 the king's powers from the temple's views; J35 battalion presets and rallies; J36 embassy and resource requests
     public class TempleRallyJobTests : IDisposable {
         public TempleRallyJobTests() {
             EngineLoop.Reset();
@@ -211,7 +211,7 @@ namespace Game.Tests {
             Assert.Equal( 5 * 60, task.stateEndTime - task.stateStartTime );
             JoinRallyReq join = new JoinRallyReq { rallyId = task.id };
             join.soldiers.Add( new SoldierData { sid = "infantry1", number = 1000 } ); // 100 + 1000 > 1000
-            Assert.Equal( RetCode.FAIL, member.Request<CommonResp>( MsgId.ID_JOIN_RALLY, join ).code );
+            Assert.Equal( RetCode.RALLY_SOLDIERS_FULL, member.Request<CommonResp>( MsgId.ID_JOIN_RALLY, join ).code );
             join.soldiers[0].number = 900;
             Assert.Equal( RetCode.SUCCESS, member.Request<CommonResp>( MsgId.ID_JOIN_RALLY, join ).code );
             Assert.Equal( 2, leader.Request<GetRallyTroopsResp>( MsgId.ID_GET_RALLY_TROOPS, new GetRallyTroopsReq { rallyId = task.id } ).troopsDatas.Count );
@@ -233,6 +233,131 @@ namespace Game.Tests {
             Assert.Empty( l.UserListData.troopss );
             Assert.Empty( m.UserListData.troopss );
             Assert.True( Player.Until( () => member.All<CommonResp>( MsgId.ID_CANCEL_RALLY_NOTIFY ).Count == 1 ) ); // pushed before the leader's reply
+        }
+
+        static void Yes() {
+            Player.Until( () => false, 1 );
+            UI.components.UIConfirm c = Enumerable.Range( 0, GRoot.inst.numChildren ).Select( i => GRoot.inst.GetChildAt( i ) ).OfType<UI.components.UIConfirm>().LastOrDefault();
+            Assert.NotNull( c );
+            c.yesBtn.onClick.Call();
+        }
+
+        // a member (with soldiers) of a new alliance, and the player joining it with an embassy (level 1: room for 1000)
+        static OtherPlayer Friend() {
+            OtherPlayer friend = new OtherPlayer( "friend" );
+            lock ( GameServer.Program.Gate ) {
+                friend.Account.UserData.user.diamond = 10000;
+                Barracks.AddSoldiers( friend.Account, "infantry1", 2000, 0, new Changes() );
+                friend.Account.UserListData.buildings.Add( new Building { id = friend.Account.NewId(), bid = "embassy", land = "land_plot8", level = 1 } );
+            }
+            Assert.Equal( RetCode.SUCCESS, friend.Request<CreateUnionResp>( MsgId.ID_CREATE_UNION, new CreateUnionReq { unionName = "Wolves", unionTag = "WLF", language = "en" } ).code );
+            Player.ReachTheCity( a => {
+                a.UserListData.buildings.Add( new Building { id = a.NewId(), bid = "embassy", land = "land_plot8", level = 1 } );
+                Alliances.Join( a, Alliances.Of( friend.Account ), User.UnionPos.UNION_POS_R1, new Changes() );
+            } );
+            return friend;
+        }
+
+        static MarchTroopReq Reinforce( Account target, int soldiers ) {
+            MarchTroopReq march = new MarchTroopReq { kingdom = target.UserData.city.kingdom, targetXy = target.UserData.city.xy, troopTask = MarchTroopReq.TroopTask.TASK_REINFORCE };
+            march.soldiers.Add( new SoldierData { sid = "infantry1", number = soldiers } );
+            return march;
+        }
+
+        // J36: a member's reinforcement beyond the embassy's room is refused; within it, it marches and stays in the city:
+        // EmbassyView lists it with the room taken; its row's send-back button (1152, confirmed) sends it home
+        [Fact]
+        public void AMembersReinforcementStaysAndIsSentBack() {
+            using OtherPlayer friend = Friend();
+            Account me = Player.Account;
+            Assert.Equal( RetCode.REINFORCE_SOLDIERS_FULL, friend.Request<CommonResp>( MsgId.ID_MARCH_TROOPS, Reinforce( me, 1001 ) ).code );
+            Assert.Equal( RetCode.SUCCESS, friend.Request<CommonResp>( MsgId.ID_MARCH_TROOPS, Reinforce( me, 600 ) ).code );
+            Troops t = friend.Account.UserListData.troopss.Single();
+            lock ( GameServer.Program.Gate ) t.endTime = 0;
+            Assert.True( Player.Until( () => Data.Inst.TargetTroopss.Count == 1 ), "no reinforcement" );
+            Assert.Equal( Troops.TroopState.STATE_STAY, t.state );
+            UIManager.Inst.OpenFull<UI.embassy.EmbassyView>();
+            UI.embassy.EmbassyView view = View<UI.embassy.EmbassyView>();
+            Assert.Equal( "600/1,000", view.UI.armyLimitLabel.text );
+            Assert.Equal( 1, view.UI.troopList.numItems );
+            Click( "Embassy/troopList/0/sendBackButton" );
+            Yes();
+            Assert.True( Player.Until( () => Data.Inst.TargetTroopss.Count == 0 && t.state == Troops.TroopState.STATE_RETURN ), "not sent back" );
+            Assert.Equal( "none", view.UI.stateControl.selectedPage );
+        }
+
+        // J36: the supply view's request button opens the publish window whose button asks the alliance (1154); the request
+        // shows in the list; a second one while it lasts only shows its tip; the cancel button (1155, confirmed) takes it back
+        [Fact]
+        public void AResourceRequestIsPublishedAndCancelled() {
+            using OtherPlayer friend = Friend();
+            UIManager.Inst.OpenFull<UI.embassy.SupplyView>();
+            UI.embassy.SupplyView supply = View<UI.embassy.SupplyView>();
+            Click( "Supply/requireResButton" );
+            Assert.NotNull( View<UI.embassy.PublishDemandView>() );
+            Click( "PublishRequirement/publishButton" );
+            Assert.True( Player.Until( () => Data.Inst.ResourceNeeds.Count == 1 ), "no request" );
+            ResourceNeed need = friend.Account.UnionListData.resourceNeeds.Single();
+            Assert.Equal( Player.Account.Uid, need.needUid );
+            Assert.True( need.needFood > 0 && need.needFood == Data.Inst.ResourceNeeds[0].needFood );
+            Assert.True( Player.Until( () => supply.UI.requirementList.numItems == 1 && UIManager.Inst.GetCurrentView<UI.embassy.PublishDemandView>() == null ), "the window stays" );
+            Launcher.Screen.Announce();
+            Click( "Supply/requireResButton" );
+            Assert.Contains( "still open", Launcher.Screen.Announce() ); // one request a member: the tip, no window
+            Assert.Null( UIManager.Inst.GetCurrentView<UI.embassy.PublishDemandView>() );
+            Click( "Supply/cancelResButton" );
+            Yes();
+            Assert.True( Player.Until( () => Data.Inst.ResourceNeeds.Count == 0 ), "not cancelled" );
+            Assert.Empty( friend.Account.UnionListData.resourceNeeds );
+        }
+
+        // J35/J36 rules: a rally on a member's city shows its alliance a reinforce task (1175: the member's embassy room, the
+        // rally's leader); the member's guests are listed (1176) and the alliance told (1177); a second troop of one player
+        // is refused; the host sends all home (1153); the task goes with the rally; a transport reaching a request counts a help
+        [Fact]
+        public void ARallyOnAMemberShowsItsDefenceAndRequestsCountHelps() {
+            Accounts.Created = a => {
+                a.UserData.user.diamond = 10000;
+                a.UserData.city.wood = 10000;
+                a.UserData.user.nobility = "2";
+                a.UserListData.buildings.Add( new Building { id = a.NewId(), bid = "embassy", land = "land_plot8", level = 1 } );
+                a.UserListData.buildings.Add( new Building { id = a.NewId(), bid = "rallyPoint", land = "land_plot7", level = 1 } );
+                Barracks.AddSoldiers( a, "infantry1", 1000, 0, new Changes() );
+            };
+            using var host = new OtherPlayer( "host" );
+            using var helper = new OtherPlayer( "helper" );
+            using var leader = new OtherPlayer( "leader" );
+            Accounts.Created = null;
+            Account h = host.Account, m = helper.Account;
+            Assert.Equal( RetCode.SUCCESS, host.Request<CreateUnionResp>( MsgId.ID_CREATE_UNION, new CreateUnionReq { unionName = "Hosts", unionTag = "HST", language = "en" } ).code );
+            Assert.Equal( RetCode.SUCCESS, leader.Request<CreateUnionResp>( MsgId.ID_CREATE_UNION, new CreateUnionReq { unionName = "Raid", unionTag = "RAD", language = "en" } ).code );
+            lock ( GameServer.Program.Gate ) Alliances.Join( m, Alliances.Of( h ), User.UnionPos.UNION_POS_R1, new Changes() );
+            Assert.Equal( RetCode.SUCCESS, helper.Request<CommonResp>( MsgId.ID_MARCH_TROOPS, Reinforce( h, 300 ) ).code );
+            Assert.Equal( RetCode.REINFORCE_SAME_MEMBER, helper.Request<CommonResp>( MsgId.ID_MARCH_TROOPS, Reinforce( h, 10 ) ).code );
+            lock ( GameServer.Program.Gate ) m.UserListData.troopss[0].endTime = 0;
+            Assert.True( Player.Until( () => h.UserListData.targetTroopss.Count == 1 ) );
+            MarchTroopReq rally = new MarchTroopReq { kingdom = h.UserData.city.kingdom, targetXy = h.UserData.city.xy, rallyTimeId = "rally5", troopTask = MarchTroopReq.TroopTask.TASK_RALLY };
+            rally.soldiers.Add( new SoldierData { sid = "infantry1", number = 100 } );
+            Assert.Equal( RetCode.SUCCESS, leader.Request<CommonResp>( MsgId.ID_MARCH_TROOPS, rally ).code );
+            ReinforceTask task = m.UnionListData.reinforceTasks.Single();
+            ReinforceTaskData info = helper.Request<GetReinforceTaskResp>( MsgId.ID_GET_REINFORCE_TASK, new GetReinforceTaskReq() ).reinforceTaskDatas.Single();
+            Assert.Equal( (task.id, h.Uid, 300, 1000, leader.Account.UserData.user.name, "RAD"), (info.reinforceId, info.uid, info.reinforce, info.maxReinforce, info.initiateName, info.initiateTag) );
+            TroopsData guest = host.Request<GetReinforceTroopsResp>( MsgId.ID_GET_REINFORCE_TROOPS, new GetReinforceTroopsReq { reinforceId = task.id } ).troopsDatas.Single();
+            Assert.Equal( (m.Uid, h.UserListData.targetTroopss[0].id), (guest.uid, guest.id) );
+            Assert.Equal( RetCode.SUCCESS, host.Request<CommonResp>( MsgId.ID_SEND_BACK_ALL_REINFORCE_TROOPS, new SendBackAllReinforceTroopsReq() ).code );
+            Assert.Empty( h.UserListData.targetTroopss );
+            Assert.Equal( Troops.TroopState.STATE_RETURN, m.UserListData.troopss[0].state );
+            Assert.True( Player.Until( () => helper.All<RallyReinforceTroopsNotify>( MsgId.ID_RALLY_REINFORCE_TROOPS_NOTIFY ).Count == 1 ) ); // it left
+            Assert.Equal( RetCode.SUCCESS, leader.Request<CommonResp>( MsgId.ID_CANCEL_RALLY, new CancelRallyReq { rallyId = leader.Account.UnionListData.rallyTasks[0].id } ).code );
+            Assert.Empty( m.UnionListData.reinforceTasks );
+
+            lock ( GameServer.Program.Gate ) m.UserListData.troopss[0].endTime = 0;
+            Assert.True( Player.Until( () => Home( m ) ) );
+            Assert.Equal( RetCode.SUCCESS, host.Request<CommonResp>( MsgId.ID_PUBLISH_RESOURCE_NEED, new PublishResourceNeedReq { wood = 500 } ).code );
+            Assert.Equal( RetCode.RESOUCE_NEED_UNIQUE, host.Request<CommonResp>( MsgId.ID_PUBLISH_RESOURCE_NEED, new PublishResourceNeedReq { wood = 5 } ).code );
+            Assert.Equal( RetCode.SUCCESS, helper.Request<CommonResp>( MsgId.ID_TRANSPORT, new TransportReq { targetUid = h.Uid, wood = 500 } ).code );
+            lock ( GameServer.Program.Gate ) m.UserListData.troopss[0].endTime = 0;
+            Assert.True( Player.Until( () => m.UnionListData.resourceNeeds.Single().helpTimes == 1 ) );
         }
     }
 }
