@@ -93,12 +93,12 @@ namespace Game.Tests {
             Assert.Equal( "3/10", main.UI.processNumberLabel.text );
         }
 
-        // 300 against 50 infantry1 (attack 3, defence 2, health 10): teams of 100 deal 100×3×3/5 = 180, 18 kills on the
+        // 300 against 50 13000001 (attack 3, defence 2, health 10): teams of 100 deal 100×3×3/5 = 180, 18 kills on the
         // team of their slot (18, 16, 16); those hit back 18×1.8 and 16×1.8: 3, 2 and 2 losses; the defender is gone in one turn
         [Fact]
         public void TheBattleOutcomeComesFromTheSoldiersNumbers() {
-            BattleSide attack = new BattleSide { WoundedPercent = 50 }.Add( "infantry1", 300 );
-            BattleSide defence = new BattleSide().Add( "infantry1", 50 );
+            BattleSide attack = new BattleSide { WoundedPercent = 50 }.Add( "13000001", 300 );
+            BattleSide defence = new BattleSide().Add( "13000001", 50 );
             RoundBattleResultData round = Battle.Fight( attack, defence, 1000 );
 
             Assert.True( round.warResult );
@@ -109,7 +109,7 @@ namespace Game.Tests {
             Assert.Equal( new[] { 0, 0, 0 }, turn.defenceTurnTeams.Select( t => t.survive ) );
             Assert.Equal( 293, turn.attackSurvive );
             Assert.Equal( 0, turn.defenceSurvive );
-            Assert.Equal( new[] { "infantry1", "300", "293" }, new[] { round.attackSide.soldiers[0].configId, round.attackSide.soldiers[0].original + "", round.attackSide.soldiers[0].survive + "" } );
+            Assert.Equal( new[] { "13000001", "300", "293" }, new[] { round.attackSide.soldiers[0].configId, round.attackSide.soldiers[0].original + "", round.attackSide.soldiers[0].survive + "" } );
             Assert.Equal( new[] { 293, 3, 4 }, new[] { attack.Troops[0].Survive, attack.Troops[0].Wounded, attack.Troops[0].Dead } );
             Assert.Equal( 50, defence.Troops[0].Dead );
         }
@@ -118,8 +118,8 @@ namespace Game.Tests {
         // one defender's 1.8 a turn takes a soldier in turn 6): it stands through the turn limit with 7312, and the defender holds
         [Fact]
         public void TheTurnLimitEndsTheRoundAndTheDefenderHolds() {
-            BattleSide attack = new BattleSide().Add( "infantry1", 100 );
-            BattleSide defence = new BattleSide().WithWall( 10, 0 ).Add( "infantry1", 1 );
+            BattleSide attack = new BattleSide().Add( "13000001", 100 );
+            BattleSide defence = new BattleSide().WithWall( 10, 0 ).Add( "13000001", 1 );
             RoundBattleResultData round = Battle.Fight( attack, defence, 1000 );
 
             Assert.False( round.warResult );
@@ -131,12 +131,12 @@ namespace Game.Tests {
             Assert.Equal( new[] { 99, 1 }, new[] { attack.Troops[0].Survive, defence.Troops[0].Survive } );
         }
 
-        // the account's cleared stage and the start of its idle time, 200 infantry1 and 100 cavalry1 (whatever a new account holds)
+        // the account's cleared stage and the start of its idle time, 200 13000001 and 100 13000002 (whatever a new account holds)
         static Account Cleared( Account a, string stage, int afkStart ) {
             a.UserData.userChallengeLog = new UserChallengeLog { stage = stage, afkStartTime = afkStart };
-            a.UserListData.soldiers.RemoveAll( s => s.sid == "infantry1" || s.sid == "cavalry1" );
-            a.UserListData.soldiers.Add( new Soldier { id = a.NewId(), sid = "infantry1", count = 200 } );
-            a.UserListData.soldiers.Add( new Soldier { id = a.NewId(), sid = "cavalry1", count = 100 } );
+            a.UserListData.soldiers.RemoveAll( s => s.sid == "13000001" || s.sid == "13000002" );
+            a.UserListData.soldiers.Add( new Soldier { id = a.NewId(), sid = "13000001", count = 200 } );
+            a.UserListData.soldiers.Add( new Soldier { id = a.NewId(), sid = "13000002", count = 100 } );
             return a;
         }
 
@@ -146,23 +146,23 @@ namespace Game.Tests {
             return req;
         }
 
-        // against 33010002 (100 infantry1) 10 infantry fall and the stage stays; too many soldiers or an unknown hero change nothing
+        // against 33010002 (100 13000001) 10 infantry fall and the stage stays; too many soldiers or an unknown hero change nothing
         [Fact]
         public void ALostChallengeLeavesTheStageAndCostsTheFallen() {
             Account a = Cleared( GameServer.Program.Accounts.Create( null, "en", 1000 ), "33010001", 1000 );
             var rounds = new System.Collections.Generic.List<RoundBattleResultData>();
             Changes c = new Changes();
-            Assert.Equal( RetCode.SOLDIER_SHORTAGE, Challenge.Fight( a, Req( "infantry1", 201 ), 2000, c, rounds ) );
+            Assert.Equal( RetCode.SOLDIER_SHORTAGE, Challenge.Fight( a, Req( "13000001", 201 ), 2000, c, rounds ) );
             Assert.Equal( RetCode.HERO_NOT_EXIST, Challenge.Fight( a, new StartChallengeReq { heroId = 999 }, 2000, c, rounds ) );
             Assert.Empty( rounds );
             Assert.Empty( c.Lists.soldiers );
 
-            Assert.Equal( RetCode.SUCCESS, Challenge.Fight( a, Req( "infantry1", 10 ), 2000, c, rounds ) );
+            Assert.Equal( RetCode.SUCCESS, Challenge.Fight( a, Req( "13000001", 10 ), 2000, c, rounds ) );
             Assert.False( Assert.Single( rounds ).warResult );
             Assert.Equal( "33010001", a.UserData.userChallengeLog.stage );
             Assert.Null( c.User.userChallengeLog );
             Assert.Equal( 190, Assert.Single( c.Lists.soldiers ).count );
-            Assert.Equal( 190, a.UserListData.soldiers.Find( x => x.sid == "infantry1" ).count );
+            Assert.Equal( 190, a.UserListData.soldiers.Find( x => x.sid == "13000001" ).count );
         }
 
         // nothing accrues before a first cleared stage, whose win starts the idle time; 33010001 gives 100 exp, 10 hero soul and
@@ -172,7 +172,7 @@ namespace Game.Tests {
         public void TheIdleRewardAccruesAtTheClearedStagesRateUpToTheFullTime() {
             Account fresh = Cleared( GameServer.Program.Accounts.Create( null, "en", 5000 ), "", 0 );
             Assert.Equal( new long[] { 0, 0, 0 }, Challenge.Accrued( fresh, 9000 ) );
-            Assert.Equal( RetCode.SUCCESS, Challenge.Fight( fresh, Req( "infantry1", 200 ), 9000, new Changes(), new System.Collections.Generic.List<RoundBattleResultData>() ) );
+            Assert.Equal( RetCode.SUCCESS, Challenge.Fight( fresh, Req( "13000001", 200 ), 9000, new Changes(), new System.Collections.Generic.List<RoundBattleResultData>() ) );
             Assert.Equal( new object[] { "33010001", 9000 }, new object[] { fresh.UserData.userChallengeLog.stage, fresh.UserData.userChallengeLog.afkStartTime } );
 
             Account a = Cleared( GameServer.Program.Accounts.Create( null, "en", 10000 ), "33010001", 10000 );
@@ -182,7 +182,7 @@ namespace Game.Tests {
             Assert.Equal( new long[] { 800, 50, 100 }, Challenge.Accrued( a, 10000 + 100 * 3600 ) );
 
             a.UserData.userChallengeLog.afkExp = 0;
-            Assert.Equal( RetCode.SUCCESS, Challenge.Fight( a, Req( "infantry1", 200, "cavalry1", 100 ), 10000 + 3600, new Changes(), new System.Collections.Generic.List<RoundBattleResultData>() ) );
+            Assert.Equal( RetCode.SUCCESS, Challenge.Fight( a, Req( "13000001", 200, "13000002", 100 ), 10000 + 3600, new Changes(), new System.Collections.Generic.List<RoundBattleResultData>() ) );
             UserChallengeLog log = a.UserData.userChallengeLog;
             Assert.Equal( new object[] { "33010002", 10000 + 3600, 100, 10, 20L }, new object[] { log.stage, log.afkStartTime, log.afkExp, log.afkHeroSoul, log.afkCrystal } );
             Assert.Equal( new long[] { 100 + 120, 10 + 12, 20 + 25 }, Challenge.Accrued( a, 10000 + 2 * 3600 ) );

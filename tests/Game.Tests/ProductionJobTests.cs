@@ -123,8 +123,8 @@ namespace Game.Tests {
             view.UI.healButton.onClick.Call();
             Assert.True( Player.Until( () => Data.Inst.SoldierHeals.Count == 1 ) );
             SoldierHeal heal = Data.Inst.SoldierHeals[0];
-            // 30 infantry1 and 40 infantry2 at healResourceRate 0.5; time only for the two-star ones at healTimeRate 1
-            Assert.Equal( new object[] { "infantry2,40,infantry1,30", 40 * 20, food - 150 - 400, 0 },
+            // 30 13000001 and 40 13000005 at healResourceRate 0.5; time only for the two-star ones at healTimeRate 1
+            Assert.Equal( new object[] { "13000005,40,13000001,30", 40 * 20, food - 150 - 400, 0 },
                 new object[] { heal.soldiers, heal.stateEndTime - heal.stateStartTime, Data.Inst.City.food, HospitalCommon.Inst.TotalWoundedCount() } );
 
             // the heal queue is busy: the client's tip, no second queue
@@ -137,7 +137,7 @@ namespace Game.Tests {
             Player.Until( () => false, 1 );
             TapPlate( hospital );
             Assert.True( Player.Until( () => Data.Inst.SoldierHeals.Count == 0 ) );
-            Assert.Equal( new[] { 230, 40 }, new[] { "infantry1", "infantry2" }.Select( sid => Data.Inst.Soldiers.Find( s => s.sid == sid ).count ) );
+            Assert.Equal( new[] { 230, 40 }, new[] { "13000001", "13000005" }.Select( sid => Data.Inst.Soldiers.Find( s => s.sid == sid ).count ) );
         }
 
         [Fact]
@@ -208,26 +208,26 @@ namespace Game.Tests {
             Building barracks = BuildingOf( "11000017" );
             long food = Data.Inst.City.food;
             int limit = config.Config.Inst.BarrackUpgradeList[barracks.level - 1].TrainingLimit;
-            Assert.Equal( RetCode.SOLDIER_EXCEED_TRAINING_CAPACITY, Ask( MsgId.ID_RECRUIT_SOLDIER, new RecruitSoldierReq { buildingId = barracks.id, sid = "infantry1", number = limit + 1 } ) );
-            Assert.Equal( RetCode.TECHNOLOGY_PRE_COND, Ask( MsgId.ID_RECRUIT_SOLDIER, new RecruitSoldierReq { buildingId = barracks.id, sid = "infantry2", number = 1 } ) );
+            Assert.Equal( RetCode.SOLDIER_EXCEED_TRAINING_CAPACITY, Ask( MsgId.ID_RECRUIT_SOLDIER, new RecruitSoldierReq { buildingId = barracks.id, sid = "13000001", number = limit + 1 } ) );
+            Assert.Equal( RetCode.TECHNOLOGY_PRE_COND, Ask( MsgId.ID_RECRUIT_SOLDIER, new RecruitSoldierReq { buildingId = barracks.id, sid = "13000005", number = 1 } ) );
             Assert.Empty( Data.Inst.SoldierRecruits );
-            Assert.Equal( RetCode.SUCCESS, Ask( MsgId.ID_RECRUIT_SOLDIER, new RecruitSoldierReq { buildingId = barracks.id, sid = "infantry1", number = limit } ) );
-            Assert.Equal( RetCode.SOLDIER_QUEUE_FULL, Ask( MsgId.ID_RECRUIT_SOLDIER, new RecruitSoldierReq { buildingId = barracks.id, sid = "cavalry1", number = 1 } ) );
+            Assert.Equal( RetCode.SUCCESS, Ask( MsgId.ID_RECRUIT_SOLDIER, new RecruitSoldierReq { buildingId = barracks.id, sid = "13000001", number = limit } ) );
+            Assert.Equal( RetCode.SOLDIER_QUEUE_FULL, Ask( MsgId.ID_RECRUIT_SOLDIER, new RecruitSoldierReq { buildingId = barracks.id, sid = "13000002", number = 1 } ) );
             Assert.Equal( food - 10 * limit, Data.Inst.City.food );
             Assert.Equal( RetCode.SUCCESS, Ask( MsgId.ID_CANCEL_RECRUIT, new CancelRecruitReq { recruitId = Data.Inst.SoldierRecruits[0].id } ) );
             Assert.Equal( food - 10 * limit / 2, Data.Inst.City.food );
             Assert.Empty( Data.Inst.SoldierRecruits );
 
-            int count = Count( "cavalry1" );
-            int id = Data.Inst.Soldiers.Find( x => x.sid == "cavalry1" ).id;
+            int count = Count( "13000002" );
+            int id = Data.Inst.Soldiers.Find( x => x.sid == "13000002" ).id;
             Assert.Equal( RetCode.SOLDIER_SHORTAGE, Ask( MsgId.ID_DISMISS_SOLDIER, new DismissSoldierReq { soldierId = id, number = count + 1 } ) );
             Assert.Equal( RetCode.SUCCESS, Ask( MsgId.ID_DISMISS_SOLDIER, new DismissSoldierReq { soldierId = id, number = 30 } ) );
-            Assert.Equal( count - 30, Count( "cavalry1" ) );
+            Assert.Equal( count - 30, Count( "13000002" ) );
 
             // at once for diamonds: the time's price, the soldiers straight in
             int diamond = Data.Inst.User.diamond;
-            Assert.Equal( RetCode.SUCCESS, Ask( MsgId.ID_RECRUIT_SOLDIER, new RecruitSoldierReq { buildingId = barracks.id, sid = "cavalry1", number = 30, immediately = true } ) );
-            Assert.Equal( new[] { count, diamond - BarracksCommon.Inst.RecruitRealDiamond( 300 ) }, new[] { Count( "cavalry1" ), Data.Inst.User.diamond } );
+            Assert.Equal( RetCode.SUCCESS, Ask( MsgId.ID_RECRUIT_SOLDIER, new RecruitSoldierReq { buildingId = barracks.id, sid = "13000002", number = 30, immediately = true } ) );
+            Assert.Equal( new[] { count, diamond - BarracksCommon.Inst.RecruitRealDiamond( 300 ) }, new[] { Count( "13000002" ), Data.Inst.User.diamond } );
         }
 
         // wounded only as many as there are, one heal queue, a cancel returns the wounded and half the resources
@@ -235,17 +235,17 @@ namespace Game.Tests {
         public void HospitalRules() {
             ReachTheCity();
             long food = Data.Inst.City.food;
-            Assert.Equal( RetCode.SOLDIER_SHORTAGE, Ask( MsgId.ID_HEAL_SOLDIER, new HealSoldierReq { soldiers = { new SoldierData { sid = "infantry2", number = 41 } } } ) );
+            Assert.Equal( RetCode.SOLDIER_SHORTAGE, Ask( MsgId.ID_HEAL_SOLDIER, new HealSoldierReq { soldiers = { new SoldierData { sid = "13000005", number = 41 } } } ) );
             Assert.Equal( RetCode.NUMBER_NOT_SELECT, Ask( MsgId.ID_HEAL_SOLDIER, new HealSoldierReq() ) );
-            Assert.Equal( RetCode.SUCCESS, Ask( MsgId.ID_HEAL_SOLDIER, new HealSoldierReq { soldiers = { new SoldierData { sid = "infantry2", number = 40 } } } ) );
-            Assert.Equal( RetCode.SOLDIER_QUEUE_FULL, Ask( MsgId.ID_HEAL_SOLDIER, new HealSoldierReq { soldiers = { new SoldierData { sid = "infantry1", number = 1 } } } ) );
-            Assert.DoesNotContain( Data.Inst.Soldiers, x => x.sid == "infantry2" );
+            Assert.Equal( RetCode.SUCCESS, Ask( MsgId.ID_HEAL_SOLDIER, new HealSoldierReq { soldiers = { new SoldierData { sid = "13000005", number = 40 } } } ) );
+            Assert.Equal( RetCode.SOLDIER_QUEUE_FULL, Ask( MsgId.ID_HEAL_SOLDIER, new HealSoldierReq { soldiers = { new SoldierData { sid = "13000001", number = 1 } } } ) );
+            Assert.DoesNotContain( Data.Inst.Soldiers, x => x.sid == "13000005" );
             Assert.Equal( food - 400, Data.Inst.City.food );
             Assert.Equal( RetCode.SUCCESS, Ask( MsgId.ID_CANCEL_HEAL_SOLDIER, new CancelHealSoldierReq { healId = Data.Inst.SoldierHeals[0].id } ) );
-            Assert.Equal( new long[] { food - 200, 40, 0 }, new long[] { Data.Inst.City.food, Data.Inst.Soldiers.Find( x => x.sid == "infantry2" ).woundedCount, Data.Inst.SoldierHeals.Count } );
-            Soldier wounded = Data.Inst.Soldiers.Find( x => x.sid == "infantry1" );
+            Assert.Equal( new long[] { food - 200, 40, 0 }, new long[] { Data.Inst.City.food, Data.Inst.Soldiers.Find( x => x.sid == "13000005" ).woundedCount, Data.Inst.SoldierHeals.Count } );
+            Soldier wounded = Data.Inst.Soldiers.Find( x => x.sid == "13000001" );
             Assert.Equal( RetCode.SUCCESS, Ask( MsgId.ID_DISMISS_WOUNDED_SOLDIER, new DismissWoundedSoldierReq { soldierId = wounded.id, number = 10 } ) );
-            Assert.Equal( 20, Data.Inst.Soldiers.Find( x => x.sid == "infantry1" ).woundedCount );
+            Assert.Equal( 20, Data.Inst.Soldiers.Find( x => x.sid == "13000001" ).woundedCount );
         }
 
         // prerequisites (research and building), one research queue, a cancel's refund, no level past the table

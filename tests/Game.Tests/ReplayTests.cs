@@ -37,9 +37,9 @@ namespace Game.Tests {
                 defenceSide = new BattleResultSide { userName = "D" } };
             data.attackSide.uids.Add( 1 );
             data.defenceSide.uids.Add( 2 );
-            data.attackSide.soldiers.Add( new BattleSoldier { configId = "infantry1", original = 600, survive = 450 } );
-            data.attackSide.soldiers.Add( new BattleSoldier { configId = "master1", original = 300, survive = 250 } );
-            data.defenceSide.soldiers.Add( new BattleSoldier { configId = "infantry2", original = 600, survive = 0 } );
+            data.attackSide.soldiers.Add( new BattleSoldier { configId = "13000001", original = 600, survive = 450 } );
+            data.attackSide.soldiers.Add( new BattleSoldier { configId = "13000003", original = 300, survive = 250 } );
+            data.defenceSide.soldiers.Add( new BattleSoldier { configId = "13000005", original = 600, survive = 0 } );
             int[] defence = { 400, 150, 0 };
             int[] attack = { 550, 500, 450 };
             for ( int t = 0; t < 3; t++ ) {
@@ -95,7 +95,7 @@ namespace Game.Tests {
             Player.ReachTheCity( a => {
                 var monster = new GameServer.BattleSide { UserName = "goblin", OneTeam = true };
                 monster.Troops.Add( new GameServer.BattleTroop { Sid = "goblin", Type = "infantry", Attack = 1, Defence = 1, Health = 5, Count = 100 } );
-                RoundBattleResultData round = GameServer.Battle.Fight( new GameServer.BattleSide().Add( "infantry1", 100 ), monster, GameServer.Program.Now() );
+                RoundBattleResultData round = GameServer.Battle.Fight( new GameServer.BattleSide().Add( "13000001", 100 ), monster, GameServer.Program.Now() );
                 turns = round.battleTurns.Count;
                 GameServer.Mails.Report( a, "huntReport", "Mid_goblin", "", new HuntReport { success = round.warResult, monster = new BMonster { mid = "goblin", level = 1, number = 100 } }, round );
             } );

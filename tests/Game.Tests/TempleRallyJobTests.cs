@@ -97,7 +97,7 @@ namespace Game.Tests {
             Assert.Equal( "", Player.Account.UserListData.battalionSavers[0].soldiers );
             Click( "FormationSet/soldierList/0/numberSlider/addButton" );
             Click( "FormationSet/saveButton" );
-            Assert.True( Player.Until( () => Data.Inst.BattalionSavers[0].soldiers == "infantry1,1" ), "not saved: " + Data.Inst.BattalionSavers[0].soldiers );
+            Assert.True( Player.Until( () => Data.Inst.BattalionSavers[0].soldiers == "13000001,1" ), "not saved: " + Data.Inst.BattalionSavers[0].soldiers );
             ControllerManager.Inst.SendCommand( CommandType.SET_BATTALION_SAVER_NAME, new Params { { "name", "Raid" }, { "saverId", Data.Inst.BattalionSavers[0].id } } );
             Assert.True( Player.Until( () => Data.Inst.BattalionSavers[0].name == "Raid" ) );
         }
@@ -143,8 +143,8 @@ namespace Game.Tests {
         static Troops Send( Account a, int xy, int soldiers, Troops.TroopTask task ) {
             lock ( GameServer.Program.Gate ) {
                 Changes c = new Changes();
-                Barracks.AddSoldiers( a, "infantry1", soldiers, 0, c );
-                return Marches.Leave( a, a.UserData.city.kingdom, xy, new System.Collections.Generic.List<SoldierData> { new SoldierData { sid = "infantry1", number = soldiers } }, 0, 0, task, 1, c );
+                Barracks.AddSoldiers( a, "13000001", soldiers, 0, c );
+                return Marches.Leave( a, a.UserData.city.kingdom, xy, new System.Collections.Generic.List<SoldierData> { new SoldierData { sid = "13000001", number = soldiers } }, 0, 0, task, 1, c );
             }
         }
 
@@ -199,18 +199,18 @@ namespace Game.Tests {
             lock ( GameServer.Program.Gate ) {
                 l.UserData.user.diamond = 10000;
                 l.UserListData.buildings.Add( new Building { id = l.NewId(), bid = "rallyPoint", level = 1 } );
-                Barracks.AddSoldiers( l, "infantry1", 100, 0, new Changes() );
-                Barracks.AddSoldiers( m, "infantry1", 2000, 0, new Changes() );
+                Barracks.AddSoldiers( l, "13000001", 100, 0, new Changes() );
+                Barracks.AddSoldiers( m, "13000001", 2000, 0, new Changes() );
             }
             Assert.Equal( RetCode.SUCCESS, leader.Request<CreateUnionResp>( MsgId.ID_CREATE_UNION, new CreateUnionReq { unionName = "Wolves", unionTag = "WLF", language = "en" } ).code );
             lock ( GameServer.Program.Gate ) Alliances.Join( m, Alliances.Of( l ), User.UnionPos.UNION_POS_R1, new Changes() );
             MarchTroopReq march = new MarchTroopReq { kingdom = target.UserData.city.kingdom, targetXy = target.UserData.city.xy, rallyTimeId = "rally5", troopTask = MarchTroopReq.TroopTask.TASK_RALLY };
-            march.soldiers.Add( new SoldierData { sid = "infantry1", number = 100 } );
+            march.soldiers.Add( new SoldierData { sid = "13000001", number = 100 } );
             Assert.Equal( RetCode.SUCCESS, leader.Request<CommonResp>( MsgId.ID_MARCH_TROOPS, march ).code );
             RallyTask task = m.UnionListData.rallyTasks.Single();
             Assert.Equal( 5 * 60, task.stateEndTime - task.stateStartTime );
             JoinRallyReq join = new JoinRallyReq { rallyId = task.id };
-            join.soldiers.Add( new SoldierData { sid = "infantry1", number = 1000 } ); // 100 + 1000 > 1000
+            join.soldiers.Add( new SoldierData { sid = "13000001", number = 1000 } ); // 100 + 1000 > 1000
             Assert.Equal( RetCode.RALLY_SOLDIERS_FULL, member.Request<CommonResp>( MsgId.ID_JOIN_RALLY, join ).code );
             join.soldiers[0].number = 900;
             Assert.Equal( RetCode.SUCCESS, member.Request<CommonResp>( MsgId.ID_JOIN_RALLY, join ).code );
@@ -247,7 +247,7 @@ namespace Game.Tests {
             OtherPlayer friend = new OtherPlayer( "friend" );
             lock ( GameServer.Program.Gate ) {
                 friend.Account.UserData.user.diamond = 10000;
-                Barracks.AddSoldiers( friend.Account, "infantry1", 2000, 0, new Changes() );
+                Barracks.AddSoldiers( friend.Account, "13000001", 2000, 0, new Changes() );
                 friend.Account.UserListData.buildings.Add( new Building { id = friend.Account.NewId(), bid = "embassy", land = "land_plot8", level = 1 } );
             }
             Assert.Equal( RetCode.SUCCESS, friend.Request<CreateUnionResp>( MsgId.ID_CREATE_UNION, new CreateUnionReq { unionName = "Wolves", unionTag = "WLF", language = "en" } ).code );
@@ -260,7 +260,7 @@ namespace Game.Tests {
 
         static MarchTroopReq Reinforce( Account target, int soldiers ) {
             MarchTroopReq march = new MarchTroopReq { kingdom = target.UserData.city.kingdom, targetXy = target.UserData.city.xy, troopTask = MarchTroopReq.TroopTask.TASK_REINFORCE };
-            march.soldiers.Add( new SoldierData { sid = "infantry1", number = soldiers } );
+            march.soldiers.Add( new SoldierData { sid = "13000001", number = soldiers } );
             return march;
         }
 
@@ -322,7 +322,7 @@ namespace Game.Tests {
                 a.UserData.user.nobility = "2";
                 a.UserListData.buildings.Add( new Building { id = a.NewId(), bid = "embassy", land = "land_plot8", level = 1 } );
                 a.UserListData.buildings.Add( new Building { id = a.NewId(), bid = "rallyPoint", land = "land_plot7", level = 1 } );
-                Barracks.AddSoldiers( a, "infantry1", 1000, 0, new Changes() );
+                Barracks.AddSoldiers( a, "13000001", 1000, 0, new Changes() );
             };
             using var host = new OtherPlayer( "host" );
             using var helper = new OtherPlayer( "helper" );
@@ -337,7 +337,7 @@ namespace Game.Tests {
             lock ( GameServer.Program.Gate ) m.UserListData.troopss[0].endTime = 0;
             Assert.True( Player.Until( () => h.UserListData.targetTroopss.Count == 1 ) );
             MarchTroopReq rally = new MarchTroopReq { kingdom = h.UserData.city.kingdom, targetXy = h.UserData.city.xy, rallyTimeId = "rally5", troopTask = MarchTroopReq.TroopTask.TASK_RALLY };
-            rally.soldiers.Add( new SoldierData { sid = "infantry1", number = 100 } );
+            rally.soldiers.Add( new SoldierData { sid = "13000001", number = 100 } );
             Assert.Equal( RetCode.SUCCESS, leader.Request<CommonResp>( MsgId.ID_MARCH_TROOPS, rally ).code );
             ReinforceTask task = m.UnionListData.reinforceTasks.Single();
             ReinforceTaskData info = helper.Request<GetReinforceTaskResp>( MsgId.ID_GET_REINFORCE_TASK, new GetReinforceTaskReq() ).reinforceTaskDatas.Single();

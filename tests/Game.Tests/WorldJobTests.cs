@@ -117,7 +117,7 @@ namespace Game.Tests {
             Player.ReachTheCity( Ready );
             Accounts.Created = a => { // a city past the tutorial without a wall, with 20 soldiers
                 Player.PastTheTutorial( a );
-                a.UserListData.soldiers.ForEach( x => { x.count = x.sid == "infantry1" ? 20 : 0; x.woundedCount = 0; } );
+                a.UserListData.soldiers.ForEach( x => { x.count = x.sid == "13000001" ? 20 : 0; x.woundedCount = 0; } );
                 a.UserListData.buildings.RemoveAll( b => b.bid == GameServer.Program.Tables["BuildingIds"]["wallId"].ToString() );
             };
             using var other = new OtherPlayer( "other" );
@@ -144,7 +144,7 @@ namespace Game.Tests {
             Assert.True( Player.Until( () => Data.Inst.Troopss.Count == 1 ), string.Join( ";", Tips() ) );
             Assert.True( Player.Until( () => other.All<RelatedTroopsNotify>( MsgId.ID_RELATED_TROOPS_NOTIFY ).Exists( n => n.marchingTroopss[0].isEnemy && n.marchingTroopss[0].uid == me.Uid ) ) );
             Assert.True( Player.Until( () => Data.Inst.Troopss.Count == 0, 30 ), "the troop did not come home" );
-            Soldier theirs = them.UserListData.soldiers.Find( x => x.sid == "infantry1" );
+            Soldier theirs = them.UserListData.soldiers.Find( x => x.sid == "13000001" );
             Assert.True( theirs.count == 0, string.Join( ",", Mails.Box( me ).Select( g => g.MailTypeId ) ) + " " + Data.Inst.Troopss.Count );
             Assert.Equal( 0, theirs.count );
             Assert.Equal( 20, theirs.woundedCount );
@@ -182,7 +182,7 @@ namespace Game.Tests {
         // level's WorldResource collectSpeed; it comes home with it
         [Fact]
         public void AGathererLoadsItsCarryOrWhatIsLeftAtTheMinesSpeed() {
-            Accounts.Created = a => { a.UserData.user.nobility = "2"; a.UserListData.soldiers.Find( x => x.sid == "infantry1" ).count = 3; };
+            Accounts.Created = a => { a.UserData.user.nobility = "2"; a.UserListData.soldiers.Find( x => x.sid == "13000001" ).count = 3; };
             using var p = new OtherPlayer( "gatherer" );
             Accounts.Created = null;
             Account me = p.Account;
@@ -197,7 +197,7 @@ namespace Game.Tests {
             long food = me.UserData.city.food;
             foreach ( var ( mine, n ) in new[] { ( full, 2 ), ( few, 1 ) } ) {
                 MarchTroopReq req = new MarchTroopReq { kingdom = me.UserData.city.kingdom, targetXy = mine.xy, troopTask = MarchTroopReq.TroopTask.TASK_COLLECT };
-                req.soldiers.Add( new SoldierData { sid = "infantry1", number = n } );
+                req.soldiers.Add( new SoldierData { sid = "13000001", number = n } );
                 Assert.Equal( RetCode.SUCCESS, p.Request<CommonResp>( MsgId.ID_MARCH_TROOPS, req ).code );
             }
             Assert.True( Player.Until( () => full.collectingUid == me.Uid && few.collectingUid == me.Uid, 10 ) );
@@ -212,7 +212,7 @@ namespace Game.Tests {
         // bring a relic, the beaten barbarian leaves its cell; one soldier loses, nothing is won, the barbarian stays
         [Fact]
         public void ABarbarianFightsWithItsRowsSoldiers() {
-            Accounts.Created = a => { a.UserData.user.nobility = "2"; a.UserListData.soldiers.Find( x => x.sid == "infantry1" ).count = 101; };
+            Accounts.Created = a => { a.UserData.user.nobility = "2"; a.UserListData.soldiers.Find( x => x.sid == "13000001" ).count = 101; };
             using var p = new OtherPlayer( "raider" );
             Accounts.Created = null;
             Account me = p.Account;
@@ -229,7 +229,7 @@ namespace Game.Tests {
             Assert.Equal( ( 1, 30 ), ( info.barbarianInfo.level, info.barbarianInfo.power ) );
             foreach ( var ( b, n ) in new[] { ( strong, 100 ), ( weak, 1 ) } ) {
                 MarchTroopReq req = new MarchTroopReq { kingdom = k, targetXy = b.xy, troopTask = MarchTroopReq.TroopTask.TASK_ATTACK_BARBARIAN };
-                req.soldiers.Add( new SoldierData { sid = "infantry1", number = n } );
+                req.soldiers.Add( new SoldierData { sid = "13000001", number = n } );
                 Assert.Equal( RetCode.SUCCESS, p.Request<CommonResp>( MsgId.ID_MARCH_TROOPS, req ).code );
             }
             Assert.True( Player.Until( () => Mails.Box( me ).Count( g => g.MailTypeId == "battleAttackerReport" ) == 2, 10 ) );
@@ -290,11 +290,11 @@ namespace Game.Tests {
         [Fact]
         public void MarchTimeAndLoadFollowTheSoldierTable() {
             using var p = new OtherPlayer( "marcher" );
-            List<SoldierData> troop = new List<SoldierData> { new SoldierData { sid = "infantry1", number = 10 }, new SoldierData { sid = "cavalry1", number = 5 } };
-            double slowest = Math.Min( Things.Num( GameServer.Program.Tables["Soldier"]["infantry1"], "speed" ), Things.Num( GameServer.Program.Tables["Soldier"]["cavalry1"], "speed" ) );
+            List<SoldierData> troop = new List<SoldierData> { new SoldierData { sid = "13000001", number = 10 }, new SoldierData { sid = "13000002", number = 5 } };
+            double slowest = Math.Min( Things.Num( GameServer.Program.Tables["Soldier"]["13000001"], "speed" ), Things.Num( GameServer.Program.Tables["Soldier"]["13000002"], "speed" ) );
             Assert.Equal( (int)Math.Ceiling( 7.5 / slowest ), Marches.MarchTime( p.Account, Troops.TroopTask.TASK_ATTACK_MONSTER, 7.5f, troop ) );
             Assert.Equal( 8, Marches.MarchTime( p.Account, Troops.TroopTask.TASK_SCOUT, 7.5f, null ) );
-            Assert.Equal( 10 * 10 + (int)Math.Ceiling( 5 * Things.Num( GameServer.Program.Tables["Soldier"]["cavalry1"], "carry" ) ), Marches.Carry( troop ) );
+            Assert.Equal( 10 * 10 + (int)Math.Ceiling( 5 * Things.Num( GameServer.Program.Tables["Soldier"]["13000002"], "carry" ) ), Marches.Carry( troop ) );
             Assert.Equal( 2.5 * Math.Sqrt( 2 ), Marches.Distance( World.Xy( 500, 500 ), World.Xy( 502, 502 ), false ), 3 ); // from the castle's middle (499.5, 499.5)
         }
     }
