@@ -158,7 +158,7 @@ namespace GameServer
         /// <summary>Waiting at the leader's city, or (a member's troop) marching with the leader's, which settles it.</summary>
         public static bool Waiting(Troops t) { Mass m = Of(t); return m != null && (m.Task.state != RallyTask.RallyState.STATE_MARCH || t != m.Troop); }
 
-        /// <summary>A rally needs an alliance, the rally point, a RallyTime row, no other rally of the leader and an enemy city.</summary>
+        /// <summary>A rally needs an alliance, the rally point, a RallyTime row, no other rally of the leader and an enemy city or a barbarian.</summary>
         public static RetCode CanStart(Account a, object target, string rallyTimeId)
         {
             Account d = target as Account;
@@ -167,6 +167,7 @@ namespace GameServer
             if (!T["RallyTime"].ContainsKey(rallyTimeId ?? "")) return RetCode.FAIL;
             Of(0);
             foreach (Mass m in masses.Values) if (m.Leader == a) return RetCode.TROOPS_RALLY_UNIQUE;
+            if (target is WorldBarbarian) return RetCode.SUCCESS;
             if (d == null || d == a) return RetCode.TROOPS_TARGET_CHANGE;
             return d.UserData.user.unionId == a.UserData.user.unionId ? RetCode.FAIL : RetCode.SUCCESS;
         }
@@ -400,7 +401,7 @@ namespace GameServer
             Marches.Show(m.Leader, m.Troop, false);
         }
 
-        /// <summary>The rally reaches the city: one battle with all its soldiers; the survivors shared back by each troop's part; all turn home.</summary>
+        /// <summary>The rally reaches the city or barbarian: one battle with all its soldiers; the survivors shared back by each troop's part; all turn home.</summary>
         public static void Arrive(Account a, Troops t, object target, int now, Changes c)
         {
             Mass m = Of(t);
@@ -413,6 +414,7 @@ namespace GameServer
             t.soldiers = Marches.Format(all);
             Account d0 = target as Account;
             if (d0 != null && d0 != a) Fights.City(a, t, d0, now, c);
+            if (target is WorldBarbarian) Fights.Barbarian(a, t, (WorldBarbarian)target, m.Task.kingdom, now, c);
             Dictionary<string, int> left = new Dictionary<string, int>();
             foreach (SoldierData d in Marches.Parse(t.soldiers)) left[d.sid] = d.number;
             t.soldiers = own;

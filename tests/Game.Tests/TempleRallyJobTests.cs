@@ -233,6 +233,20 @@ namespace Game.Tests {
             Assert.Empty( l.UserListData.troopss );
             Assert.Empty( m.UserListData.troopss );
             Assert.True( Player.Until( () => member.All<CommonResp>( MsgId.ID_CANCEL_RALLY_NOTIFY ).Count == 1 ) ); // pushed before the leader's reply
+
+            WorldBarbarian b; // a rally on a barbarian: launched, it fights; beaten, the barbarian leaves
+            lock ( GameServer.Program.Gate ) {
+                Barracks.AddSoldiers( l, "13000001", 100, 0, new Changes() );
+                b = new WorldBarbarian { id = World.NewId(), xy = World.Xy( World.X( l.UserData.city.xy ) + 2, World.Y( l.UserData.city.xy ) ), level = 1, endTime = GameServer.Program.Now() + 3600 };
+                World.Of( l.UserData.city.kingdom ).Elements[b.xy] = b;
+            }
+            march = new MarchTroopReq { kingdom = l.UserData.city.kingdom, targetXy = b.xy, rallyTimeId = "rally5", troopTask = MarchTroopReq.TroopTask.TASK_RALLY };
+            march.soldiers.Add( new SoldierData { sid = "13000001", number = 100 } );
+            Assert.Equal( RetCode.SUCCESS, leader.Request<CommonResp>( MsgId.ID_MARCH_TROOPS, march ).code );
+            lock ( GameServer.Program.Gate ) l.UnionListData.rallyTasks.Single().stateEndTime = 0;
+            Assert.True( Player.Until( () => { lock ( GameServer.Program.Gate ) l.UserListData.troopss.ForEach( t => t.endTime = 0 ); return Home( l ); }, 20 ) );
+            Assert.Equal( 2, Mails.Box( l ).Count( g => g.MailTypeId == "battleAttackerReport" ) );
+            lock ( GameServer.Program.Gate ) Assert.Null( World.At( l.UserData.city.kingdom, b.xy ) );
         }
 
         static void Yes() {
