@@ -134,7 +134,7 @@ namespace Game.Tests {
             Assert.Equal( 0, LocalCache.Inst.TotalUnreadMails() );
 
             view.UI.deleteButton.onClick.Call();
-            Assert.True( Player.Until( () => !Mails.Box( Player.Account ).Exists( g => g.Type == OutlineMail.MailType.TYPE_PERSON ) ) );
+            Assert.True( Player.Until( () => { lock ( GameServer.Program.Gate ) return !Mails.Box( Player.Account ).Exists( g => g.Type == OutlineMail.MailType.TYPE_PERSON ); } ) ); // the server's mailbox, read under its lock
 
             // a mistake: no player of that name
             UIManager.Inst.OpenFull<WriteMailView>( new Params { { "name", "" } } );
