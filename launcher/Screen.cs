@@ -56,6 +56,18 @@ namespace Launcher
                     sb.Append("  ").Append(go.name).Append(" (").Append((int)point.x).Append(", ").Append((int)point.y).AppendLine(")");
                 }
             }
+            // the temples stand on the map's own cells (the Temple table), with no element object of their own
+            if (SceneManager.GetActiveScene().name == "WorldScene" && Camera.main != null)
+            {
+                foreach (config.Temple t in config.Config.Inst.TempleHash.Values())
+                {
+                    Vector3 p = Camera.main.WorldToScreenPoint(GameUtils.Location2Point(t.X, t.Y));
+                    if (p.z > 0 && p.x >= 0 && p.y >= 0 && p.x <= UnityEngine.Screen.width && p.y <= UnityEngine.Screen.height)
+                    {
+                        sb.Append("  Temple_").Append(t.Id).Append(" (").Append((int)p.x).Append(", ").Append((int)p.y).AppendLine(")");
+                    }
+                }
+            }
             return sb.ToString();
         }
 
