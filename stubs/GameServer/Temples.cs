@@ -1,5 +1,6 @@
 // Stand-in for the game server: kingdom temples and the king's powers (J37). A temple of the Temple table is taken
-// by a march (TASK_OCCUPY_TEMPLE): the troop fights the troops stationed there by the battle rule; the winner
+// by a march (TASK_OCCUPY_TEMPLE; a new map's temples are in contest, STATE_FIGHT, as the client offers the attack
+// only then): the troop fights the troops stationed there by the battle rule; the winner
 // stays, and once its side has held the temple for the OccupationTime of the TempleOccupationTime stage reached
 // (by the hours the fight has lasted) the temple is its own, protected; the capital temple makes its commander the
 // king (the king's VassalTitle). The king (and the queen) give titles (VassalTitle, one holder each, one title a
@@ -506,7 +507,7 @@ namespace GameServer
                 if (!Fight(a, t, owners[i], garrison[i], h, now, c)) return false;
             }
             Stay(a, t, now, c);
-            if (temple.templeState != WorldTemple.TempleState.STATE_FIGHT) h.FightStart = now;
+            if (temple.templeState != WorldTemple.TempleState.STATE_FIGHT || h.FightStart == 0) h.FightStart = now;
             temple.templeState = WorldTemple.TempleState.STATE_FIGHT;
             temple.commanderUid = a.Uid;
             temple.unionId = a.UserData.user.unionId;

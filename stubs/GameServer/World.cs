@@ -107,7 +107,7 @@ namespace GameServer
                 {
                     JsonData t = T["Temple"][tid];
                     int xy = Xy((int)t["x"], (int)t["y"]);
-                    k.Elements[xy] = new WorldTemple { id = NewId(), tid = tid, templeState = WorldTemple.TempleState.STATE_UNOCCUPIED };
+                    k.Elements[xy] = new WorldTemple { id = NewId(), tid = tid, templeState = WorldTemple.TempleState.STATE_FIGHT };
                 }
             }
             return k;
