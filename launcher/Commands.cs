@@ -160,28 +160,54 @@ namespace Launcher
             return Tap(point).Replace("tapped", "tapped " + name + " at");
         }
 
-        /// <summary>A touch that begins and ends at the point, one frame each.</summary>
+        /// <summary>A touch that begins and ends at the point, one frame each; then the frames until the camera rests (a
+        /// menu's or a building's camera move), so a following `screen` prints where things are.</summary>
         static string Tap(Vector2 point)
         {
             Touch(point, Vector2.zero, TouchPhase.Began);
             Touch(point, Vector2.zero, TouchPhase.Ended);
             Input.SetTouches();
+            Settle();
             return "tapped " + (int)point.x + " " + (int)point.y;
         }
 
-        /// <summary>A touch that begins at from, moves to to in steps of at most 40 pixels a frame, and ends there.</summary>
+        /// <summary>A finger that touches down at from, slides to to at a steady pace and lifts there, as on a device: each
+        /// frame's move (deltaPosition) 11 to 22 pixels along the longer axis. GestureManager pans by a frame's move only
+        /// beyond 10 pixels, and after the lift the camera glides on with the last move's speed (CameraControl), so a
+        /// flick would carry the map far past the finger. Then the frames until the map rests.</summary>
         static string Drag(Vector2 from, Vector2 to)
         {
             Touch(from, Vector2.zero, TouchPhase.Began);
-            int steps = Math.Max(1, (int)Math.Ceiling((to - from).magnitude / 40f));
-            Vector2 step = (to - from) / steps;
+            Vector2 way = to - from;
+            int steps = Math.Max(1, (int)(Math.Max(Math.Abs(way.x), Math.Abs(way.y)) / 11f));
+            Vector2 step = way / steps;
             for (int i = 1; i <= steps; i++)
             {
                 Touch(from + step * i, step, TouchPhase.Moved);
             }
             Touch(to, Vector2.zero, TouchPhase.Ended);
             Input.SetTouches();
+            Settle();
             return "dragged " + (int)from.x + " " + (int)from.y + " to " + (int)to.x + " " + (int)to.y;
+        }
+
+        /// <summary>Runs frames until the main camera has kept its place and field of view for a quarter second (a world
+        /// element's tap first tints it for 0.15 s, then the menu moves the camera), at most two seconds.</summary>
+        static void Settle()
+        {
+            int still = 0;
+            for (int i = 0; i < 60 && still < 8 && !EngineLoop.QuitRequested; i++)
+            {
+                Camera camera = Camera.main;
+                if (camera == null)
+                {
+                    return;
+                }
+                Vector3 position = camera.transform.position;
+                float fov = camera.fieldOfView;
+                Frame();
+                still = camera == Camera.main && camera.transform.position == position && camera.fieldOfView == fov ? still + 1 : 0;
+            }
         }
 
         static void Touch(Vector2 position, Vector2 delta, TouchPhase phase)

@@ -59,7 +59,11 @@ namespace Launcher
 
         static void WorldScene()
         {
-            MapCamera(ScenePanel("WorldMain", typeof(WorldSceneUI)));
+            GameObject camera = MapCamera(ScenePanel("WorldMain", typeof(WorldSceneUI)));
+            // the world's logic keeps the camera's height and sets its ground place: a cell's point + (-64, 112) to show
+            // the cell (focusPositionOffset), the screen's centre at the camera's place + (65.6, -113.5) (CenterPosX/Y):
+            // the camera looks down that way
+            camera.transform.rotation = Quaternion.LookRotation(new Vector3(65.6f, -camera.transform.position.y, -113.5f));
             Root("Land");
             Root("Tree");
             GameObject plane = Root("Plane", typeof(MeshRenderer), typeof(BoxCollider));
@@ -170,7 +174,7 @@ namespace Launcher
         }
 
         /// <summary>City and world: the camera carries CameraControl, with the scene UI and the panel of the world-anchored widgets.</summary>
-        static void MapCamera(BaseSceneUI sceneUI)
+        static GameObject MapCamera(BaseSceneUI sceneUI)
         {
             GameObject worldUI = Root("WorldUIPanel", typeof(UIPanel), typeof(WorldUIPanel));
             UIPanel panel = worldUI.GetComponent<UIPanel>();
@@ -185,6 +189,7 @@ namespace Launcher
             CameraControl control = camera.GetComponent<CameraControl>();
             control.sceneUI = sceneUI;
             control.worldUIPanel = panel;
+            return camera;
         }
 
         static GameObject MainCamera(bool control)
