@@ -4,9 +4,10 @@
 // within its transportLimit with the transport capacity buff, as TransportView counts it); both get a transport
 // report. A reinforce march goes to an alliance member's city with an embassy, within its reinforceLimit
 // (EmbassyUpgrade with the max reinforce buffs), one troop a player; it stays there, listed in the host's target
-// troops (EmbassyView), until its owner recalls it or the host sends it back (1152, all 1153). A resource request
-// (1154) is one a member while Constants.resourceNeedExpiredTime lasts, shown to the alliance; 1155 takes it back;
-// a transport that reaches its asker counts a help. The watchtower's alert detail (1137) shows the march at the
+// troops (EmbassyView) and defending the city with it (Fights.City), until its owner recalls it, the host sends it
+// back (1152, all 1153) or it has no soldiers left. A resource request (1154) is one a member while
+// Constants.resourceNeedExpiredTime lasts, shown to the alliance; 1155 takes it back; a transport that reaches its
+// asker counts a help. The watchtower's alert detail (1137) shows the march at the
 // city; the alert filter (1138) is kept in the account.
 using System;
 using System.Collections.Generic;
@@ -138,7 +139,8 @@ namespace GameServer
             hc.Push(g.Host, MsgId.ID_SEND_BACK_REINFORCE_TROOPS);
         }
 
-        static void Remove(Guest g, Changes hostChanges)
+        /// <summary>The host's entry of the guest goes (into the host's changes); the alliance's views of a rally on it refresh.</summary>
+        public static void Remove(Guest g, Changes hostChanges)
         {
             Guests.Remove(g);
             g.Host.UserListData.targetTroopss.Remove(g.Entry);

@@ -1,6 +1,8 @@
 // Stand-in for the game server: what a march does at another player's city (J34). A city battle is the battle rule
 // between the troop (hero, dragon) and the city's soldiers with its wall; the fallen of both sides are wounded into
-// their hospitals as far as these hold them (the rest die); the wall loses what the battle took (J8). A won battle
+// their hospitals as far as these hold them (the rest die); the wall loses what the battle took (J8). The alliance
+// members' reinforcements stationed in the city (J36) defend it with its soldiers: their wounded go to their owners'
+// hospitals, the survivors stay (none left, the troop goes home) and each owner gets the defence report. A won battle
 // loots each city resource beyond the warehouse's protectionStorage, the survivors' carry shared evenly over the
 // five, and takes the lord to the attacker's prison (J11) when the attacker has one. Both players get a battle
 // report with the replay (J27). A scout writes the city's soldiers, wall and resources into the scouter's report
@@ -84,11 +86,52 @@ namespace GameServer
             return side;
         }
 
+        /// <summary>The reinforcements stationed in the city defend it beside its soldiers: each one's soldiers on the side (and its owner among the side's players).</summary>
+        static Dictionary<Embassy.Guest, BattleSide> Stationed(Account d, BattleSide def)
+        {
+            Dictionary<Embassy.Guest, BattleSide> guests = new Dictionary<Embassy.Guest, BattleSide>();
+            foreach (Embassy.Guest g in Embassy.At(d))
+            {
+                BattleSide part = new BattleSide();
+                foreach (SoldierData s in Marches.Parse(g.Troop.soldiers))
+                {
+                    part.Add(s.sid, s.number);
+                }
+                def.Troops.AddRange(part.Troops);
+                if (!def.Uids.Contains(g.Owner.Uid)) def.Uids.Add(g.Owner.Uid);
+                guests[g] = part;
+            }
+            return guests;
+        }
+
+        /// <summary>A reinforcement after the battle: its wounded to its owner's hospital; it stays with its survivors (the host's entry too) or, none left, goes home. Returns its report line.</summary>
+        static BPlayer Guard(Embassy.Guest g, BattleSide part, int now, Changes hostChanges)
+        {
+            Changes c = new Changes();
+            BPlayer p = new BPlayer { uid = g.Owner.Uid, name = g.Owner.UserData.user.name, leader = g.Owner.UserData.userRole.leader, troopId = g.Troop.id };
+            p.playerSoldiers.AddRange(Losses(g.Owner, g.Troop, part, c));
+            if (g.Troop.soldierNum > 0)
+            {
+                g.Entry.soldiers = g.Troop.soldiers;
+                hostChanges.Lists.targetTroopss.Add(g.Entry);
+                c.Lists.troopss.Add(g.Troop);
+                c.Push(g.Owner, MsgId.ID_TROOPS_NOTIFY);
+            }
+            else
+            {
+                Embassy.Remove(g, hostChanges);
+                Marches.Return(g.Owner, g.Troop, now, c);
+            }
+            return p;
+        }
+
         /// <summary>The troop attacks the city: the battle, losses, wall, loot, capture and both reports.</summary>
         public static void City(Account a, Troops t, Account d, int now, Changes c)
         {
             BattleSide atk = Side(a, t);
             BattleSide def = Defence(d, now);
+            List<BattleTroop> own = new List<BattleTroop>(def.Troops);
+            Dictionary<Embassy.Guest, BattleSide> guests = Stationed(d, def);
             int wallBefore = def.WallHp;
             RoundBattleResultData round = Battle.Fight(atk, def, now);
             t.battleStartTime = now;
@@ -99,13 +142,17 @@ namespace GameServer
             report.attack.players[0].playerSoldiers.AddRange(Losses(a, t, atk, c));
             report.defence = new BSide { user = User(d), wall = new BWall { originalHp = wallBefore, loseHp = wallBefore - def.WallHp, level = def.WallLevel } };
             BPlayer defender = new BPlayer { uid = d.Uid, name = d.UserData.user.name };
-            foreach (BattleTroop bt in def.Troops)
+            foreach (BattleTroop bt in own)
             {
                 Barracks.AddSoldiers(d, bt.Sid, -(bt.Count - bt.Survive), 0, dc);
                 int wounded = Hospital.AddWounded(d, bt.Sid, bt.Wounded, dc);
                 defender.playerSoldiers.Add(new BPlayerSoldier { sid = bt.Sid, original = bt.Count, wounded = wounded, survive = bt.Survive, battleSurvive = bt.Survive });
             }
             report.defence.players.Add(defender);
+            foreach (KeyValuePair<Embassy.Guest, BattleSide> g in guests)
+            {
+                report.defence.players.Add(Guard(g.Key, g.Value, now, dc));
+            }
             if (wallBefore > def.WallHp)
             {
                 Wall.Damage(d, wallBefore - def.WallHp, 0, 0, dc);
@@ -124,6 +171,10 @@ namespace GameServer
             c.User.city = a.UserData.city;
             Mails.Report(a, T["ReportIds"]["battleAttackerReportId"].ToString(), d.UserData.user.name, "", report, round);
             Mails.Report(d, T["ReportIds"]["battleDefenderReportId"].ToString(), a.UserData.user.name, "", report, round);
+            foreach (Embassy.Guest g in guests.Keys)
+            {
+                Mails.Report(g.Owner, T["ReportIds"]["battleDefenderReportId"].ToString(), a.UserData.user.name, "", report, round);
+            }
             dc.Push(d, MsgId.ID_MARCH_TROOPS);
             ShowBattle(a, t, d.UserData.city.kingdom);
             World.NotifyCastle(d);

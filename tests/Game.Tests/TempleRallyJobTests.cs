@@ -327,7 +327,8 @@ namespace Game.Tests {
 
         // J35/J36 rules: a rally on a member's city shows its alliance a reinforce task (1175: the member's embassy room, the
         // rally's leader); the member's guests are listed (1176) and the alliance told (1177); a second troop of one player
-        // is refused; the host sends all home (1153); the task goes with the rally; a transport reaching a request counts a help
+        // is refused; the host sends all home (1153); the task goes with the rally; a transport reaching a request counts a help;
+        // a reinforcement defends the host's city
         [Fact]
         public void ARallyOnAMemberShowsItsDefenceAndRequestsCountHelps() {
             Accounts.Created = a => {
@@ -372,6 +373,28 @@ namespace Game.Tests {
             Assert.Equal( RetCode.SUCCESS, helper.Request<CommonResp>( MsgId.ID_TRANSPORT, new TransportReq { targetUid = h.Uid, wood = 500 } ).code );
             lock ( GameServer.Program.Gate ) m.UserListData.troopss[0].endTime = 0;
             Assert.True( Player.Until( () => m.UnionListData.resourceNeeds.Single().helpTimes == 1 ) );
+
+            // the member's reinforcement defends the host's city: its fallen are wounded into its owner's hospital, the
+            // rest stay (the host's entry too), and both get the defence report listing both defenders
+            Assert.True( Player.Until( () => Home( m ) ) );
+            lock ( GameServer.Program.Gate ) m.UserListData.buildings.Add( new Building { id = m.NewId(), bid = "hospital", land = "land_plot2", level = 1 } );
+            Assert.Equal( RetCode.SUCCESS, helper.Request<CommonResp>( MsgId.ID_MARCH_TROOPS, Reinforce( h, 300 ) ).code );
+            lock ( GameServer.Program.Gate ) m.UserListData.troopss[0].endTime = 0;
+            Assert.True( Player.Until( () => h.UserListData.targetTroopss.Count == 1 ) );
+            rally.troopTask = MarchTroopReq.TroopTask.TASK_ATTACK_CITY;
+            rally.soldiers[0].number = 1000;
+            Soldier mine = m.UserListData.soldiers.Single( x => x.sid == "13000001" );
+            int wounded = mine.woundedCount;
+            Assert.Equal( RetCode.SUCCESS, leader.Request<CommonResp>( MsgId.ID_MARCH_TROOPS, rally ).code );
+            lock ( GameServer.Program.Gate ) leader.Account.UserListData.troopss[0].endTime = 0;
+            Assert.True( Player.Until( () => Mails.Box( m ).Exists( g => g.MailTypeId == "battleDefenderReport" ) ) );
+            BattleReport report = (BattleReport)Mails.Box( h ).Single( g => g.MailTypeId == "battleDefenderReport" ).Reports[0];
+            Assert.Equal( new[] { h.Uid, m.Uid }, report.defence.players.Select( p => p.uid ) );
+            BPlayerSoldier line = report.defence.players[1].playerSoldiers.Single();
+            Troops guard = m.UserListData.troopss.Single();
+            Assert.True( line.survive < 300 && line.wounded > 0, line.survive + " " + line.wounded );
+            Assert.Equal( (300, line.survive, line.wounded), (line.original, guard.soldierNum, mine.woundedCount - wounded) );
+            Assert.Equal( guard.soldiers, h.UserListData.targetTroopss.Single().soldiers );
         }
     }
 }
