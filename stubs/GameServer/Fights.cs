@@ -5,7 +5,7 @@
 // hospitals, the survivors stay (none left, the troop goes home) and each owner gets the defence report. A won battle
 // loots each city resource beyond the warehouse's protectionStorage, the survivors' carry shared evenly over the
 // five, and takes the lord to the attacker's prison (J11) when the attacker has one. Both players get a battle
-// report with the replay (J27). A scout writes the city's soldiers, wall and resources into the scouter's report
+// report with the replay (J27). A scout writes the city's soldiers, reinforcements (players and soldiers), wall and resources into the scouter's report
 // and a be-scouted report to the city. A barbarian fights with its Barbarian row's soldiers; beaten, it leaves the map
 // and the attacker gets a relic (BarbarianGoods) drawn from the row's relicPack, unless the relic fields
 // (barbarianGoodsInitialField and the alliance's technology) are full; the battle report with the replay.
@@ -255,6 +255,17 @@ namespace GameServer
                 if (s.count > 0) report.soldiers.Add(new BPlayerSoldier { sid = s.sid, original = s.count, survive = s.count });
                 if (s.woundedCount > 0) report.woundedSoldiers.Add(new BPlayerSoldier { sid = s.sid, wounded = s.woundedCount });
             }
+            foreach (Embassy.Guest g in Embassy.At(d))
+            {
+                report.reinforcePlayers.Add(new BPlayer { uid = g.Owner.Uid, name = g.Owner.UserData.user.name, leader = g.Owner.UserData.userRole.leader });
+                foreach (SoldierData s in Marches.Parse(g.Troop.soldiers))
+                {
+                    BPlayerSoldier r = report.reinforceSoldiers.Find(x => x.sid == s.sid);
+                    if (r == null) report.reinforceSoldiers.Add(r = new BPlayerSoldier { sid = s.sid });
+                    r.original += s.number;
+                }
+            }
+            report.reinforcePlayersAccurate = true;
             BattleSide def = Defence(d, now);
             report.wall = new BWall { originalHp = def.WallHealth, loseHp = def.WallHealth - def.WallHp, level = def.WallLevel };
             City city = d.UserData.city;

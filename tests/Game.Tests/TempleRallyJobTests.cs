@@ -381,6 +381,9 @@ namespace Game.Tests {
             Assert.Equal( RetCode.SUCCESS, helper.Request<CommonResp>( MsgId.ID_MARCH_TROOPS, Reinforce( h, 300 ) ).code );
             lock ( GameServer.Program.Gate ) m.UserListData.troopss[0].endTime = 0;
             Assert.True( Player.Until( () => h.UserListData.targetTroopss.Count == 1 ) );
+            lock ( GameServer.Program.Gate ) Fights.Scout( leader.Account, null, h, GameServer.Program.Now() ); // a scout sees the guest
+            ScoutReport seen = (ScoutReport)Mails.Box( leader.Account ).Last( g => g.MailTypeId == "scoutUserReport" ).Reports[0];
+            Assert.Equal( (m.Uid, 300), (seen.reinforcePlayers.Single().uid, seen.reinforceSoldiers.Single().original) );
             rally.troopTask = MarchTroopReq.TroopTask.TASK_ATTACK_CITY;
             rally.soldiers[0].number = 1000;
             Soldier mine = m.UserListData.soldiers.Single( x => x.sid == "13000001" );
