@@ -56,6 +56,14 @@ namespace GameServer
             return this;
         }
 
+        /// <summary>Adds units of a Monster table row with the stats of its WorldMonster row of the level (a barbarian's units).</summary>
+        public BattleSide AddMonster(string mid, int level, int count)
+        {
+            JsonData row = Program.Tables["WorldMonster"][mid][level - 1];
+            Troops.Add(new BattleTroop { Sid = mid, Type = Program.Tables["Monster"][mid]["type"].ToString(), Attack = (float)Things.Num(row, "attack"), Defence = (float)Things.Num(row, "defence"), Health = (float)Things.Num(row, "health"), Count = count });
+            return this;
+        }
+
         /// <summary>The account's player as this side's player: its uid and name (a caller with an alliance sets UnionTag).</summary>
         public BattleSide Of(Account a)
         {

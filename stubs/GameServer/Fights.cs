@@ -6,7 +6,8 @@
 // loots each city resource beyond the warehouse's protectionStorage, the survivors' carry shared evenly over the
 // five, and takes the lord to the attacker's prison (J11) when the attacker has one. Both players get a battle
 // report with the replay (J27). A scout writes the city's soldiers, reinforcements (players and soldiers), wall and resources into the scouter's report
-// and a be-scouted report to the city. A barbarian fights with its Barbarian row's soldiers; beaten, it leaves the map
+// and a be-scouted report to the city. A barbarian fights with its Barbarian row's units (Monster rows with their
+// WorldMonster row of the barbarian's level: the report's monsters and the replay's configIds); beaten, it leaves the map
 // and the attacker gets a relic (BarbarianGoods) drawn from the row's relicPack, unless the relic fields
 // (barbarianGoodsInitialField and the alliance's technology) are full; the battle report with the replay.
 using System;
@@ -185,7 +186,7 @@ namespace GameServer
         {
             BattleSide atk = Side(a, t);
             BattleSide def = new BattleSide { UserName = "barbarian" };
-            foreach (SoldierData d in World.BarbarianSoldiers(b.level)) def.Add(d.sid, d.number);
+            foreach (SoldierData d in World.BarbarianSoldiers(b.level)) def.AddMonster(d.sid, b.level, d.number);
             RoundBattleResultData round = Battle.Fight(atk, def, now);
             t.battleStartTime = now;
             BattleReport report = new BattleReport { win = round.warResult, mapType = BattleReport.MapType.MAP_TYPE_BARBARIAN, happenKingdom = kingdom, happenXy = b.xy, resource = new ReliefResource() };

@@ -3,7 +3,7 @@
 // cover four: xy, xy-1, xy-1000, xy-1001, with xy = (x-1)*1000 + (y-1)). The map is laid out in blocks of 20x20
 // cells when a player first looks at one: in each block every MonsterRefresh row puts its number of monsters of
 // its level (each staying lastTime seconds), every Barbarian row (the server's own: the client reads none; the
-// level's soldiers from the Soldier table, its power theirs) its number of barbarians likewise, every WorldResource row a mine of the level of the ResourceDistribution square (around the map's
+// level's units Monster rows fighting with their WorldMonster row of the level, its power theirs) its number of barbarians likewise, every WorldResource row a mine of the level of the ResourceDistribution square (around the map's
 // centre) the cell lies in, on free cells drawn with System.Random; the temples' forbidArea squares stay empty (Resources/Datas/map.bytes
 // has only open land). What is used up is placed again on a free cell of its block. The players looking at the
 // map (4098) get the changes near their window as 4099; 4096 ends it. Tile info 4118-4121 (4120 a barbarian's power), 4131; 532 search;
@@ -288,17 +288,17 @@ namespace GameServer
             return b;
         }
 
-        /// <summary>The barbarians' soldiers of the level (Barbarian.soldiers: "sid,count,...").</summary>
+        /// <summary>The barbarians' units of the level (Barbarian.soldiers: "mid,count,...", Monster rows fighting with their WorldMonster row of the level).</summary>
         public static List<SoldierData> BarbarianSoldiers(int level)
         {
             return Marches.Parse(T["Barbarian"][level - 1]["soldiers"].ToString());
         }
 
-        /// <summary>Their power: each soldier's Soldier.power.</summary>
+        /// <summary>Their power: each unit's WorldMonster power of the level.</summary>
         public static int BarbarianPower(int level)
         {
             double power = 0;
-            foreach (SoldierData d in BarbarianSoldiers(level)) power += d.number * Things.Num(T["Soldier"][d.sid], "power");
+            foreach (SoldierData d in BarbarianSoldiers(level)) power += d.number * Things.Num(T["WorldMonster"][d.sid][level - 1], "power");
             return (int)power;
         }
 

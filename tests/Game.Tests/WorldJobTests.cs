@@ -208,14 +208,23 @@ namespace Game.Tests {
             Assert.Equal( 20, full.collectedNumber );
         }
 
-        // J33/J34 rules: a barbarian's power (4120) is its Barbarian row's soldiers' Soldier.power; 100 soldiers beat its 30 and
-        // bring a relic, the beaten barbarian leaves its cell; one soldier loses, nothing is won, the barbarian stays
+        // a request as the client's controllers send it; its reply parsed (data changes are applied before it)
+        static T Request<T>( MsgId id, object request ) {
+            var body = new System.IO.MemoryStream();
+            ProtoBuf.Serializer.NonGeneric.Serialize( body, request );
+            byte[] reply = null;
+            GameSystem.Inst.GetManager<NetworkManager>().HandleProcess( id, body.ToArray(), bytes => reply = bytes );
+            Assert.True( Player.Until( () => reply != null ), "no reply to " + id );
+            return ProtoBuf.Serializer.Deserialize<T>( new System.IO.MemoryStream( reply ) );
+        }
+
+        // J33/J34 rules: a barbarian's units are its Barbarian row's Monster units, its power (4120) their WorldMonster power; 100
+        // soldiers beat its 30 and bring a relic, the beaten barbarian leaves its cell; one soldier loses, nothing is won, the
+        // barbarian stays; the reports' monsters and replay are those units, the player's mail shows the reports (J27)
         [Fact]
-        public void ABarbarianFightsWithItsRowsSoldiers() {
-            Accounts.Created = a => { a.UserData.user.nobility = "2"; a.UserListData.soldiers.Find( x => x.sid == "13000001" ).count = 101; };
-            using var p = new OtherPlayer( "raider" );
-            Accounts.Created = null;
-            Account me = p.Account;
+        public void ABarbarianFightsWithItsRowsUnits() {
+            Player.ReachTheCity( a => { a.UserData.user.nobility = "2"; a.UserListData.soldiers.Find( x => x.sid == "13000001" ).count = 101; } );
+            Account me = Player.Account;
             string k = me.UserData.city.kingdom;
             WorldBarbarian strong, weak;
             lock ( GameServer.Program.Gate ) {
@@ -225,17 +234,19 @@ namespace Game.Tests {
                 World.Of( k ).Elements[strong.xy] = strong;
                 World.Of( k ).Elements[weak.xy] = weak;
             }
-            BarbarianInfoResp info = p.Request<BarbarianInfoResp>( MsgId.ID_BARBARIAN_INFO, new BarbarianInfoReq { barbarianId = strong.id } );
+            BarbarianInfoResp info = Request<BarbarianInfoResp>( MsgId.ID_BARBARIAN_INFO, new BarbarianInfoReq { barbarianId = strong.id } );
             Assert.Equal( ( 1, 30 ), ( info.barbarianInfo.level, info.barbarianInfo.power ) );
             foreach ( var ( b, n ) in new[] { ( strong, 100 ), ( weak, 1 ) } ) {
                 MarchTroopReq req = new MarchTroopReq { kingdom = k, targetXy = b.xy, troopTask = MarchTroopReq.TroopTask.TASK_ATTACK_BARBARIAN };
                 req.soldiers.Add( new SoldierData { sid = "13000001", number = n } );
-                Assert.Equal( RetCode.SUCCESS, p.Request<CommonResp>( MsgId.ID_MARCH_TROOPS, req ).code );
+                Assert.Equal( RetCode.SUCCESS, Request<CommonResp>( MsgId.ID_MARCH_TROOPS, req ).code );
             }
             Assert.True( Player.Until( () => Mails.Box( me ).Count( g => g.MailTypeId == "battleAttackerReport" ) == 2, 10 ) );
-            List<BattleReport> reports = Mails.Box( me ).Where( g => g.MailTypeId == "battleAttackerReport" ).Select( g => (BattleReport)g.Reports[0] ).ToList();
-            BattleReport won = reports.Single( r => r.happenXy == strong.xy ), lost = reports.Single( r => r.happenXy == weak.xy );
+            List<Mails.Group> mails = Mails.Box( me ).Where( g => g.MailTypeId == "battleAttackerReport" ).ToList();
+            BattleReport won = mails.Select( g => (BattleReport)g.Reports[0] ).Single( r => r.happenXy == strong.xy ), lost = mails.Select( g => (BattleReport)g.Reports[0] ).Single( r => r.happenXy == weak.xy );
             Assert.True( won.win && won.mapType == BattleReport.MapType.MAP_TYPE_BARBARIAN && won.defence.monsters[0].survive == 0 );
+            Assert.Equal( ( "barbarianInfantry", 1, 30 ), ( won.defence.monsters[0].mid, won.defence.monsters[0].level, won.defence.monsters[0].number ) );
+            Assert.All( mails, g => Assert.Equal( "barbarianInfantry", g.Rounds[0].defenceSide.soldiers.Single().configId ) );
             Assert.Equal( won.things[0].tid, Assert.Single( me.UserListData.barbarianGoodss ).gid );
             Assert.False( lost.win );
             Assert.Empty( lost.things );
@@ -243,6 +254,13 @@ namespace Game.Tests {
                 Assert.Null( World.At( k, strong.xy ) );
                 Assert.Same( weak, World.At( k, weak.xy ) );
             }
+            Assert.Equal( "clicked Main/menu/mailBtn", Commands.Run( "click Main/menu/mailBtn" ) );
+            Assert.True( Player.Until( () => Commands.Run( "screen" ).Contains( "mailTitleTxt GTextField \"Welcome" ) ) );
+            Assert.Equal( "clicked MailSystem/reportButton", Commands.Run( "click MailSystem/reportButton" ) );
+            Assert.True( Player.Until( () => Commands.Run( "screen" ).Contains( "icon=AB://jpgs/report/lose" ) ), Commands.Run( "screen" ) ); // the newest, the lost fight
+            Commands.Run( "click MailSystem/mailList/1" ); // the won fight: the barbarian's units, their WorldMonster power lost
+            string screen = "";
+            Assert.True( Player.Until( () => ( screen = Commands.Run( "screen" ) ).Contains( "barbarianLevel GTextField \"Lv.1 Barbarians\"" ) && screen.Contains( "powerLoseTxt GTextField \"30\"" ) ), screen );
         }
 
         // J33 rules: a block's monsters, barbarians and mines from MonsterRefresh, Barbarian and WorldResource on free cells, none in a temple's forbidden
