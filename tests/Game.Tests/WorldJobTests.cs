@@ -261,6 +261,11 @@ namespace Game.Tests {
             Commands.Run( "click MailSystem/mailList/1" ); // the won fight: the barbarian's units, their WorldMonster power lost
             string screen = "";
             Assert.True( Player.Until( () => ( screen = Commands.Run( "screen" ) ).Contains( "barbarianLevel GTextField \"Lv.1 Barbarians\"" ) && screen.Contains( "powerLoseTxt GTextField \"30\"" ) ), screen );
+            Commands.Run( "click MailSystem/battleContent/result/replayButton" ); // its replay draws the barbarian's units by their models
+            war.WarSceneLogic logic = null;
+            Assert.True( Player.Until( () => ( logic = ObjectUtils.WarSceneLogic() ) != null && logic.IsRun, 30 ), "the replay does not start" );
+            Transform front = GameObject.Find( "enemy" ).transform.Find( "infantry1" );
+            Assert.Contains( Enumerable.Range( 0, front.childCount ), i => front.GetChild( i ).name == "Orc_L(Clone)" );
         }
 
         // J33 rules: a block's monsters, barbarians and mines from MonsterRefresh, Barbarian and WorldResource on free cells, none in a temple's forbidden
