@@ -200,9 +200,9 @@ namespace Game.Tests {
                 req.soldiers.Add( new SoldierData { sid = "13000001", number = n } );
                 Assert.Equal( RetCode.SUCCESS, p.Request<CommonResp>( MsgId.ID_MARCH_TROOPS, req ).code );
             }
-            Assert.True( Player.Until( () => full.collectingUid == me.Uid && few.collectingUid == me.Uid, 10 ) );
-            Assert.Equal( ( 2 * 10, 20 ), ( full.carry, full.collectSpeed ) );
-            Assert.Equal( ( 5, 10 ), ( few.carry, few.collectSpeed ) );
+            var seen = new Dictionary<WorldMine, string>(); // each gathers for about a second, not always in the same one
+            Assert.True( Player.Until( () => { foreach ( WorldMine m in new[] { full, few } ) if ( m.collectingUid == me.Uid ) seen[m] = m.carry + " " + m.collectSpeed; return seen.Count == 2; }, 10 ) );
+            Assert.Equal( ( 2 * 10 + " 20", "5 10" ), ( seen[full], seen[few] ) );
             Assert.True( Player.Until( () => me.UserListData.troopss.Count == 0, 20 ) );
             Assert.Equal( food + 25, me.UserData.city.food );
             Assert.Equal( 20, full.collectedNumber );
