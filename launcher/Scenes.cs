@@ -35,7 +35,12 @@ namespace Launcher
         /// <summary>The UI objects come first, so their Start (the main view, the world UI parent) runs before the logic's.</summary>
         static void CityScene()
         {
-            MapCamera(ScenePanel("Main", typeof(CitySceneUI)));
+            GameObject camera = MapCamera(ScenePanel("Main", typeof(CitySceneUI)));
+            // the city logic centres a point (entering with the online pack due, a saved pan, the guide, a task's way to a
+            // building) by placing the camera (-97, +165) from it on the ground at the camera's height (CameraControl's
+            // centre offset); along the focus offset's line of sight that holds about 165 high, so the camera stands there
+            // (at 116 a centred point showed at the screen's bottom edge, the city off screen)
+            camera.transform.position = camera.transform.position * (165f / 116);
             // prefabs referenced by the scene logic: kept under an inactive holder, so like assets they are never
             // found, updated or hit; their clones are active
             GameObject prefabs = Holder();
@@ -44,9 +49,10 @@ namespace Launcher
             var statics = new List<GameObject>();
             foreach (string name in new[] { "huodongzhongxin", "jianglizhongxin", "mota", "shixiang", "shichang", "longtai", "manzushangdian", "gonggaolan" })
             {
-                // placed in a row behind the plots of data/config.json's Land table
+                // placed in a row behind the plots of data/config.json's Land table, close enough that a view centred on
+                // one of them (the online reward's board, the dragon cave's introduction) shows the plots too
                 GameObject building = Root(name, typeof(BoxCollider));
-                building.transform.position = new Vector3(-70 + 20 * statics.Count, 0, 40);
+                building.transform.position = new Vector3(-35 + 10 * statics.Count, 0, 35);
                 statics.Add(building);
             }
             CitySceneLogic logic = Root("SceneLogic", typeof(CitySceneLogic)).GetComponent<CitySceneLogic>();

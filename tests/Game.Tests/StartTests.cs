@@ -74,10 +74,11 @@ namespace Game.Tests {
                 Enumerable.Range( 1, menu.number.selectedIndex + 1 ).Select( i => ( (UIMenuIcon)menu.GetChild( "menu" + i ) ).menuId ) );
         }
 
-        // to the world map (the player's castle from the server's map elements, its level on the plate) and back to the city
+        // to the world map (the player's castle from the server's map elements, its level on the plate) and back to the city,
+        // which centres the board of the online pack now due: the buildings show around it and a tap opens one's menu
         [Fact]
         public void TheWorldMapShowsTheCastleAndLeadsBack() {
-            ReachTheCity();
+            Player.ReachTheCity( a => a.UserData.userPersonalData.onlineReceiveTime = GameServer.Program.Now() - 1 );
             LocalData.Inst.SetRoleRenamed();
             UICommon.Inst.GotoMap();
             Assert.True( LocalServer.RunUntil( () => SceneManager.GetActiveScene().name == "WorldScene" && ObjectUtils.WorldSceneLogic() != null && !UICloudSpineLoad.Exist, 30 ),
@@ -91,6 +92,10 @@ namespace Game.Tests {
             UICommon.Inst.GotoCity();
             Assert.True( LocalServer.RunUntil( () => SceneManager.GetActiveScene().name == "CityScene" && AllBuildingsPlaced(), 30 ),
                 "not back in the city; scene " + SceneManager.GetActiveScene().name );
+            string home = "building_" + Castle().id;
+            Assert.True( LocalServer.RunUntil( () => !UICloudSpineLoad.Exist && Commands.Run( "screen" ).Contains( "\n  " + home + " (" ), 10 ), Commands.Run( "screen" ) );
+            Assert.StartsWith( "tapped " + home, Commands.Run( "tap " + home ) );
+            Assert.Contains( "menu2 UIMenuIcon \"Upgrade\"", Commands.Run( "screen" ) );
         }
     }
 }
