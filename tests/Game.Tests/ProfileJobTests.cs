@@ -121,7 +121,7 @@ namespace Game.Tests {
 
         // typed clicks: settings → notifications: the two kinds with their settings; unchecking "shield ended" keeps it off
         // on the server (4164); the blacklist shows the blocked player (529); the account shows the game id, no Facebook
-        // buttons (never initialised), and the bind window only its own failure; the rating's five stars give the award (4165)
+        // buttons (never initialised), and the bind window only its own failure; the rating's five stars give the award (4165); the lord's buff statistics (J18)
         [Fact]
         public void J41NotificationsBlacklistAccountAndRating() {
             Account other = Other( 100 );
@@ -157,6 +157,13 @@ namespace Game.Tests {
             Click( "FiveStarMark/star5" );
             Assert.True( Player.Until( () => Data.Inst.User.diamond == diamond + (int)Server.Tables["Constants"]["scoreDiamond"] ) );
             Assert.True( Data.Inst.UserFirstLog.score );
+
+            // the lord's buff statistics: its categories with their buffs
+            UIManager.Inst.CloseAll();
+            Click( "Main/headInfo/userIcon" );
+            Click( "MainRole/buffInfoButton" );
+            Assert.Equal( "Military", Text( "Statistics/statisticsList/1/categoryTxt" ) );
+            Assert.Equal( "March Speed", Text( "Statistics/statisticsList/1/detailList/5/buffName" ) );
         }
 
         // the shield's two reminders and the others due are scheduled through the device's notification service when the
