@@ -252,16 +252,6 @@ namespace Game.Tests {
             Assert.Equal( 5, Player.Account.UserData.userResource.elvenArrow );
         }
 
-        // a request as the client's controllers send it; the reply parsed (data changes are applied before it)
-        static T Request<T>( MsgId id, object request ) {
-            var body = new System.IO.MemoryStream();
-            ProtoBuf.Serializer.NonGeneric.Serialize( body, request );
-            byte[] reply = null;
-            GameSystem.Inst.GetManager<NetworkManager>().HandleProcess( id, body.ToArray(), bytes => reply = bytes );
-            Assert.True( Player.Until( () => reply != null ), "no reply to " + id );
-            return ProtoBuf.Serializer.Deserialize<T>( new System.IO.MemoryStream( reply ) );
-        }
-
         // the summon rules: draws follow the table's weights; one free call a day; the luck hero needs full luck and the VIP level
         [Fact]
         public void SummonDrawsFollowTheWeightsAndTheFreeCallAndLuckLimits() {
@@ -277,27 +267,27 @@ namespace Game.Tests {
             Assert.Equal( 0, c );
 
             Player.ReachTheCity( x => x.UserData.heroCallLog.luck = 99 );
-            ThingsResp free = Request<ThingsResp>( MsgId.ID_NORMAL_CALL_HERO, new NormalCallHeroReq { useGoods = false } );
+            ThingsResp free = Player.Request<ThingsResp>( MsgId.ID_NORMAL_CALL_HERO, new NormalCallHeroReq { useGoods = false } );
             Assert.Equal( RetCode.SUCCESS, free.code );
             Assert.True( config.Config.Inst.HeroHash.Contains( free.things[0].tid ) || config.Config.Inst.GoodsHash.Contains( free.things[0].tid ) );
-            Assert.Equal( RetCode.HERO_FREE_CALL_EXCEED, Request<ThingsResp>( MsgId.ID_NORMAL_CALL_HERO, new NormalCallHeroReq { useGoods = false } ).code );
+            Assert.Equal( RetCode.HERO_FREE_CALL_EXCEED, Player.Request<ThingsResp>( MsgId.ID_NORMAL_CALL_HERO, new NormalCallHeroReq { useGoods = false } ).code );
             Assert.Equal( 100, Data.Inst.HeroCallLog.luck );
 
-            Assert.Equal( RetCode.VIP_LEVEL_SHORTAGE, Request<ThingsResp>( MsgId.ID_GET_LUCK_HERO, new GetLuckHeroReq() ).code );
+            Assert.Equal( RetCode.VIP_LEVEL_SHORTAGE, Player.Request<ThingsResp>( MsgId.ID_GET_LUCK_HERO, new GetLuckHeroReq() ).code );
             Player.Account.UserData.user.vipLevel = 3;
-            ThingsResp luck = Request<ThingsResp>( MsgId.ID_GET_LUCK_HERO, new GetLuckHeroReq() );
+            ThingsResp luck = Player.Request<ThingsResp>( MsgId.ID_GET_LUCK_HERO, new GetLuckHeroReq() );
             Assert.Equal( RetCode.SUCCESS, luck.code );
             Assert.True( config.Config.Inst.HeroHash.Contains( luck.things[0].tid ) );
             Assert.Equal( 10, luck.things[0].number );
             Assert.True( Data.Inst.HeroCallLog.getLuckHeroTime > 0 );
-            Assert.Equal( RetCode.HERO_LUCK_SHORTAGE, Request<ThingsResp>( MsgId.ID_GET_LUCK_HERO, new GetLuckHeroReq() ).code );
+            Assert.Equal( RetCode.HERO_LUCK_SHORTAGE, Player.Request<ThingsResp>( MsgId.ID_GET_LUCK_HERO, new GetLuckHeroReq() ).code );
 
             // ten advanced calls: the one owned token and nine bought at the Shop price
             int diamonds = Data.Inst.User.diamond;
-            ThingsResp ten = Request<ThingsResp>( MsgId.ID_TEN_ADVANCE_CALL_HERO, new TenAdvanceCallHeroReq { buyAndUse = true, buyAndUseNumber = 9 } );
+            ThingsResp ten = Player.Request<ThingsResp>( MsgId.ID_TEN_ADVANCE_CALL_HERO, new TenAdvanceCallHeroReq { buyAndUse = true, buyAndUseNumber = 9 } );
             Assert.Equal( RetCode.DIAMOND_SHORTAGE, ten.code );
             Player.Account.UserData.user.diamond = 5000;
-            ten = Request<ThingsResp>( MsgId.ID_TEN_ADVANCE_CALL_HERO, new TenAdvanceCallHeroReq { buyAndUse = true, buyAndUseNumber = 9 } );
+            ten = Player.Request<ThingsResp>( MsgId.ID_TEN_ADVANCE_CALL_HERO, new TenAdvanceCallHeroReq { buyAndUse = true, buyAndUseNumber = 9 } );
             Assert.Equal( 10, ten.things.Count );
             Assert.Equal( 5000 - 9 * 200, Data.Inst.User.diamond );
             Assert.Equal( 0, Goods( "advanceCallGoods" ) );
@@ -309,31 +299,31 @@ namespace Game.Tests {
             Player.ReachTheCity( x => x.UserListData.goodss.Add( new Goods { id = x.NewId(), gid = "vipPointPack", number = 2 } ) );
             int stamina = Data.Inst.UserResource.stamina;
             Goods pack = Data.Inst.Goodss.Find( g => g.gid == "staminaPack" );
-            Assert.Equal( RetCode.GOODS_SHORTAGE, Request<ThingsResp>( MsgId.ID_DIRECT_USE_GOODS, new DirectUseGoodsReq { goodsId = pack.id, number = 2 } ).code );
-            Assert.Equal( RetCode.SUCCESS, Request<ThingsResp>( MsgId.ID_DIRECT_USE_GOODS, new DirectUseGoodsReq { goodsId = pack.id, number = 1 } ).code );
+            Assert.Equal( RetCode.GOODS_SHORTAGE, Player.Request<ThingsResp>( MsgId.ID_DIRECT_USE_GOODS, new DirectUseGoodsReq { goodsId = pack.id, number = 2 } ).code );
+            Assert.Equal( RetCode.SUCCESS, Player.Request<ThingsResp>( MsgId.ID_DIRECT_USE_GOODS, new DirectUseGoodsReq { goodsId = pack.id, number = 1 } ).code );
             Assert.Equal( stamina + 20, Data.Inst.UserResource.stamina );
 
             Goods vip = Data.Inst.Goodss.Find( g => g.gid == "vipPointPack" );
-            Request<ThingsResp>( MsgId.ID_DIRECT_USE_GOODS, new DirectUseGoodsReq { goodsId = vip.id, number = 1 } );
+            Player.Request<ThingsResp>( MsgId.ID_DIRECT_USE_GOODS, new DirectUseGoodsReq { goodsId = vip.id, number = 1 } );
             Assert.Equal( 100, Data.Inst.UserResource.vipPoint );
             Assert.Equal( 1, Data.Inst.User.vipLevel );
 
             int speedups = Goods( "speedup1m" ), food = Goods( "foodPack" ), wood = Goods( "woodPack" );
-            ThingsResp chest = Request<ThingsResp>( MsgId.ID_DIRECT_USE_GOODS, new DirectUseGoodsReq { goodsId = Data.Inst.Goodss.Find( g => g.gid == "resourceChest" ).id, number = 1 } );
+            ThingsResp chest = Player.Request<ThingsResp>( MsgId.ID_DIRECT_USE_GOODS, new DirectUseGoodsReq { goodsId = Data.Inst.Goodss.Find( g => g.gid == "resourceChest" ).id, number = 1 } );
             Assert.Equal( 2, chest.things.Count );
             Assert.Equal( speedups + 2, Goods( "speedup1m" ) );
             Assert.Equal( food + wood + 1, Goods( "foodPack" ) + Goods( "woodPack" ) );
 
             // a speed-up is used on a queue, not from the bag
-            Assert.Equal( RetCode.FAIL, Request<ThingsResp>( MsgId.ID_DIRECT_USE_GOODS, new DirectUseGoodsReq { goodsId = Data.Inst.Goodss.Find( g => g.gid == "speedup1m" ).id, number = 1 } ).code );
+            Assert.Equal( RetCode.FAIL, Player.Request<ThingsResp>( MsgId.ID_DIRECT_USE_GOODS, new DirectUseGoodsReq { goodsId = Data.Inst.Goodss.Find( g => g.gid == "speedup1m" ).id, number = 1 } ).code );
 
             // buy and use at once; then the alliance shop for coins
-            ThingsResp bought = Request<ThingsResp>( MsgId.ID_BUY_AND_DIRECT_USE_GOODS, new BuyAndDirectUseGoodsReq { sid = "shop_arrowPack", number = 2 } );
+            ThingsResp bought = Player.Request<ThingsResp>( MsgId.ID_BUY_AND_DIRECT_USE_GOODS, new BuyAndDirectUseGoodsReq { sid = "shop_arrowPack", number = 2 } );
             Assert.Equal( "elvenArrow", bought.things[0].tid );
             Assert.Equal( 40, Data.Inst.UserResource.elvenArrow );
-            Assert.Equal( RetCode.UNIONCOINS_SHORTAGE, Request<CommonResp>( MsgId.ID_BUY_GOODS_FROM_UNION, new BuyGoodsFromUnionReq { sid = "union_speedup1h", number = 1 } ).code );
+            Assert.Equal( RetCode.UNIONCOINS_SHORTAGE, Player.Request<CommonResp>( MsgId.ID_BUY_GOODS_FROM_UNION, new BuyGoodsFromUnionReq { sid = "union_speedup1h", number = 1 } ).code );
             Player.Account.UserData.userResource.unionCoins = 150;
-            Assert.Equal( RetCode.SUCCESS, Request<CommonResp>( MsgId.ID_BUY_GOODS_FROM_UNION, new BuyGoodsFromUnionReq { sid = "union_speedup1h", number = 1 } ).code );
+            Assert.Equal( RetCode.SUCCESS, Player.Request<CommonResp>( MsgId.ID_BUY_GOODS_FROM_UNION, new BuyGoodsFromUnionReq { sid = "union_speedup1h", number = 1 } ).code );
             Assert.Equal( 50, Data.Inst.UserResource.unionCoins );
         }
 
@@ -341,17 +331,17 @@ namespace Game.Tests {
         [Fact]
         public void TalentPointsFollowTheLevelAndTheDependencies() {
             Player.ReachTheCity();
-            Assert.Equal( RetCode.FAIL, Request<CommonResp>( MsgId.ID_SET_TALENT_POINT, new SetTalentPointReq { talentGroup = 1, tid = "masterBuilder", addPoint = 1 } ).code );
-            Assert.Equal( RetCode.FAIL, Request<CommonResp>( MsgId.ID_SET_TALENT_POINT, new SetTalentPointReq { talentGroup = 1, tid = "swiftBuilding", addPoint = 4 } ).code );
-            Assert.Equal( RetCode.TALENT_POINT_SHORTAGE, Request<CommonResp>( MsgId.ID_SET_TALENT_POINT, new SetTalentPointReq { talentGroup = 1, tid = "swiftBuilding", addPoint = 2 } ).code );
-            Assert.Equal( RetCode.SUCCESS, Request<CommonResp>( MsgId.ID_SET_TALENT_POINT, new SetTalentPointReq { talentGroup = 1, tid = "swiftBuilding", addPoint = 1 } ).code );
-            Assert.Equal( RetCode.SUCCESS, Request<CommonResp>( MsgId.ID_SET_TALENT_POINT, new SetTalentPointReq { talentGroup = 2, tid = "sharpBlades", addPoint = 1 } ).code );
+            Assert.Equal( RetCode.FAIL, Player.Request<CommonResp>( MsgId.ID_SET_TALENT_POINT, new SetTalentPointReq { talentGroup = 1, tid = "masterBuilder", addPoint = 1 } ).code );
+            Assert.Equal( RetCode.FAIL, Player.Request<CommonResp>( MsgId.ID_SET_TALENT_POINT, new SetTalentPointReq { talentGroup = 1, tid = "swiftBuilding", addPoint = 4 } ).code );
+            Assert.Equal( RetCode.TALENT_POINT_SHORTAGE, Player.Request<CommonResp>( MsgId.ID_SET_TALENT_POINT, new SetTalentPointReq { talentGroup = 1, tid = "swiftBuilding", addPoint = 2 } ).code );
+            Assert.Equal( RetCode.SUCCESS, Player.Request<CommonResp>( MsgId.ID_SET_TALENT_POINT, new SetTalentPointReq { talentGroup = 1, tid = "swiftBuilding", addPoint = 1 } ).code );
+            Assert.Equal( RetCode.SUCCESS, Player.Request<CommonResp>( MsgId.ID_SET_TALENT_POINT, new SetTalentPointReq { talentGroup = 2, tid = "sharpBlades", addPoint = 1 } ).code );
             Assert.Equal( 0, UI.role.RoleCommon.Inst.TalentPointLeft( 1 ) );
 
-            Assert.Equal( RetCode.SUCCESS, Request<CommonResp>( MsgId.ID_RESET_TALENT_POINT, new ResetTalentPointReq { talentGroup = 1 } ).code );
+            Assert.Equal( RetCode.SUCCESS, Player.Request<CommonResp>( MsgId.ID_RESET_TALENT_POINT, new ResetTalentPointReq { talentGroup = 1 } ).code );
             Assert.Equal( 1, UI.role.RoleCommon.Inst.TalentPointLeft( 1 ) );
             Assert.Equal( 1, UI.role.RoleCommon.Inst.GetTalentLevel( "sharpBlades", 2 ) );
-            Assert.Equal( RetCode.GOODS_SHORTAGE, Request<CommonResp>( MsgId.ID_APPLY_TALENT, new ApplyTalentReq { talentGroup = 2 } ).code );
+            Assert.Equal( RetCode.GOODS_SHORTAGE, Player.Request<CommonResp>( MsgId.ID_APPLY_TALENT, new ApplyTalentReq { talentGroup = 2 } ).code );
             Assert.Equal( 1, Data.Inst.User.currentTalentGroup );
         }
 

@@ -58,5 +58,15 @@ namespace Game.Tests {
         public static bool Until( Func<bool> done, int seconds = 10 ) {
             return LocalServer.RunUntil( done, seconds );
         }
+
+        // a request as the client's controllers send it; the reply parsed (data changes are applied before it)
+        public static T Request<T>( nornera.proto.MsgId id, object request ) {
+            var body = new System.IO.MemoryStream();
+            ProtoBuf.Serializer.NonGeneric.Serialize( body, request );
+            byte[] reply = null;
+            GameSystem.Inst.GetManager<manager.NetworkManager>().HandleProcess( id, body.ToArray(), bytes => reply = bytes );
+            Assert.True( Until( () => reply != null ), "no reply to " + id );
+            return ProtoBuf.Serializer.Deserialize<T>( new System.IO.MemoryStream( reply ) );
+        }
     }
 }

@@ -7,6 +7,7 @@ using nornera.proto;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Text.RegularExpressions;
 using UI;
 using UI.components;
 using UI.main;
@@ -208,16 +209,6 @@ namespace Game.Tests {
             Assert.Equal( 20, full.collectedNumber );
         }
 
-        // a request as the client's controllers send it; its reply parsed (data changes are applied before it)
-        static T Request<T>( MsgId id, object request ) {
-            var body = new System.IO.MemoryStream();
-            ProtoBuf.Serializer.NonGeneric.Serialize( body, request );
-            byte[] reply = null;
-            GameSystem.Inst.GetManager<NetworkManager>().HandleProcess( id, body.ToArray(), bytes => reply = bytes );
-            Assert.True( Player.Until( () => reply != null ), "no reply to " + id );
-            return ProtoBuf.Serializer.Deserialize<T>( new System.IO.MemoryStream( reply ) );
-        }
-
         // J33/J34 rules: a barbarian's units are its Barbarian row's Monster units, its power (4120) their WorldMonster power; 100
         // soldiers beat its 30 and bring a relic, the beaten barbarian leaves its cell; one soldier loses, nothing is won, the
         // barbarian stays; the reports' monsters and replay are those units, the player's mail shows the reports (J27)
@@ -234,12 +225,12 @@ namespace Game.Tests {
                 World.Of( k ).Elements[strong.xy] = strong;
                 World.Of( k ).Elements[weak.xy] = weak;
             }
-            BarbarianInfoResp info = Request<BarbarianInfoResp>( MsgId.ID_BARBARIAN_INFO, new BarbarianInfoReq { barbarianId = strong.id } );
+            BarbarianInfoResp info = Player.Request<BarbarianInfoResp>( MsgId.ID_BARBARIAN_INFO, new BarbarianInfoReq { barbarianId = strong.id } );
             Assert.Equal( ( 1, 30 ), ( info.barbarianInfo.level, info.barbarianInfo.power ) );
             foreach ( var ( b, n ) in new[] { ( strong, 100 ), ( weak, 1 ) } ) {
                 MarchTroopReq req = new MarchTroopReq { kingdom = k, targetXy = b.xy, troopTask = MarchTroopReq.TroopTask.TASK_ATTACK_BARBARIAN };
                 req.soldiers.Add( new SoldierData { sid = "13000001", number = n } );
-                Assert.Equal( RetCode.SUCCESS, Request<CommonResp>( MsgId.ID_MARCH_TROOPS, req ).code );
+                Assert.Equal( RetCode.SUCCESS, Player.Request<CommonResp>( MsgId.ID_MARCH_TROOPS, req ).code );
             }
             Assert.True( Player.Until( () => Mails.Box( me ).Count( g => g.MailTypeId == "battleAttackerReport" ) == 2, 10 ) );
             List<Mails.Group> mails = Mails.Box( me ).Where( g => g.MailTypeId == "battleAttackerReport" ).ToList();
@@ -319,6 +310,31 @@ namespace Game.Tests {
             Assert.Equal( 8, Marches.MarchTime( p.Account, Troops.TroopTask.TASK_SCOUT, 7.5f, null ) );
             Assert.Equal( 10 * 10 + (int)Math.Ceiling( 5 * Things.Num( GameServer.Program.Tables["Soldier"]["13000002"], "carry" ) ), Marches.Carry( troop ) );
             Assert.Equal( 2.5 * Math.Sqrt( 2 ), Marches.Distance( World.Xy( 500, 500 ), World.Xy( 502, 502 ), false ), 3 ); // from the castle's middle (499.5, 499.5)
+        }
+
+        // the typed input on the world map: a drag pans it by about the finger's way, the point `screen` prints for an element hits it
+        static bool Printed( string pattern, out Vector2 point ) {
+            Match m = Regex.Match( Commands.Run( "screen" ), "\n  " + pattern + " \\((\\d+), (\\d+)\\)" );
+            point = m.Success ? new Vector2( int.Parse( m.Groups[1].Value ), int.Parse( m.Groups[2].Value ) ) : Vector2.zero;
+            return m.Success;
+        }
+
+        [Fact]
+        public void ADragPansTheWorldByTheFingersWayAndTheCastlesPrintedPointHitsIt() {
+            Player.ReachTheCity( a => a.UserListData.tasks.Add( new nornera.proto.Task { id = a.NewId(), tid = GameServer.Program.Tables["TaskIds"]["renameId"].ToString() } ) );
+            LocalData.Inst.SetRoleRenamed();
+            LocalData.Inst.HasMapIntroduced = 1;
+            Assert.StartsWith( "clicked", Commands.Run( "click Main/sceneSwitchButton" ) );
+            Assert.True( Player.Until( () => SceneManager.GetActiveScene().name == "WorldScene" && !UICloudSpineLoad.Exist, 30 ), "not in the world" );
+            string castle = "Caslte_" + Data.Inst.City.xy + "_\\d+";
+            Vector2 before = Vector2.zero, after;
+            Assert.True( Player.Until( () => Printed( castle, out before ), 20 ), Launcher.Screen.Print() );
+            Commands.Run( "drag 500 300 600 300" ); // a flick's glide carried the map twice the finger's way
+            Assert.True( Printed( castle, out after ) );
+            Assert.InRange( after.x - before.x, 70, 115 );
+            Assert.InRange( after.y - before.y, -20, 20 );
+            Assert.StartsWith( "tapped", Commands.Run( "tap " + after.x + " " + after.y ) ); // the map rests: the castle's own menu
+            Assert.Contains( "\"<u>" + GameUtils.xy2String( Data.Inst.City.xy ) + "</u>\"", Commands.Run( "screen" ) );
         }
     }
 }
