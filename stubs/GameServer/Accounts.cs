@@ -127,8 +127,9 @@ namespace GameServer
                 string hid = constants["initHero"].ToString();
                 if (hid != "")
                 {
-                    Hero.HeroQuality quality = (Hero.HeroQuality)Array.IndexOf(Qualities, config["Hero"][hid]["quality"].ToString());
+                    Hero.HeroQuality quality = (Hero.HeroQuality)(Array.IndexOf(Qualities, config["Hero"][hid]["quality"].ToString()) + 1);
                     a.UserListData.heros.Add(new Hero { id = id++, hid = hid, level = 1, star = 1, quality = quality });
+                    d.userRole.leader = hid;
                 }
                 foreach (JsonData g in start["dragons"])
                 {

@@ -79,7 +79,7 @@ namespace GameServer
                 Hid = hero.hid;
                 HeroLevel = hero.level;
                 HeroStar = hero.star;
-                HeroQuality = (BattleResultSide.HeroQuality)((int)hero.quality + 1);
+                HeroQuality = (BattleResultSide.HeroQuality)(int)hero.quality;
             }
             return this;
         }

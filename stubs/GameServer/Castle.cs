@@ -205,7 +205,7 @@ namespace GameServer
             effects[buffId] = v + value;
         }
 
-        static readonly string[] QualityRates = { "", "heroGreenRate", "heroBlueRate", "heroPurpleRate", "heroGoldRate" };
+        static readonly string[] QualityRates = { "", "", "heroGreenRate", "heroBlueRate", "heroPurpleRate", "heroGoldRate" };
 
         /// <summary>HeroCommon.HeroTotalAttrParams: the level row times the quality rate, plus the star and sub-star addons.</summary>
         static Dictionary<string, float> Attributes(Hero hero)

@@ -32,7 +32,7 @@ namespace GameServer
         public static Hero NewHero(Account a, string hid)
         {
             string[] qualities = { "white", "green", "blue", "purple", "gold" };
-            return new Hero { id = a.NewId(), hid = hid, level = 1, star = 1, quality = (Hero.HeroQuality)Array.IndexOf(qualities, T["Hero"][hid]["quality"].ToString()) };
+            return new Hero { id = a.NewId(), hid = hid, level = 1, star = 1, quality = (Hero.HeroQuality)(Array.IndexOf(qualities, T["Hero"][hid]["quality"].ToString()) + 1) };
         }
 
         /// <summary>1040: the fragments' hero joins when enough fragments are owned and the hero is not.</summary>

@@ -72,16 +72,16 @@ namespace nornera.proto
     [global::ProtoBuf.ProtoContract(Name=@"HeroQuality")]
     public enum HeroQuality
     {
-      [global::ProtoBuf.ProtoEnum(Name=@"QUALITY_WHITE", Value=0)]
-      QUALITY_WHITE = 0,
-      [global::ProtoBuf.ProtoEnum(Name=@"QUALITY_GREEN", Value=1)]
-      QUALITY_GREEN = 1,
-      [global::ProtoBuf.ProtoEnum(Name=@"QUALITY_BLUE", Value=2)]
-      QUALITY_BLUE = 2,
-      [global::ProtoBuf.ProtoEnum(Name=@"QUALITY_PURPLE", Value=3)]
-      QUALITY_PURPLE = 3,
-      [global::ProtoBuf.ProtoEnum(Name=@"QUALITY_GOLD", Value=4)]
-      QUALITY_GOLD = 4,
+      [global::ProtoBuf.ProtoEnum(Name=@"QUALITY_WHITE", Value=1)]
+      QUALITY_WHITE = 1,
+      [global::ProtoBuf.ProtoEnum(Name=@"QUALITY_GREEN", Value=2)]
+      QUALITY_GREEN = 2,
+      [global::ProtoBuf.ProtoEnum(Name=@"QUALITY_BLUE", Value=3)]
+      QUALITY_BLUE = 3,
+      [global::ProtoBuf.ProtoEnum(Name=@"QUALITY_PURPLE", Value=4)]
+      QUALITY_PURPLE = 4,
+      [global::ProtoBuf.ProtoEnum(Name=@"QUALITY_GOLD", Value=5)]
+      QUALITY_GOLD = 5,
     }
     [global::ProtoBuf.ProtoContract(Name=@"HeroState")]
     public enum HeroState
