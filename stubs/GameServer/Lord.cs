@@ -7,7 +7,7 @@
 // unique among the accounts and Constants.minUserNameLength..maxUserNameLength long; a rename takes a
 // changeNameGoodsId (the first, from the start name, is free without one). Captured or killed: the lord dies by
 // suicide for the suicide goods (one per started day of the kill wait left), revives free when the death has passed
-// or for a reviveGoodsId, is released for the ransom in crystal (to the captor), and a bounty in crystal is posted
+// or for a reviveGoodsId, is released for the ransom in crystal (to the captor, less Constants.ransomTax percent), and a bounty in crystal is posted
 // on the captor (shown on the captor's prisoner).
 using System;
 using System.Collections.Generic;
@@ -519,7 +519,7 @@ namespace GameServer
             Done(s, MsgId.ID_COMPLETE_REVIVE, RetCode.SUCCESS, c);
         }
 
-        /// <summary>1075: the captured lord is freed for the ransom in crystal, which the captor receives.</summary>
+        /// <summary>1075: the captured lord is freed for the ransom in crystal, which the captor receives less Constants.ransomTax percent.</summary>
         static void PayRansom(Session s, byte[] body)
         {
             Account a = s.Account;
@@ -539,7 +539,7 @@ namespace GameServer
             if (captor != null)
             {
                 Changes paid = new Changes();
-                Things.Give(captor, "crystal", role.ransom, paid);
+                Things.Give(captor, "crystal", role.ransom - role.ransom * (int)T["Constants"]["ransomTax"] / 100, paid);
                 paid.Push(captor, MsgId.ID_PAY_RANSOM);
             }
             Release(a, MsgId.ID_PAY_RANSOM);

@@ -85,7 +85,7 @@ namespace GameServer
                 UserRole role = captive.UserData.userRole;
                 role.leaderState = state;
                 role.stateStartTime = Program.Now();
-                role.stateEndTime = 0;
+                role.stateEndTime = state == UserRole.LeaderState.LEADER_STATE_KILLED ? role.stateStartTime + (int)T["UserUpgrade"][captive.UserData.user.level - 1]["killWaitTime"] : 0;
                 role.capturedByUid = 0;
                 role.ransom = 0;
                 PushRole(captive, id);
