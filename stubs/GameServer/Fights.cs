@@ -161,6 +161,7 @@ namespace GameServer
             if (round.warResult)
             {
                 Loot(a, t, d, report.resource, dc);
+                Users.CountLoot(a, report.resource, c);
                 Rewards.Relief(d, report.resource, dc);
                 int prison = Castle.MaxLevel(a, T["BuildingIds"]["prisonId"].ToString());
                 if (prison > 0 && d.UserData.userRole.leaderState == UserRole.LeaderState.LEADER_STATE_NORMAL && d.UserListData.troopss.Count == 0)

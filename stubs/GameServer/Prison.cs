@@ -51,6 +51,7 @@ namespace GameServer
         {
             Changes c = new Changes();
             c.User.userRole = captive.UserData.userRole;
+            c.User.userDataStatistics = captive.UserData.userDataStatistics;
             c.Push(captive, id);
         }
 
@@ -69,6 +70,9 @@ namespace GameServer
             };
             captor.UserListData.prisoners.Add(p);
             c.Lists.prisoners.Add(p);
+            captor.UserData.userDataStatistics.enemyRoleCaptured++;
+            captive.UserData.userDataStatistics.roleCaptured++;
+            c.User.userDataStatistics = captor.UserData.userDataStatistics;
             Mirror(p, captive, captor);
             PushRole(captive, MsgId.ID_KILL_PRISONER);
             return p;
@@ -121,6 +125,9 @@ namespace GameServer
                 RoleKillLog kill = new RoleKillLog { id = a.NewId(), prisonerName = captive.UserData.user.name, prisonerUnionTag = Tag(captive), prisonerLeader = captive.UserData.userRole.leader, prisonerLevel = captive.UserData.user.level, killedTime = now };
                 a.UserListData.roleKillLogs.Add(kill);
                 c.Lists.roleKillLogs.Add(kill);
+                a.UserData.userDataStatistics.enemyRoleKilled++;
+                captive.UserData.userDataStatistics.roleKilled++;
+                c.User.userDataStatistics = a.UserData.userDataStatistics;
                 RoleKilledByLog by = new RoleKilledByLog { id = captive.NewId(), userName = a.UserData.user.name, unionTag = Tag(a), userLeader = a.UserData.userRole.leader, userLevel = a.UserData.user.level, killedTime = now };
                 captive.UserListData.roleKilledByLogs.Add(by);
                 Changes logs = new Changes();

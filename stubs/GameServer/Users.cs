@@ -1,5 +1,6 @@
 // Stand-in for the game server: players' profiles, rankings and settings (J40, J41). A profile is read from the
-// player's account; rankings are computed from all accounts; settings are kept in the account.
+// player's account; rankings are computed from all accounts; settings are kept in the account. The statistics
+// (J18, J40) count each battle between players and the loot of a won city battle.
 using System;
 using System.Collections.Generic;
 using nornera.proto;
@@ -86,6 +87,53 @@ namespace GameServer
             LoadUserStatisticsInfoReq req = Program.Parse<LoadUserStatisticsInfoReq>(body);
             Account a = Program.Accounts.Get(req.searchUid);
             s.Reply(MsgId.ID_LOAD_USER_STATISTICS_INFO, a == null ? new LoadUserStatisticsInfoResp { code = RetCode.USER_NOT_EXIST } : new LoadUserStatisticsInfoResp { code = RetCode.SUCCESS, userDataStatistics = a.UserData.userDataStatistics });
+        }
+
+        /// <summary>
+        /// A battle between players (both sides with players) counts for each player of each side: the enemy's fallen as
+        /// troops killed, the enemy's wounded, the side's fallen as troops lost, a win or a loss and the win rate (percent).
+        /// </summary>
+        public static void CountBattle(BattleSide attack, BattleSide defence, bool attackWon)
+        {
+            if (attack.Uids.Count > 0 && defence.Uids.Count > 0)
+            {
+                CountSide(attack, defence, attackWon);
+                CountSide(defence, attack, !attackWon);
+            }
+        }
+
+        static void CountSide(BattleSide side, BattleSide enemy, bool won)
+        {
+            int lost = 0, killed = 0, wounded = 0;
+            side.Troops.ForEach(t => lost += t.Count - t.Survive);
+            enemy.Troops.ForEach(t => { killed += t.Count - t.Survive; wounded += t.Wounded; });
+            foreach (int uid in side.Uids)
+            {
+                Account a = Program.Accounts.Get(uid);
+                if (a == null) continue;
+                UserDataStatistics st = a.UserData.userDataStatistics;
+                st.troopsKilled += killed;
+                st.enemyWounded += wounded;
+                st.troopsLost += lost;
+                st.win += won ? 1 : 0;
+                st.lose += won ? 0 : 1;
+                st.winRate = st.win * 100 / (st.win + st.lose);
+                Changes c = new Changes();
+                c.User.userDataStatistics = st;
+                c.Push(a, MsgId.ID_MARCH_TROOPS);
+            }
+        }
+
+        /// <summary>The resources a won city battle took, added to the attacker's plundered statistics (in its changes).</summary>
+        public static void CountLoot(Account a, ReliefResource got, Changes c)
+        {
+            UserDataStatistics st = a.UserData.userDataStatistics;
+            st.foodPlundered += got.food;
+            st.woodPlundered += got.wood;
+            st.rockPlundered += got.rock;
+            st.ironPlundered += got.iron;
+            st.crystalPlundered += got.crystal;
+            c.User.userDataStatistics = st;
         }
 
         /// <summary>How many players a ranking lists.</summary>
