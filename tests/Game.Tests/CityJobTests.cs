@@ -312,6 +312,7 @@ namespace Game.Tests {
             Assert.True( Player.Until( () => Data.Inst.Prisoners.Count == 0 && Data.Inst.RoleKillLogs.Count == 1 ) );
             Assert.Equal( captive.UserData.user.name, Data.Inst.RoleKillLogs[0].prisonerName );
             Assert.Equal( UserRole.LeaderState.LEADER_STATE_KILLED, captive.UserData.userRole.leaderState );
+            Assert.Equal( config.Config.Inst.UserUpgradeList.Array[0].KillWaitTime, captive.UserData.userRole.stateEndTime - captive.UserData.userRole.stateStartTime ); // the revive time
             Assert.Single( captive.UserListData.roleKilledByLogs );
             // the altar's boost of its level runs for activeAltarTime
             UIManager.Inst.CloseAll();
@@ -340,6 +341,11 @@ namespace Game.Tests {
             Click( ransom.UI.setButton );
             Assert.True( Player.Until( () => Data.Inst.Prisoners[0].ransom == config.Config.Inst.Constants.MinRansom ) );
             Assert.Equal( (int)config.Config.Inst.Constants.MinRansom, captive.UserData.userRole.ransom );
+            // the captive pays (1075): the captor gets the ransom less the ransomTax percent
+            long crystal = Data.Inst.City.crystal;
+            using var payer = new OtherPlayer( captive.Passport );
+            Assert.Equal( RetCode.SUCCESS, payer.Request<CommonResp>( MsgId.ID_PAY_RANSOM, new PayRansomReq() ).code );
+            Assert.True( Player.Until( () => Data.Inst.City.crystal == crystal + 900 ), Data.Inst.City.crystal + "" );
         }
 
         [Fact]

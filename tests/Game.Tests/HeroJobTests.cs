@@ -162,6 +162,7 @@ namespace Game.Tests {
         }
 
         // J19: a captured lord cannot pay a ransom beyond his crystal; he takes the poison (one vial a day of wait left), then revives with a feather
+        // before his revive time (UserUpgrade killWaitTime) is over
         [Fact]
         public void ACapturedLordDiesAndRevives() {
             int now = GameServer.Program.Now();
@@ -170,9 +171,9 @@ namespace Game.Tests {
                 a.UserData.userRole.leaderState = UserRole.LeaderState.LEADER_STATE_KILL_WAIT;
                 a.UserData.userRole.capturedByUid = captor.Uid;
                 a.UserData.userRole.stateStartTime = now;
-                a.UserData.userRole.stateEndTime = now + 2 * 86400 - 100;
+                a.UserData.userRole.stateEndTime = now + 86400 - 100; // a fresh capture's wait (PrisonUpgrade killWaitingTime)
                 a.UserData.userRole.ransom = 5000;
-                a.UserListData.goodss.Add( new Goods { id = a.NewId(), gid = "suicideGoods", number = 2 } );
+                a.UserListData.goodss.Add( new Goods { id = a.NewId(), gid = "suicideGoods", number = 1 } );
                 a.UserListData.goodss.Add( new Goods { id = a.NewId(), gid = "reviveGoods", number = 1 } );
             } );
             UI.role.UIMainRole role = RoleScreen();
@@ -182,10 +183,11 @@ namespace Game.Tests {
 
             role.killSelfButton.onClick.Call();
             Assert.True( Player.Until( () => UIManager.Inst.GetCurrentView<UI.components.UseGoodsView>() != null ) );
-            UIManager.Inst.GetCurrentView<UI.components.UseGoodsView>().UI.useManyButton.onClick.Call();
+            UIManager.Inst.GetCurrentView<UI.components.UseGoodsView>().UI.actionButton.onClick.Call();
             Assert.True( Player.Until( () => Data.Inst.UserRole.leaderState == UserRole.LeaderState.LEADER_STATE_KILLED ) );
             Assert.Equal( 0, Goods( "suicideGoods" ) );
             Assert.Equal( 0, Data.Inst.UserRole.capturedByUid );
+            Assert.Equal( config.Config.Inst.UserUpgradeList.Array[0].KillWaitTime, Data.Inst.UserRole.stateEndTime - Data.Inst.UserRole.stateStartTime );
             Assert.True( Player.Until( () => UIManager.Inst.GetCurrentView<UI.components.UseGoodsView>() == null ) ); // the reply closes the prompt
 
             role.reviveButton.onClick.Call();
@@ -367,6 +369,20 @@ namespace Game.Tests {
                 .OfType<T>().First( match );
         }
 
+        // J15: a new account's first hero leads; the lord's leader button opens the change view, where gawain chosen leads (1044)
+        [Fact]
+        public void AnotherHeroLeadsTheTroops() {
+            Player.ReachTheCity( a => a.UserListData.heros.Add( Heroes.NewHero( a, "gawain" ) ) );
+            Assert.Equal( "arthur", Data.Inst.UserRole.leader );
+            RoleScreen();
+            foreach ( string path in new[] { "MainRole/LeaderButton", "ChangeLeader/leaderList/1", "ChangeLeader/changeButton" } ) {
+                Assert.StartsWith( "clicked", Commands.Run( "click " + path ) );
+                Player.Until( () => false, 1 );
+            }
+            Assert.True( Player.Until( () => Data.Inst.UserRole.leader == "gawain" ) );
+            Assert.Equal( "gawain", Player.Account.UserData.userRole.leader );
+        }
+
         // J15: the hero list's arthur opens its detail; "upgrade" levels it for the HeroUpgrade soul, the star tab's button fills a sub-star for shards
         [Fact]
         public void AHeroLevelsUpAndGainsASubStar() {
@@ -376,6 +392,7 @@ namespace Game.Tests {
             arthur.onClick.Call();
             Assert.True( Player.Until( () => UIManager.Inst.GetOpenedView<HeroDetailView>() != null ) );
             HeroDetailView detail = UIManager.Inst.GetOpenedView<HeroDetailView>();
+            Assert.Equal( "green", detail.UI.quality.selectedPage ); // arthur's Hero row
             Hero hero = Data.Inst.HeroByHid( "arthur" );
             long soul = Data.Inst.UserResource.heroSoul;
 

@@ -96,6 +96,8 @@ namespace Game.Tests {
             Click( "RoleInfo/setButton" );
             Click( "MessagePopup/3/statButton" );
             Assert.True( Player.Until( () => UIManager.Inst.GetOpenedView<UI.role.StatisticsView>() != null ) );
+            Assert.Equal( "Troops Killed", Text( "Statistics/statisticsList/0/detailList/0/buffName" ) );
+            Assert.Equal( "+321", Text( "Statistics/statisticsList/0/detailList/0/buffValue" ) );
         }
 
         // typed clicks: the language list → Chinese: the server keeps the locale (534), the game reloads through the loading

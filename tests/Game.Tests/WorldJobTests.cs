@@ -153,6 +153,10 @@ namespace Game.Tests {
             Assert.Equal( food + theirFood - them.UserData.city.food, Data.Inst.City.food );
             Assert.Contains( Mails.Box( me ), g => g.MailTypeId == "battleAttackerReport" && ( (BattleReport)g.Reports[0] ).win && g.Rounds.Count == 1 );
             Assert.Contains( Mails.Box( them ), g => g.MailTypeId == "battleDefenderReport" );
+            // the statistics (J18/J40): the battle's kills and win pushed to the player, the loss on theirs
+            Assert.Equal( 20, Data.Inst.UserDataStatistics.troopsKilled );
+            Assert.Equal( 1, Data.Inst.UserDataStatistics.win );
+            Assert.Equal( 1, them.UserData.userDataStatistics.lose );
         }
 
         // J34: a mine tapped on the map, its menu's collect opens the march; the troop gathers at the mine's WorldResource speed
