@@ -125,15 +125,15 @@ namespace Game.Tests {
             Assert.True( Player.Until( () => Data.Inst.ArmorById( sword.id ).@using ) );
 
             UIManager.Inst.CloseAll();
-            UI.role.TalentDetailView talent = Open<UI.role.TalentDetailView>( new Params { { "tid", "swiftBuilding" }, { "group", Data.Inst.User.currentTalentGroup } } );
+            UI.role.TalentDetailView talent = Open<UI.role.TalentDetailView>( new Params { { "tid", "50002001" }, { "group", Data.Inst.User.currentTalentGroup } } );
             talent.UI.upgradeButton.onClick.Call();
-            Assert.True( Player.Until( () => Data.Inst.Talents.Exists( t => t.talentId == "swiftBuilding" && t.level1 == 1 ) ) );
+            Assert.True( Player.Until( () => Data.Inst.Talents.Exists( t => t.talentId == "50002001" && t.level1 == 1 ) ) );
             // the one point of level 1 is spent: the tip, nothing sent
             UIManager.Inst.CloseAll();
-            talent = Open<UI.role.TalentDetailView>( new Params { { "tid", "richHarvest" }, { "group", 1 } } );
+            talent = Open<UI.role.TalentDetailView>( new Params { { "tid", "50002002" }, { "group", 1 } } );
             talent.UI.upgradeButton.onClick.Call();
             Assert.True( TipShown( FailText( RetCode.TALENT_POINT_SHORTAGE ) ) );
-            Assert.DoesNotContain( Player.Account.UserListData.talents, t => t.talentId == "richHarvest" );
+            Assert.DoesNotContain( Player.Account.UserListData.talents, t => t.talentId == "50002002" );
 
             UIManager.Inst.CloseAll();
             UI.role.UIMainRole role = RoleScreen();
@@ -331,16 +331,16 @@ namespace Game.Tests {
         [Fact]
         public void TalentPointsFollowTheLevelAndTheDependencies() {
             Player.ReachTheCity();
-            Assert.Equal( RetCode.FAIL, Player.Request<CommonResp>( MsgId.ID_SET_TALENT_POINT, new SetTalentPointReq { talentGroup = 1, tid = "masterBuilder", addPoint = 1 } ).code );
-            Assert.Equal( RetCode.FAIL, Player.Request<CommonResp>( MsgId.ID_SET_TALENT_POINT, new SetTalentPointReq { talentGroup = 1, tid = "swiftBuilding", addPoint = 4 } ).code );
-            Assert.Equal( RetCode.TALENT_POINT_SHORTAGE, Player.Request<CommonResp>( MsgId.ID_SET_TALENT_POINT, new SetTalentPointReq { talentGroup = 1, tid = "swiftBuilding", addPoint = 2 } ).code );
-            Assert.Equal( RetCode.SUCCESS, Player.Request<CommonResp>( MsgId.ID_SET_TALENT_POINT, new SetTalentPointReq { talentGroup = 1, tid = "swiftBuilding", addPoint = 1 } ).code );
-            Assert.Equal( RetCode.SUCCESS, Player.Request<CommonResp>( MsgId.ID_SET_TALENT_POINT, new SetTalentPointReq { talentGroup = 2, tid = "sharpBlades", addPoint = 1 } ).code );
+            Assert.Equal( RetCode.FAIL, Player.Request<CommonResp>( MsgId.ID_SET_TALENT_POINT, new SetTalentPointReq { talentGroup = 1, tid = "50002003", addPoint = 1 } ).code );
+            Assert.Equal( RetCode.FAIL, Player.Request<CommonResp>( MsgId.ID_SET_TALENT_POINT, new SetTalentPointReq { talentGroup = 1, tid = "50002001", addPoint = 4 } ).code );
+            Assert.Equal( RetCode.TALENT_POINT_SHORTAGE, Player.Request<CommonResp>( MsgId.ID_SET_TALENT_POINT, new SetTalentPointReq { talentGroup = 1, tid = "50002001", addPoint = 2 } ).code );
+            Assert.Equal( RetCode.SUCCESS, Player.Request<CommonResp>( MsgId.ID_SET_TALENT_POINT, new SetTalentPointReq { talentGroup = 1, tid = "50002001", addPoint = 1 } ).code );
+            Assert.Equal( RetCode.SUCCESS, Player.Request<CommonResp>( MsgId.ID_SET_TALENT_POINT, new SetTalentPointReq { talentGroup = 2, tid = "50001001", addPoint = 1 } ).code );
             Assert.Equal( 0, UI.role.RoleCommon.Inst.TalentPointLeft( 1 ) );
 
             Assert.Equal( RetCode.SUCCESS, Player.Request<CommonResp>( MsgId.ID_RESET_TALENT_POINT, new ResetTalentPointReq { talentGroup = 1 } ).code );
             Assert.Equal( 1, UI.role.RoleCommon.Inst.TalentPointLeft( 1 ) );
-            Assert.Equal( 1, UI.role.RoleCommon.Inst.GetTalentLevel( "sharpBlades", 2 ) );
+            Assert.Equal( 1, UI.role.RoleCommon.Inst.GetTalentLevel( "50001001", 2 ) );
             Assert.Equal( RetCode.GOODS_SHORTAGE, Player.Request<CommonResp>( MsgId.ID_APPLY_TALENT, new ApplyTalentReq { talentGroup = 2 } ).code );
             Assert.Equal( 1, Data.Inst.User.currentTalentGroup );
         }
