@@ -8,9 +8,12 @@
 // changeNameGoodsId (the first, from the start name, is free without one). Captured or killed: the lord dies by
 // suicide for the suicide goods (one per started day of the kill wait left), revives free when the death has passed
 // or for a reviveGoodsId, is released for the ransom in crystal (to the captor), and a bounty in crystal is posted
-// on the captor (shown on the captor's prisoner).
+// on the captor (shown on the captor's prisoner). The worn armour's and the current talent group's buffs are the
+// account's UserBuffs (as MainRoleView sums the armour: addons, gems, complete gold suits; a talent its TalentUpgrade
+// effectValue).
 using System;
 using System.Collections.Generic;
+using System.Runtime.CompilerServices;
 using LitJson;
 using nornera.proto;
 
@@ -86,7 +89,107 @@ namespace GameServer
                 armor.@using = true;
                 c.Lists.armors.Add(armor);
             }
+            Rebuff(a, c);
             return RetCode.SUCCESS;
+        }
+
+        /// <summary>The buffs the lord's armour and talents last added to each account's UserBuffs.</summary>
+        static readonly ConditionalWeakTable<Account, Dictionary<string, float>> lordBuffs = new ConditionalWeakTable<Account, Dictionary<string, float>>();
+
+        static void Add(Dictionary<string, float> buffs, string buffId, float value)
+        {
+            float v;
+            buffs.TryGetValue(buffId, out v);
+            buffs[buffId] = v + value;
+        }
+
+        /// <summary>MainRoleView.GetUsingBuffDic's armour buffs (worn pieces' ArmorAddon rows, their gems, gold suits complete) and the current group's talents' TalentUpgrade effectValues.</summary>
+        static Dictionary<string, float> LordBuffs(Account a)
+        {
+            Dictionary<string, float> buffs = new Dictionary<string, float>();
+            Dictionary<string, int> suits = new Dictionary<string, int>();
+            foreach (Armor armor in a.UserListData.armors)
+            {
+                if (!armor.@using)
+                {
+                    continue;
+                }
+                foreach (JsonData addon in T["ArmorAddon"][armor.aid])
+                {
+                    Add(buffs, addon["buff"].ToString(), (float)Things.Num(addon, "effectValue"));
+                }
+                foreach (string gem in (armor.gems ?? "").Split(','))
+                {
+                    if (gem != "" && gem != "0" && Things.Str(T["Gem"][gem], "buffs") != "")
+                    {
+                        string[] values = T["Gem"][gem]["effectValues"].ToString().Split(',');
+                        string[] ids = T["Gem"][gem]["buffs"].ToString().Split(',');
+                        for (int i = 0; i < ids.Length; i++)
+                        {
+                            Add(buffs, ids[i], float.Parse(values[i], System.Globalization.CultureInfo.InvariantCulture));
+                        }
+                    }
+                }
+                JsonData row = T["Armor"][armor.aid];
+                if (Things.Str(row, "suitId") != "" && Things.Str(row, "quality") == "gold")
+                {
+                    int n;
+                    suits.TryGetValue(row["suitId"].ToString(), out n);
+                    suits[row["suitId"].ToString()] = n + 1;
+                }
+            }
+            foreach (KeyValuePair<string, int> suit in suits)
+            {
+                int pieces = 0;
+                foreach (string aid in T["Armor"].Keys)
+                {
+                    if (Things.Str(T["Armor"][aid], "suitId") == suit.Key && Things.Str(T["Armor"][aid], "quality") == "gold") pieces++;
+                }
+                if (suit.Value >= pieces)
+                {
+                    foreach (JsonData addon in T["ArmorSuitAddon"][suit.Key])
+                    {
+                        Add(buffs, addon["buff"].ToString(), (float)Things.Num(addon, "effectValue"));
+                    }
+                }
+            }
+            foreach (Talent t in a.UserListData.talents)
+            {
+                int level = Level(t, a.UserData.user.currentTalentGroup);
+                if (level > 0)
+                {
+                    Add(buffs, T["Talent"][t.talentId]["buff"].ToString(), (float)Things.Num(T["TalentUpgrade"][t.talentId][level - 1], "effectValue"));
+                }
+            }
+            return buffs;
+        }
+
+        /// <summary>Brings the account's UserBuffs to the lord's buffs now: each by its difference to what they last added (the changed buffs into c).</summary>
+        public static void Rebuff(Account a, Changes c)
+        {
+            Dictionary<string, float> before = lordBuffs.GetOrCreateValue(a), now = LordBuffs(a);
+            HashSet<string> ids = new HashSet<string>(before.Keys);
+            ids.UnionWith(now.Keys);
+            foreach (string buffId in ids)
+            {
+                float was, value;
+                before.TryGetValue(buffId, out was);
+                now.TryGetValue(buffId, out value);
+                if (value == was)
+                {
+                    continue;
+                }
+                UserBuff buff = a.UserListData.userBuffs.Find(b => b.buffId == buffId);
+                if (buff == null)
+                {
+                    buff = new UserBuff { id = a.NewId(), buffId = buffId };
+                    a.UserListData.userBuffs.Add(buff);
+                }
+                buff.value += value - was;
+                c.Lists.userBuffs.Remove(buff);
+                c.Lists.userBuffs.Add(buff);
+            }
+            lordBuffs.AddOrUpdate(a, now);
         }
 
         static void Equip(Session s, byte[] body)
@@ -107,6 +210,7 @@ namespace GameServer
             Changes c = new Changes();
             armor.@using = false;
             c.Lists.armors.Add(armor);
+            Rebuff(s.Account, c);
             Done(s, MsgId.ID_UN_EQUIP, RetCode.SUCCESS, c);
         }
 
@@ -290,6 +394,7 @@ namespace GameServer
             SetLevel(talent, req.talentGroup, Level(talent, req.talentGroup) + req.addPoint);
             Changes c = new Changes();
             c.Lists.talents.Add(talent);
+            Rebuff(a, c);
             Done(s, MsgId.ID_SET_TALENT_POINT, RetCode.SUCCESS, c);
         }
 
@@ -309,6 +414,7 @@ namespace GameServer
                 SetLevel(t, group, 0);
                 c.Lists.talents.Add(t);
             }
+            Rebuff(a, c);
             Done(s, MsgId.ID_RESET_TALENT_POINT, RetCode.SUCCESS, c);
         }
 
@@ -333,6 +439,7 @@ namespace GameServer
             }
             a.UserData.user.currentTalentGroup = group;
             c.User.user = a.UserData.user;
+            Rebuff(a, c);
             Done(s, MsgId.ID_APPLY_TALENT, RetCode.SUCCESS, c);
         }
 

@@ -114,7 +114,7 @@ namespace Game.Tests {
             Assert.Equal( packs, Goods( "foodPack" ) );
         }
 
-        // J18: the weapon's change view wears the sword; the talent's detail sets a point; the rename card's view renames the lord (a taken name refused by the check)
+        // J18: the weapon's change view wears the sword (its buff the account's); the talent's detail sets a point; the rename card's view renames the lord (a taken name refused by the check)
         [Fact]
         public void TheLordWearsArmourSetsATalentAndIsRenamed() {
             GameServer.Program.Accounts.Create( "someone-else", "en", GameServer.Program.Now() ).UserData.user.name = "Mordred";
@@ -123,6 +123,7 @@ namespace Game.Tests {
             UI.role.ChangeArmorView armour = Open<UI.role.ChangeArmorView>( new Params { { "position", "weapon" }, { "id", sword.id }, { "memoryId", 0 } } );
             armour.UI.equipButton.onClick.Call();
             Assert.True( Player.Until( () => Data.Inst.ArmorById( sword.id ).@using ) );
+            Assert.Equal( 1, Data.Inst.UserBuffByBuffId( "armyATKRate" ).value ); // its ArmorAddon, the account's buff
 
             UIManager.Inst.CloseAll();
             UI.role.TalentDetailView talent = Open<UI.role.TalentDetailView>( new Params { { "tid", "50002001" }, { "group", Data.Inst.User.currentTalentGroup } } );

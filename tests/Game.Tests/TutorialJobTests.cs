@@ -102,7 +102,8 @@ namespace Game.Tests {
         }
 
         // the tutorial's end saved on the device (9999): a trigger guide fires when its condition comes, the talent lesson
-        // (300000) when the lord's view opens; saved as a trigger step (259)
+        // (300000) when the lord's view opens; saved as a trigger step (259); typed to its end, the talent it points at
+        // (50002001) learnt and its buff the account's
         [Fact]
         public void AfterTheTutorialATriggerGuideFires() {
             Player.ReachTheCity( a => PlayerPrefs.SetString( "guide-" + a.Uid, "9999" ) );
@@ -111,6 +112,15 @@ namespace Game.Tests {
             string error;
             Assert.NotNull( Commands.Find( "GuideLayer", out error ) );
             Assert.True( Player.Until( () => Player.Account.UserListData.guides.Exists( g => g.guideId == "300000" && g.type == Guide.GuideType.TYPE_TRIGGER ) ) );
+            foreach ( string line in new[] { "GuideLayer|300002", "MainRole/talentButton|300003", "TalentConfig/developList/0/0|300004", "TalentDetail/upgradeButton|300005" } ) {
+                Click( line.Split( '|' )[0] );
+                Assert.True( Player.Until( () => Step() == line.Split( '|' )[1] ), line + ": step " + Step() );
+            }
+            Assert.True( Player.Until( () => Data.Inst.Talents.Exists( t => t.talentId == "50002001" && t.level1 == 1 ) ) );
+            Assert.Equal( 1, Data.Inst.UserBuffByBuffId( "buildingSpeedRate" ).value );
+            Click( "GuideLayer" );
+            Assert.Null( Commands.Find( "GuideLayer", out error ) );
+            Assert.True( Player.Until( () => Player.Account.UserListData.guides.Exists( g => g.guideId == "300005" ) ) );
         }
     }
 }
