@@ -48,12 +48,20 @@ namespace GameServer
         /// <summary>All troops of a type in the first team of that type (a hunted monster); else spread as the replay spreads them.</summary>
         public bool OneTeam;
 
-        /// <summary>Adds soldiers of a Soldier table row.</summary>
+        /// <summary>The player whose army buffs (armyATKRate, armyDEFRate, armyHPRate) the soldiers added get (the last Of).</summary>
+        Account buffed;
+
+        /// <summary>Adds soldiers of a Soldier table row (attack, defence and health with the player's army buffs).</summary>
         public BattleSide Add(string sid, int count)
         {
             JsonData row = Program.Tables["Soldier"][sid];
-            Troops.Add(new BattleTroop { Sid = sid, Type = row["type"].ToString(), Attack = (float)Things.Num(row, "attack"), Defence = (float)Things.Num(row, "defence"), Health = (float)Things.Num(row, "health"), Count = count });
+            Troops.Add(new BattleTroop { Sid = sid, Type = row["type"].ToString(), Attack = Buffed((float)Things.Num(row, "attack"), "armyATKRateId"), Defence = Buffed((float)Things.Num(row, "defence"), "armyDEFRateId"), Health = Buffed((float)Things.Num(row, "health"), "armyHPRateId"), Count = count });
             return this;
+        }
+
+        float Buffed(float value, string buffKey)
+        {
+            return buffed == null ? value : Queues.WithBuff(buffed, value, Queues.BuffId(buffKey));
         }
 
         /// <summary>Adds units of a Monster table row with the stats of its WorldMonster row of the level (a barbarian's units).</summary>
@@ -69,6 +77,7 @@ namespace GameServer
         {
             Uids.Add(a.Uid);
             UserName = a.UserData.user.name;
+            buffed = a;
             return this;
         }
 
