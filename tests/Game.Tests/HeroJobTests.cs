@@ -341,6 +341,7 @@ namespace Game.Tests {
 
             Assert.Equal( RetCode.SUCCESS, Player.Request<CommonResp>( MsgId.ID_RESET_TALENT_POINT, new ResetTalentPointReq { talentGroup = 1 } ).code );
             Assert.Equal( 1, UI.role.RoleCommon.Inst.TalentPointLeft( 1 ) );
+            Assert.Equal( 0, Data.Inst.UserBuffByBuffId( "buildingSpeedRate" ).value ); // the reset talent's buff taken off again
             Assert.Equal( 1, UI.role.RoleCommon.Inst.GetTalentLevel( "50001001", 2 ) );
             Assert.Equal( RetCode.GOODS_SHORTAGE, Player.Request<CommonResp>( MsgId.ID_APPLY_TALENT, new ApplyTalentReq { talentGroup = 2 } ).code );
             Assert.Equal( 1, Data.Inst.User.currentTalentGroup );
