@@ -82,11 +82,11 @@ namespace GameServer
             return nextId++;
         }
 
-        /// <summary>"001" and "1" name one kingdom.</summary>
+        /// <summary>"001" and "1" name one kingdom, written as the client's search writes it ("001").</summary>
         public static string Key(string kingdom)
         {
             string k = (kingdom ?? "").TrimStart('0');
-            return k == "" ? "0" : k;
+            return k.PadLeft(3, '0');
         }
 
         /// <summary>The kingdom's map (a new server run starts with new maps).</summary>
