@@ -364,7 +364,7 @@ namespace GameServer
                     if (target != null || World.Forbidden(req.targetXy)) code = RetCode.XY_UNAVAILABLE;
                     break;
                 case Troops.TroopTask.TASK_REINFORCE:
-                    code = Embassy.CanReinforce(a, target as Account, req.soldiers);
+                    code = target is WorldTemple ? Temples.CanReinforce(a, (WorldTemple)target) : Embassy.CanReinforce(a, target as Account, req.soldiers);
                     break;
                 case Troops.TroopTask.TASK_OCCUPY_TEMPLE:
                     if (!(target is WorldTemple)) code = RetCode.TROOPS_TARGET_CHANGE;
@@ -703,7 +703,7 @@ namespace GameServer
                     }
                     break;
                 case Troops.TroopTask.TASK_REINFORCE:
-                    if (Embassy.Arrive(a, t, target as Account, now, c)) return;
+                    if (target is WorldTemple ? Temples.Reinforce(a, t, (WorldTemple)target, now, c) : Embassy.Arrive(a, t, target as Account, now, c)) return;
                     break;
                 case Troops.TroopTask.TASK_OCCUPY_TEMPLE:
                     if (Temples.Arrive(a, t, target as WorldTemple, now, c)) return;

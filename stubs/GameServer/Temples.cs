@@ -7,6 +7,7 @@
 // player), the king gives the LargessGoods (number each), decrees (TempleDecree: diamonds, a kingdom buff for
 // lastTime hours, coolDown hours; the amnesty frees the kingdom's prisoners) and the kingdom announcement (posted
 // to the kingdom's chat); the players worship king and queen once a day.
+// A member's reinforcement (TASK_REINFORCE) of a temple its alliance holds joins its garrison.
 using System;
 using System.Collections.Generic;
 using LitJson;
@@ -208,7 +209,7 @@ namespace GameServer
             {
                 foreach (Troops r in a.UserListData.troopss)
                 {
-                    if (r.targetXy == h.Xy && r.task == Troops.TroopTask.TASK_OCCUPY_TEMPLE && r.state == Troops.TroopState.STATE_STAY) { list.Add(r); owners.Add(a); }
+                    if (r.targetXy == h.Xy && (r.task == Troops.TroopTask.TASK_OCCUPY_TEMPLE || r.task == Troops.TroopTask.TASK_REINFORCE) && r.state == Troops.TroopState.STATE_STAY) { list.Add(r); owners.Add(a); }
                 }
             }
             return list;
@@ -524,6 +525,20 @@ namespace GameServer
             return true;
         }
 
+        /// <summary>A reinforcement goes to a temple that the sender's alliance holds.</summary>
+        public static RetCode CanReinforce(Account a, WorldTemple temple)
+        {
+            return a.UserData.user.unionId != 0 && temple.unionId == a.UserData.user.unionId ? RetCode.SUCCESS : RetCode.TROOPS_TARGET_CHANGE;
+        }
+
+        /// <summary>The reinforcement reaches the temple: while its alliance holds it, the troop joins the garrison (else it goes home).</summary>
+        public static bool Reinforce(Account a, Troops t, WorldTemple temple, int now, Changes c)
+        {
+            if (CanReinforce(a, temple) != RetCode.SUCCESS) return false;
+            Stay(a, t, now, c);
+            return true;
+        }
+
         static void Stay(Account a, Troops t, int now, Changes c)
         {
             t.state = Troops.TroopState.STATE_STAY;
@@ -560,7 +575,7 @@ namespace GameServer
         /// <summary>A stationed troop is recalled: with its side's last troop gone the fight's count stops.</summary>
         public static void Leave(Account a, Troops t)
         {
-            if (t.task != Troops.TroopTask.TASK_OCCUPY_TEMPLE) return;
+            if (t.task != Troops.TroopTask.TASK_OCCUPY_TEMPLE && t.task != Troops.TroopTask.TASK_REINFORCE) return;
             WorldTemple temple = World.At(Marches.TripOf(t).Kingdom, t.targetXy) as WorldTemple;
             if (temple == null || temple.templeState != WorldTemple.TempleState.STATE_FIGHT) return;
             List<Account> owners;
@@ -573,7 +588,7 @@ namespace GameServer
             World.Notify(h.Kingdom, n, h.Xy);
         }
 
-        /// <summary>A side that has held a temple for its stage's occupation time takes it (its first stationed troop's player).</summary>
+        /// <summary>A side that has held a temple for its stage's occupation time takes it (its commander, else its first stationed troop's player).</summary>
         static void Tick(int now)
         {
             Fresh();
@@ -581,7 +596,7 @@ namespace GameServer
             {
                 if (e.Key.templeState != WorldTemple.TempleState.STATE_FIGHT || e.Value.StateEndTime == 0 || e.Value.StateEndTime > now) continue;
                 List<Account> owners;
-                if (Garrison(e.Key, out owners).Count > 0) Take(owners[0], e.Key, now);
+                if (Garrison(e.Key, out owners).Count > 0) Take(owners.Find(o => o.Uid == e.Key.commanderUid) ?? owners[0], e.Key, now);
             }
         }
     }
