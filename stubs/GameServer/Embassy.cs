@@ -7,8 +7,8 @@
 // troops (EmbassyView) and defending the city with it (Fights.City), until its owner recalls it, the host sends it
 // back (1152, all 1153) or it has no soldiers left. A resource request (1154) is one a member while
 // Constants.resourceNeedExpiredTime lasts, shown to the alliance; 1155 takes it back; a transport that reaches its
-// asker counts a help. The watchtower's alert detail (1137) shows the march at the
-// city; the alert filter (1138) is kept in the account.
+// asker counts a help and lowers what the request still needs by what arrived. The watchtower's alert detail (1137)
+// shows the march at the city; the alert filter (1138) is kept in the account.
 using System;
 using System.Collections.Generic;
 using LitJson;
@@ -287,9 +287,11 @@ namespace GameServer
             double tax = Things.Num(EmbassyRow(a), "transportTax");
             Changes tc = new Changes();
             List<string> got = new List<string>();
+            Dictionary<string, long> arrived = new Dictionary<string, long>();
             foreach (KeyValuePair<string, long> kv in trip.Load)
             {
                 long net = (long)Math.Floor(kv.Value * (100 - tax) / 100);
+                arrived[kv.Key] = net;
                 Things.Give(target, kv.Key, net, tc);
                 got.Add(kv.Key);
                 got.Add(net.ToString());
@@ -300,11 +302,23 @@ namespace GameServer
             if (need != null)
             {
                 need.helpTimes++;
+                need.needFood = Less(need.needFood, arrived, "food");
+                need.needWood = Less(need.needWood, arrived, "wood");
+                need.needRock = Less(need.needRock, arrived, "rock");
+                need.needIron = Less(need.needIron, arrived, "iron");
+                need.needCrystal = Less(need.needCrystal, arrived, "crystal");
                 Alliances.PushAll(Alliances.Of(target), MsgId.ID_TRANSPORT, x => x.UnionLists = new UnionListData { resourceNeeds = { need } });
             }
             TransportReport report = new TransportReport { success = true, sendUid = a.Uid, sendName = a.UserData.user.name, targetUid = target.Uid, targetName = target.UserData.user.name, resource = string.Join(",", got), time = now };
             Mails.Report(a, T["ReportIds"]["transportReportId"].ToString(), target.UserData.user.name, "", report);
             Mails.Report(target, T["ReportIds"]["beTransportReportId"].ToString(), a.UserData.user.name, "", new TransportReport { success = true, sendUid = a.Uid, sendName = a.UserData.user.name, targetUid = target.Uid, targetName = target.UserData.user.name, resource = report.resource, time = now });
+        }
+
+        /// <summary>What the request still needs of the resource after the delivery of what arrived.</summary>
+        static long Less(long need, Dictionary<string, long> arrived, string resource)
+        {
+            long n;
+            return arrived.TryGetValue(T["ResourceIds"][resource + "Id"].ToString(), out n) ? Math.Max(0, need - n) : need;
         }
 
         /// <summary>1137: the march at the city: its player, soldiers, hero and load.</summary>
