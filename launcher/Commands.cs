@@ -148,11 +148,15 @@ namespace Launcher
         static string TapObject(string name)
         {
             GameObject go = GameObject.Find(name);
+            Vector2 point;
+            if (go == null && Screen.TemplePoint(name, out point))
+            {
+                return Tap(point).Replace("tapped", "tapped " + name + " at");
+            }
             if (go == null)
             {
                 return "no scene object " + name;
             }
-            Vector2 point;
             if (!Screen.ScreenPoint(go, out point))
             {
                 return "not on screen: " + name;

@@ -61,14 +61,33 @@ namespace Launcher
             {
                 foreach (config.Temple t in config.Config.Inst.TempleHash.Values())
                 {
-                    Vector3 p = Camera.main.WorldToScreenPoint(GameUtils.Location2Point(t.X, t.Y));
-                    if (p.z > 0 && p.x >= 0 && p.y >= 0 && p.x <= UnityEngine.Screen.width && p.y <= UnityEngine.Screen.height)
+                    Vector2 p;
+                    if (TemplePoint("Temple_" + t.Id, out p))
                     {
                         sb.Append("  Temple_").Append(t.Id).Append(" (").Append((int)p.x).Append(", ").Append((int)p.y).AppendLine(")");
                     }
                 }
             }
             return sb.ToString();
+        }
+
+        /// <summary>The screen point of the temple that `screen` names Temple_&lt;id&gt; on the world map; false when the name is
+        /// no temple's or no camera sees its cell.</summary>
+        public static bool TemplePoint(string name, out Vector2 point)
+        {
+            point = Vector2.zero;
+            if (SceneManager.GetActiveScene().name != "WorldScene" || Camera.main == null)
+            {
+                return false;
+            }
+            foreach (config.Temple t in config.Config.Inst.TempleHash.Values())
+            {
+                if ("Temple_" + t.Id != name) continue;
+                Vector3 p = Camera.main.WorldToScreenPoint(GameUtils.Location2Point(t.X, t.Y));
+                point = new Vector2(p.x, p.y);
+                return p.z > 0 && p.x >= 0 && p.y >= 0 && p.x <= UnityEngine.Screen.width && p.y <= UnityEngine.Screen.height;
+            }
+            return false;
         }
 
         /// <summary>The screen point of a scene object's position (of its box's centre, where a model standing on the
