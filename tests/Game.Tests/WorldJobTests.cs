@@ -99,6 +99,49 @@ namespace Game.Tests {
 
         }
 
+        // J33: after a search (the kingdom as the search writes it, "001", as the city's) the world is still the player's
+        // kingdom: a monster there keeps its attack, is bookmarked as an enemy and attacked; the bookmark list shows it
+        // under "all" and the enemies tab, none under the marks
+        [Fact]
+        public void AfterASearchAMonsterIsBookmarkedAndAttackedInTheOwnKingdom() {
+            Player.ReachTheCity( Ready );
+            Account me = Player.Account;
+            int monsterXy;
+            lock ( GameServer.Program.Gate ) {
+                monsterXy = World.Xy( World.X( me.UserData.city.xy ) + 3, World.Y( me.UserData.city.xy ) );
+                World.Of( me.UserData.city.kingdom ).Elements[monsterXy] = new nornera.proto.WorldMonster { id = World.NewId(), xy = monsterXy, mid = "goblin", level = 1, endTime = GameServer.Program.Now() + 3600 };
+            }
+            EnterTheWorld();
+            Assert.StartsWith( "clicked", Commands.Run( "click LocationDistance/distanceXy" ) );
+            Assert.NotNull( View<SearchView>() );
+            Assert.StartsWith( "clicked", Commands.Run( "click Search/gotoButton" ) );
+            Assert.True( Player.Until( () => UIManager.Inst.GetCurrentView<SearchView>() == null && GameObject.Find( "Monster_" + monsterXy ) != null, 20 ), "the search did not go" );
+            Assert.Equal( "001", ObjectUtils.WorldSceneLogic().kingdom );
+            Assert.StartsWith( "tapped", Commands.Run( "tap Monster_" + monsterXy ) );
+            MonsterInfoView info = View<MonsterInfoView>();
+            Assert.True( Player.Until( () => info.UI.healthPb.max == 500 ) ); // 4119 answered
+            Assert.True( info.UI.attackBtn.touchable && !info.UI.attackBtn.grayed );
+            Assert.StartsWith( "clicked", Commands.Run( "click MonsterInfo/collectBtn" ) );
+            Assert.NotNull( View<BookmarkView>() );
+            Commands.Run( "click Bookmark/enemyCheck" );
+            Commands.Run( "click Bookmark/confirmButton" );
+            Assert.True( Player.Until( () => Data.Inst.Bookmarks.Count == 1 ) );
+            Assert.Equal( (BookmarkType.TYPE_ENEMIES, Data.Inst.City.kingdom, monsterXy), (Data.Inst.Bookmarks[0].type, Data.Inst.Bookmarks[0].kingdom, Data.Inst.Bookmarks[0].xy) );
+            Assert.StartsWith( "clicked", Commands.Run( "click MonsterInfo/attackBtn" ) );
+            March().UI.btnMarch.onClick.Call();
+            Assert.True( Player.Until( () => Data.Inst.Troopss.Count == 1 ), string.Join( ";", Tips() ) );
+            Assert.Equal( Troops.TroopTask.TASK_ATTACK_MONSTER, Data.Inst.Troopss[0].task );
+
+            Commands.Run( "wait 1" ); // the march view has closed
+            Assert.StartsWith( "clicked", Commands.Run( "click LocationDistance/favouriteMark" ) );
+            BookmarkDetailView list = View<BookmarkDetailView>();
+            Assert.Equal( 1, list.UI.bookmarkList.numItems ); // all
+            Commands.Run( "click BookmarkDetail/n2" );
+            Assert.Equal( "true", list.UI.isEmpty.selectedPage ); // marks
+            Commands.Run( "click BookmarkDetail/n4" );
+            Assert.Equal( (1, "p3"), (list.UI.bookmarkList.numItems, list.UI.tabControl.selectedPage) ); // enemies
+        }
+
         static void Menu( int item ) {
             Assert.True( Player.Until( () => !Commands.Run( "screen" ).Contains( "no WorldMenu" ) && Commands.Run( "screen" ).Contains( "WorldMenu UIWorldMenu" ), 5 ), "no menu" );
             Assert.StartsWith( "clicked", Commands.Run( "click WorldUI/WorldMenu/menu" + item ) );
