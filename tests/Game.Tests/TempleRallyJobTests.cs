@@ -22,6 +22,8 @@ namespace Game.Tests {
         public void Dispose() {
             EngineLoop.Reset();
             LocalServer.Stop();
+            // the cloud of the scene switch is a static widget over the scene's spine object, which the reset destroyed
+            typeof( UI.components.UICloudSpineLoad ).GetField( "_inst", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static ).SetValue( null, null );
         }
 
         static WorldTemple Capital( Account a ) {
@@ -186,6 +188,50 @@ namespace Game.Tests {
             Assert.Contains( a.UserListData.userVassalTitles, v => v.tid == "king" );
         }
 
+        // J37: a member taps its alliance's temple by the name `screen` prints; the garrison view's reinforce button marches
+        // there (4112 TASK_REINFORCE to the temple) and the troop joins the garrison the view lists; while no alliance holds
+        // the temple such a march is refused
+        [Fact]
+        public void AMemberReinforcesItsAlliancesTemple() {
+            using OtherPlayer friend = Friend();
+            Account me = Player.Account, holder = friend.Account;
+            Temples.Hold h = Temples.Of( Capital( me ) );
+            MarchTroopReq march = new MarchTroopReq { kingdom = h.Kingdom, targetXy = h.Xy, troopTask = MarchTroopReq.TroopTask.TASK_REINFORCE };
+            march.soldiers.Add( new SoldierData { sid = "13000001", number = 10 } );
+            Assert.Equal( RetCode.TROOPS_TARGET_CHANGE, friend.Request<CommonResp>( MsgId.ID_MARCH_TROOPS, march ).code );
+            lock ( GameServer.Program.Gate ) holder.UserListData.buildings.Add( new Building { id = holder.NewId(), bid = "rallyPoint", land = "land_plot7", level = 1 } ); // the garrison's room
+            Troops held = Send( holder, h.Xy, 50, Troops.TroopTask.TASK_OCCUPY_TEMPLE );
+            Assert.True( Player.Until( () => held.state == Troops.TroopState.STATE_STAY ) );
+
+            LocalData.Inst.SetRoleRenamed();
+            LocalData.Inst.HasMapIntroduced = 1;
+            Launcher.Commands.Run( "click ShopOne/closeButton" );
+            Click( "Main/sceneSwitchButton" );
+            Assert.True( Player.Until( () => ObjectUtils.WorldSceneLogic() != null && !UI.components.UICloudSpineLoad.Exist, 30 ), "not in the world" );
+            ObjectUtils.WorldSceneLogic().CameraPosition( h.Xy, true );
+            Assert.True( Player.Until( () => Launcher.Screen.Print().Contains( "Temple_capitalTemple (" ) ), "no temple on the screen" );
+            Assert.StartsWith( "tapped Temple_capitalTemple", Launcher.Commands.Run( "tap Temple_capitalTemple" ) );
+            Assert.True( Player.Until( () => Launcher.Screen.Print().Contains( "\"Garrison\"" ) ), "no garrison in the menu" );
+            Click( "WorldUI/WorldMenu/menu2" );
+            TempleTroopsView view = View<TempleTroopsView>();
+            Assert.True( Player.Until( () => view.UI.troopList.numItems == 1 ) );
+            Click( "AssistDetail/reinforceButton" );
+            UI.military.MarchView marchView = View<UI.military.MarchView>();
+            Assert.True( Player.Until( () => marchView.UI.selection.selectedPage == "true" ) );
+            marchView.UI.btnMarch.onClick.Call();
+            Assert.True( Player.Until( () => me.UserListData.troopss.Count == 1 ), "no march" );
+            Troops mine = me.UserListData.troopss[0];
+            lock ( GameServer.Program.Gate ) mine.endTime = 0;
+            Assert.True( Player.Until( () => Data.Inst.Troopss.Exists( t => t.state == Troops.TroopState.STATE_STAY ) ), "not stationed" );
+            Assert.Equal( Troops.TroopTask.TASK_REINFORCE, mine.task );
+            UIManager.Inst.CloseAll();
+            Launcher.Commands.Run( "tap Temple_capitalTemple" );
+            Assert.True( Player.Until( () => Launcher.Screen.Print().Contains( "\"Garrison\"" ) ) );
+            Click( "WorldUI/WorldMenu/menu2" );
+            view = View<TempleTroopsView>();
+            Assert.True( Player.Until( () => view.UI.troopList.numItems == 2 ), "not in the garrison" );
+        }
+
         // J35 rules: a rally (4112) waits its RallyTime at the leader's city, the alliance sees it; a member joins (1169, 1171
         // lists both); a join beyond the capacity fails; at the launch both troops march as one (1174) on the target city,
         // fight once and both come home; a second rally is cancelled (1170) and its troops are home at once
@@ -327,8 +373,8 @@ namespace Game.Tests {
 
         // J35/J36 rules: a rally on a member's city shows its alliance a reinforce task (1175: the member's embassy room, the
         // rally's leader); the member's guests are listed (1176) and the alliance told (1177); a second troop of one player
-        // is refused; the host sends all home (1153); the task goes with the rally; a transport reaching a request counts a help;
-        // a reinforcement defends the host's city
+        // is refused; the host sends all home (1153); the task goes with the rally; a transport reaching a request counts a help
+        // and lowers what it still needs; a reinforcement defends the host's city
         [Fact]
         public void ARallyOnAMemberShowsItsDefenceAndRequestsCountHelps() {
             Accounts.Created = a => {
@@ -373,6 +419,8 @@ namespace Game.Tests {
             Assert.Equal( RetCode.SUCCESS, helper.Request<CommonResp>( MsgId.ID_TRANSPORT, new TransportReq { targetUid = h.Uid, wood = 500 } ).code );
             lock ( GameServer.Program.Gate ) m.UserListData.troopss[0].endTime = 0;
             Assert.True( Player.Until( () => m.UnionListData.resourceNeeds.Single().helpTimes == 1 ) );
+            double tax = Things.Num( GameServer.Program.Tables["EmbassyUpgrade"][0], "transportTax" );
+            Assert.Equal( 500 - (long)Math.Floor( 500 * ( 100 - tax ) / 100 ), m.UnionListData.resourceNeeds.Single().needWood ); // less what arrived
 
             // the member's reinforcement defends the host's city: its fallen are wounded into its owner's hospital, the
             // rest stay (the host's entry too), and both get the defence report listing both defenders
