@@ -97,9 +97,25 @@ namespace FairyGUI
         }
 
         public void SetVirtual() { }
-        // a looping list (a carousel) keeps the index ScrollToView brought to its first place in view
+        // a looping list (a carousel) keeps the index ScrollToView brought to its first place in view; it shows three items side
+        // by side (one unit wide where the layout gives no size), laid from that first one on, the pane's position at the first
         bool _loop;
         int _firstInView;
+
+        internal bool Loop(int first, bool notify)
+        {
+            if (!_loop || numChildren == 0) return false;
+            _firstInView = (first % numChildren + numChildren) % numChildren;
+            for (int i = 0; i < numChildren; i++)
+            {
+                GObject c = GetChildAt(i);
+                if (c.width == 0) c.width = 1;
+                c.x = (_firstInView + (i - _firstInView + numChildren) % numChildren) * c.width;
+            }
+            if (width == 0) width = 3 * GetChildAt(0).width;
+            scrollPane.SetPos(_firstInView * GetChildAt(0).width, scrollPane.posY, notify);
+            return true;
+        }
         public void SetVirtualAndLoop() { _loop = true; }
         public int ChildIndexToItemIndex(int index) { return index; }
         public int ItemIndexToChildIndex(int index) { return index; }
@@ -120,7 +136,7 @@ namespace FairyGUI
             height = h;
         }
 
-        public void ScrollToView(int index, bool ani = false, bool setFirst = false) { if (_loop) _firstInView = index; }
+        public void ScrollToView(int index, bool ani = false, bool setFirst = false) { if (_loop && !Loop(index, false)) _firstInView = index; }
 
         public int selectedIndex
         {

@@ -1,5 +1,6 @@
 // Stand-in for FairyGUI.ScrollPane (FairyGUI UI library): headless the content always fits the view, so
-// positions stay 0; commands that move the view fire onScroll/onScrollEnd only when the position changes.
+// positions stay 0; commands that move the view fire onScroll/onScrollEnd only when the position changes. A looping
+// list (a carousel) scrolls left and right by whole items.
 namespace FairyGUI
 {
     public class ScrollPane
@@ -32,17 +33,18 @@ namespace FairyGUI
 
         public void ScrollTop(bool ani = false) { SetPos(_posX, 0); }
         public void ScrollBottom(bool ani = false) { SetPos(_posX, 0); }
-        public void ScrollLeft(float ratio, bool ani) { SetPos(0, _posY); }
-        public void ScrollRight(float ratio, bool ani) { SetPos(0, _posY); }
+        public void ScrollLeft(float ratio, bool ani) { if (!(_owner is GList l && l.Loop(l.GetFirstChildInView() - (int)ratio, true))) SetPos(0, _posY); }
+        public void ScrollRight(float ratio, bool ani) { if (!(_owner is GList l && l.Loop(l.GetFirstChildInView() + (int)ratio, true))) SetPos(0, _posY); }
         public void SetPercX(float value, bool ani) { SetPos(0, _posY); }
         public void SetPosY(float value, bool ani) { SetPos(_posX, 0); }
 
-        // the scrollable range is 0, so every position clamps to 0
-        void SetPos(float px, float py)
+        // the scrollable range is 0, so every position clamps to 0 (a looping list's scrolls by an item, GList.Loop)
+        internal void SetPos(float px, float py, bool notify = true)
         {
             if (px == _posX && py == _posY) return;
             _posX = px;
             _posY = py;
+            if (!notify) return;
             onScroll.Call();
             onScrollEnd.Call();
         }
