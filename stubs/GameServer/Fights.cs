@@ -154,9 +154,10 @@ namespace GameServer
             {
                 report.defence.players.Add(Guard(g.Key, g.Value, now, dc));
             }
-            if (wallBefore > def.WallHp)
+            if (wallBefore > def.WallHp || round.warResult)
             {
-                Wall.Damage(d, wallBefore - def.WallHp, 0, 0, dc);
+                // a lost defence sets the wall on fire: the Constants' wallFireTime seconds at wallFireHourRate an hour
+                Wall.Damage(d, wallBefore - def.WallHp, round.warResult ? (int)Things.Num(T["Constants"], "wallFireTime") : 0, round.warResult ? (int)Things.Num(T["Constants"], "wallFireHourRate") : 0, dc);
             }
             if (round.warResult)
             {

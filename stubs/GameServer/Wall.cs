@@ -2,7 +2,8 @@
 // loses hourRate an hour from stateStartTime until fireEndTime; broken (STATE_BROKEN) it gets back hourRate an hour
 // (Constants.wallRepairHourRate with the wallRepairSpeedRate buffs, BuildingBuff.WallRepairSpeed) until whole again
 // (STATE_NORMAL): that is the repair's wait. Repairing at once costs CommonBuff.wallHealthDiamondExchange diamonds
-// for the health lost; putting the fire out takes one extinguish-fire goods. The damage itself comes from attacks.
+// for the health lost; putting the fire out takes one extinguish-fire goods. The damage itself comes from attacks; a lost
+// defence sets the wall burning for Constants.wallFireTime seconds at wallFireHourRate an hour.
 using System;
 using System.Collections.Generic;
 using LitJson;
