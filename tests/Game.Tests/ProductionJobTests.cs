@@ -192,6 +192,24 @@ namespace Game.Tests {
             material.UI.fuseButton.onClick.Call();
             Assert.True( Player.Until( () => Data.Inst.MaterialByMid( "ironBar" ) != null ) );
             Assert.Equal( new[] { 6, 1 }, new[] { "ironOre", "ironBar" }.Select( m => Data.Inst.MaterialByMid( m ).number ) );
+            // the view's divide tab divides the bar back
+            Assert.Equal( "clicked Material/n25", Commands.Run( "click Material/n25" ) );
+            material.UI.fuseButton.onClick.Call();
+            Assert.True( Player.Until( () => Material( "ironBar" ) == 0 ) );
+            Assert.Equal( 10, Material( "ironOre" ) );
+
+            // a gem from the storeroom's gem tab: three fused into the next level, which the divide tab divides back
+            Open<StoreroomView>( new Params { { "type", "armor" } } );
+            Commands.Run( "click Storeroom/n7" );
+            Assert.Equal( "clicked Storeroom/storeList/0/targetDataList/0", Commands.Run( "click Storeroom/storeList/0/targetDataList/0" ) );
+            Assert.True( Player.Until( () => UIManager.Inst.GetCurrentView<GemView>() != null ) );
+            UIManager.Inst.GetCurrentView<GemView>().UI.fuseButton.onClick.Call();
+            Func<string, int> gems = gid => Data.Inst.GemByGid( gid )?.number ?? 0;
+            Assert.True( Player.Until( () => gems( "rubyII" ) == 1 ) );
+            Commands.Run( "click Material/n25" );
+            UIManager.Inst.GetCurrentView<GemView>().UI.fuseButton.onClick.Call();
+            Assert.True( Player.Until( () => gems( "rubyII" ) == 0 ) );
+            Assert.Equal( 4, gems( "rubyI" ) );
 
             Open<InlayGemView>( new Params { { "armorId", armor.id } } );
             Assert.True( Player.Until( () => Data.Inst.Gems.Count > 0 ) );
