@@ -152,26 +152,45 @@ namespace Game.Tests {
             Assert.Equal( diamonds - 13, Player.Account.UserData.user.diamond );
         }
 
+        // J8: a second player's attack wins against the city (its soldiers away): the wall burns as the Constants say; the
+        // defence view's extinguisher, bought and used there, puts the fire out and the wall repairs itself (or is whole)
+        [Fact]
+        public void J8AWallSetOnFireByALostDefenceIsPutOut() {
+            Player.ReachTheCity( a => a.UserListData.soldiers.ForEach( x => x.count = 0 ) );
+            Account me = Player.Account;
+            using var raider = new OtherPlayer( "raider" );
+            MarchTroopReq attack = new MarchTroopReq { kingdom = me.UserData.city.kingdom, targetXy = me.UserData.city.xy, troopTask = MarchTroopReq.TroopTask.TASK_ATTACK_CITY };
+            attack.soldiers.Add( new SoldierData { sid = "13000001", number = 200 } );
+            Assert.Equal( RetCode.SUCCESS, raider.Request<CommonResp>( MsgId.ID_MARCH_TROOPS, attack ).code );
+            Assert.True( Player.Until( () => Data.Inst.WallState.state == WallState.StateType.STATE_FIRE, 30 ) );
+            WallState w = Data.Inst.WallState;
+            Assert.Equal( ( (int)Server.Tables["Constants"]["wallFireHourRate"], (int)Server.Tables["Constants"]["wallFireTime"] ), ( w.hourRate, w.fireEndTime - w.stateStartTime ) );
+
+            var wall = UIManager.Inst.OpenFull<UI.wall.WallDefenceView>();
+            Frames();
+            Assert.Equal( "fire", wall.UI.stateShow.selectedPage );
+            int diamonds = Data.Inst.User.diamond;
+            Click( wall.UI.extinguishButton );
+            Click( UIManager.Inst.GetOpenedView<UseGoodsView>().UI.buyAndUseButton );
+            Assert.True( Player.Until( () => Data.Inst.WallState.state != WallState.StateType.STATE_FIRE ) );
+            Assert.Equal( (int)config.Config.Inst.Constants.WallRepairHourRate, Data.Inst.WallState.hourRate );
+            Assert.Equal( diamonds - config.Config.Inst.ShopHash["shop_extinguishFireGoods"].Price, Data.Inst.User.diamond );
+            Assert.Equal( 0, Things.Count( me, "extinguishFireGoods" ) );
+        }
+
         [Fact]
         public void WallRules() {
             Player.ReachTheCity();
             Account a = Player.Account;
             using var raw = Me();
             int now = Server.Now();
-            // burning: no extinguisher, then one puts the fire out and the wall repairs itself
+            // burning: no extinguisher
             a.UserData.wallState = new WallState { state = WallState.StateType.STATE_FIRE, originLoseHealth = 100, hourRate = 3600, stateStartTime = now - 10, fireEndTime = now + 100 };
             Assert.Equal( RetCode.GOODS_SHORTAGE, raw.Request<CommonResp>( MsgId.ID_EXTINGUISH_FIRE, new ExtinguishFireReq() ).code );
-            Things.Give( a, "extinguishFireGoods", 1, null );
-            Assert.Equal( RetCode.SUCCESS, raw.Request<CommonResp>( MsgId.ID_EXTINGUISH_FIRE, new ExtinguishFireReq() ).code );
-            WallState w = a.UserData.wallState;
-            Assert.Equal( WallState.StateType.STATE_BROKEN, w.state );
-            Assert.InRange( w.originLoseHealth, 110, 112 );
-            Assert.Equal( (int)config.Config.Inst.Constants.WallRepairHourRate, w.hourRate );
-            Assert.Equal( 0, Things.Count( a, "extinguishFireGoods" ) );
             // too few diamonds for the repair
             a.UserData.user.diamond = 1;
             Assert.Equal( RetCode.DIAMOND_SHORTAGE, raw.Request<CommonResp>( MsgId.ID_REPAIR_WALL, new RepairWallReq() ).code );
-            Assert.Equal( WallState.StateType.STATE_BROKEN, a.UserData.wallState.state );
+            Assert.Equal( WallState.StateType.STATE_FIRE, a.UserData.wallState.state );
             // a fire that burns out leaves the wall broken (the tick)
             a.UserData.wallState = new WallState { state = WallState.StateType.STATE_FIRE, originLoseHealth = 50, hourRate = 3600, stateStartTime = now - 20, fireEndTime = now - 10 };
             Assert.True( Player.Until( () => a.UserData.wallState.state == WallState.StateType.STATE_BROKEN, 5 ) );
