@@ -95,6 +95,13 @@ namespace Game.Tests {
             int end = Client( "castle" ).stateEndTime;
             Assert.Equal( 960, end - Client( "castle" ).stateStartTime );
             Assert.Equal( 400, Data.Inst.City.rock );
+            // the upgrading castle tapped: its menu holds detail, instant, accelerate and the menus that are not timing ones
+            UIManager.Inst.CloseAll();
+            Assert.True( Player.Until( () => !GameObject.Find( "SceneLogic" ).GetComponent<CitySceneLogic>().ClickInterval ) );
+            Assert.StartsWith( "tapped building_" + castle.id, Launcher.Commands.Run( "tap building_" + castle.id ) );
+            string screen = Launcher.Screen.Print();
+            Assert.Contains( "Menu UIMenu number=5\n", screen );
+            Assert.All( new[] { "Detail", "Instant", "Accelerate", "Outline", "Appoint" }.Select( ( m, i ) => "menu" + ( i + 1 ) + " UIMenuIcon \"" + m + "\"" ), m => Assert.Contains( m, screen ) );
 
             speed = Open<BuildSpeedView>( new Params { { "queueId", castle.id } } );
             int owned = Data.Inst.GoodsByGid( "speedup1m" ).number;
