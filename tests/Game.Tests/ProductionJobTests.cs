@@ -114,6 +114,28 @@ namespace Game.Tests {
             Assert.True( Player.Until( () => Data.Inst.SoldierRecruits.Count == 0 ) );
             Assert.Equal( before + 20, Data.Inst.Soldiers.Where( s => s.sid == recruit.sid ).Sum( s => s.count ) );
         }
+        // the cavalry tab's carousel: a tapped item and the arrows bring Recruit Cavalry to the centre; its detail dismisses some
+        [Fact]
+        public void J3_RecruitCavalryIsChosenInTheCavalryTabAndDismissed() {
+            ReachTheCity();
+            BarracksView view = Open<BarracksView>( new Params { { "buildingId", BuildingOf( "11000017" ).id } } );
+            Commands.Run( "click Military/cavalryButton" );
+            Commands.Run( "click Military/soldierList/list/" + view.UI.soldierList.list.GetChildIndex( view.GetItemWithSid( "13000002" ) ) );
+            Assert.Equal( "Recruit Cavalry", view.UI.soldierName.text );
+            Commands.Run( "click Military/rightArrow" );
+            Assert.Equal( "Veteran Cavalry", view.UI.soldierName.text );
+            Commands.Run( "click Military/leftArrow" );
+            Assert.Equal( "Recruit Cavalry", view.UI.soldierName.text );
+
+            int count = Count( "13000002" );
+            Commands.Run( "click Military/detailButton" );
+            Assert.True( Player.Until( () => UIManager.Inst.GetCurrentView<SoldierDetailView>() != null ) );
+            for ( int i = 0; i < 3; i++ ) Commands.Run( "click SoldierDetail/numberSlider/addButton" );
+            Commands.Run( "click SoldierDetail/dissmionButton" );
+            Assert.Equal( "clicked Confirm/yesBtn", Commands.Run( "click Confirm/yesBtn" ) );
+            Assert.True( Player.Until( () => Count( "13000002" ) == count - 3 ) );
+        }
+
         [Fact]
         public void J4_HealingTheWoundedRunsAHealQueueAndItsCollectionReturnsThemToTheSoldiers() {
             ReachTheCity();
@@ -239,13 +261,12 @@ namespace Game.Tests {
             int count = Count( "13000002" );
             int id = Data.Inst.Soldiers.Find( x => x.sid == "13000002" ).id;
             Assert.Equal( RetCode.SOLDIER_SHORTAGE, Ask( MsgId.ID_DISMISS_SOLDIER, new DismissSoldierReq { soldierId = id, number = count + 1 } ) );
-            Assert.Equal( RetCode.SUCCESS, Ask( MsgId.ID_DISMISS_SOLDIER, new DismissSoldierReq { soldierId = id, number = 30 } ) );
-            Assert.Equal( count - 30, Count( "13000002" ) );
+            Assert.Equal( count, Count( "13000002" ) );
 
             // at once for diamonds: the time's price, the soldiers straight in
             int diamond = Data.Inst.User.diamond;
             Assert.Equal( RetCode.SUCCESS, Ask( MsgId.ID_RECRUIT_SOLDIER, new RecruitSoldierReq { buildingId = barracks.id, sid = "13000002", number = 30, immediately = true } ) );
-            Assert.Equal( new[] { count, diamond - BarracksCommon.Inst.RecruitRealDiamond( 300 ) }, new[] { Count( "13000002" ), Data.Inst.User.diamond } );
+            Assert.Equal( new[] { count + 30, diamond - BarracksCommon.Inst.RecruitRealDiamond( 300 ) }, new[] { Count( "13000002" ), Data.Inst.User.diamond } );
         }
 
         // wounded only as many as there are, one heal queue, a cancel returns the wounded and half the resources
