@@ -101,18 +101,18 @@ public class UnionCommon {
     }
 
     /// <summary>
-    /// Groups members by position. The leader position holds a fixed list of officer slots, one per
-    /// position below the leader, with null for an empty slot.
+    /// Groups members by position. The officer group's position holds a fixed list of officer slots, one
+    /// per officer post, with null for an empty slot.
     /// </summary>
     public Dictionary<int, List<nornera.proto.UserInfo>> FindPosMembers(List<nornera.proto.UserInfo> unionMembers) {
         Dictionary<int, List<nornera.proto.UserInfo>> memberDict = new Dictionary<int, List<nornera.proto.UserInfo>>();
         List<nornera.proto.UserInfo> subList = new List<nornera.proto.UserInfo>();
-        // Slot count equals the leader's enum value, so officer rank n goes in slot n-1.
-        for (int i = 0; i < (int)nornera.proto.User.UnionPos.UNION_POS_LEADER; i++) {
+        // Slot count equals the officer group's enum value (four posts), so officer rank n goes in slot n-1.
+        for (int i = 0; i < (int)nornera.proto.User.UnionPos.UNION_POS_UNKNOWN; i++) {
             subList.Add(null);
         }
         for (int pos = 0; pos < (int)nornera.proto.User.UnionPos.UNION_POS_COUNT; pos++) {
-            if (pos == (int)nornera.proto.User.UnionPos.UNION_POS_LEADER) {
+            if (pos == (int)nornera.proto.User.UnionPos.UNION_POS_UNKNOWN) {
                 memberDict.Add(pos, subList);
             }
             else {
@@ -121,7 +121,7 @@ public class UnionCommon {
             }
         }
         if (unionMembers != null) {
-            int leaderPos = (int)nornera.proto.User.UnionPos.UNION_POS_LEADER;
+            int leaderPos = (int)nornera.proto.User.UnionPos.UNION_POS_UNKNOWN;
             foreach (nornera.proto.UserInfo member in unionMembers) {
                 int memPos = (int)member.unionPos;
                 int memOfficer = (int)member.unionOfficer;

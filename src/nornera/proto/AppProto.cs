@@ -225,10 +225,11 @@ namespace nornera.proto {
       [global::ProtoBuf.ProtoEnum(Name=@"UNION_POS_R4", Value=3)] UNION_POS_R4 = 3,
       [global::ProtoBuf.ProtoEnum(Name=@"UNION_POS_OFFICER", Value=4)] UNION_POS_OFFICER = 4,
       [global::ProtoBuf.ProtoEnum(Name=@"UNION_POS_LEADER", Value=5)] UNION_POS_LEADER = 5,
-      // Client-side only, never sent: the rank count, then applicant rows and groups without a rank.
+      // Client-side only, never sent: the rank count, applicant rows, and the officer group's slots (the
+      // officer rank's group: member groups and the transfer list show it as slots).
       UNION_POS_COUNT = 6,
       UNION_POS_CHECK = 7,
-      UNION_POS_UNKNOWN = 8,
+      UNION_POS_UNKNOWN = UNION_POS_OFFICER,
     }
 
     /// <summary>
