@@ -890,14 +890,13 @@ namespace GameServer
             EditText(s, MsgId.ID_EDIT_UNION_ANNOUNCEMENT, Program.Parse<EditUnionAnnouncementReq>(body).announcement, "editUnionAnnouncementId", "maxUnionAnnouncementLength", (u, t) => u.announcement = t);
         }
 
-        /// <summary>1561: free entry and the least power of applicants (openRecruitmentAndApplications).</summary>
+        /// <summary>1561: free entry and the least power of applicants (openRecruitmentAndApplications); the view sends -1, no limit, with free entry.</summary>
         static void EditRecruitment(Session s, byte[] body)
         {
             EditUnionRecruitmentLimitReq req = Program.Parse<EditUnionRecruitmentLimitReq>(body);
             Alliance al = Of(s.Account);
             RetCode code = al == null ? RetCode.USER_HAS_NOT_JOINED_UNION
                 : !Can(s.Account, Pid("openRecruitmentAndApplicationsId")) ? RetCode.UNION_INSUFFICIENT_PRIVILEGE
-                : req.leastPowerLimit < 0 ? RetCode.FAIL
                 : RetCode.SUCCESS;
             if (code != RetCode.SUCCESS)
             {
