@@ -63,7 +63,12 @@ namespace controller
 		private void KickedFromUnion (byte[] pbByteArray)
 		{
 			// 解散联盟 或者你被踢出联盟
+			// As on leaving (UnionController.LeaveUnionFunc): the alliance's views close, nothing
+			// left open redraws the deleted alliance.
+			LocalCache.Inst.UnionDiplomacyRestZero();
 			data.Data.Inst.DeleteUnion ();
+			CloseAll();
+			GameNotification.Inst.SendNotifiaction(NotificationType.UNION_ENTER_OR_EXIST);
 		}
 
 		// 有玩家加入了你的联盟
