@@ -62,12 +62,18 @@ namespace controller
 		// 你被踢出联盟
 		private void KickedFromUnion (byte[] pbByteArray)
 		{
-			// 解散联盟 或者你被踢出联盟
-			// As on leaving (UnionController.LeaveUnionFunc): the alliance's views close, nothing
-			// left open redraws the deleted alliance.
+			// As on leaving (UnionController.LeaveUnionFunc) the alliance's views close; they close at
+			// the frame's end, and the data goes after that, so no open view redraws the deleted alliance.
 			LocalCache.Inst.UnionDiplomacyRestZero();
-			data.Data.Inst.DeleteUnion ();
 			CloseAll();
+			UIManager.Inst.StartCoroutine(DeleteUnionAfterClose());
+		}
+
+		private System.Collections.IEnumerator DeleteUnionAfterClose ()
+		{
+			yield return new WaitForEndOfFrame();
+			// 解散联盟 或者你被踢出联盟
+			data.Data.Inst.DeleteUnion ();
 			GameNotification.Inst.SendNotifiaction(NotificationType.UNION_ENTER_OR_EXIST);
 		}
 
