@@ -131,6 +131,29 @@ namespace Game.Tests {
             Assert.Equal( User.UnionPos.UNION_POS_R1, other.Account.UserData.user.unionPos );
         }
 
+        // J30: the officer group shows the four posts' slots: the other player applies for the instructor's post (1606); the
+        // leader's slot opens the appoint list, whose applicants' group holds the other, and appoints it (1544, 1607); the slot
+        // then shows it with the dismiss button, which takes the post back (1545)
+        [Fact]
+        public void AMemberAppliesForAPostTheLeaderAppointsAndDismisses() {
+            using var other = KnightsWithTheOther();
+            Assert.Equal( RetCode.SUCCESS, other.Request<CommonResp>( MsgId.ID_APPLY_OFFICER, new ApplyOfficerReq { unionOfficer = ApplyOfficerReq.UnionOfficer.UNION_OFFICER_INSTRUCTOR } ).code );
+            Type( "click UnionHome/memberButton", "wait 1" );
+            UnionMemberView members = Opened<UnionMemberView>();
+            UIMemberGroup officers = null;
+            Assert.True( Player.Until( () => ( officers = members.UI.memberGroupList.numItems == 6 ? (UIMemberGroup)members.UI.memberGroupList.GetChildAt( 1 ) : null )?.memberList.numItems == 4 ) );
+            Assert.Equal( "appoint", ( (UIMemberItem)officers.memberList.GetChildAt( 1 ) ).typeControl.selectedPage );
+            Type( "click UnionMember/memberGroupList/1/memberList/1/appointButton", "wait 1" );
+            CommonMemberView appoint = Opened<CommonMemberView>();
+            Assert.True( Player.Until( () => appoint.UI.memberGroupList.numItems == 5 && ( (UIMemberGroup)appoint.UI.memberGroupList.GetChildAt( 0 ) ).memberList.numItems == 1 ) );
+            Type( "click CommonMember/memberGroupList/0/memberList/0/appointButton", "wait 1" );
+            Assert.True( Player.Until( () => other.Account.UserData.user.unionOfficer == User.UnionOfficer.UNION_OFFICER_INSTRUCTOR ) );
+            UIMemberItem slot = null;
+            Assert.True( Player.Until( () => ( slot = (UIMemberItem)( (UIMemberGroup)members.UI.memberGroupList.GetChildAt( 1 ) ).memberList.GetChildAt( 1 ) ).MemberUid == other.Account.Uid && slot.typeControl.selectedPage == "dismiss" ) );
+            Type( "click UnionMember/memberGroupList/1/memberList/1/dismissButton", "wait 1" );
+            Assert.True( Player.Until( () => other.Account.UserData.user.unionOfficer == User.UnionOfficer.UNION_OFFICER_NONE ) );
+        }
+
         // J31: the other player asks help on its castle upgrade; the leader's help (help view, help all) takes unionHelpTime off
         // its timer, earns coins and pushes 1602. Both donate to the alliance-size technology (the donate view's button; the other
         // by 1576): the day's donation task (2) is done and fills the big gift's key, so each member gets a silver chest; the player
