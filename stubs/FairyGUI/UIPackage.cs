@@ -3,6 +3,7 @@
 // component from it through UIObjectFactory. Item URLs: "ui://<pkgId><itemId>" and "ui://<pkgName>/<itemName>".
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Text.Json;
 using UnityEngine;
 
@@ -149,7 +150,12 @@ namespace FairyGUI
                 var list = child as GList;
                 if (list != null) list.defaultItem = c.defaultItem;
                 // items placed in the list in the editor
-                for (int i = 0; list != null && i < c.items; i++) list.AddItemFromPool();
+                for (int i = 0; list != null && i < c.items; i++)
+                {
+                    var placed = list.AddItemFromPool();
+                    if (c.titles != null && placed != null) placed.text = c.titles[i];
+                }
+                if (c.title != null) child.text = c.title;
                 var button = child as GButton;
                 if (button != null && c.mode != null) button._mode = c.mode;
                 var loader = child as GLoader;
@@ -202,7 +208,8 @@ namespace FairyGUI
     {
         internal class Child
         {
-            public string name, type, url, defaultItem, mode, controller, page;
+            public string name, type, url, defaultItem, mode, controller, page, title;
+            public List<string> titles;
             public int items;
         }
 
@@ -231,7 +238,9 @@ namespace FairyGUI
                         mode = UIPackage.Str(c, "mode"),
                         controller = UIPackage.Str(c, "controller"),
                         page = UIPackage.Str(c, "page"),
-                        items = c.TryGetProperty("items", out JsonElement n) ? n.GetInt32() : 0,
+                        items = c.TryGetProperty("items", out JsonElement n) ? (n.ValueKind == JsonValueKind.Array ? n.GetArrayLength() : n.GetInt32()) : 0,
+                        titles = n.ValueKind == JsonValueKind.Array ? n.EnumerateArray().Select(t => t.GetString()).ToList() : null,
+                        title = UIPackage.Str(c, "title"),
                     });
             if (e.TryGetProperty("controllers", out a))
                 foreach (var c in a.EnumerateArray())

@@ -686,6 +686,8 @@ namespace GameServer
                     Account by;
                     if (tr != null && World.StayingOn(TripOf(t).Kingdom, t.targetXy, Troops.TroopTask.TASK_DIGG, out by) == null)
                     {
+                        tr.troopsId = t.id;
+                        if (a.UserListData.treasures.Contains(tr)) c.Lists.treasures.Add(tr);
                         Stay(a, t, now, now + (int)Things.Num(T["Treasure"][tr.tid], "digTime"), c);
                         return;
                     }
@@ -799,6 +801,11 @@ namespace GameServer
                 MapElementNotify n = new MapElementNotify();
                 n.removeXys.Add(tr.xy);
                 World.Notify(kingdom, n, tr.xy);
+            }
+            else if (tr != null && tr.troopsId == t.id)
+            {
+                tr.troopsId = 0;
+                if (a.UserListData.treasures.Contains(tr)) c.Lists.treasures.Add(tr);
             }
             WorldOccupyTroop occupy = target as WorldOccupyTroop;
             if (occupy != null && occupy.uid == a.Uid)

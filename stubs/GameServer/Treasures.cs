@@ -118,8 +118,8 @@ namespace GameServer
                 TreasureDetail d = new TreasureDetail { treasureId = id, digging = troops != null };
                 if (troops != null)
                 {
-                    d.troopsName = owner.UserData.user.name;
-                    d.troopsTag = owner.UnionData.union == null ? "" : owner.UnionData.union.tag;
+                    d.troopsName = owner == s.Account ? "" : owner.UserData.user.name;
+                    d.troopsTag = owner == s.Account || owner.UnionData.union == null ? "" : owner.UnionData.union.tag;
                     d.startTime = troops.startTime;
                     d.endTime = troops.endTime;
                     d.originalEndTime = troops.originalEndTime;
