@@ -261,14 +261,27 @@ namespace Game.Tests {
             Assert.InRange( t.disappearTime - Server.Now(), 86390, 86400 );
             Assert.True( Player.Until( () => UIManager.Inst.GetCurrentView<UI.warehouse.GainTreasureView>() != null ) );
 
+            // a troop marched to dig it (as the map's dig sends it): there, it is the treasure's digger; the warehouse's row
+            // counts the dig down and its speed button opens the speed-up of that troop
+            ControllerManager.Inst.SendCommand( CommandType.START_MARCH, new Params { { "kingdom", t.kingdom }, { "targetXy", t.xy }, { "task", MarchTroopReq.TroopTask.TASK_DIGG }, { "soldiers", "13000001,10" } } );
+            Assert.True( Player.Until( () => Data.Inst.Troopss.Count == 1 && Data.Inst.Troopss[0].state == Troops.TroopState.STATE_STAY, 30 ) );
+            int troop = Data.Inst.Troopss[0].id;
+            Assert.Equal( troop, Data.Inst.TreasureById( t.id ).troopsId );
+            UIManager.Inst.CloseAll();
+            view = UIManager.Inst.OpenFull<UI.warehouse.TreasureView>();
+            Frames();
+            Assert.Equal( "clicked Treasure/n7", Commands.Run( "click Treasure/n7" ) ); // the locations tab
+            var row = (UI.warehouse.UILocationItem)view.UI.locationList.GetChildAt( 0 );
+            Assert.True( Player.Until( () => row.stateShow.selectedPage == "digging" && row.countdownPb.value > 0 ) );
+            Assert.Matches( "^00:0[01]:", row.countdownPb.GetChild( "value" ).text );
+            Click( row.speedButton );
+            Frames( 30 );
+            Assert.Equal( troop, UIManager.Inst.GetCurrentView<UI.warehouse.DigTreasureSpeedView>().QueueId );
+
             // the queue is full now (warehouse level 1: one treasure)
             Things.Give( Player.Account, "goldenChalice", 4, null );
             using var raw = Me();
             Assert.Equal( RetCode.TREASURE_QUEUE_FULL, raw.Request<FuseTreasureResp>( MsgId.ID_FUSE_TREASURE, new FuseTreasureReq { fragmentId = Player.Account.UserListData.treasureFragments[0].id } ).code );
-            var detail = new GetTreasureDetailReq();
-            detail.treasureId.Add( t.id );
-            TreasureDetail d = Assert.Single( raw.Request<GetTreasureDetailResp>( MsgId.ID_GET_TREASURE_DETAIL, detail ).treasureDetails );
-            Assert.False( d.digging );
         }
 
         // 914/915: a digging troop sped up by dig speed-ups owned, then by one bought; a troop that is not there, too few goods
