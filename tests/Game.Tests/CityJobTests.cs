@@ -342,7 +342,7 @@ namespace Game.Tests {
         }
 
         [Fact]
-        public void J11RansomAPrisoner() {
+        public void J11RansomAPrisonerAndLockItsFigure() {
             Account captive = null;
             Player.ReachTheCity( a => captive = Captive( a, Prisoner.PrisonerState.PRISONER_STATE_KILL_WAIT ) );
             var detail = UIManager.Inst.OpenFull<UI.prison.CaptiveDetailView>( new Params { { "prisonerUid", captive.Uid } } );
@@ -350,9 +350,23 @@ namespace Game.Tests {
             Click( detail.UI.ransomButton );
             var ransom = UIManager.Inst.GetOpenedView<UI.prison.SetRansomView>();
             Frames();
+            // 2500 typed on the number pad
+            foreach ( string path in new[] { "SetRansom/ransomInput", "NumberInputer/numberBtnList/1", "NumberInputer/numberBtnList/4", "NumberInputer/zeroButton", "NumberInputer/zeroButton", "NumberInputer/confirmButton" } )
+                Assert.Equal( "clicked " + path, Commands.Run( "click " + path ) );
             Click( ransom.UI.setButton );
-            Assert.True( Player.Until( () => Data.Inst.Prisoners[0].ransom == config.Config.Inst.Constants.MinRansom ) );
-            Assert.Equal( (int)config.Config.Inst.Constants.MinRansom, captive.UserData.userRole.ransom );
+            Assert.True( Player.Until( () => Data.Inst.Prisoners[0].ransom == 2500 ) );
+            Assert.Equal( 2500, captive.UserData.userRole.ransom );
+
+            // the figure locked: without the goods the lock opens its purchase, bought there, then the lock takes it
+            int diamonds = Data.Inst.User.diamond;
+            for ( int i = 0; i < 2; i++ ) {
+                Assert.True( Player.Until( () => { detail.UI.lockHeadButton.onClick.Call(); return UIManager.Inst.GetCurrentView<UI.prison.LockFigureView>() != null; } ) ); // once the lord's info is in
+                Assert.Equal( "clicked LockFigure/figureList/0", Commands.Run( "click LockFigure/figureList/0" ) );
+                Assert.Equal( "clicked LockFigure/useButton", Commands.Run( "click LockFigure/useButton" ) );
+                if ( i == 0 ) Assert.True( Player.Until( () => Commands.Run( "click BuyGoods/buyButton" ) == "clicked BuyGoods/buyButton" && Data.Inst.GoodsByGid( "lockPrisonerFigureGoods" ) != null ) );
+            }
+            Assert.True( Player.Until( () => !string.IsNullOrEmpty( captive.UserData.userRole.lockedFigure ) && UICommon.Inst.GetGoodsOwnCount( "lockPrisonerFigureGoods" ) == 0 ) );
+            Assert.Equal( diamonds - 30, Data.Inst.User.diamond ); // shop_lockPrisonerFigureGoods
         }
 
         [Fact]
@@ -368,7 +382,7 @@ namespace Game.Tests {
             // ransom below the least, the figure locked for its goods
             Assert.Equal( RetCode.FAIL, raw.Request<CommonResp>( MsgId.ID_SET_RANSOM, new SetRansomReq { prisonerUid = captive.Uid, crystal = 5 } ).code );
             Assert.Equal( RetCode.GOODS_SHORTAGE, raw.Request<CommonResp>( MsgId.ID_LOCK_PRISONER_FIGURE, new LockPrisonerFigureReq { prisonerUid = captive.Uid, fid = "pig" } ).code );
-            Things.Give( a, "lockPrisonerFigureGoods", 1, null );
+            Assert.Equal( RetCode.SUCCESS, raw.Request<CommonResp>( MsgId.ID_BUY_GOODS, new BuyGoodsReq { sid = "shop_lockPrisonerFigureGoods", number = 1 } ).code );
             Assert.Equal( RetCode.SUCCESS, raw.Request<CommonResp>( MsgId.ID_LOCK_PRISONER_FIGURE, new LockPrisonerFigureReq { prisonerUid = captive.Uid, fid = "pig" } ).code );
             Assert.Equal( "pig", captive.UserData.userRole.lockedFigure );
             // the wait over (the tick): may be killed
