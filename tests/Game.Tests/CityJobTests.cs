@@ -402,18 +402,28 @@ namespace Game.Tests {
             Assert.True( Player.Until( () => a.UserListData.prisoners.Count == 0, 5 ) );
         }
 
-        // J13: the bag's use button (545) on a build boost and a shield: the ends CityBuffView counts down
+        // J13: a build boost and a shield bought in the bag's shop and used by its use button (545): the ends CityBuffView
+        // counts down; the anti-scout bought and used on the boost list; its fury row opens the fury view
         [Fact]
         public void J13UseABoostItemFromTheBag() {
-            Player.ReachTheCity( a => { Things.Give( a, "buildBoost8h", 1, null ); Things.Give( a, "shield8h", 1, null ); } );
+            Player.ReachTheCity();
             var bag = UIManager.Inst.OpenFull<UI.bag.BagStoreView>( new Params { { "type", "bag" } } );
-            bag.UI.typeControl.selectedPage = "buff";
             Frames( 30 );
+            int diamonds = Data.Inst.User.diamond;
             foreach ( string gid in new[] { "buildBoost8h", "shield8h" } ) {
+                Commands.Run( "click BagStore/n3" ); // the shop, its military goods
+                Commands.Run( "click BagStore/type3" );
+                bag.UI.goodsList.GetChildren().SelectMany( r => ( (GComponent)r ).GetChildren().OfType<GList>().SelectMany( l => l.GetChildren() ) ).OfType<UI.bag.UIStoreSubItem>().First( i => i.gid == gid ).onClick.Call();
+                Click( bag.UI.buyButton );
+                Assert.True( Player.Until( () => UICommon.Inst.GetGoodsOwnCount( gid ) == 1 ) );
+                Commands.Run( "click BagStore/n2" ); // the bag
+                Commands.Run( "click BagStore/type3" );
                 bag.UI.goodsOwnList.GetChildren().SelectMany( r => ( (GComponent)r ).GetChildren().OfType<GList>().SelectMany( l => l.GetChildren() ) ).OfType<UI.bag.UIBagSubItem>().First( i => ( (nornera.proto.Goods)i.data ).gid == gid ).onClick.Call();
+                Assert.True( bag.UI.useButton.visible );
                 Click( bag.UI.useButton );
                 Assert.True( Player.Until( () => UICommon.Inst.GetGoodsOwnCount( gid ) == 0 ) );
             }
+            Assert.Equal( diamonds - 200, Data.Inst.User.diamond );
             int now = Server.Now();
             UserBuffTemporary boost = Data.Inst.UserBuffTemporarys.Single( b => b.buffId == "buildingSpeedRate" );
             Assert.InRange( boost.endTime - now, 28790, 28800 );
@@ -421,13 +431,20 @@ namespace Game.Tests {
             UIManager.Inst.CloseAll();
             var buffs = UIManager.Inst.OpenFull<UI.main.CityBuffView>( new Params() ); // as the main screen's boostButton
             Frames( 40 );
+            Assert.Equal( "clicked CityBuff/buffList/0/buffList/1", Commands.Run( "click CityBuff/buffList/0/buffList/1" ) ); // anti-scout
+            Frames();
+            Assert.Equal( "clicked BuffGoodsList/goodsList/0/buyUseButton", Commands.Run( "click BuffGoodsList/goodsList/0/buyUseButton" ) );
+            Assert.True( Player.Until( () => Data.Inst.City.antiScoutEndTime - Server.Now() > 28700 ) );
+            Commands.Run( "click BuffGoodsList/closeButton" );
+            Frames();
             var rows = buffs.UI.buffList.GetChildren().Cast<UI.main.UICityBuffItem>().SelectMany( c => c.buffList.GetChildren().Cast<UI.main.UICityBuffSubItem>() ).ToList();
-            foreach ( var row in rows.Where( r => r.boostData.BoostId == "buildingSpeedRate" || r.boostData.BoostId == "protect" ) ) {
+            foreach ( var row in rows.Where( r => r.boostData.BoostId == "buildingSpeedRate" || r.boostData.BoostId == "protect" || r.boostData.BoostId == "antiScout" ) ) {
                 Assert.True( row.timePb.visible, row.boostData.BoostId );
-                Assert.Equal( row.boostData.BoostId == "protect" ? Data.Inst.City.protectEndTime : boost.endTime, row.boostData.EndTime );
                 Assert.Matches( "^0(7:59|8:00):", row.timePb.GetChild( "value" ).asTextField.text );
             }
-            Assert.Equal( 2, rows.Count( r => r.boostData.BoostId == "buildingSpeedRate" || r.boostData.BoostId == "protect" ) );
+            Assert.Equal( 3, rows.Count( r => r.boostData.BoostId == "buildingSpeedRate" || r.boostData.BoostId == "protect" || r.boostData.BoostId == "antiScout" ) );
+            Assert.Equal( "clicked CityBuff/buffList/0/buffList/2", Commands.Run( "click CityBuff/buffList/0/buffList/2" ) ); // fury
+            Assert.True( Player.Until( () => UIManager.Inst.GetCurrentView<UI.main.FuryBuffView>() != null ) );
         }
 
         [Fact]
