@@ -180,7 +180,7 @@ namespace Game.Tests {
 
         [Fact]
         public void J9RefreshLockAndBuyMarketOffers() {
-            Player.ReachTheCity();
+            Player.ReachTheCity( a => Level( a, "castle", 5 ) );
             var market = UIManager.Inst.OpenWindow<UI.market.MarketView>();
             Assert.True( Player.Until( () => Data.Inst.Markets.Count == config.Config.Inst.Constants.MarketThingNumber ) );
             Assert.True( Player.Until( () => market.UI.thingsList.numItems == 6 ) );
@@ -211,6 +211,16 @@ namespace Game.Tests {
             Click( market.UI.freeRefreshBtn );
             Assert.True( Player.Until( () => Tips().Contains( Tip( RetCode.FAIL ) ) ) );
             Assert.Equal( now, Data.Inst.Markets.Select( m => m.id ).ToList() );
+
+            // the advanced offers, priced in diamonds: one bought
+            Assert.Equal( "clicked Market/n6", Commands.Run( "click Market/n6" ) );
+            Assert.True( Player.Until( () => Data.Inst.AdvanceMarkets.Count == 6 && market.UI.advThingsList.numItems == 6 ) );
+            Assert.All( Data.Inst.AdvanceMarkets, m => Assert.Equal( "diamond", m.needThingId ) );
+            var adv = (UI.market.UIThingItem)market.UI.advThingsList.GetChildAt( 0 );
+            int diamonds = Data.Inst.User.diamond, price = Data.Inst.AdvanceMarkets.First( m => m.id == adv.marketId ).needThingNumber;
+            Click( adv.diamondExBtn );
+            Assert.True( Player.Until( () => Data.Inst.AdvanceMarkets.First( m => m.id == adv.marketId ).sold ) );
+            Assert.Equal( diamonds - price, Data.Inst.User.diamond );
         }
 
         [Fact]
