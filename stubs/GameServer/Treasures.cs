@@ -1,8 +1,9 @@
 // Stand-in for the game server: the warehouse's treasures (J10). Treasure.fragmentNumber fragments fuse into a
 // treasure, one a dig queue (WarehouseUpgrade.treasureQueueNum of the warehouse level), hidden on a free cell near
 // the city until Treasure.disappearTime seconds have passed (a treasure that no troop digs then disappears, logged).
-// The detail of a treasure names the troop digging it; speeding the dig takes goods or a shop purchase
-// (Queues' speed-ups) off the digging troop's end time. Fragments and the dig itself come from the world map.
+// The detail of a treasure tells the dig of its troop (Treasure.troopsId, set while it digs), naming another player
+// who digs it; speeding the dig takes goods or a shop purchase (Queues' speed-ups) off the digging troop's end time.
+// Fragments and the dig itself come from the world map.
 using System;
 using System.Collections.Generic;
 using LitJson;
