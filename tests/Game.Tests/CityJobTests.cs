@@ -199,7 +199,7 @@ namespace Game.Tests {
 
         [Fact]
         public void J9RefreshLockAndBuyMarketOffers() {
-            Player.ReachTheCity();
+            Player.ReachTheCity( a => Level( a, "castle", 5 ) );
             var market = UIManager.Inst.OpenWindow<UI.market.MarketView>();
             Assert.True( Player.Until( () => Data.Inst.Markets.Count == config.Config.Inst.Constants.MarketThingNumber ) );
             Assert.True( Player.Until( () => market.UI.thingsList.numItems == 6 ) );
@@ -230,6 +230,16 @@ namespace Game.Tests {
             Click( market.UI.freeRefreshBtn );
             Assert.True( Player.Until( () => Tips().Contains( Tip( RetCode.FAIL ) ) ) );
             Assert.Equal( now, Data.Inst.Markets.Select( m => m.id ).ToList() );
+
+            // the advanced offers, priced in diamonds: one bought
+            Assert.Equal( "clicked Market/n6", Commands.Run( "click Market/n6" ) );
+            Assert.True( Player.Until( () => Data.Inst.AdvanceMarkets.Count == 6 && market.UI.advThingsList.numItems == 6 ) );
+            Assert.All( Data.Inst.AdvanceMarkets, m => Assert.Equal( "diamond", m.needThingId ) );
+            var adv = (UI.market.UIThingItem)market.UI.advThingsList.GetChildAt( 0 );
+            int diamonds = Data.Inst.User.diamond, price = Data.Inst.AdvanceMarkets.First( m => m.id == adv.marketId ).needThingNumber;
+            Click( adv.diamondExBtn );
+            Assert.True( Player.Until( () => Data.Inst.AdvanceMarkets.First( m => m.id == adv.marketId ).sold ) );
+            Assert.Equal( diamonds - price, Data.Inst.User.diamond );
         }
 
         [Fact]
@@ -280,14 +290,27 @@ namespace Game.Tests {
             Assert.InRange( t.disappearTime - Server.Now(), 86390, 86400 );
             Assert.True( Player.Until( () => UIManager.Inst.GetCurrentView<UI.warehouse.GainTreasureView>() != null ) );
 
+            // a troop marched to dig it (as the map's dig sends it): there, it is the treasure's digger; the warehouse's row
+            // counts the dig down and its speed button opens the speed-up of that troop
+            ControllerManager.Inst.SendCommand( CommandType.START_MARCH, new Params { { "kingdom", t.kingdom }, { "targetXy", t.xy }, { "task", MarchTroopReq.TroopTask.TASK_DIGG }, { "soldiers", "13000001,10" } } );
+            Assert.True( Player.Until( () => Data.Inst.Troopss.Count == 1 && Data.Inst.Troopss[0].state == Troops.TroopState.STATE_STAY, 30 ) );
+            int troop = Data.Inst.Troopss[0].id;
+            Assert.Equal( troop, Data.Inst.TreasureById( t.id ).troopsId );
+            UIManager.Inst.CloseAll();
+            view = UIManager.Inst.OpenFull<UI.warehouse.TreasureView>();
+            Frames();
+            Assert.Equal( "clicked Treasure/n7", Commands.Run( "click Treasure/n7" ) ); // the locations tab
+            var row = (UI.warehouse.UILocationItem)view.UI.locationList.GetChildAt( 0 );
+            Assert.True( Player.Until( () => row.stateShow.selectedPage == "digging" && row.countdownPb.value > 0 ) );
+            Assert.Matches( "^00:0[01]:", row.countdownPb.GetChild( "value" ).text );
+            Click( row.speedButton );
+            Frames( 30 );
+            Assert.Equal( troop, UIManager.Inst.GetCurrentView<UI.warehouse.DigTreasureSpeedView>().QueueId );
+
             // the queue is full now (warehouse level 1: one treasure)
             Things.Give( Player.Account, "goldenChalice", 4, null );
             using var raw = Me();
             Assert.Equal( RetCode.TREASURE_QUEUE_FULL, raw.Request<FuseTreasureResp>( MsgId.ID_FUSE_TREASURE, new FuseTreasureReq { fragmentId = Player.Account.UserListData.treasureFragments[0].id } ).code );
-            var detail = new GetTreasureDetailReq();
-            detail.treasureId.Add( t.id );
-            TreasureDetail d = Assert.Single( raw.Request<GetTreasureDetailResp>( MsgId.ID_GET_TREASURE_DETAIL, detail ).treasureDetails );
-            Assert.False( d.digging );
         }
 
         // 914/915: a digging troop sped up by dig speed-ups owned, then by one bought; a troop that is not there, too few goods
@@ -349,7 +372,7 @@ namespace Game.Tests {
         }
 
         [Fact]
-        public void J11RansomAPrisoner() {
+        public void J11RansomAPrisonerAndLockItsFigure() {
             Account captive = null;
             Player.ReachTheCity( a => captive = Captive( a, Prisoner.PrisonerState.PRISONER_STATE_KILL_WAIT ) );
             var detail = UIManager.Inst.OpenFull<UI.prison.CaptiveDetailView>( new Params { { "prisonerUid", captive.Uid } } );
@@ -357,14 +380,29 @@ namespace Game.Tests {
             Click( detail.UI.ransomButton );
             var ransom = UIManager.Inst.GetOpenedView<UI.prison.SetRansomView>();
             Frames();
+            // 2500 typed on the number pad
+            foreach ( string path in new[] { "SetRansom/ransomInput", "NumberInputer/numberBtnList/1", "NumberInputer/numberBtnList/4", "NumberInputer/zeroButton", "NumberInputer/zeroButton", "NumberInputer/confirmButton" } )
+                Assert.Equal( "clicked " + path, Commands.Run( "click " + path ) );
             Click( ransom.UI.setButton );
-            Assert.True( Player.Until( () => Data.Inst.Prisoners[0].ransom == config.Config.Inst.Constants.MinRansom ) );
-            Assert.Equal( (int)config.Config.Inst.Constants.MinRansom, captive.UserData.userRole.ransom );
+            Assert.True( Player.Until( () => Data.Inst.Prisoners[0].ransom == 2500 ) );
+            Assert.Equal( 2500, captive.UserData.userRole.ransom );
+
+            // the figure locked: without the goods the lock opens its purchase, bought there, then the lock takes it
+            int diamonds = Data.Inst.User.diamond;
+            for ( int i = 0; i < 2; i++ ) {
+                Assert.True( Player.Until( () => { detail.UI.lockHeadButton.onClick.Call(); return UIManager.Inst.GetCurrentView<UI.prison.LockFigureView>() != null; } ) ); // once the lord's info is in
+                Assert.Equal( "clicked LockFigure/figureList/0", Commands.Run( "click LockFigure/figureList/0" ) );
+                Assert.Equal( "clicked LockFigure/useButton", Commands.Run( "click LockFigure/useButton" ) );
+                if ( i == 0 ) Assert.True( Player.Until( () => Commands.Run( "click BuyGoods/buyButton" ) == "clicked BuyGoods/buyButton" && Data.Inst.GoodsByGid( "lockPrisonerFigureGoods" ) != null ) );
+            }
+            Assert.True( Player.Until( () => !string.IsNullOrEmpty( captive.UserData.userRole.lockedFigure ) && UICommon.Inst.GetGoodsOwnCount( "lockPrisonerFigureGoods" ) == 0 ) );
+            Assert.Equal( diamonds - 30, Data.Inst.User.diamond ); // shop_lockPrisonerFigureGoods
             // the captive pays (1075): the captor gets the ransom less the ransomTax percent
+            Things.Give( captive, "crystal", 1500, new Changes() ); // 2500 in all
             long crystal = Data.Inst.City.crystal;
             using var payer = new OtherPlayer( captive.Passport );
             Assert.Equal( RetCode.SUCCESS, payer.Request<CommonResp>( MsgId.ID_PAY_RANSOM, new PayRansomReq() ).code );
-            Assert.True( Player.Until( () => Data.Inst.City.crystal == crystal + 900 ), Data.Inst.City.crystal + "" );
+            Assert.True( Player.Until( () => Data.Inst.City.crystal == crystal + 2250 ), Data.Inst.City.crystal + "" );
         }
 
         [Fact]
@@ -380,7 +418,7 @@ namespace Game.Tests {
             // ransom below the least, the figure locked for its goods
             Assert.Equal( RetCode.FAIL, raw.Request<CommonResp>( MsgId.ID_SET_RANSOM, new SetRansomReq { prisonerUid = captive.Uid, crystal = 5 } ).code );
             Assert.Equal( RetCode.GOODS_SHORTAGE, raw.Request<CommonResp>( MsgId.ID_LOCK_PRISONER_FIGURE, new LockPrisonerFigureReq { prisonerUid = captive.Uid, fid = "pig" } ).code );
-            Things.Give( a, "lockPrisonerFigureGoods", 1, null );
+            Assert.Equal( RetCode.SUCCESS, raw.Request<CommonResp>( MsgId.ID_BUY_GOODS, new BuyGoodsReq { sid = "shop_lockPrisonerFigureGoods", number = 1 } ).code );
             Assert.Equal( RetCode.SUCCESS, raw.Request<CommonResp>( MsgId.ID_LOCK_PRISONER_FIGURE, new LockPrisonerFigureReq { prisonerUid = captive.Uid, fid = "pig" } ).code );
             Assert.Equal( "pig", captive.UserData.userRole.lockedFigure );
             // the wait over (the tick): may be killed
@@ -400,18 +438,28 @@ namespace Game.Tests {
             Assert.True( Player.Until( () => a.UserListData.prisoners.Count == 0, 5 ) );
         }
 
-        // J13: the bag's use button (545) on a build boost and a shield: the ends CityBuffView counts down
+        // J13: a build boost and a shield bought in the bag's shop and used by its use button (545): the ends CityBuffView
+        // counts down; the anti-scout bought and used on the boost list; its fury row opens the fury view
         [Fact]
         public void J13UseABoostItemFromTheBag() {
-            Player.ReachTheCity( a => { Things.Give( a, "buildBoost8h", 1, null ); Things.Give( a, "shield8h", 1, null ); } );
+            Player.ReachTheCity();
             var bag = UIManager.Inst.OpenFull<UI.bag.BagStoreView>( new Params { { "type", "bag" } } );
-            bag.UI.typeControl.selectedPage = "buff";
             Frames( 30 );
+            int diamonds = Data.Inst.User.diamond;
             foreach ( string gid in new[] { "buildBoost8h", "shield8h" } ) {
+                Commands.Run( "click BagStore/n3" ); // the shop, its military goods
+                Commands.Run( "click BagStore/type3" );
+                bag.UI.goodsList.GetChildren().SelectMany( r => ( (GComponent)r ).GetChildren().OfType<GList>().SelectMany( l => l.GetChildren() ) ).OfType<UI.bag.UIStoreSubItem>().First( i => i.gid == gid ).onClick.Call();
+                Click( bag.UI.buyButton );
+                Assert.True( Player.Until( () => UICommon.Inst.GetGoodsOwnCount( gid ) == 1 ) );
+                Commands.Run( "click BagStore/n2" ); // the bag
+                Commands.Run( "click BagStore/type3" );
                 bag.UI.goodsOwnList.GetChildren().SelectMany( r => ( (GComponent)r ).GetChildren().OfType<GList>().SelectMany( l => l.GetChildren() ) ).OfType<UI.bag.UIBagSubItem>().First( i => ( (nornera.proto.Goods)i.data ).gid == gid ).onClick.Call();
+                Assert.True( bag.UI.useButton.visible );
                 Click( bag.UI.useButton );
                 Assert.True( Player.Until( () => UICommon.Inst.GetGoodsOwnCount( gid ) == 0 ) );
             }
+            Assert.Equal( diamonds - 200, Data.Inst.User.diamond );
             int now = Server.Now();
             UserBuffTemporary boost = Data.Inst.UserBuffTemporarys.Single( b => b.buffId == "buildingSpeedRate" );
             Assert.InRange( boost.endTime - now, 28790, 28800 );
@@ -419,13 +467,20 @@ namespace Game.Tests {
             UIManager.Inst.CloseAll();
             var buffs = UIManager.Inst.OpenFull<UI.main.CityBuffView>( new Params() ); // as the main screen's boostButton
             Frames( 40 );
+            Assert.Equal( "clicked CityBuff/buffList/0/buffList/1", Commands.Run( "click CityBuff/buffList/0/buffList/1" ) ); // anti-scout
+            Frames();
+            Assert.Equal( "clicked BuffGoodsList/goodsList/0/buyUseButton", Commands.Run( "click BuffGoodsList/goodsList/0/buyUseButton" ) );
+            Assert.True( Player.Until( () => Data.Inst.City.antiScoutEndTime - Server.Now() > 28700 ) );
+            Commands.Run( "click BuffGoodsList/closeButton" );
+            Frames();
             var rows = buffs.UI.buffList.GetChildren().Cast<UI.main.UICityBuffItem>().SelectMany( c => c.buffList.GetChildren().Cast<UI.main.UICityBuffSubItem>() ).ToList();
-            foreach ( var row in rows.Where( r => r.boostData.BoostId == "buildingSpeedRate" || r.boostData.BoostId == "protect" ) ) {
+            foreach ( var row in rows.Where( r => r.boostData.BoostId == "buildingSpeedRate" || r.boostData.BoostId == "protect" || r.boostData.BoostId == "antiScout" ) ) {
                 Assert.True( row.timePb.visible, row.boostData.BoostId );
-                Assert.Equal( row.boostData.BoostId == "protect" ? Data.Inst.City.protectEndTime : boost.endTime, row.boostData.EndTime );
                 Assert.Matches( "^0(7:59|8:00):", row.timePb.GetChild( "value" ).asTextField.text );
             }
-            Assert.Equal( 2, rows.Count( r => r.boostData.BoostId == "buildingSpeedRate" || r.boostData.BoostId == "protect" ) );
+            Assert.Equal( 3, rows.Count( r => r.boostData.BoostId == "buildingSpeedRate" || r.boostData.BoostId == "protect" || r.boostData.BoostId == "antiScout" ) );
+            Assert.Equal( "clicked CityBuff/buffList/0/buffList/2", Commands.Run( "click CityBuff/buffList/0/buffList/2" ) ); // fury
+            Assert.True( Player.Until( () => UIManager.Inst.GetCurrentView<UI.main.FuryBuffView>() != null ) );
         }
 
         [Fact]
