@@ -132,7 +132,7 @@ namespace GameServer
 
         /// <summary>
         /// One round. Each turn, every living team hits one enemy team (attackers hit the defender's wall
-        /// while it stands): damage = Σ count × attack × SoldierCounters[type][target type] × attack / (attack
+        /// while it stands, and the defender's infantry and cavalry hold back behind it): damage = Σ count × attack × SoldierCounters[type][target type] × attack / (attack
         /// + target defence) × (1 + hero military / 100); the target loses damage / its health soldiers
         /// (the rest of the damage carries over). The wall takes Σ count × attack × counter[wall] × (1 -
         /// wallDefence) and its battery hits up to three attacker teams for batteryAttack each; a dragon hits
@@ -169,7 +169,7 @@ namespace GameServer
                         t.Hit(Target(t, defLiving), atkBonus);
                     }
                 }
-                foreach (Team t in defLiving)
+                foreach (Team t in defLiving.FindAll(t => !wallStands || t.Type == "master" || t.Type == "siege"))
                 {
                     t.Hit(Target(t, atkLiving), defBonus);
                 }
