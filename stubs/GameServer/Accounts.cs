@@ -169,7 +169,7 @@ namespace GameServer
                 {
                     a.CustomListData.commonEvents.Add(new CommonEvent { id = id++, eid = e["eid"].ToString(), state = CommonEvent.EventState.STATE_START, startTime = now, endTime = now + (int)e["lastTime"], ruleCategories = e["ruleCategories"].ToString(), pointAward = e["pointAward"].ToString(), rankAward = e["rankAward"].ToString() });
                 }
-                a.CustomData.commonSwitch = new CommonSwitch();
+                a.CustomData.commonSwitch = new CommonSwitch { openScore = true };
                 a.NextId = id;
                 Mails.Welcome(a);
                 Rewards.Start(a, now);
