@@ -89,7 +89,7 @@ namespace Launcher
                     {
                         foreach (GObject c in com.GetChildren())
                         {
-                            if (c.visible) names.Add(c.name);
+                            if (c.internalVisible2) names.Add(c.name);
                         }
                     }
                     error = "no " + segments[s] + " in " + string.Join("/", segments, 0, s) + " (children: " + string.Join(", ", names) + ")";
@@ -111,7 +111,7 @@ namespace Launcher
             foreach (GObject c in com.GetChildren())
             {
                 if (c.name != segment) continue;
-                if (c.visible) return c;
+                if (c.internalVisible2) return c;
                 hidden = hidden ?? c;
             }
             return hidden;
@@ -125,7 +125,31 @@ namespace Launcher
             {
                 return error;
             }
-            return Stage.Tap(target) ? "clicked " + path : "not touchable (hidden or disabled): " + path;
+            if (stageEngine == null)
+            {
+                GameObject go = new GameObject("StageEngine");
+                UnityEngine.Object.DontDestroyOnLoad(go);
+                stageEngine = go.AddComponent<StageEngine>();
+            }
+            stageEngine.Target = target;
+            Frame();
+            return stageEngine.Tapped ? "clicked " + path : "not touchable (hidden or disabled): " + path;
+        }
+
+        static StageEngine stageEngine;
+
+        /// <summary>FairyGUI reads the touches in its stage engine's LateUpdate: a click acts after the frame's Update
+        /// (the network's replies) and before its end, where a view it opens joins the view stack.</summary>
+        class StageEngine : MonoBehaviour
+        {
+            public GObject Target;
+            public bool Tapped;
+
+            void LateUpdate()
+            {
+                if (Target != null) Tapped = Stage.Tap(Target);
+                Target = null;
+            }
         }
 
         static string Type(string path, string text)
