@@ -105,13 +105,13 @@ namespace Launcher
                 {
                     int n;
                     names.TryGetValue(child.name, out n);
-                    names[child.name] = child.visible ? n + 1 : n;
+                    names[child.name] = child.internalVisible2 ? n + 1 : n;
                 }
                 for (int i = 0; i < list.Length; i++)
                 {
                     // a button's or label's title and icon show on its own line
                     bool titled = (o is GButton || o is GLabel) && (list[i].name == "title" || list[i].name == "icon");
-                    if (!list[i].visible || titled) continue;
+                    if (!list[i].internalVisible2 || titled) continue;
                     // list items, and children sharing a name, by index
                     bool byIndex = o is GList || names[list[i].name] > 1;
                     Tree(children, list[i], byIndex ? i + " (" + list[i].name + ")" : list[i].name, depth + 1, false);
@@ -212,7 +212,7 @@ namespace Launcher
 
         static void Texts(GObject o, List<string> texts)
         {
-            if (!o.visible) return;
+            if (!o.internalVisible2) return;
             if ((o is GTextField || o is GButton || o is GLabel) && !string.IsNullOrEmpty(o.text))
             {
                 texts.Add((o.name.Length > 0 && !IsUnnamed(o.name) ? o.name + ": " : string.Empty) + o.text.Replace("\n", "\\n"));

@@ -1,5 +1,6 @@
 // Stand-in for FairyGUI.GObject (FairyGUI UI library): the base of every UI object. Headless: geometry
 // and state are plain values, positions are parent offsets, DoTween* make real tweens of the DOTween stand-in.
+using System.Collections.Generic;
 using DG.Tweening;
 using UnityEngine;
 
@@ -67,8 +68,19 @@ namespace FairyGUI
         public float alpha { get { return _alpha; } set { _alpha = value; } }
 
         public bool visible { get { return _visible; } set { _visible = value; } }
+        /// <summary>The group the layout puts it in; a hidden group hides its members.</summary>
+        public GGroup group { get; set; }
+        /// <summary>The layout's gears: shown only on the display gear's pages, grayed on the grayed gear's (none: always).</summary>
+        internal KeyValuePair<Controller, List<string>> gearDisplay, gearGrayed;
+        /// <summary>Shown: visible itself, in its group and on its display gear's page.</summary>
+        public bool internalVisible2 { get { return _visible && (group == null || group.internalVisible2) && OnPage(gearDisplay, true); } }
+
+        static bool OnPage(KeyValuePair<Controller, List<string>> gear, bool none)
+        {
+            return gear.Key == null ? none : gear.Value.Contains(gear.Key.selectedPage);
+        }
         public bool touchable { get { return _touchable; } set { _touchable = value; } }
-        public bool grayed { get { return _grayed; } set { _grayed = value; } }
+        public bool grayed { get { return _grayed || OnPage(gearGrayed, false); } set { _grayed = value; } }
         public bool enabled { get { return !_grayed && _touchable; } set { grayed = !value; touchable = value; } }
 
         public virtual string text { get { return _text; } set { _text = value ?? string.Empty; } }

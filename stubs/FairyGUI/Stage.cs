@@ -12,7 +12,7 @@ namespace FairyGUI
         public static bool Tap(GObject target)
         {
             for (GObject o = target; o != null; o = o.parent)
-                if (!o.visible || !o.touchable || o._disposed) return false;
+                if (!o.internalVisible2 || !o.touchable || o._disposed) return false;
             Bubble(target, o => o._onTouchBegin);
             Bubble(target, o => o._onTouchEnd);
             Bubble(target, o => o._onClick);

@@ -162,6 +162,9 @@ namespace FairyGUI
             {
                 var button = com._children[i] as GButton;
                 var c = item.children[i];
+                if (c.group != null) com._children[i].group = com.GetChild(c.group) as GGroup;
+                if (c.gearDisplay.Key != null) com._children[i].gearDisplay = new KeyValuePair<Controller, List<string>>(com.GetController(c.gearDisplay.Key), c.gearDisplay.Value);
+                if (c.gearGrayed.Key != null) com._children[i].gearGrayed = new KeyValuePair<Controller, List<string>>(com.GetController(c.gearGrayed.Key), c.gearGrayed.Value);
                 if (button == null || c.controller == null) continue;
                 button.relatedPageId = c.page;
                 button.relatedController = com.GetController(c.controller);
@@ -202,7 +205,8 @@ namespace FairyGUI
     {
         internal class Child
         {
-            public string name, type, url, defaultItem, mode, controller, page;
+            public string name, type, url, defaultItem, mode, controller, page, group;
+            public KeyValuePair<string, List<string>> gearDisplay, gearGrayed;
             public int items;
         }
 
@@ -231,6 +235,9 @@ namespace FairyGUI
                         mode = UIPackage.Str(c, "mode"),
                         controller = UIPackage.Str(c, "controller"),
                         page = UIPackage.Str(c, "page"),
+                        group = UIPackage.Str(c, "group"),
+                        gearDisplay = Gear(c, "gearDisplay"),
+                        gearGrayed = Gear(c, "gearGrayed"),
                         items = c.TryGetProperty("items", out JsonElement n) ? n.GetInt32() : 0,
                     });
             if (e.TryGetProperty("controllers", out a))
@@ -247,5 +254,16 @@ namespace FairyGUI
         }
 
         internal string url { get { return "ui://" + owner.id + id; } }
+
+        /// <summary>A gear: {"controller": name, "pages": [...]}.</summary>
+        static KeyValuePair<string, List<string>> Gear(JsonElement c, string key)
+        {
+            var pages = new List<string>();
+            JsonElement g, pa;
+            if (!c.TryGetProperty(key, out g)) return default(KeyValuePair<string, List<string>>);
+            if (g.TryGetProperty("pages", out pa))
+                foreach (var p in pa.EnumerateArray()) pages.Add(p.GetString());
+            return new KeyValuePair<string, List<string>>(UIPackage.Str(g, "controller"), pages);
+        }
     }
 }
