@@ -184,7 +184,7 @@ namespace GameServer
                 return false;
             }
             string use = Field(T["Goods"][gid], "directUseType");
-            return use == "thing" || use == "chest" || CityBoosts.IsBoost(T["Goods"][gid]);
+            return use == "thing" || use == "chest" || CityBoosts.IsBoost(T["Goods"][gid]) || TimeTasks.RefreshedBy(gid) != null;
         }
 
         /// <summary>The effect of number goods of gid (already paid for or taken), the things given listed in resp.</summary>
@@ -193,6 +193,11 @@ namespace GameServer
             JsonData goods = T["Goods"][gid];
             if (CityBoosts.Apply(a, goods, number, c))
             {
+                return;
+            }
+            if (TimeTasks.RefreshedBy(gid) != null)
+            {
+                TimeTasks.Roll(a, Program.Now(), c, TimeTasks.RefreshedBy(gid));
                 return;
             }
             if (Field(goods, "directUseType") == "thing")

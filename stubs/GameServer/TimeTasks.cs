@@ -2,7 +2,7 @@
 // missions are rolled by the TimeTask weights up to the number the Constants and the VIP level allow, each
 // with a resource row (TimeTaskResourceAward of its quality) and a thing (TimeTaskThingAward); one of a
 // kind runs at a time for its TimeTask time; the claim pays the row times the castle level's
-// TimeTaskCastleLevelRate (exp through the lord exp buff) and the thing.
+// TimeTaskCastleLevelRate (exp through the lord exp buff) and the thing. A refresh goods used (545) rolls its kind anew.
 using System;
 using System.Collections.Generic;
 using LitJson;
@@ -27,9 +27,9 @@ namespace GameServer
         /// <summary>
         /// A new account's first missions: rolled as a refresh is (union ones only for an alliance member).
         /// </summary>
-        public static void Roll(Account a, int now, Changes c)
+        public static void Roll(Account a, int now, Changes c, params string[] types)
         {
-            foreach (string type in new[] { "interior", "union" })
+            foreach (string type in types.Length > 0 ? types : new[] { "interior", "union" })
             {
                 List<TimeTask> tasks = a.UserListData.timeTasks;
                 if (type == "union" && a.UserData.user.unionId == 0)
@@ -53,8 +53,19 @@ namespace GameServer
                     c.Lists.timeTasks.Add(task);
                 }
             }
+            if (types.Length > 0)
+            {
+                return;
+            }
             a.UserData.taskRefreshLog.refreshTime = now;
             c.User.taskRefreshLog = a.UserData.taskRefreshLog;
+        }
+
+        /// <summary>The kind of missions a refresh goods (GoodsIds refreshInteriorTaskGoodsId, refreshUnionTaskGoodsId) rolls anew, or null.</summary>
+        public static string RefreshedBy(string gid)
+        {
+            JsonData ids = Program.Tables["GoodsIds"];
+            return gid == ids["refreshInteriorTaskGoodsId"].ToString() ? "interior" : gid == ids["refreshUnionTaskGoodsId"].ToString() ? "union" : null;
         }
 
         /// <summary>560: once the cool-down (Constants.timeTaskCoolDown) since the last refresh has passed, the idle missions are rolled anew.</summary>
