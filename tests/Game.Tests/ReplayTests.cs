@@ -114,5 +114,32 @@ namespace Game.Tests {
             Commands.Run( "click WarMain/pauseMask/exitButton" );
             Assert.True( Player.Until( () => SceneManager.GetActiveScene().name == "CityScene" && Commands.Run( "screen" ).Contains( "MailSystem" ), 30 ), "not back at the mail" );
         }
+
+        // a city attacked with its wall standing (the start's wall, infantry and cavalry): the defence report's replay plays
+        // every turn to the result, the defender's infantry and cavalry holding back behind the wall
+        [Fact]
+        public void AWalledCitysDefenceReportPlaysEveryTurn() {
+            GameServer.Account raider = GameServer.Program.Accounts.Create( "raider" + Guid.NewGuid(), "en", GameServer.Program.Now() );
+            var troop = new Troops { id = raider.NewId(), soldiers = GameServer.Marches.Format( new List<SoldierData> { new SoldierData { sid = "13000001", number = 188 }, new SoldierData { sid = "13000002", number = 100 } } ) };
+            RoundBattleResultData round = null;
+            Player.ReachTheCity( a => {
+                GameServer.Fights.City( raider, troop, a, GameServer.Program.Now(), new GameServer.Changes() );
+                round = GameServer.Mails.Box( a ).Find( g => g.Rounds.Count > 0 ).Rounds[0];
+            } );
+            Assert.True( round.hasWall );
+            Assert.All( round.battleTurns[0].defenceTurnTeams, t => Assert.Equal( BattleTeamId.TEAM_NONE, t.targetTeamId ) );
+            Commands.Run( "click Main/menu/mailBtn" );
+            Assert.True( Player.Until( () => Commands.Run( "screen" ).Contains( "mailTitleTxt GTextField \"Welcome" ) ) );
+            Commands.Run( "click MailSystem/reportButton" );
+            Assert.True( Player.Until( () => Commands.Run( "click MailSystem/mailList/0" ).StartsWith( "clicked" ) && Commands.Run( "screen" ).Contains( "contentState=castle" ) ), Commands.Run( "screen" ) );
+            Commands.Run( "click MailSystem/battleContent/result/replayButton" );
+            WarSceneLogic logic = null;
+            Assert.True( Player.Until( () => ( logic = ObjectUtils.WarSceneLogic() ) != null && logic.IsRun, 30 ), "the replay does not start" );
+            int turns = round.battleTurns.Count;
+            Assert.True( Player.Until( () => Commands.Run( "screen" ).Contains( "maskState=pause" ) && logic.currentTurn == turns, 90 ), "turn " + logic.currentTurn + " of " + turns );
+            Assert.Contains( "turn GTextField \"Turn " + turns + "/" + turns + "\"", Commands.Run( "screen" ) );
+            Commands.Run( "click WarMain/pauseMask/exitButton" );
+            Assert.True( Player.Until( () => SceneManager.GetActiveScene().name == "CityScene" && Commands.Run( "screen" ).Contains( "MailSystem" ), 30 ), "not back at the mail" );
+        }
     }
 }
