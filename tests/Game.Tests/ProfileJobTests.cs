@@ -121,11 +121,12 @@ namespace Game.Tests {
 
         // typed clicks: settings → notifications: the two kinds with their settings; unchecking "shield ended" keeps it off
         // on the server (4164); the blacklist shows the blocked player (529); the account shows the game id, no Facebook
-        // buttons (never initialised), and the bind window only its own failure; the rating's five stars give the award (4165); the lord's buff statistics (J18)
+        // buttons (never initialised, not clickable), and the bind window only its own failure; the castle's upgrade to 6 offers the rating, whose
+        // five stars give the award once (4165); the lord's buff statistics (J18)
         [Fact]
         public void J41NotificationsBlacklistAccountAndRating() {
             Account other = Other( 100 );
-            Player.ReachTheCity( a => a.UserListData.userBlacklists.Add( new UserBlacklist { id = a.NewId(), targetUid = other.Uid } ) );
+            Player.ReachTheCity( a => { a.UserListData.userBlacklists.Add( new UserBlacklist { id = a.NewId(), targetUid = other.Uid } ); Castle( a, 5 ); } );
             OpenSettings();
             Click( "MainSet/noticeButton" );
             Assert.Equal( "Safety", Text( "NotificationsInfo/noticeList/1/cateName" ) );
@@ -143,6 +144,7 @@ namespace Game.Tests {
             Assert.Equal( Data.Inst.User.uid.ToString(), Text( "AccountInfo/gameId" ) );
             UI.set.UIAccountInfo account = UIManager.Inst.GetOpenedView<UI.set.AccountInfoView>().UI;
             Assert.False( account.fbBindGp.visible || account.fbLoginGp.visible );
+            Assert.StartsWith( "not touchable", Commands.Run( "click AccountInfo/fbLoginButton" ) );
             UIManager.Inst.OpenWindow<UI.set.AccountConfirmView>( new Params { { "operation", "bind" } } );
             Frames( 20 );
             Click( "AccountConfirm/operateButton" );
@@ -150,10 +152,13 @@ namespace Game.Tests {
             Assert.NotEqual( User.BindingType.FACEBOOK, Player.Account.UserData.user.bindingType );
             UIManager.Inst.CloseAll();
 
-            // the rating window, as the castle's upgrade opens it
+            // the castle's upgrade to 6 for diamonds; its reward window closed, the rating window opens
+            Assert.StartsWith( "tapped", Commands.Run( "tap building_" + Data.Inst.GetBuildingsByBid( config.Config.Inst.BuildingIds.CastleId )[0].id ) );
+            Click( "WorldUI/Menu/menu2" );
+            Click( "BuildUpgrade/fastBuildButton" );
+            Assert.True( Player.Until( () => Commands.Run( "screen" ).Contains( "titleTxt GLabel \"Castle level 6\"" ) ) );
+            Click( "CastleUpgradeReward/closeButton" );
             int diamond = Data.Inst.User.diamond;
-            UIManager.Inst.OpenWindow<UI.set.FiveStarMarkView>( null );
-            Frames( 20 );
             Click( "FiveStarMark/star5" );
             Assert.True( Player.Until( () => Data.Inst.User.diamond == diamond + (int)Server.Tables["Constants"]["scoreDiamond"] ) );
             Assert.True( Data.Inst.UserFirstLog.score );

@@ -93,12 +93,21 @@ namespace Game.Tests {
             Assert.True( Player.Account.UserListData.tasks[0].receiveAward );
         }
 
-        // the domestic tab starts a mission; a speed-up item from its speed view finishes and pays it; a claim before its end is refused
+        // the domestic tab's refresh with no refresh goods offers no Use button, its buy button buys and uses one: new missions;
+        // the tab starts a mission; a speed-up item from its speed view finishes and pays it; a claim before its end is refused
         [Fact]
         public void ATimedMissionStartsAndFinishesWithASpeedUp() {
             InTheCity( a => Things.Give( a, "speedup1h", 1, new Changes() ) );
             Assert.Equal( 3, Data.Inst.TimeTasks.Count( t => t.type == "interior" && t.startTime == 0 ) );
             MainQuestView view = UIManager.Inst.OpenFull<MainQuestView>( new Params { { "tab", 1 } } );
+            Frames();
+            List<int> rolled = Data.Inst.TimeTasks.Select( t => t.id ).ToList();
+            int diamond = Data.Inst.User.diamond;
+            Click( "MainQuest/refresnButton" );
+            Assert.StartsWith( "not touchable", Launcher.Commands.Run( "click UseGoods/actionButton" ) );
+            Click( "UseGoods/buyAndUseButton" );
+            Assert.True( Until( () => Data.Inst.TimeTasks.Count == 3 && !Data.Inst.TimeTasks.Any( t => rolled.Contains( t.id ) ) ) );
+            Assert.Equal( diamond - 10, Data.Inst.User.diamond );
             Frames();
             UICDQuestItem first = (UICDQuestItem)view.UI.cdQuestList.GetChildAt( 0 );
             TimeTask task = first._task;
@@ -185,7 +194,7 @@ namespace Game.Tests {
         }
 
         // the wheel opens with the day's wheel and free play; the free play pays one of its slots; a paid play without
-        // wheel coins is refused; the record lists the win
+        // wheel coins is refused; a coin bought from its buy dialog pays for the next; the record lists the wins
         [Fact]
         public void TheWheelsFreePlayPaysAndAPlayWithoutCoinsIsRefused() {
             InTheCity();
@@ -213,11 +222,17 @@ namespace Game.Tests {
             Assert.Equal( items, Player.Account.UserData.userPersonalData.wheelItems );
             Assert.False( Player.Account.UserData.userPersonalData.wheelFreePlayed );
 
-            Frames();
+            Click( "LuckyWheel/moreButton" );
+            Click( "BuyGoods/buyButton" );
+            Assert.True( Until( () => Goods( "wheelCoinsGoods" ) == 1 ) );
+            Click( "LuckyWheel/oneTimesButton" );
+            Assert.True( Until( () => Goods( "wheelCoinsGoods" ) == 0 && Player.Account.UserData.userPersonalData.wheelItems == items ) );
+            Frames( 150 );
+            Click( "LuckyRewardThings/closeButton" );
             Click( "LuckyWheel/recordButton" );
             Assert.True( Player.Until( () => Shown<UI.activity.UIRecordPop>( GRoot.inst ) != null ) );
             UI.activity.UIRecordPop record = Shown<UI.activity.UIRecordPop>( GRoot.inst );
-            Assert.Equal( 1, record.recordList.numItems );
+            Assert.Equal( 2, record.recordList.numItems );
         }
 
         // the city's pushed offer: buying goes to billing, which is unavailable: its tip, nothing granted; the month card's
@@ -259,6 +274,8 @@ namespace Game.Tests {
             UI.vip.MainVipView vip = UIManager.Inst.OpenFull<UI.vip.MainVipView>();
             Frames();
             Assert.Contains( "1", vip.UI.nowVipTxt.text );
+            Assert.Contains( "\"1.Free building speed-up: [color=#10aa00]6 min[/color]\"", Launcher.Commands.Run( "screen" ) );
+            Assert.Contains( "\"2.City missions finish at once\"", Launcher.Commands.Run( "screen" ) );
             UIManager.Inst.CloseAll();
 
             UI.nobility.MainNobilityView nobility = UIManager.Inst.OpenFull<UI.nobility.MainNobilityView>();
