@@ -155,6 +155,30 @@ namespace Game.Tests {
             Assert.Contains( Mails.Box( them ), g => g.MailTypeId == "battleDefenderReport" );
         }
 
+        // J27: on the world map a new mail's tip, then the mail opened by a typed click lists it: five times
+        [Fact]
+        public void TheMailOpensFromTheWorldMapAfterANewMailsTip() {
+            Player.ReachTheCity( Ready );
+            EnterTheWorld();
+            for ( int i = 0; i < 5; i++ ) {
+                lock ( GameServer.Program.Gate ) Mails.Welcome( Player.Account );
+                Assert.True( Player.Until( () => Tips().Contains( "New mail" ) ) );
+                System.IO.TextWriter console = Console.Out;
+                var log = new System.IO.StringWriter();
+                Console.SetOut( log ); // the frames' exceptions are logged
+                try {
+                    Assert.StartsWith( "clicked", Commands.Run( "click WorldMain/menu/mailBtn" ) );
+                    System.Threading.Thread.Sleep( 100 ); // the outline's reply in before the next frame
+                    Assert.True( Player.Until( () => Commands.Run( "screen" ).Contains( "mailTitleTxt GTextField \"Welcome" ) ), Launcher.Screen.Print() );
+                } finally {
+                    Console.SetOut( console );
+                }
+                Assert.DoesNotContain( "Exception", log.ToString() );
+                Assert.StartsWith( "clicked", Commands.Run( "click MailSystem/closeButton" ) );
+                Assert.True( Player.Until( () => !Tips().Any() && UIManager.Inst.GetCurrentView<UI.mail.MailHomeView>() == null ) );
+            }
+        }
+
         // J34: a mine tapped on the map, its menu's collect opens the march; the troop gathers at the mine's WorldResource speed
         // up to what is left, comes home and the food is in the city with a gathering report
         [Fact]
