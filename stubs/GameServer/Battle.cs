@@ -132,7 +132,8 @@ namespace GameServer
 
         /// <summary>
         /// One round. Each turn, every living team hits one enemy team (attackers hit the defender's wall
-        /// while it stands, and the defender's infantry and cavalry hold back behind it): damage = Σ count × attack × SoldierCounters[type][target type] × attack / (attack
+        /// while it stands, and the defender's infantry and cavalry hold back behind it, as the replay has
+        /// them): damage = Σ count × attack × SoldierCounters[type][target type] × attack / (attack
         /// + target defence) × (1 + hero military / 100); the target loses damage / its health soldiers
         /// (the rest of the damage carries over). The wall takes Σ count × attack × counter[wall] × (1 -
         /// wallDefence) and its battery hits up to three attacker teams for batteryAttack each; a dragon hits

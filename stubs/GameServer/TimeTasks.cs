@@ -26,6 +26,7 @@ namespace GameServer
 
         /// <summary>
         /// A new account's first missions: rolled as a refresh is (union ones only for an alliance member).
+        /// Given types (a refresh goods' kind), only those are rolled and the refresh time stays.
         /// </summary>
         public static void Roll(Account a, int now, Changes c, params string[] types)
         {

@@ -114,8 +114,8 @@ namespace Game.Tests {
             Assert.Equal( 50, defence.Troops[0].Dead );
         }
 
-        // a wall of level 10 (10000 health, defence 0.1) takes 100×3×0.9 = 270 a turn from 100 infantry (267 from 99 after the
-        // one defender's 1.8 a turn takes a soldier in turn 6): it stands through the turn limit with 7312, and the defender holds
+        // a wall of level 10 (10000 health, defence 0.1) takes 100×3×0.9 = 270 a turn from 100 infantry, the one defender's
+        // infantry holding back behind it: it stands through the turn limit with 7300, and the defender holds
         [Fact]
         public void TheTurnLimitEndsTheRoundAndTheDefenderHolds() {
             BattleSide attack = new BattleSide().Add( "13000001", 100 );
@@ -126,9 +126,10 @@ namespace Game.Tests {
             Assert.True( round.hasWall );
             Assert.Equal( Battle.TurnLimit, round.battleTurns.Count );
             Assert.All( round.battleTurns.SelectMany( t => t.attackTurnTeams ), t => Assert.Equal( BattleTeamId.TEAM_WALL, t.targetTeamId ) );
-            Assert.Equal( 7312, round.battleTurns.Last().wallTeam.survive );
-            Assert.Equal( 7312, defence.WallHp );
-            Assert.Equal( new[] { 99, 1 }, new[] { attack.Troops[0].Survive, defence.Troops[0].Survive } );
+            Assert.All( round.battleTurns.SelectMany( t => t.defenceTurnTeams ), t => Assert.Equal( BattleTeamId.TEAM_NONE, t.targetTeamId ) );
+            Assert.Equal( 7300, round.battleTurns.Last().wallTeam.survive );
+            Assert.Equal( 7300, defence.WallHp );
+            Assert.Equal( new[] { 100, 1 }, new[] { attack.Troops[0].Survive, defence.Troops[0].Survive } );
         }
 
         // the account's cleared stage and the start of its idle time, 200 13000001 and 100 13000002 (whatever a new account holds)

@@ -127,7 +127,6 @@ namespace Game.Tests {
                 round = GameServer.Mails.Box( a ).Find( g => g.Rounds.Count > 0 ).Rounds[0];
             } );
             Assert.True( round.hasWall );
-            Assert.All( round.battleTurns[0].defenceTurnTeams, t => Assert.Equal( BattleTeamId.TEAM_NONE, t.targetTeamId ) );
             Commands.Run( "click Main/menu/mailBtn" );
             Assert.True( Player.Until( () => Commands.Run( "screen" ).Contains( "mailTitleTxt GTextField \"Welcome" ) ) );
             Commands.Run( "click MailSystem/reportButton" );
