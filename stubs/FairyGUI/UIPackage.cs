@@ -168,6 +168,9 @@ namespace FairyGUI
             {
                 var button = com._children[i] as GButton;
                 var c = item.children[i];
+                if (c.group != null) com._children[i].group = com.GetChild(c.group) as GGroup;
+                if (c.gearDisplay.Key != null) com._children[i].gearDisplay = new KeyValuePair<Controller, List<string>>(com.GetController(c.gearDisplay.Key), c.gearDisplay.Value);
+                if (c.gearGrayed.Key != null) com._children[i].gearGrayed = new KeyValuePair<Controller, List<string>>(com.GetController(c.gearGrayed.Key), c.gearGrayed.Value);
                 if (button == null || c.controller == null) continue;
                 button.relatedPageId = c.page;
                 button.relatedController = com.GetController(c.controller);
@@ -208,8 +211,9 @@ namespace FairyGUI
     {
         internal class Child
         {
-            public string name, type, url, defaultItem, mode, controller, page, title;
+            public string name, type, url, defaultItem, mode, controller, page, title, group;
             public List<string> titles;
+            public KeyValuePair<string, List<string>> gearDisplay, gearGrayed;
             public int items;
         }
 
@@ -241,6 +245,9 @@ namespace FairyGUI
                         items = c.TryGetProperty("items", out JsonElement n) ? (n.ValueKind == JsonValueKind.Array ? n.GetArrayLength() : n.GetInt32()) : 0,
                         titles = n.ValueKind == JsonValueKind.Array ? n.EnumerateArray().Select(t => t.GetString()).ToList() : null,
                         title = UIPackage.Str(c, "title"),
+                        group = UIPackage.Str(c, "group"),
+                        gearDisplay = Gear(c, "gearDisplay"),
+                        gearGrayed = Gear(c, "gearGrayed"),
                     });
             if (e.TryGetProperty("controllers", out a))
                 foreach (var c in a.EnumerateArray())
@@ -256,5 +263,16 @@ namespace FairyGUI
         }
 
         internal string url { get { return "ui://" + owner.id + id; } }
+
+        /// <summary>A gear: {"controller": name, "pages": [...]}.</summary>
+        static KeyValuePair<string, List<string>> Gear(JsonElement c, string key)
+        {
+            var pages = new List<string>();
+            JsonElement g, pa;
+            if (!c.TryGetProperty(key, out g)) return default(KeyValuePair<string, List<string>>);
+            if (g.TryGetProperty("pages", out pa))
+                foreach (var p in pa.EnumerateArray()) pages.Add(p.GetString());
+            return new KeyValuePair<string, List<string>>(UIPackage.Str(g, "controller"), pages);
+        }
     }
 }
