@@ -390,7 +390,7 @@ namespace Game.Tests {
             // the figure locked: without the goods the lock opens its purchase, bought there, then the lock takes it
             int diamonds = Data.Inst.User.diamond;
             for ( int i = 0; i < 2; i++ ) {
-                Assert.True( Player.Until( () => { detail.UI.lockHeadButton.onClick.Call(); return UIManager.Inst.GetCurrentView<UI.prison.LockFigureView>() != null; } ) ); // once the lord's info is in
+                Assert.True( Player.Until( () => { if ( UIManager.Inst.GetOpenedView<UI.prison.LockFigureView>() == null ) detail.UI.lockHeadButton.onClick.Call(); return UIManager.Inst.GetCurrentView<UI.prison.LockFigureView>() != null; } ) ); // once the lord's info is in
                 Assert.Equal( "clicked LockFigure/figureList/0", Commands.Run( "click LockFigure/figureList/0" ) );
                 Assert.Equal( "clicked LockFigure/useButton", Commands.Run( "click LockFigure/useButton" ) );
                 if ( i == 0 ) Assert.True( Player.Until( () => Commands.Run( "click BuyGoods/buyButton" ) == "clicked BuyGoods/buyButton" && Data.Inst.GoodsByGid( "lockPrisonerFigureGoods" ) != null ) );
