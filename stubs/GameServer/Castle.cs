@@ -198,7 +198,8 @@ namespace GameServer
             return effects;
         }
 
-        static void Add(Dictionary<string, float> effects, string buffId, float value)
+        /// <summary>Adds value to the effect of buffId.</summary>
+        public static void Add(Dictionary<string, float> effects, string buffId, float value)
         {
             float v;
             effects.TryGetValue(buffId, out v);

@@ -96,13 +96,6 @@ namespace GameServer
         /// <summary>The buffs the lord's armour and talents last added to each account's UserBuffs.</summary>
         static readonly ConditionalWeakTable<Account, Dictionary<string, float>> lordBuffs = new ConditionalWeakTable<Account, Dictionary<string, float>>();
 
-        static void Add(Dictionary<string, float> buffs, string buffId, float value)
-        {
-            float v;
-            buffs.TryGetValue(buffId, out v);
-            buffs[buffId] = v + value;
-        }
-
         /// <summary>MainRoleView.GetUsingBuffDic's armour buffs (worn pieces' ArmorAddon rows, their gems, gold suits complete) and the current group's talents' TalentUpgrade effectValues.</summary>
         static Dictionary<string, float> LordBuffs(Account a)
         {
@@ -116,7 +109,7 @@ namespace GameServer
                 }
                 foreach (JsonData addon in T["ArmorAddon"][armor.aid])
                 {
-                    Add(buffs, addon["buff"].ToString(), (float)Things.Num(addon, "effectValue"));
+                    Castle.Add(buffs, addon["buff"].ToString(), (float)Things.Num(addon, "effectValue"));
                 }
                 foreach (string gem in (armor.gems ?? "").Split(','))
                 {
@@ -126,7 +119,7 @@ namespace GameServer
                         string[] ids = T["Gem"][gem]["buffs"].ToString().Split(',');
                         for (int i = 0; i < ids.Length; i++)
                         {
-                            Add(buffs, ids[i], float.Parse(values[i], System.Globalization.CultureInfo.InvariantCulture));
+                            Castle.Add(buffs, ids[i], float.Parse(values[i], System.Globalization.CultureInfo.InvariantCulture));
                         }
                     }
                 }
@@ -149,7 +142,7 @@ namespace GameServer
                 {
                     foreach (JsonData addon in T["ArmorSuitAddon"][suit.Key])
                     {
-                        Add(buffs, addon["buff"].ToString(), (float)Things.Num(addon, "effectValue"));
+                        Castle.Add(buffs, addon["buff"].ToString(), (float)Things.Num(addon, "effectValue"));
                     }
                 }
             }
@@ -158,7 +151,7 @@ namespace GameServer
                 int level = Level(t, a.UserData.user.currentTalentGroup);
                 if (level > 0)
                 {
-                    Add(buffs, T["Talent"][t.talentId]["buff"].ToString(), (float)Things.Num(T["TalentUpgrade"][t.talentId][level - 1], "effectValue"));
+                    Castle.Add(buffs, T["Talent"][t.talentId]["buff"].ToString(), (float)Things.Num(T["TalentUpgrade"][t.talentId][level - 1], "effectValue"));
                 }
             }
             return buffs;

@@ -62,17 +62,22 @@ namespace Game.Tests {
             Commands.Run( "tap " + (int)p.x + " " + (int)p.y );
         }
 
+        // a level-1 goblin three cells east of the player's city
+        static int AGoblinNear( Account me ) {
+            lock ( GameServer.Program.Gate ) {
+                int xy = World.Xy( World.X( me.UserData.city.xy ) + 3, World.Y( me.UserData.city.xy ) );
+                World.Of( me.UserData.city.kingdom ).Elements[xy] = new nornera.proto.WorldMonster { id = World.NewId(), xy = xy, mid = "goblin", level = 1, endTime = GameServer.Program.Now() + 3600 };
+                return xy;
+            }
+        }
+
         // J33/J34: the world shows a monster near the city; a tap opens its info, attack opens the march; the troop goes, fights
         // by the battle rule, comes home with the monster's pack and the hunt report; the map saw the march; without stamina the tip
         [Fact]
         public void AMonsterTappedOnTheMapIsHuntedAndTheTroopComesBackWithAReport() {
             Player.ReachTheCity( a => { Ready( a ); a.UserData.userResource.stamina = 9; a.UserData.userResource.staminaRecoverTime = GameServer.Program.Now() - 8; } );
             Account me = Player.Account;
-            int monsterXy;
-            lock ( GameServer.Program.Gate ) {
-                monsterXy = World.Xy( World.X( me.UserData.city.xy ) + 3, World.Y( me.UserData.city.xy ) );
-                World.Of( me.UserData.city.kingdom ).Elements[monsterXy] = new nornera.proto.WorldMonster { id = World.NewId(), xy = monsterXy, mid = "goblin", level = 1, endTime = GameServer.Program.Now() + 3600 };
-            }
+            int monsterXy = AGoblinNear( me );
             EnterTheWorld();
             Assert.True( Player.Until( () => GameObject.Find( "Monster_" + monsterXy ) != null, 20 ), "no monster on the map " + monsterXy + Launcher.Screen.Print().Split( "scene WorldScene" )[1] );
             Assert.StartsWith( "tapped Monster_" + monsterXy, Commands.Run( "tap Monster_" + monsterXy ) ); // the typed tap on the model
@@ -106,11 +111,7 @@ namespace Game.Tests {
         public void AfterASearchAMonsterIsBookmarkedAndAttackedInTheOwnKingdom() {
             Player.ReachTheCity( Ready );
             Account me = Player.Account;
-            int monsterXy;
-            lock ( GameServer.Program.Gate ) {
-                monsterXy = World.Xy( World.X( me.UserData.city.xy ) + 3, World.Y( me.UserData.city.xy ) );
-                World.Of( me.UserData.city.kingdom ).Elements[monsterXy] = new nornera.proto.WorldMonster { id = World.NewId(), xy = monsterXy, mid = "goblin", level = 1, endTime = GameServer.Program.Now() + 3600 };
-            }
+            int monsterXy = AGoblinNear( me );
             EnterTheWorld();
             Assert.StartsWith( "clicked", Commands.Run( "click LocationDistance/distanceXy" ) );
             Assert.NotNull( View<SearchView>() );
