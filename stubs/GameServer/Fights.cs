@@ -170,8 +170,7 @@ namespace GameServer
                     Prison.Capture(a, d, c);
                 }
             }
-            a.UserData.city.protectEndTime = 0;
-            c.User.city = a.UserData.city;
+            BreakProtect(a, now, c);
             Mails.Report(a, T["ReportIds"]["battleAttackerReportId"].ToString(), d.UserData.user.name, "", report, round);
             Mails.Report(d, T["ReportIds"]["battleDefenderReportId"].ToString(), a.UserData.user.name, "", report, round);
             foreach (Embassy.Guest g in guests.Keys)
@@ -181,6 +180,42 @@ namespace GameServer
             dc.Push(d, MsgId.ID_MARCH_TROOPS);
             ShowBattle(a, t, d.UserData.city.kingdom);
             World.NotifyCastle(d);
+        }
+
+        /// <summary>
+        /// An attack or scout of a city ends the actor's protection; a running one gives fury for the FuryLastTime seconds of
+        /// its castle's level, as FuryBuffView reads it: the army's attack at furyInitialATKRate plus the furyATKRate buff,
+        /// defence and health at the furyDEFRate and furyHPRate buffs (those above 0).
+        /// </summary>
+        public static void BreakProtect(Account a, int now, Changes c)
+        {
+            int level = Castle.MaxLevel(a, T["BuildingIds"]["castleId"].ToString());
+            foreach (JsonData row in T["FuryLastTime"])
+            {
+                if (a.UserData.city.protectEndTime <= now || level < Things.Num(row, "minCastleLevel") || level > Things.Num(row, "maxCastleLevel")) continue;
+                string[] army = { "armyATKRateId", "armyDEFRateId", "armyHPRateId" };
+                string[] fury = { "furyATKRateId", "furyDEFRateId", "furyHPRateId" };
+                for (int i = 0; i < army.Length; i++)
+                {
+                    UserBuff own = a.UserListData.userBuffs.Find(x => x.buffId == Queues.BuffId(fury[i]));
+                    float value = (i == 0 ? (float)Things.Num(T["Constants"], "furyInitialATKRate") : 0) + (own == null ? 0 : own.value);
+                    if (value <= 0) continue;
+                    string buffId = Queues.BuffId(army[i]);
+                    UserBuffTemporary b = a.UserListData.userBuffTemporarys.Find(x => x.buffType == UserBuffTemporary.BuffType.BUFF_TYPE_FURY && x.buffId == buffId);
+                    if (b == null)
+                    {
+                        b = new UserBuffTemporary { id = a.NewId(), buffType = UserBuffTemporary.BuffType.BUFF_TYPE_FURY, buffId = buffId };
+                        a.UserListData.userBuffTemporarys.Add(b);
+                    }
+                    b.value = value;
+                    b.startTime = now;
+                    b.endTime = now + (int)Things.Num(row, "lastTime");
+                    c.Lists.userBuffTemporarys.Add(b);
+                }
+                break;
+            }
+            a.UserData.city.protectEndTime = 0;
+            c.User.city = a.UserData.city;
         }
 
         /// <summary>The troop attacks the barbarian: the battle, losses, a relic for a win, the report.</summary>
@@ -253,6 +288,18 @@ namespace GameServer
         public static void Scout(Account a, Troops t, Account d, int now)
         {
             ScoutReport report = new ScoutReport { success = true, mapType = ScoutReport.MapType.MAP_TYPE_CASTLE, user = User(d), soldiersAccurate = true, kingdom = d.UserData.city.kingdom, xy = d.UserData.city.xy };
+            City city = d.UserData.city;
+            BeScoutReport be = new BeScoutReport { mapType = BeScoutReport.MapType.MAP_TYPE_CASTLE, kingdom = a.UserData.city.kingdom, xy = city.xy, uid = a.Uid, name = a.UserData.user.name, unionTag = a.UnionData.union == null ? "" : a.UnionData.union.tag, leader = a.UserData.userRole.leader };
+            if (city.protectEndTime > now || city.antiScoutEndTime > now)
+            {
+                // a shield or an anti-scout keeps the scout out: the failed report with its reason, the city's with its own
+                report.success = false;
+                report.reason = city.protectEndTime > now ? Reason.TARGET_UNDER_PROTECT : Reason.TARGET_UNDER_ANTI_SCOUT;
+                be.reason = city.protectEndTime > now ? Reason.TARGET_UNDER_PROTECT : Reason.UNDER_ANTI_SCOUT;
+                Mails.Report(a, T["ReportIds"]["scoutUserReportId"].ToString(), d.UserData.user.name, "", report);
+                Mails.Report(d, T["ReportIds"]["beScoutReportId"].ToString(), a.UserData.user.name, "", be);
+                return;
+            }
             foreach (Soldier s in d.UserListData.soldiers)
             {
                 if (s.count > 0) report.soldiers.Add(new BPlayerSoldier { sid = s.sid, original = s.count, survive = s.count });
@@ -271,10 +318,9 @@ namespace GameServer
             report.reinforcePlayersAccurate = true;
             BattleSide def = Defence(d, now);
             report.wall = new BWall { originalHp = def.WallHealth, loseHp = def.WallHealth - def.WallHp, level = def.WallLevel };
-            City city = d.UserData.city;
             report.resource = new ReliefResource { food = city.food, wood = city.wood, rock = city.rock, iron = city.iron, crystal = city.crystal };
             Mails.Report(a, T["ReportIds"]["scoutUserReportId"].ToString(), d.UserData.user.name, "", report);
-            Mails.Report(d, T["ReportIds"]["beScoutReportId"].ToString(), a.UserData.user.name, "", new BeScoutReport { mapType = BeScoutReport.MapType.MAP_TYPE_CASTLE, kingdom = a.UserData.city.kingdom, xy = city.xy, uid = a.Uid, name = a.UserData.user.name, unionTag = a.UnionData.union == null ? "" : a.UnionData.union.tag, leader = a.UserData.userRole.leader });
+            Mails.Report(d, T["ReportIds"]["beScoutReportId"].ToString(), a.UserData.user.name, "", be);
         }
     }
 }

@@ -404,7 +404,7 @@ namespace GameServer
             s.Send(MsgId.ID_SCOUT_NEED_CRYSTAL, new ScoutNeedCrystalResp { code = RetCode.SUCCESS, crystal = ScoutCrystal(s.Account, req.targetXy) });
         }
 
-        /// <summary>4114: a scout of a city for its crystal; no soldiers go.</summary>
+        /// <summary>4114: a scout of a city for its crystal; no soldiers go; a running protection ends, with fury, as after an attack.</summary>
         static void Scout(Session s, byte[] body)
         {
             ScoutReq req = Program.Parse<ScoutReq>(body);
@@ -420,6 +420,7 @@ namespace GameServer
                 Refuse(s, MsgId.ID_SCOUT, code);
                 return;
             }
+            if (target is Account) Fights.BreakProtect(a, Program.Now(), c); // the scout of a city ends the scouter's protection
             float distance = Distance(a.UserData.city.xy, req.targetXy, World.FourGrid(target));
             Troops t = Leave(a, req.kingdom, req.targetXy, new List<SoldierData>(), 0, 0, Troops.TroopTask.TASK_SCOUT, MarchTime(a, Troops.TroopTask.TASK_SCOUT, distance, null), c);
             s.Reply(MsgId.ID_SCOUT, new CommonResp(), c);
