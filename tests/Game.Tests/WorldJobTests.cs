@@ -203,6 +203,83 @@ namespace Game.Tests {
             Assert.Equal( 1, them.UserData.userDataStatistics.lose );
         }
 
+        static void Yes( string message ) {
+            UIConfirm c = null;
+            Assert.True( Player.Until( () => ( c = Enumerable.Range( 0, GRoot.inst.numChildren ).Select( i => GRoot.inst.GetChildAt( i ) ).OfType<UIConfirm>().LastOrDefault() ) != null ) );
+            Assert.Equal( message, c.message.text );
+            c.yesBtn.onClick.Call();
+        }
+
+        // J34/J13: the protected player's scout of a city under an anti-scout: the confirm, the scout ends the protection, the
+        // failed report shows its reason and the city's owner reads why; a scout of a shielded city fails for the shield
+        [Fact]
+        public void AScoutOfACityUnderAnAntiScoutOrAShieldFailsWithItsReason() {
+            int now = GameServer.Program.Now();
+            Player.ReachTheCity( a => { Ready( a ); a.UserData.city.protectStartTime = now; a.UserData.city.protectEndTime = now + 3600; } );
+            Accounts.Created = a => { Player.PastTheTutorial( a ); a.UserData.city.antiScoutStartTime = now; a.UserData.city.antiScoutEndTime = now + 3600; };
+            using var other = new OtherPlayer( "hidden" );
+            Accounts.Created = null;
+            Account me = Player.Account, them = other.Account;
+            int theirXy = them.UserData.city.xy;
+            EnterTheWorld();
+            Assert.True( Player.Until( () => GameObject.Find( "Caslte_" + theirXy + "_1" ) != null, 20 ) );
+            TapCell( theirXy );
+            Menu( 2 );
+            ScoutView scout = View<ScoutView>();
+            Assert.True( Player.Until( () => scout.UI.scoutButton.GetChild( "label" ).text == "2" ) );
+            scout.UI.scoutButton.onClick.Call();
+            Yes( "Attacking ends your protection and gives you Fury for 30 minutes. Attack?" );
+            Assert.True( Player.Until( () => Data.Inst.City.protectEndTime == 0 ) );
+            Assert.True( Player.Until( () => Mails.Box( me ).Exists( g => g.MailTypeId == "scoutUserReport" ) && Mails.Box( them ).Exists( g => g.MailTypeId == "beScoutReport" ), 20 ) );
+            Assert.Equal( Reason.UNDER_ANTI_SCOUT, ( (BeScoutReport)Mails.Box( them ).Single( g => g.MailTypeId == "beScoutReport" ).Reports[0] ).reason );
+            Assert.True( Player.Until( () => Data.Inst.Troopss.Count == 0, 20 ) );
+            Assert.StartsWith( "clicked", Commands.Run( "click WorldMain/menu/mailBtn" ) );
+            Assert.True( Player.Until( () => Commands.Run( "screen" ).Contains( "mailTitleTxt GTextField \"Welcome" ) ) );
+            Assert.StartsWith( "clicked", Commands.Run( "click MailSystem/reportButton" ) );
+            Assert.True( Player.Until( () => Commands.Run( "screen" ).Contains( "mailTitleTxt GTextField \"Scout report\"" ) ) );
+            string screen = "";
+            Assert.True( Player.Until( () => Commands.Run( "click MailSystem/mailList/0" ).StartsWith( "clicked" ) && ( screen = Commands.Run( "screen" ) ).Contains( "mailType=scout" ) ), screen );
+            Assert.Contains( "scoutContent UIScoutContent scoutType=fail", screen );
+            Assert.Contains( "shortMsg GTextField \"The target is protected against scouting.\"", screen );
+
+            lock ( GameServer.Program.Gate ) them.UserData.city.protectEndTime = GameServer.Program.Now() + 3600;
+            Assert.Equal( RetCode.SUCCESS, Player.Request<CommonResp>( MsgId.ID_SCOUT, new ScoutReq { kingdom = Data.Inst.City.kingdom, targetXy = theirXy } ).code );
+            Assert.True( Player.Until( () => Mails.Box( me ).Count( g => g.MailTypeId == "scoutUserReport" ) == 2, 20 ) );
+            ScoutReport shielded = Mails.Box( me ).Where( g => g.MailTypeId == "scoutUserReport" ).Select( g => (ScoutReport)g.Reports[0] ).Last();
+            Assert.Equal( ( false, Reason.TARGET_UNDER_PROTECT, 0 ), ( shielded.success, shielded.reason, shielded.soldiers.Count ) );
+        }
+
+        // J34/J13: the protected player's attack: the confirm names the fury's minutes (FuryLastTime of castle level 3), the
+        // battle ends the protection and gives fury; the boost list counts it down, the fury view is active
+        [Fact]
+        public void AProtectedPlayersAttackEndsTheProtectionAndGivesFury() {
+            int now = GameServer.Program.Now();
+            Player.ReachTheCity( a => { Ready( a ); a.UserData.city.protectStartTime = now; a.UserData.city.protectEndTime = now + 3600; } );
+            using var other = new OtherPlayer( "target" );
+            int theirXy = other.Account.UserData.city.xy;
+            EnterTheWorld();
+            Assert.True( Player.Until( () => GameObject.Find( "Caslte_" + theirXy + "_1" ) != null, 20 ) );
+            TapCell( theirXy );
+            Menu( 3 );
+            March().UI.btnMarch.onClick.Call();
+            Yes( "Attacking ends your protection and gives you Fury for 30 minutes. Attack?" );
+            Assert.True( Player.Until( () => Data.Inst.Troopss.Count == 1 ), string.Join( ";", Tips() ) );
+            Assert.True( Data.Inst.City.protectEndTime > now ); // until the battle
+            Assert.True( Player.Until( () => Data.Inst.City.protectEndTime == 0, 30 ), "no battle" );
+            UserBuffTemporary fury = Data.Inst.UserBuffTemporaryByTypeId( "armyATKRate", UserBuffTemporary.BuffType.BUFF_TYPE_FURY );
+            Assert.InRange( fury.endTime - GameServer.Program.Now(), 1790, 1800 );
+            Assert.Equal( 0.1f, fury.value ); // furyInitialATKRate
+            Assert.StartsWith( "clicked", Commands.Run( "click WorldMain/boostButton" ) );
+            CityBuffView buffs = View<CityBuffView>();
+            Assert.True( Player.Until( () => Commands.Run( "screen" ).Contains( "buffName GTextField \"Fury\"" ) ) );
+            UICityBuffSubItem row = buffs.UI.buffList.GetChildren().Cast<UICityBuffItem>().SelectMany( c => c.buffList.GetChildren().Cast<UICityBuffSubItem>() ).Single( r => r.boostData.BoostId == "fury" );
+            Assert.Matches( "^00:(29:[5-9]|30:0)", row.timePb.GetChild( "value" ).asTextField.text );
+            Assert.StartsWith( "clicked", Commands.Run( "click CityBuff/buffList/0/buffList/2" ) );
+            FuryBuffView view = View<FuryBuffView>();
+            Assert.True( Player.Until( () => view.UI.lastTimeLabel.text.StartsWith( "00:29:" ) || view.UI.lastTimeLabel.text == "00:30:00" ) );
+            Assert.Equal( ( "true", 3 ), ( view.UI.active.selectedPage, view.UI.lastTimeList.numItems ) );
+        }
+
         // J27: on the world map a new mail's tip, then the mail opened by a typed click lists it: five times
         [Fact]
         public void TheMailOpensFromTheWorldMapAfterANewMailsTip() {
