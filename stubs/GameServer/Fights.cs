@@ -6,7 +6,8 @@
 // loots each city resource beyond the warehouse's protectionStorage, the survivors' carry shared evenly over the
 // five, and takes the lord to the attacker's prison (J11) when the attacker has one. Both players get a battle
 // report with the replay (J27). A scout writes the city's soldiers, reinforcements (players and soldiers), wall and resources into the scouter's report
-// and a be-scouted report to the city. A barbarian fights with its Barbarian row's units (Monster rows with their
+// and a be-scouted report to the city; a shield or an anti-scout on the city fails it, both reports giving the reason. An attack
+// or scout ends the actor's protection, a running one with fury for its castle level's FuryLastTime (J13). A barbarian fights with its Barbarian row's units (Monster rows with their
 // WorldMonster row of the barbarian's level: the report's monsters and the replay's configIds); beaten, it leaves the map
 // and the attacker gets a relic (BarbarianGoods) drawn from the row's relicPack, unless the relic fields
 // (barbarianGoodsInitialField and the alliance's technology) are full; the battle report with the replay.
