@@ -215,7 +215,6 @@ namespace GameServer
             data.warResult = Alive(def) == 0;
             Finish(attack, atk, data.attackSide);
             Finish(defence, def, data.defenceSide);
-            Users.CountBattle(attack, defence, data.warResult);
             return data;
         }
 

@@ -4,7 +4,7 @@
 // members' reinforcements stationed in the city (J36) defend it with its soldiers: their wounded go to their owners'
 // hospitals, the survivors stay (none left, the troop goes home) and each owner gets the defence report. A won battle
 // loots each city resource beyond the warehouse's protectionStorage, the survivors' carry shared evenly over the
-// five, and takes the lord to the attacker's prison (J11) when the attacker has one. Both players get a battle
+// five, and takes the lord of a castle at Constants.captureMinCastleLevel or above to the attacker's prison (J11) when the attacker has one. Both players get a battle
 // report with the replay (J27). A scout writes the city's soldiers, reinforcements (players and soldiers), wall and resources into the scouter's report
 // and a be-scouted report to the city. A barbarian fights with its Barbarian row's units (Monster rows with their
 // WorldMonster row of the barbarian's level: the report's monsters and the replay's configIds); beaten, it leaves the map
@@ -41,14 +41,14 @@ namespace GameServer
             return h == null ? null : new BHero { hid = h.hid, level = h.level, star = h.star, quality = (int)h.quality };
         }
 
-        /// <summary>The troop keeps its survivors; its wounded go to the hospital. Returns the report's soldier lines.</summary>
+        /// <summary>The troop keeps its survivors; its wounded go to the hospital (Wounded becomes what it took). Returns the report's soldier lines.</summary>
         public static List<BPlayerSoldier> Losses(Account a, Troops t, BattleSide side, Changes c)
         {
             List<BPlayerSoldier> lines = new List<BPlayerSoldier>();
             List<SoldierData> left = new List<SoldierData>();
             foreach (BattleTroop bt in side.Troops)
             {
-                int wounded = Hospital.AddWounded(a, bt.Sid, bt.Wounded, c);
+                int wounded = bt.Wounded = Hospital.AddWounded(a, bt.Sid, bt.Wounded, c);
                 lines.Add(new BPlayerSoldier { sid = bt.Sid, original = bt.Count, wounded = wounded, survive = bt.Survive, battleSurvive = bt.Survive });
                 left.Add(new SoldierData { sid = bt.Sid, number = bt.Survive });
             }
@@ -146,7 +146,7 @@ namespace GameServer
             foreach (BattleTroop bt in own)
             {
                 Barracks.AddSoldiers(d, bt.Sid, -(bt.Count - bt.Survive), 0, dc);
-                int wounded = Hospital.AddWounded(d, bt.Sid, bt.Wounded, dc);
+                int wounded = bt.Wounded = Hospital.AddWounded(d, bt.Sid, bt.Wounded, dc);
                 defender.playerSoldiers.Add(new BPlayerSoldier { sid = bt.Sid, original = bt.Count, wounded = wounded, survive = bt.Survive, battleSurvive = bt.Survive });
             }
             report.defence.players.Add(defender);
@@ -154,6 +154,7 @@ namespace GameServer
             {
                 report.defence.players.Add(Guard(g.Key, g.Value, now, dc));
             }
+            Users.CountBattle(atk, def, round.warResult);
             if (wallBefore > def.WallHp || round.warResult)
             {
                 // a lost defence sets the wall on fire: the Constants' wallFireTime seconds at wallFireHourRate an hour
@@ -165,7 +166,8 @@ namespace GameServer
                 Users.CountLoot(a, report.resource, c);
                 Rewards.Relief(d, report.resource, dc);
                 int prison = Castle.MaxLevel(a, T["BuildingIds"]["prisonId"].ToString());
-                if (prison > 0 && d.UserData.userRole.leaderState == UserRole.LeaderState.LEADER_STATE_NORMAL && d.UserListData.troopss.Count == 0)
+                int castle = Castle.MaxLevel(d, T["BuildingIds"]["castleId"].ToString());
+                if (prison > 0 && castle >= (int)Things.Num(T["Constants"], "captureMinCastleLevel") && d.UserData.userRole.leaderState == UserRole.LeaderState.LEADER_STATE_NORMAL && d.UserListData.troopss.Count == 0)
                 {
                     Prison.Capture(a, d, c);
                 }

@@ -137,7 +137,7 @@ namespace GameServer
             s.Reply(MsgId.ID_UPGRADE_HERO_STAR, new CommonResp(), c);
         }
 
-        /// <summary>1043: the next quality for the Hero row's qualityUpgradeNum of the hero-quality goods.</summary>
+        /// <summary>1043: gold quality (the target UpgradeQualityView shows) for the Hero row's qualityUpgradeNum of the hero-quality goods.</summary>
         static void UpgradeQuality(Session s, byte[] body)
         {
             Account a = s.Account;
@@ -153,7 +153,7 @@ namespace GameServer
                 Fail(s, MsgId.ID_UPGRADE_HERO_QUALITY, RetCode.GOODS_SHORTAGE);
                 return;
             }
-            hero.quality++;
+            hero.quality = Hero.HeroQuality.QUALITY_GOLD;
             c.Lists.heros.Add(hero);
             s.Reply(MsgId.ID_UPGRADE_HERO_QUALITY, new CommonResp(), c);
         }

@@ -563,6 +563,7 @@ namespace GameServer
             report.defence = new BSide { hero = Fights.Hero(d, g.heroId) };
             report.defence.players.Add(new BPlayer { uid = d.Uid, name = d.UserData.user.name, troopId = g.id });
             report.defence.players[0].playerSoldiers.AddRange(Fights.Losses(d, g, def, dc));
+            Users.CountBattle(atk, def, round.warResult);
             dc.Lists.troopss.Add(g);
             if (round.warResult) Marches.Return(d, g, now, dc);
             else dc.Push(d, MsgId.ID_TROOPS_NOTIFY);

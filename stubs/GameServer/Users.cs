@@ -91,7 +91,8 @@ namespace GameServer
 
         /// <summary>
         /// A battle between players (both sides with players) counts for each player of each side: the enemy's fallen as
-        /// troops killed, the enemy's wounded, the side's fallen as troops lost, a win or a loss and the win rate (percent).
+        /// troops killed, the enemy's wounded (those its hospitals took, as the report shows: count after the losses), the
+        /// side's fallen as troops lost, a win or a loss and the win rate (percent).
         /// </summary>
         public static void CountBattle(BattleSide attack, BattleSide defence, bool attackWon)
         {
