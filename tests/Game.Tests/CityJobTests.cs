@@ -438,6 +438,22 @@ namespace Game.Tests {
             Assert.True( Player.Until( () => a.UserListData.prisoners.Count == 0, 5 ) );
         }
 
+        // J19 rule: a won city battle takes the lord to the winner's prison only from the castle level captureMinCastleLevel
+        [Fact]
+        public void ACityBattleTakesTheLordFromTheCaptureCastleLevel() {
+            Account captor = Server.Accounts.Create( "captor-" + Guid.NewGuid(), "en", Server.Now() );
+            captor.UserListData.buildings.Add( new Building { id = captor.NewId(), bid = "prison", land = "land_plot8", level = 1 } );
+            int least = (int)Server.Tables["Constants"]["captureMinCastleLevel"];
+            foreach ( int level in new[] { least - 1, least } ) {
+                Account captive = Server.Accounts.Create( "captive-" + Guid.NewGuid(), "en", Server.Now() );
+                captive.UserListData.soldiers.ForEach( x => x.count = 0 ); // no defenders: the attack wins
+                Level( captive, "castle", level );
+                var troop = new Troops { id = captor.NewId(), soldiers = Marches.Format( new List<SoldierData> { new SoldierData { sid = "13000001", number = 10 } } ) };
+                lock ( Server.Gate ) Fights.City( captor, troop, captive, Server.Now(), new Changes() );
+                Assert.Equal( level == least, captor.UserListData.prisoners.Exists( p => p.prisonerUid == captive.Uid ) );
+            }
+        }
+
         // J13: a build boost and a shield bought in the bag's shop and used by its use button (545): the ends CityBuffView
         // counts down; the anti-scout bought and used on the boost list; its fury row opens the fury view
         [Fact]

@@ -71,7 +71,8 @@ namespace Game.Tests {
             Assert.Equal( 2, Data.Inst.HeroCallLog.luck );
         }
 
-        // J17: the shop tab buys a food pack for its Shop price; the bag tab uses it for 1000 food
+        // J17: the shop tab buys a food pack for its Shop price; the bag tab uses it for 1000 food; a teleport shows on the
+        // bag's military tab; the resource view sells the other resources' packs
         [Fact]
         public void TheShopSellsAFoodPackAndTheBagUsesIt() {
             Player.ReachTheCity();
@@ -91,6 +92,31 @@ namespace Game.Tests {
             bag.UI.useButton.onClick.Call();
             Assert.True( Player.Until( () => Data.Inst.City.food >= food + 1000 ) );
             Assert.Equal( packs, Goods( "foodPack" ) );
+
+            // a random teleport bought on the shop's military tab shows on the bag's
+            bag.UI.tabControl.selectedPage = "diamondShop";
+            bag.UI.typeControl.selectedPage = "military";
+            Player.Until( () => false, 1 );
+            Pick<UI.bag.UIStoreSubItem>( bag.UI.goodsList, i => i.sid == "shop_randomTeleport" ).onClick.Call();
+            bag.UI.buyButton.onClick.Call();
+            Assert.True( Player.Until( () => Goods( "randomTeleport" ) == 1 ) );
+            bag.UI.tabControl.selectedPage = "bag";
+            Player.Until( () => false, 1 );
+            Assert.NotNull( Pick<UI.bag.UIBagSubItem>( bag.UI.goodsOwnList, i => ( (Goods)i.data ).gid == "randomTeleport" ) );
+
+            // the resource bar's stone, iron and crystal tabs sell their packs; the crystal one bought and used there
+            ResourceView resources = Open<ResourceView>( new Params { { "resId", "rock" } } );
+            for ( int tab = 2; tab <= 4; tab++ ) {
+                resources.UI.typeControl.selectedIndex = tab;
+                Player.Until( () => false, 1 );
+                Assert.Equal( "shop_" + new[] { "rock", "iron", "crystal" }[tab - 2] + "Pack", ( (UI.components.UICommonGoodsItem)resources.UI.resourceList.GetChildAt( 0 ) ).sid );
+            }
+            long crystal = Data.Inst.City.crystal;
+            diamonds = Data.Inst.User.diamond;
+            ( (UI.components.UICommonGoodsItem)resources.UI.resourceList.GetChildAt( 0 ) ).buyUseButton.onClick.Call();
+            Assert.True( Player.Until( () => Data.Inst.City.crystal == crystal + 1000 ) );
+            Assert.Equal( diamonds - 10, Data.Inst.User.diamond ); // shop_crystalPack
+            UIManager.Inst.CloseCurrent();
 
             // the last chest: the reply finds its entry (at 0) and shows what it gave, then the entry goes
             bag.UI.typeControl.selectedPage = "chest";
@@ -385,9 +411,10 @@ namespace Game.Tests {
             Assert.Equal( "gawain", Player.Account.UserData.userRole.leader );
         }
 
-        // J15: the hero list's arthur opens its detail; "upgrade" levels it for the HeroUpgrade soul, the star tab's button fills a sub-star for shards
+        // J15: the hero list's arthur opens its detail; "upgrade" levels it for the HeroUpgrade soul, the star tab's button fills a
+        // sub-star for shards, the quality view's button turns it gold
         [Fact]
-        public void AHeroLevelsUpAndGainsASubStar() {
+        public void AHeroLevelsUpGainsASubStarAndTurnsGold() {
             Player.ReachTheCity();
             HeroView heroes = Open<HeroView>();
             GObject arthur = heroes.UI.heroList.GetChildren().First( c => ( (UIHeroItem)c ).Hid == "arthur" );
@@ -407,6 +434,14 @@ namespace Game.Tests {
             detail.UI.activeButton.onClick.Call();
             Assert.True( Player.Until( () => Data.Inst.HeroByHid( "arthur" ).subStar == 1 ) );
             Assert.Equal( shards - 5, HeroCommon.Inst.HeroFragmentNumber( "arthur" ) );
+
+            // one quality upgrade reaches the gold its view shows, for arthur's qualityUpgradeNum of the quality goods (1043)
+            int qualityGoods = Goods( "heroQualityGoods" );
+            detail.UI.qualityButton.onClick.Call();
+            Assert.True( Player.Until( () => UIManager.Inst.GetOpenedView<UpgradeQualityView>() != null ) );
+            UIManager.Inst.GetOpenedView<UpgradeQualityView>().UI.upgradeButton.onClick.Call();
+            Assert.True( Player.Until( () => Data.Inst.HeroByHid( "arthur" ).quality == Hero.HeroQuality.QUALITY_GOLD ) );
+            Assert.Equal( qualityGoods - 10, Goods( "heroQualityGoods" ) );
 
             // too little hero soul: the tip, no request, nothing changed
             Player.Account.UserData.userResource.heroSoul = 0;

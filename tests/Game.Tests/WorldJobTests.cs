@@ -155,14 +155,14 @@ namespace Game.Tests {
             return march;
         }
 
-        // J34: another player's city scouted then attacked; they see the march at them, their fallen go to their hospital,
-        // their resources beyond the warehouse's protection are carried home; both get the battle report with the replay
+        // J34: another player's city scouted then attacked; they see the march at them, their fallen go to their hospital as far
+        // as it has room, their resources beyond the warehouse's protection are carried home; both get the battle report with the replay
         [Fact]
         public void ACityIsScoutedAndAttacked() {
             Player.ReachTheCity( Ready );
-            Accounts.Created = a => { // a city past the tutorial without a wall, with 20 soldiers
+            Accounts.Created = a => { // a city past the tutorial without a wall, with 20 soldiers and room for 5 wounded (of 500)
                 Player.PastTheTutorial( a );
-                a.UserListData.soldiers.ForEach( x => { x.count = x.sid == "13000001" ? 20 : 0; x.woundedCount = 0; } );
+                a.UserListData.soldiers.ForEach( x => { x.count = x.sid == "13000001" ? 20 : 0; x.woundedCount = x.sid == "13000005" ? 495 : 0; } );
                 a.UserListData.buildings.RemoveAll( b => b.bid == GameServer.Program.Tables["BuildingIds"]["wallId"].ToString() );
             };
             using var other = new OtherPlayer( "other" );
@@ -192,13 +192,14 @@ namespace Game.Tests {
             Soldier theirs = them.UserListData.soldiers.Find( x => x.sid == "13000001" );
             Assert.True( theirs.count == 0, string.Join( ",", Mails.Box( me ).Select( g => g.MailTypeId ) ) + " " + Data.Inst.Troopss.Count );
             Assert.Equal( 0, theirs.count );
-            Assert.Equal( 20, theirs.woundedCount );
+            Assert.Equal( 5, theirs.woundedCount );
             Assert.True( them.UserData.city.food < theirFood );
             Assert.Equal( food + theirFood - them.UserData.city.food, Data.Inst.City.food );
             Assert.Contains( Mails.Box( me ), g => g.MailTypeId == "battleAttackerReport" && ( (BattleReport)g.Reports[0] ).win && g.Rounds.Count == 1 );
             Assert.Contains( Mails.Box( them ), g => g.MailTypeId == "battleDefenderReport" );
-            // the statistics (J18/J40): the battle's kills and win pushed to the player, the loss on theirs
+            // the statistics (J18/J40): the battle's kills, the wounded their report shows and the win pushed to the player, the loss on theirs
             Assert.Equal( 20, Data.Inst.UserDataStatistics.troopsKilled );
+            Assert.Equal( 5, Data.Inst.UserDataStatistics.enemyWounded );
             Assert.Equal( 1, Data.Inst.UserDataStatistics.win );
             Assert.Equal( 1, them.UserData.userDataStatistics.lose );
         }
