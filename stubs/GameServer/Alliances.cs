@@ -607,14 +607,14 @@ namespace GameServer
             c.Push(m, id);
         }
 
-        /// <summary>1541: one rank up, below the actor's rank and at most UNION_POS_OFFICER (UIMemberMenu's rule); promoteMembers.</summary>
+        /// <summary>1541: one rank up, below the actor's rank and at most UNION_POS_R4 (UIMemberMenu's rule; UNION_POS_OFFICER comes by appointment); promoteMembers.</summary>
         static void Promote(Session s, byte[] body)
         {
             Alliance al;
             Account m;
             RetCode code = Target(s, Program.Parse<PromoteMembersReq>(body).memberUid, "promoteMembersId", out al, out m);
             int to = m == null ? 0 : (int)m.UserData.user.unionPos + 1;
-            if (code == RetCode.SUCCESS && (to > (int)User.UnionPos.UNION_POS_OFFICER || to >= (int)s.Account.UserData.user.unionPos))
+            if (code == RetCode.SUCCESS && (to > (int)User.UnionPos.UNION_POS_R4 || to >= (int)s.Account.UserData.user.unionPos))
             {
                 code = RetCode.UNION_INSUFFICIENT_PRIVILEGE;
             }

@@ -237,9 +237,10 @@ namespace Game.Tests {
             Assert.Equal( 0, other.Account.UserData.user.unionId );
         }
 
-        // rules: a kick without the privilege (rank 1, then rank 4 once the leader took kickMembers from rank 4) is refused and
-        // changes nothing; given back, the rank-4 member kicks (1553 to the kicked); a rank the tables don't mark editable can't be
-        // given it. Without free entry an application waits (a second one refused) until a manager accepts it; the own help refused
+        // rules: promotion stops at rank 4 (a fourth one is refused: the officer's rank comes by appointment); a kick without the
+        // privilege (rank 1, then rank 4 once the leader took kickMembers from rank 4) is refused and changes nothing; given back,
+        // the rank-4 member kicks (1553 to the kicked); a rank the tables don't mark editable can't be given it. Without free entry
+        // an application waits (a second one refused) until a manager accepts it; the own help refused
         [Fact]
         public void PrivilegesApplicationsAndHelpRules() {
             Player.ReachTheCity();
@@ -252,6 +253,8 @@ namespace Game.Tests {
             Assert.Equal( RetCode.SUCCESS, c.Request<ApplyJoinResp>( MsgId.ID_APPLY_JOIN, new ApplyJoinReq { unionId = id } ).code );
             Assert.Equal( RetCode.UNION_INSUFFICIENT_PRIVILEGE, b.Request<CommonResp>( MsgId.ID_KICK_MEMBERS, new KickMembersReq { memberUid = c.Account.Uid } ).code );
             for ( int i = 0; i < 3; i++ ) a.Request<CommonResp>( MsgId.ID_PROMOTE_MEMBERS, new PromoteMembersReq { memberUid = b.Account.Uid } );
+            Assert.Equal( User.UnionPos.UNION_POS_R4, b.Account.UserData.user.unionPos );
+            Assert.Equal( RetCode.UNION_INSUFFICIENT_PRIVILEGE, a.Request<CommonResp>( MsgId.ID_PROMOTE_MEMBERS, new PromoteMembersReq { memberUid = b.Account.Uid } ).code );
             Assert.Equal( User.UnionPos.UNION_POS_R4, b.Account.UserData.user.unionPos );
             Assert.Equal( RetCode.FAIL, a.Request<CommonResp>( MsgId.ID_EDIT_UNION_PRIVILEGE, new EditUnionPrivilegeReq { pid = "kickMembers", unionPos = EditUnionPrivilegeReq.UnionPos.UNION_POS_R2, selected = true } ).code );
             Assert.Equal( RetCode.UNION_INSUFFICIENT_PRIVILEGE, b.Request<CommonResp>( MsgId.ID_EDIT_UNION_PRIVILEGE, new EditUnionPrivilegeReq { pid = "kickMembers", unionPos = EditUnionPrivilegeReq.UnionPos.UNION_POS_R4, selected = false } ).code );

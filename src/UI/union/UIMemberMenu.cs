@@ -96,12 +96,12 @@ namespace UI.union
 	        this._memberUnionPos = memberUnionPos;
 	        var selfUnionPos = (int)Data.Inst.User.unionPos;
 	        var selfOfficer = (int)Data.Inst.User.unionOfficer;
-	        // The rank after promotion; promotion needs it to be at most vice and still below the
+	        // The rank after promotion; promotion needs it to be at most R4 (a post comes by appointment) and still below the
 	        // viewer, e.g. member rank 1 under viewer rank 3 gives 2 and passes.
 	        var memberOfficer = this._memberUnionPos+1;
 	        var canPromote =
 	            UnionCommon.Inst.CheckPrivilege(config.Config.Inst.UnionPrivilegeIds.PromoteMembersId, sameUnion) &&
-	            memberOfficer <= (int) nornera.proto.User.UnionPos.UNION_POS_OFFICER &&
+	            memberOfficer <= (int) nornera.proto.User.UnionPos.UNION_POS_R4 &&
 	            memberOfficer < selfUnionPos;
 	        this.promoteButton.touchable = canPromote;
 	        this.promoteButton.grayed = !canPromote;
