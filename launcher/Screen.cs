@@ -128,8 +128,8 @@ namespace Launcher
                 }
                 for (int i = 0; i < list.Length; i++)
                 {
-                    // a button's or label's title and icon show on its own line
-                    bool titled = (o is GButton || o is GLabel) && (list[i].name == "title" || list[i].name == "icon");
+                    // a button's or label's title and icon show on its own line (an icon child given its own icon shows as a child)
+                    bool titled = (o is GButton || o is GLabel) && (list[i].name == "title" || list[i].name == "icon" && list[i].icon == o.icon);
                     if (!list[i].internalVisible2 || titled) continue;
                     // list items, and children sharing a name, by index
                     bool byIndex = o is GList || names[list[i].name] > 1;
