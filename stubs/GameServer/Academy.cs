@@ -175,6 +175,7 @@ namespace GameServer
             double before = tech.level > 0 ? Things.Num(Row(tech.tid, tech.level - 1), "effectValue") : 0;
             double after = Things.Num(Row(tech.tid, tech.level), "effectValue");
             tech.level++;
+            Buildings.Power(a, c);
             Quests.Check(a, c);
             tech.state = Technology.TechnologyState.STATE_NORMAL;
             tech.stateStartTime = tech.stateEndTime = tech.originalEndTime = 0;

@@ -111,7 +111,6 @@ namespace GameServer
                         a.UserListData.resourceProduces.Add(new ResourceProduce { id = id++, buildingId = b.id, startTime = now });
                     }
                 }
-                Buildings.Power(a, new Changes());
                 foreach (JsonData s in start["soldiers"])
                 {
                     a.UserListData.soldiers.Add(new Soldier { id = id++, sid = s["sid"].ToString(), count = (int)s["count"], woundedCount = Int(s, "wounded") });
@@ -149,6 +148,7 @@ namespace GameServer
                     dragon.auraIds = string.Join(",", skillIds);
                     a.UserListData.dragons.Add(dragon);
                 }
+                Buildings.Power(a, new Changes());
                 // the goods, hero fragments, armours and armour presets a first run of the bag, heroes and lord uses
                 foreach (JsonData g in start["goods"])
                 {

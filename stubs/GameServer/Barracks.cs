@@ -57,6 +57,7 @@ namespace GameServer
             {
                 c.Lists.soldiers.Add(s);
             }
+            Buildings.Power(a, c);
         }
 
         /// <summary>BarracksCommon.ResourceRealNum for count soldiers: each cost truncated, buffed by the row's costBuff and flameRefining, rounded.</summary>

@@ -3,7 +3,8 @@
 // due upgrades (level + 1, STATE_NORMAL, push 517). Costs and times are the BuildingUpgrade row of the building's
 // current level with the account's building speed buffs (BuildingBuff.BuildingTime); the queues are
 // Constants.buildingQueueNum plus one extra while the VIP level unlocks it or extraBuildQueueEndTime is ahead, as
-// BuildingBuff.MaxBuildingQueueValid counts them; power is each building's per-building upgrade table row.
+// BuildingBuff.MaxBuildingQueueValid counts them; power (Power) sums each building's per-building upgrade table row with
+// the soldiers', research's, heroes', dragons' and lord's rows and the tasks' power.
 using System;
 using System.Collections.Generic;
 using LitJson;
@@ -418,16 +419,60 @@ namespace GameServer
             return null;
         }
 
-        /// <summary>USER_POWER: buildingPower the sum of the buildings' power at their levels; power the sum of the parts.</summary>
+        /// <summary>The level's row of the table's list under key, or of the table itself without a key (null when there is none).</summary>
+        static JsonData Row(string table, string key, int level)
+        {
+            JsonData rows = key == null ? T[table] : T[table].ContainsKey(key) ? T[table][key] : null;
+            return rows != null && level >= 1 && level <= rows.Count ? rows[level - 1] : null;
+        }
+
+        /// <summary>
+        /// USER_POWER, each part from the rows the client shows it by: the buildings' upgrade rows at their levels; the
+        /// soldiers in the city, their Soldier power each (SoldierDetailView's dismiss); the technologies' TechnologyUpgrade
+        /// rows (TechnologyResearchView); the heroes by HeroCommon.GetHeroPower; the dragons by DragonCommon.GetDragonPower
+        /// (the level's DragonUpgrade and its auras' DragonAuraUpgrade rows); the lord's UserUpgrade row. taskPower stays as
+        /// the claimed tasks gave it; power is the sum of the parts.
+        /// </summary>
         public static void Power(Account a, Changes c)
         {
             UserPower p = a.UserData.userPower;
+            UserListData l = a.UserListData;
             int sum = 0;
-            foreach (Building b in a.UserListData.buildings)
+            foreach (Building b in l.buildings)
             {
                 sum += (int)Things.Num(LevelRow(b.bid, b.level), "power");
             }
             p.buildingPower = sum;
+            sum = 0;
+            foreach (Soldier s in l.soldiers)
+            {
+                sum += s.count * (int)Things.Num(T["Soldier"].ContainsKey(s.sid) ? T["Soldier"][s.sid] : null, "power");
+            }
+            p.soldierPower = sum;
+            sum = 0;
+            foreach (Technology t in l.technologys)
+            {
+                sum += (int)Things.Num(Row("TechnologyUpgrade", t.tid, t.level), "power");
+            }
+            p.technicPower = sum;
+            sum = 0;
+            foreach (Hero h in l.heros)
+            {
+                sum += (int)((int)Things.Num(Row("HeroUpgrade", h.hid, h.level), "power") * Castle.QualityRate(h) + (int)Things.Num(Row("HeroUpStar", h.hid, h.star), "power"));
+            }
+            p.heroPower = sum;
+            sum = 0;
+            foreach (Dragon d in l.dragons)
+            {
+                sum += (int)Things.Num(Row("DragonUpgrade", d.gid, d.level), "power");
+                foreach (string id in (d.auraIds ?? "").Split(','))
+                {
+                    DragonSkill skill = l.dragonSkills.Find(k => id != "0" && k.id.ToString() == id);
+                    sum += skill == null ? 0 : (int)Things.Num(Row("DragonAuraUpgrade", skill.sid, skill.level), "power");
+                }
+            }
+            p.dragonPower = sum;
+            p.rolePower = (int)Things.Num(Row("UserUpgrade", null, a.UserData.user.level), "power");
             p.power = (long)(p.buildingPower + p.technicPower + p.taskPower + p.heroPower + p.soldierPower + p.dragonPower + p.rolePower);
             c.User.userPower = p;
         }

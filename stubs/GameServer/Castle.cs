@@ -208,13 +208,19 @@ namespace GameServer
 
         static readonly string[] QualityRates = { "", "", "heroGreenRate", "heroBlueRate", "heroPurpleRate", "heroGoldRate" };
 
+        /// <summary>HeroCommon.HeroQualityRate: the Constants' rate of the hero's quality (0 for white).</summary>
+        public static float QualityRate(Hero hero)
+        {
+            int q = (int)hero.quality;
+            return q > 0 && q < QualityRates.Length ? (float)Things.Num(T["Constants"], QualityRates[q]) : 0;
+        }
+
         /// <summary>HeroCommon.HeroTotalAttrParams: the level row times the quality rate, plus the star and sub-star addons.</summary>
         static Dictionary<string, float> Attributes(Hero hero)
         {
             Dictionary<string, float> attr = new Dictionary<string, float> { { "develop", 0 }, { "assist", 0 }, { "military", 0 } };
             JsonData levels = T["HeroUpgrade"].ContainsKey(hero.hid) ? T["HeroUpgrade"][hero.hid] : null;
-            int q = (int)hero.quality;
-            float rate = q > 0 && q < QualityRates.Length ? (float)Things.Num(T["Constants"], QualityRates[q]) : 0;
+            float rate = QualityRate(hero);
             List<JsonData> rows = new List<JsonData>();
             if (levels != null && hero.level > 0 && hero.level <= levels.Count)
             {

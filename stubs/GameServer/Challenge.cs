@@ -175,6 +175,7 @@ namespace GameServer
                     c.Deletes.soldierIds.Add(owned.id);
                 }
             }
+            Buildings.Power(a, c);
         }
 
         /// <summary>The idle reward accrued since afkStartTime (exp, hero soul, crystal), up to afkAwardFullTime hours with what is banked.</summary>

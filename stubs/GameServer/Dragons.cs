@@ -105,6 +105,7 @@ namespace GameServer
             UnlockAuras(a, dragon, c);
             a.UserListData.dragons.Add(dragon);
             c.Lists.dragons.Add(dragon);
+            Buildings.Power(a, c);
             Done(s, MsgId.ID_RECRUIT_DRAGON, RetCode.SUCCESS, c);
         }
 
@@ -135,6 +136,7 @@ namespace GameServer
             dragon.level++;
             UnlockAuras(a, dragon, c);
             c.Lists.dragons.Add(dragon);
+            Buildings.Power(a, c);
             Done(s, MsgId.ID_UPGRADE_DRAGON, RetCode.SUCCESS, c);
         }
 
@@ -205,6 +207,7 @@ namespace GameServer
             }
             skill.level++;
             c.Lists.dragonSkills.Add(skill);
+            Buildings.Power(a, c);
             Done(s, MsgId.ID_UPGRADE_DRAGON_AURA, RetCode.SUCCESS, c);
         }
 

@@ -55,6 +55,7 @@ namespace GameServer
             Hero hero = NewHero(a, f.hid);
             a.UserListData.heros.Add(hero);
             c.Lists.heros.Add(hero);
+            Buildings.Power(a, c);
             Quests.Check(a, c);
             s.Reply(MsgId.ID_SUMMON_HERO, new CommonResp(), c);
         }
@@ -88,6 +89,7 @@ namespace GameServer
             }
             hero.level++;
             c.Lists.heros.Add(hero);
+            Buildings.Power(a, c);
             s.Reply(MsgId.ID_UPGRADE_HERO, new CommonResp(), c);
         }
 
@@ -134,6 +136,7 @@ namespace GameServer
                 hero.subStar = 0;
             }
             c.Lists.heros.Add(hero);
+            Buildings.Power(a, c);
             s.Reply(MsgId.ID_UPGRADE_HERO_STAR, new CommonResp(), c);
         }
 
@@ -155,6 +158,7 @@ namespace GameServer
             }
             hero.quality++;
             c.Lists.heros.Add(hero);
+            Buildings.Power(a, c);
             s.Reply(MsgId.ID_UPGRADE_HERO_QUALITY, new CommonResp(), c);
         }
 
