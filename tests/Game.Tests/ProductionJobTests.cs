@@ -110,9 +110,11 @@ namespace Game.Tests {
             TimePasses( ( a, t ) => a.UserListData.soldierRecruits[0].stateEndTime = t, () => Data.Inst.SoldierRecruits[0].stateEndTime <= GameUtils.NowUTC() );
             UIManager.Inst.CloseAll();
             Assert.True( Player.Until( () => GameObject.Find( "SceneLogic" ).GetComponent<CitySceneLogic>().BuildingInfoViewDict.ContainsKey( barracks.id ) ) );
+            long power = Data.Inst.UserPower.power;
             TapPlate( barracks );
             Assert.True( Player.Until( () => Data.Inst.SoldierRecruits.Count == 0 ) );
             Assert.Equal( before + 20, Data.Inst.Soldiers.Where( s => s.sid == recruit.sid ).Sum( s => s.count ) );
+            Assert.Equal( power + 20 * row.Power, Data.Inst.UserPower.power ); // their Soldier row's power each
         }
         // the cavalry tab's carousel: a tapped item and the arrows bring Recruit Cavalry to the centre; its detail dismisses some
         [Fact]
@@ -128,12 +130,16 @@ namespace Game.Tests {
             Assert.Equal( "Recruit Cavalry", view.UI.soldierName.text );
 
             int count = Count( "13000002" );
+            long power = Data.Inst.UserPower.power;
             Commands.Run( "click Military/detailButton" );
             Assert.True( Player.Until( () => UIManager.Inst.GetCurrentView<SoldierDetailView>() != null ) );
             for ( int i = 0; i < 3; i++ ) Commands.Run( "click SoldierDetail/numberSlider/addButton" );
             Commands.Run( "click SoldierDetail/dissmionButton" );
+            string screen = Commands.Run( "screen" );
+            Assert.Contains( "Dismiss 3 soldiers? You lose 3 power.", screen );
             Assert.Equal( "clicked Confirm/yesBtn", Commands.Run( "click Confirm/yesBtn" ) );
             Assert.True( Player.Until( () => Count( "13000002" ) == count - 3 ) );
+            Assert.Equal( power - 3, Data.Inst.UserPower.power ); // what the confirm said
         }
 
         [Fact]
@@ -173,7 +179,9 @@ namespace Game.Tests {
             Assert.Empty( Data.Inst.Technologys );
 
             long food = Data.Inst.City.food;
+            long power = Data.Inst.UserPower.power;
             view = Open<TechnologyResearchView>( new Params { { "tId", "farming" }, { "type", "research" }, { "typeId", "development" } } );
+            Assert.EndsWith( "+20[/color]", view.UI.powerAddLabel.text );
             view.UI.researchButton.onClick.Call();
             Assert.True( Player.Until( () => Data.Inst.Technologys.Count == 1 ) );
             Technology tech = Data.Inst.Technologys[0];
@@ -187,6 +195,7 @@ namespace Game.Tests {
             Assert.True( Player.Until( () => Data.Inst.TechnologyByTid( "farming" ).level == 1 ) );
             Assert.Equal( Technology.TechnologyState.STATE_NORMAL, Data.Inst.TechnologyByTid( "farming" ).state );
             Assert.Equal( 2f, Data.Inst.UserBuffByBuffId( "foodProduceRate" ).value );
+            Assert.Equal( power + 20, Data.Inst.UserPower.power ); // the view's "Power +20"
             Assert.DoesNotContain( Data.Inst.Goodss, g => g.gid == "speedup1h" );
         }
 

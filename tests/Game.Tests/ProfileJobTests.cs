@@ -100,6 +100,41 @@ namespace Game.Tests {
             Assert.Equal( "+321", Text( "Statistics/statisticsList/0/detailList/0/buffValue" ) );
         }
 
+        // J18/J40 the power's parts (typed clicks: head → role → statistics, then the ranking): the server counts the soldiers
+        // in the city at their Soldier power (200 + 100 at 1), the farming research's level row (20), the heroes as HeroCommon
+        // reckons them, the dragon as DragonCommon does (ember's level 1, 200, and its flame aura's, 100), the lord's level row
+        // (50); the statistics list each part, the ranking their sum
+        [Fact]
+        public void J18ThePowersPartsInTheStatisticsAndTheRanking() {
+            Player.ReachTheCity( a => {
+                Castle( a, 6 );
+                a.UserListData.technologys.Add( new Technology { id = a.NewId(), tid = "farming", level = 1 } );
+                GameServer.Buildings.Power( a, new Changes() );
+            } );
+            UserPower p = Player.Account.UserData.userPower;
+            Assert.Equal( new float[] { 300, 20, 300, 50 }, new[] { p.soldierPower, p.technicPower, p.dragonPower, p.rolePower } );
+            Assert.Equal( Data.Inst.Heros.Sum( h => HeroCommon.Inst.GetHeroPower( h.id ) ), p.heroPower );
+            Assert.Equal( p.buildingPower + p.technicPower + p.taskPower + p.heroPower + p.soldierPower + p.dragonPower + p.rolePower, Data.Inst.UserPower.power );
+
+            if ( Player.Until( () => Commands.Find( "ShopOne/closeButton", out string error ) != null, 2 ) ) Click( "ShopOne/closeButton" );
+            Click( "Main/headInfo/userIcon" );
+            Click( "MainRole/statisticButton" );
+            Assert.Equal( "Power", Text( "Statistics/statisticsList/3/categoryTxt" ) );
+            float[] parts = { p.buildingPower, p.technicPower, p.taskPower, p.heroPower, p.soldierPower, p.dragonPower, p.rolePower };
+            string[] names = { "Building Power", "Research Power", "Quest Power", "Hero Power", "Troop Power", "Dragon Power", "Lord Power" };
+            for ( int i = 0; i < parts.Length; i++ ) {
+                Assert.Equal( names[i], Text( "Statistics/statisticsList/3/detailList/" + i + "/buffName" ) );
+                Assert.Equal( "+" + GameUtils.FormatThousandNumber( parts[i] ), Text( "Statistics/statisticsList/3/detailList/" + i + "/buffValue" ) );
+            }
+
+            UIManager.Inst.CloseAll();
+            OpenSettings();
+            Click( "MainSet/rankButton" );
+            Click( "RankInfo/personPowerButton" );
+            Assert.True( Player.Until( () => UIManager.Inst.GetOpenedView<UI.set.RankInfoView>().UI.rankList.numItems == 1 ) );
+            Assert.Equal( GameUtils.FormatThousandNumber( Data.Inst.UserPower.power ), Text( "RankInfo/rankList/0/countTxt" ) );
+        }
+
         // typed clicks: the language list → Chinese: the server keeps the locale (534), the game reloads through the loading
         // scene into the city with the new locale; and back to English. Below castle level 6 the ranking only shows its tip.
         [Fact]
