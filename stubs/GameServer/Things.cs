@@ -307,7 +307,16 @@ namespace GameServer
                     now = a.UserData.user.diamond += (int)delta;
                     if (c != null && delta != 0) c.User.user = a.UserData.user;
                     return now;
-                case "exp": now = r.exp += (int)delta; break;
+                case "exp":
+                    now = r.exp += (int)delta;
+                    // the lord rises a level for each UserUpgrade row whose exp it reaches (ChallengeResultView's bar)
+                    while (c != null && a.UserData.user.level < T["UserUpgrade"].Count && r.exp >= (int)T["UserUpgrade"][a.UserData.user.level]["exp"])
+                    {
+                        a.UserData.user.level++;
+                        c.User.user = a.UserData.user;
+                        Buildings.Power(a, c);
+                    }
+                    break;
                 case "vipPoint": now = r.vipPoint += (int)delta; break;
                 case "stamina": now = r.stamina += (int)delta; break;
                 case "dragonSoul": now = r.dragonSoul += delta; break;
