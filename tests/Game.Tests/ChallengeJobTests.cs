@@ -43,16 +43,19 @@ namespace Game.Tests {
         // replay plays to its last turn and the result (victory, statistics); closed, the map shows the next stage current
         [Fact]
         public void AWinUnlocksTheNextStage() {
-            Player.ReachTheCity( a => Cleared( a, "33010001", GameServer.Program.Now() - 3600 ) );
+            Player.ReachTheCity( a => { Cleared( a, "33010001", GameServer.Program.Now() - 3600 ); a.UserData.userResource.exp = 300; } );
             long crystal = Data.Inst.City.crystal, heroSoul = Data.Inst.UserResource.heroSoul;
             Click( "Main/challengeBtn" );
             Assert.True( Player.Until( () => SceneManager.GetActiveScene().name == "ChallengeScene" && GameObject.Find( "stage2" )?.GetComponent<BoxCollider>() != null, 30 ) );
             ChallengeMainView main = Assert.IsType<ChallengeMainView>( GameObject.Find( "UIPanel" ).GetComponent<ChallengeSceneUI>().ui );
 
-            // an hour idle at the cleared stage's rates (33010001: 20 crystal, 10 hero soul an hour)
+            // an hour idle at the cleared stage's rates (33010001: 20 crystal, 10 hero soul, 100 exp an hour)
             Click( "ChallengeMain/collectButton" );
             Assert.True( Player.Until( () => Data.Inst.City.crystal == crystal + 20, 10 ) );
             Assert.Equal( heroSoul + 10, Data.Inst.UserResource.heroSoul );
+            // and 100 exp: the lord reaches the second UserUpgrade row's 400, level 2 with its power
+            Assert.Equal( 2, Data.Inst.User.level );
+            Assert.Equal( 100, Data.Inst.UserPower.rolePower );
             Assert.Equal( "0", main.UI.crystalLabel.text );
             crystal += 20;
 
