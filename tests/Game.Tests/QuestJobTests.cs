@@ -281,8 +281,10 @@ namespace Game.Tests {
             UI.nobility.MainNobilityView nobility = UIManager.Inst.OpenFull<UI.nobility.MainNobilityView>();
             Frames();
             Assert.True( nobility.UI.upgradeButton.enabled );
+            long power = Data.Inst.UserPower.power;
             Click( "MainNobility/upgradeButton" );
             Assert.True( Until( () => Data.Inst.User.nobility == "2" ) );
+            Assert.Equal( power + 500, Data.Inst.UserPower.power ); // the lord's power counts the rank's Nobility row
             Assert.Equal( 0, Goods( "nobilityMedal" ) );
             Frames();
             Assert.False( nobility.UI.upgradeButton.enabled ); // rank 3 needs 5 medals
