@@ -32,21 +32,15 @@ namespace GameServer
             return level > 0 && level <= T["WarehouseUpgrade"].Count ? (int)Things.Num(T["WarehouseUpgrade"][level - 1], "treasureQueueNum") : 0;
         }
 
-        /// <summary>A cell within 10 of the city (xy = x*1000 + y) on which no city and no treasure of the kingdom lies.</summary>
+        /// <summary>A cell within 10 of the city (xy = x*1000 + y) that is free on the map (World.Free: no element, city or treasure).</summary>
         static int FreeXy(Account a)
         {
             City city = a.UserData.city;
-            HashSet<int> taken = new HashSet<int>();
-            foreach (Account other in Program.Accounts.InKingdom(city.kingdom))
-            {
-                taken.Add(other.UserData.city.xy);
-                other.UserListData.treasures.ForEach(t => taken.Add(t.xy));
-            }
             for (int i = 0; ; i++)
             {
                 int x = city.xy / 1000 + random.Next(-10, 11), y = city.xy % 1000 + random.Next(-10, 11);
                 int xy = Math.Max(0, x) * 1000 + Math.Max(0, Math.Min(999, y));
-                if (!taken.Contains(xy) || i > 1000)
+                if (World.Free(city.kingdom, xy, false) || i > 1000)
                 {
                     return xy;
                 }
