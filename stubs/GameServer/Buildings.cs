@@ -430,7 +430,7 @@ namespace GameServer
         /// USER_POWER, each part from the rows the client shows it by: the buildings' upgrade rows at their levels; the
         /// soldiers in the city, their Soldier power each (SoldierDetailView's dismiss); the technologies' TechnologyUpgrade
         /// rows (TechnologyResearchView); the heroes by HeroCommon.GetHeroPower; the dragons by DragonCommon.GetDragonPower
-        /// (the level's DragonUpgrade and its auras' DragonAuraUpgrade rows); the lord's UserUpgrade and Nobility rows. taskPower stays as
+        /// (the level's DragonUpgrade and its auras' DragonAuraUpgrade rows); the lord's UserUpgrade row. taskPower stays as
         /// the claimed tasks gave it; power is the sum of the parts.
         /// </summary>
         public static void Power(Account a, Changes c)
@@ -472,8 +472,7 @@ namespace GameServer
                 }
             }
             p.dragonPower = sum;
-            string rank = a.UserData.user.nobility ?? "";
-            p.rolePower = (int)Things.Num(Row("UserUpgrade", null, a.UserData.user.level), "power") + (int)Things.Num(T["Nobility"].ContainsKey(rank) ? T["Nobility"][rank] : null, "power");
+            p.rolePower = (int)Things.Num(Row("UserUpgrade", null, a.UserData.user.level), "power");
             p.power = (long)(p.buildingPower + p.technicPower + p.taskPower + p.heroPower + p.soldierPower + p.dragonPower + p.rolePower);
             c.User.userPower = p;
         }

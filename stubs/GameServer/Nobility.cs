@@ -46,7 +46,6 @@ namespace GameServer
             Things.TakeAll(a, costs, c);
             user.nobility = next;
             c.User.user = user;
-            Buildings.Power(a, c);
             s.Reply(MsgId.ID_UPGRADE_NOBILITY, new CommonResp { code = RetCode.SUCCESS }, c);
         }
     }

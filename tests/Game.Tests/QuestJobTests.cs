@@ -284,7 +284,7 @@ namespace Game.Tests {
             long power = Data.Inst.UserPower.power;
             Click( "MainNobility/upgradeButton" );
             Assert.True( Until( () => Data.Inst.User.nobility == "2" ) );
-            Assert.Equal( power + 500, Data.Inst.UserPower.power ); // the lord's power counts the rank's Nobility row
+            Assert.Equal( power, Data.Inst.UserPower.power ); // the rank's Nobility power is what it needs, not a part of the lord's power
             Assert.Equal( 0, Goods( "nobilityMedal" ) );
             Frames();
             Assert.False( nobility.UI.upgradeButton.enabled ); // rank 3 needs 5 medals
