@@ -382,10 +382,11 @@ namespace GameServer
             Events.Add(a, T["EventPointRuleIds"]["buildingPowerId"].ToString(), (long)(Things.Num(LevelRow(b.bid, b.level), "power") - Things.Num(LevelRow(b.bid, b.level - 1), "power")), c);
         }
 
-        /// <summary>Records the building, its produce when it is a resource building without one, and the power.</summary>
+        /// <summary>Records the building, its produce when it is a resource building without one, and the power; a castle's level goes to the map's viewers.</summary>
         static void Changed(Account a, Building b, Changes c)
         {
             c.Lists.buildings.Add(b);
+            if (b.bid == Id("castleId") && b.state == BState.STATE_NORMAL) World.NotifyCastle(a);
             if (b.level > 0 && Resources.ResourceOf(b.bid) != "" && !a.UserListData.resourceProduces.Exists(p => p.buildingId == b.id))
             {
                 ResourceProduce p = new ResourceProduce { id = a.NewId(), buildingId = b.id, startTime = Program.Now() };

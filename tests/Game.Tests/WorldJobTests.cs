@@ -155,8 +155,9 @@ namespace Game.Tests {
             return march;
         }
 
-        // J34: another player's city scouted then attacked; they see the march at them, their fallen go to their hospital as far
-        // as it has room, their resources beyond the warehouse's protection are carried home; both get the battle report with the replay
+        // J34: another player's city shows its castle's new level on the map, is scouted then attacked; they see the march at them,
+        // their fallen go to their hospital as far as it has room, their resources beyond the warehouse's protection are carried
+        // home; both get the battle report with the replay
         [Fact]
         public void ACityIsScoutedAndAttacked() {
             Player.ReachTheCity( Ready );
@@ -172,7 +173,12 @@ namespace Game.Tests {
             long food = Data.Inst.City.food, crystal = Data.Inst.City.crystal, theirFood = them.UserData.city.food;
             EnterTheWorld();
             Assert.True( Player.Until( () => GameObject.Find( "Caslte_" + theirXy + "_1" ) != null, 20 ) );
+            Building castle = them.UserListData.buildings.Find( b => b.bid == "castle" );
+            int level = castle.level;
+            lock ( GameServer.Program.Gate ) { castle.state = Building.BuildingState.STATE_UPGRADING; castle.stateEndTime = GameServer.Program.Now(); } // their upgrade ends on the tick
+            Assert.True( Player.Until( () => castle.level == level + 1 ) );
             TapCell( theirXy );
+            Assert.True( Player.Until( () => Commands.Run( "screen" ).Contains( "eleName GTextField \"" + them.UserData.user.name + " Lv." + ( level + 1 ) + "\"" ) ) ); // the map, not left, shows it
             Menu( 2 ); // info, scout, attack, rally
             ScoutView scout = View<ScoutView>();
             Assert.NotNull( scout );
@@ -229,7 +235,7 @@ namespace Game.Tests {
             ScoutView scout = View<ScoutView>();
             Assert.True( Player.Until( () => scout.UI.scoutButton.GetChild( "label" ).text == "2" ) );
             scout.UI.scoutButton.onClick.Call();
-            Yes( "Attacking ends your protection and gives you Fury for 30 minutes. Attack?" );
+            Yes( "A march or scout from your protected city ends your protection and gives you Fury for 30 minutes. Continue?" );
             Assert.True( Player.Until( () => Data.Inst.City.protectEndTime == 0 ) );
             Assert.True( Player.Until( () => Mails.Box( me ).Exists( g => g.MailTypeId == "scoutUserReport" ) && Mails.Box( them ).Exists( g => g.MailTypeId == "beScoutReport" ), 20 ) );
             Assert.Equal( Reason.UNDER_ANTI_SCOUT, ( (BeScoutReport)Mails.Box( them ).Single( g => g.MailTypeId == "beScoutReport" ).Reports[0] ).reason );
@@ -263,7 +269,7 @@ namespace Game.Tests {
             TapCell( theirXy );
             Menu( 3 );
             March().UI.btnMarch.onClick.Call();
-            Yes( "Attacking ends your protection and gives you Fury for 30 minutes. Attack?" );
+            Yes( "A march or scout from your protected city ends your protection and gives you Fury for 30 minutes. Continue?" );
             Assert.True( Player.Until( () => Data.Inst.Troopss.Count == 1 ), string.Join( ";", Tips() ) );
             Assert.True( Data.Inst.City.protectEndTime > now ); // until the battle
             Assert.True( Player.Until( () => Data.Inst.City.protectEndTime == 0, 30 ), "no battle" );
