@@ -176,9 +176,9 @@ namespace Game.Tests {
             Building castle = them.UserListData.buildings.Find( b => b.bid == "castle" );
             int level = castle.level;
             lock ( GameServer.Program.Gate ) { castle.state = Building.BuildingState.STATE_UPGRADING; castle.stateEndTime = GameServer.Program.Now(); } // their upgrade ends on the tick
-            Assert.True( Player.Until( () => castle.level == level + 1 ) );
+            Assert.True( Player.Until( () => ( (UILevelInfo)GameObject.Find( "Caslte_" + theirXy + "_1" ).transform.Find( "levelInfo" ).GetComponent<UIPanel>().ui ).level.text == "" + ( level + 1 ) ) ); // the map, not left
             TapCell( theirXy );
-            Assert.True( Player.Until( () => Commands.Run( "screen" ).Contains( "eleName GTextField \"" + them.UserData.user.name + " Lv." + ( level + 1 ) + "\"" ) ) ); // the map, not left, shows it
+            Assert.True( Player.Until( () => Commands.Run( "screen" ).Contains( "eleName GTextField \"" + them.UserData.user.name + " Lv." + ( level + 1 ) + "\"" ) ) );
             Menu( 2 ); // info, scout, attack, rally
             ScoutView scout = View<ScoutView>();
             Assert.NotNull( scout );
