@@ -310,8 +310,8 @@ namespace GameServer
                 Alliances.PushAll(Alliances.Of(target), MsgId.ID_TRANSPORT, x => x.UnionLists = new UnionListData { resourceNeeds = { need } });
             }
             TransportReport report = new TransportReport { success = true, sendUid = a.Uid, sendName = a.UserData.user.name, targetUid = target.Uid, targetName = target.UserData.user.name, resource = string.Join(",", got), time = now };
-            Mails.Report(a, T["ReportIds"]["transportReportId"].ToString(), target.UserData.user.name, "", report);
-            Mails.Report(target, T["ReportIds"]["beTransportReportId"].ToString(), a.UserData.user.name, "", new TransportReport { success = true, sendUid = a.Uid, sendName = a.UserData.user.name, targetUid = target.Uid, targetName = target.UserData.user.name, resource = report.resource, time = now });
+            Mails.Report(a, T["ReportIds"]["transportReportId"].ToString(), target.UserData.user.name, target.UserData.user.name, report);
+            Mails.Report(target, T["ReportIds"]["beTransportReportId"].ToString(), a.UserData.user.name, a.UserData.user.name, new TransportReport { success = true, sendUid = a.Uid, sendName = a.UserData.user.name, targetUid = target.Uid, targetName = target.UserData.user.name, resource = report.resource, time = now });
         }
 
         /// <summary>What the request still needs of the resource after the delivery of what arrived.</summary>

@@ -174,11 +174,11 @@ namespace GameServer
                 }
             }
             BreakProtect(a, now, c);
-            Mails.Report(a, T["ReportIds"]["battleAttackerReportId"].ToString(), d.UserData.user.name, "", report, round);
-            Mails.Report(d, T["ReportIds"]["battleDefenderReportId"].ToString(), a.UserData.user.name, "", report, round);
+            Mails.Report(a, T["ReportIds"]["battleAttackerReportId"].ToString(), d.UserData.user.name, d.UserData.user.name, report, round);
+            Mails.Report(d, T["ReportIds"]["battleDefenderReportId"].ToString(), a.UserData.user.name, a.UserData.user.name, report, round);
             foreach (Embassy.Guest g in guests.Keys)
             {
-                Mails.Report(g.Owner, T["ReportIds"]["battleDefenderReportId"].ToString(), a.UserData.user.name, "", report, round);
+                Mails.Report(g.Owner, T["ReportIds"]["battleDefenderReportId"].ToString(), a.UserData.user.name, a.UserData.user.name, report, round);
             }
             dc.Push(d, MsgId.ID_MARCH_TROOPS);
             ShowBattle(a, t, d.UserData.city.kingdom);
@@ -299,8 +299,8 @@ namespace GameServer
                 report.success = false;
                 report.reason = city.protectEndTime > now ? Reason.TARGET_UNDER_PROTECT : Reason.TARGET_UNDER_ANTI_SCOUT;
                 be.reason = city.protectEndTime > now ? Reason.TARGET_UNDER_PROTECT : Reason.UNDER_ANTI_SCOUT;
-                Mails.Report(a, T["ReportIds"]["scoutUserReportId"].ToString(), d.UserData.user.name, "", report);
-                Mails.Report(d, T["ReportIds"]["beScoutReportId"].ToString(), a.UserData.user.name, "", be);
+                Mails.Report(a, T["ReportIds"]["scoutUserReportId"].ToString(), d.UserData.user.name, d.UserData.user.name, report);
+                Mails.Report(d, T["ReportIds"]["beScoutReportId"].ToString(), a.UserData.user.name, a.UserData.user.name, be);
                 return;
             }
             foreach (Soldier s in d.UserListData.soldiers)
@@ -322,8 +322,8 @@ namespace GameServer
             BattleSide def = Defence(d, now);
             report.wall = new BWall { originalHp = def.WallHealth, loseHp = def.WallHealth - def.WallHp, level = def.WallLevel };
             report.resource = new ReliefResource { food = city.food, wood = city.wood, rock = city.rock, iron = city.iron, crystal = city.crystal };
-            Mails.Report(a, T["ReportIds"]["scoutUserReportId"].ToString(), d.UserData.user.name, "", report);
-            Mails.Report(d, T["ReportIds"]["beScoutReportId"].ToString(), a.UserData.user.name, "", be);
+            Mails.Report(a, T["ReportIds"]["scoutUserReportId"].ToString(), d.UserData.user.name, d.UserData.user.name, report);
+            Mails.Report(d, T["ReportIds"]["beScoutReportId"].ToString(), a.UserData.user.name, a.UserData.user.name, be);
         }
     }
 }

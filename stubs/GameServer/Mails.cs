@@ -205,7 +205,7 @@ namespace GameServer
 
         static PersonMail NewPerson(Account from, string toName, string toTag, string content)
         {
-            return new PersonMail { id = nextEntryId++, fromUid = from.Uid, fromName = from.UserData.user.name, fromTag = TagOf(from), fromLockedFigure = from.UserData.userRole == null ? "" : from.UserData.userRole.lockedFigure, toName = toName, toTag = toTag, content = content, time = Program.Now() };
+            return new PersonMail { id = nextEntryId++, fromUid = from.Uid, fromName = from.UserData.user.name, fromTag = TagOf(from), fromFace = from.UserData.userRole == null ? "" : from.UserData.userRole.leader, fromLockedFigure = from.UserData.userRole == null ? "" : from.UserData.userRole.lockedFigure, toName = toName, toTag = toTag, content = content, time = Program.Now() };
         }
 
         static string TagOf(Account a)

@@ -769,7 +769,7 @@ namespace GameServer
                 TripOf(t).Load[m.resourceId] = gathered;
                 CollectReport report = new CollectReport { resourceId = m.resourceId, resourceLevel = m.level, kingdom = kingdom, xy = m.xy, time = now };
                 report.things.Add(new ThingInfo { tid = m.resourceId, number = gathered });
-                Mails.Report(a, T["ReportIds"]["collectReportId"].ToString(), "", "", report);
+                Mails.Report(a, T["ReportIds"]["collectReportId"].ToString(), "", GameUtils.xy2StringKingdom(kingdom, m.xy), report);
                 if (m.collectedNumber >= (int)Things.Num(T["WorldResource"][m.resourceId][m.level - 1], "number"))
                 {
                     World.Replace(kingdom, m);
@@ -828,7 +828,7 @@ namespace GameServer
             HuntReport report = new HuntReport { kingdom = kingdom, xy = t.targetXy, reason = m == null ? Reason.MONSTER_DISAPPEAR : Reason.NO_REASON };
             if (m == null)
             {
-                Mails.Report(a, T["ReportIds"]["huntReportId"].ToString(), "", "", report);
+                Mails.Report(a, T["ReportIds"]["huntReportId"].ToString(), "", GameUtils.xy2StringKingdom(kingdom, t.targetXy), report);
                 return;
             }
             JsonData row = T["WorldMonster"][m.mid][m.level - 1];
@@ -872,7 +872,7 @@ namespace GameServer
                 World.Notify(kingdom, note, m.xy);
             }
             Fights.ShowBattle(a, t, kingdom);
-            Mails.Report(a, T["ReportIds"]["huntReportId"].ToString(), "Mid_" + m.mid, "", report, round);
+            Mails.Report(a, T["ReportIds"]["huntReportId"].ToString(), "Mid_" + m.mid, GameUtils.xy2StringKingdom(kingdom, t.targetXy), report, round);
         }
     }
 }

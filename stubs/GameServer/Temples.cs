@@ -567,8 +567,8 @@ namespace GameServer
             dc.Lists.troopss.Add(g);
             if (round.warResult) Marches.Return(d, g, now, dc);
             else dc.Push(d, MsgId.ID_TROOPS_NOTIFY);
-            Mails.Report(a, Id("ReportIds", "battleAttackerReportId"), d.UserData.user.name, "", report, round);
-            Mails.Report(d, Id("ReportIds", "battleDefenderReportId"), a.UserData.user.name, "", report, round);
+            Mails.Report(a, Id("ReportIds", "battleAttackerReportId"), d.UserData.user.name, d.UserData.user.name, report, round);
+            Mails.Report(d, Id("ReportIds", "battleDefenderReportId"), a.UserData.user.name, a.UserData.user.name, report, round);
             Fights.ShowBattle(a, t, h.Kingdom);
             return round.warResult;
         }
