@@ -124,6 +124,7 @@ namespace Game.Tests {
 
             view.UI.tabState.selectedPage = "Mail";
             Assert.True( Player.Until( () => view.UI.mailType.selectedPage == "person" && view.UI.mailContent.contentList.numItems == 1 ) );
+            Assert.Equal( "AB://icons/Heros/Body/" + other.Account.UserData.userRole.leader, ( (UIMailContentMine)view.UI.mailContent.contentList.GetChildAt( 0 ) ).playerIcon.GetChild( "icon" ).icon ); // the sender's leader (fromFace)
             view.UI.mailContent.inputField.text = "Yes: wood for iron";
             view.UI.mailContent.sendButton.onClick.Call();
             Assert.True( Player.Until( () => view.UI.mailContent.contentList.numItems == 2 ) );

@@ -180,7 +180,8 @@ namespace Game.Tests {
             scout.UI.scoutButton.onClick.Call();
             Assert.True( Player.Until( () => Mails.Box( me ).Exists( g => g.MailTypeId == "scoutUserReport" ) && Mails.Box( them ).Exists( g => g.MailTypeId == "beScoutReport" ), 20 ) );
             Assert.Equal( crystal - 2, Data.Inst.City.crystal );
-            Assert.Contains( Mails.Box( them ), g => g.MailTypeId == "beScoutReport" );
+            Assert.Contains( Mails.Box( them ), g => g.MailTypeId == "beScoutReport" && g.FromWhere == me.UserData.user.name ); // the list's "Scouted by <name>"
+            Assert.Contains( Mails.Box( me ), g => g.MailTypeId == "scoutUserReport" && g.FromWhere == them.UserData.user.name );
             Assert.True( Player.Until( () => Data.Inst.Troopss.Count == 0, 20 ) );
 
             TapCell( theirXy );
@@ -195,8 +196,8 @@ namespace Game.Tests {
             Assert.Equal( 5, theirs.woundedCount );
             Assert.True( them.UserData.city.food < theirFood );
             Assert.Equal( food + theirFood - them.UserData.city.food, Data.Inst.City.food );
-            Assert.Contains( Mails.Box( me ), g => g.MailTypeId == "battleAttackerReport" && ( (BattleReport)g.Reports[0] ).win && g.Rounds.Count == 1 );
-            Assert.Contains( Mails.Box( them ), g => g.MailTypeId == "battleDefenderReport" );
+            Assert.Contains( Mails.Box( me ), g => g.MailTypeId == "battleAttackerReport" && ( (BattleReport)g.Reports[0] ).win && g.Rounds.Count == 1 && g.FromWhere == them.UserData.user.name );
+            Assert.Contains( Mails.Box( them ), g => g.MailTypeId == "battleDefenderReport" && g.FromWhere == me.UserData.user.name );
             // the statistics (J18/J40): the battle's kills, the wounded their report shows and the win pushed to the player, the loss on theirs
             Assert.Equal( 20, Data.Inst.UserDataStatistics.troopsKilled );
             Assert.Equal( 5, Data.Inst.UserDataStatistics.enemyWounded );
@@ -326,7 +327,7 @@ namespace Game.Tests {
             Assert.Equal( Troops.TroopTask.TASK_COLLECT, Data.Inst.Troopss[0].task );
             Assert.True( Player.Until( () => Data.Inst.Troopss.Count == 0, 30 ), "the troop did not come home" );
             Assert.Equal( food + 30, Data.Inst.City.food );
-            Assert.Contains( Mails.Box( me ), g => g.MailTypeId == "collectReport" );
+            Assert.Contains( Mails.Box( me ), g => g.MailTypeId == "collectReport" && g.FromWhere.EndsWith( GameUtils.xy2String( mineXy ) ) ); // "Gathered at #k X: Y:"
         }
 
         // J34 rule: a gatherer's load is its soldiers' carry or what the mine has left, whichever is less, gathered at the mine
