@@ -447,7 +447,7 @@ namespace Game.Tests {
             Assert.Equal( wood - 1000, sender.Account.UserData.city.wood );
             Assert.True( Player.Until( () => sender.Account.UserListData.troopss.Count == 0, 20 ) );
             Assert.Equal( theirs + 999, member.Account.UserData.city.wood );
-            Assert.Contains( Mails.Box( member.Account ), g => g.MailTypeId == "beTransportReport" );
+            Assert.Contains( Mails.Box( member.Account ), g => g.MailTypeId == "beTransportReport" && g.FromWhere == sender.Account.UserData.user.name ); // "Transport: <sender>"
         }
 
         // J34 rules: march time is the distance over the slowest soldier's speed (marchTimeRate 1), a scout's distance x scoutTimeRate;
