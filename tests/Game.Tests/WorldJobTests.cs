@@ -186,7 +186,8 @@ namespace Game.Tests {
             scout.UI.scoutButton.onClick.Call();
             Assert.True( Player.Until( () => Mails.Box( me ).Exists( g => g.MailTypeId == "scoutUserReport" ) && Mails.Box( them ).Exists( g => g.MailTypeId == "beScoutReport" ), 20 ) );
             Assert.Equal( crystal - 2, Data.Inst.City.crystal );
-            Assert.Contains( Mails.Box( them ), g => g.MailTypeId == "beScoutReport" );
+            Assert.Contains( Mails.Box( them ), g => g.MailTypeId == "beScoutReport" && g.FromWhere == me.UserData.user.name ); // the list's "Scouted by <name>"
+            Assert.Contains( Mails.Box( me ), g => g.MailTypeId == "scoutUserReport" && g.FromWhere == them.UserData.user.name );
             Assert.True( Player.Until( () => Data.Inst.Troopss.Count == 0, 20 ) );
 
             TapCell( theirXy );
@@ -201,8 +202,8 @@ namespace Game.Tests {
             Assert.Equal( 5, theirs.woundedCount );
             Assert.True( them.UserData.city.food < theirFood );
             Assert.Equal( food + theirFood - them.UserData.city.food, Data.Inst.City.food );
-            Assert.Contains( Mails.Box( me ), g => g.MailTypeId == "battleAttackerReport" && ( (BattleReport)g.Reports[0] ).win && g.Rounds.Count == 1 );
-            Assert.Contains( Mails.Box( them ), g => g.MailTypeId == "battleDefenderReport" );
+            Assert.Contains( Mails.Box( me ), g => g.MailTypeId == "battleAttackerReport" && ( (BattleReport)g.Reports[0] ).win && g.Rounds.Count == 1 && g.FromWhere == them.UserData.user.name );
+            Assert.Contains( Mails.Box( them ), g => g.MailTypeId == "battleDefenderReport" && g.FromWhere == me.UserData.user.name );
             // the statistics (J18/J40): the battle's kills, the wounded their report shows and the win pushed to the player, the loss on theirs
             Assert.Equal( 20, Data.Inst.UserDataStatistics.troopsKilled );
             Assert.Equal( 5, Data.Inst.UserDataStatistics.enemyWounded );
@@ -332,7 +333,7 @@ namespace Game.Tests {
             Assert.Equal( Troops.TroopTask.TASK_COLLECT, Data.Inst.Troopss[0].task );
             Assert.True( Player.Until( () => Data.Inst.Troopss.Count == 0, 30 ), "the troop did not come home" );
             Assert.Equal( food + 30, Data.Inst.City.food );
-            Assert.Contains( Mails.Box( me ), g => g.MailTypeId == "collectReport" );
+            Assert.Contains( Mails.Box( me ), g => g.MailTypeId == "collectReport" && g.FromWhere.EndsWith( GameUtils.xy2String( mineXy ) ) ); // "Gathered at #k X: Y:"
         }
 
         // J34 rule: a gatherer's load is its soldiers' carry or what the mine has left, whichever is less, gathered at the mine
@@ -452,7 +453,7 @@ namespace Game.Tests {
             Assert.Equal( wood - 1000, sender.Account.UserData.city.wood );
             Assert.True( Player.Until( () => sender.Account.UserListData.troopss.Count == 0, 20 ) );
             Assert.Equal( theirs + 999, member.Account.UserData.city.wood );
-            Assert.Contains( Mails.Box( member.Account ), g => g.MailTypeId == "beTransportReport" );
+            Assert.Contains( Mails.Box( member.Account ), g => g.MailTypeId == "beTransportReport" && g.FromWhere == sender.Account.UserData.user.name ); // "Transport: <sender>"
         }
 
         // J34 rules: march time is the distance over the slowest soldier's speed (marchTimeRate 1), a scout's distance x scoutTimeRate;
