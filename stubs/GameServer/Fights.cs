@@ -171,6 +171,10 @@ namespace GameServer
                 if (prison > 0 && castle >= (int)Things.Num(T["Constants"], "captureMinCastleLevel") && d.UserData.userRole.leaderState == UserRole.LeaderState.LEADER_STATE_NORMAL && d.UserListData.troopss.Count == 0)
                 {
                     Prison.Capture(a, d, c);
+                    // the captive's lord, caught: the defence's hero in the reports, and in the replay under the cage
+                    report.defence.hero = Hero(d, d.UserListData.heros.Find(h => h.hid == d.UserData.userRole.leader).id);
+                    report.defence.hero.isLeader = report.defence.hero.beCaught = round.caughtHero = true;
+                    round.defenceSide.hid = report.defence.hero.hid;
                 }
             }
             BreakProtect(a, now, c);

@@ -451,6 +451,12 @@ namespace Game.Tests {
                 var troop = new Troops { id = captor.NewId(), soldiers = Marches.Format( new List<SoldierData> { new SoldierData { sid = "13000001", number = 10 } } ) };
                 lock ( Server.Gate ) Fights.City( captor, troop, captive, Server.Now(), new Changes() );
                 Assert.Equal( level == least, captor.UserListData.prisoners.Exists( p => p.prisonerUid == captive.Uid ) );
+                // both reports show the captive's lord caught (the defence's hero), the replay its cage (caughtHero)
+                foreach ( Mails.Group g in new[] { Mails.Box( captor ).Last( x => x.MailTypeId == "battleAttackerReport" ), Mails.Box( captive ).Single( x => x.MailTypeId == "battleDefenderReport" ) } ) {
+                    BHero hero = ( (BattleReport)g.Reports[0] ).defence.hero;
+                    Assert.Equal( level == least, hero != null && hero.beCaught && hero.isLeader && hero.hid == captive.UserData.userRole.leader );
+                    Assert.Equal( level == least, g.Rounds[0].caughtHero && g.Rounds[0].defenceSide.hid == captive.UserData.userRole.leader );
+                }
             }
         }
 
