@@ -172,9 +172,13 @@ namespace GameServer
                 {
                     Prison.Capture(a, d, c);
                     // the captive's lord, caught: the defence's hero in the reports, and in the replay under the cage
-                    report.defence.hero = Hero(d, d.UserListData.heros.Find(h => h.hid == d.UserData.userRole.leader).id);
+                    Hero lord = d.UserListData.heros.Find(h => h.hid == d.UserData.userRole.leader);
+                    report.defence.hero = Hero(d, lord.id);
                     report.defence.hero.isLeader = report.defence.hero.beCaught = round.caughtHero = true;
-                    round.defenceSide.hid = report.defence.hero.hid;
+                    round.defenceSide.hid = lord.hid;
+                    round.defenceSide.heroLevel = lord.level;
+                    round.defenceSide.heroStar = lord.star;
+                    round.defenceSide.heroQuality = (BattleResultSide.HeroQuality)(int)lord.quality;
                 }
             }
             BreakProtect(a, now, c);
