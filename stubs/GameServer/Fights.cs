@@ -171,6 +171,14 @@ namespace GameServer
                 if (prison > 0 && castle >= (int)Things.Num(T["Constants"], "captureMinCastleLevel") && d.UserData.userRole.leaderState == UserRole.LeaderState.LEADER_STATE_NORMAL && d.UserListData.troopss.Count == 0)
                 {
                     Prison.Capture(a, d, c);
+                    // the captive's lord, caught: the defence's hero in the reports, and in the replay under the cage
+                    Hero lord = d.UserListData.heros.Find(h => h.hid == d.UserData.userRole.leader);
+                    report.defence.hero = Hero(d, lord.id);
+                    report.defence.hero.isLeader = report.defence.hero.beCaught = round.caughtHero = true;
+                    round.defenceSide.hid = lord.hid;
+                    round.defenceSide.heroLevel = lord.level;
+                    round.defenceSide.heroStar = lord.star;
+                    round.defenceSide.heroQuality = (BattleResultSide.HeroQuality)(int)lord.quality;
                 }
             }
             BreakProtect(a, now, c);
