@@ -60,8 +60,8 @@ public class BuildingControl : MonoBehaviour
                 levelText = Instantiate(_buildingLevelGoRes);
                 if (levelTextOffsetArray != null)
                 {
-                    // Stays -1 when the level is below every change level, which makes the length
-                    // check below fail and falls back to index 0.
+                    // Stays -1 when the level is below every change level, in which case the
+                    // check below falls back to index 0.
                     int levelTextOffsetArrayIndex = -1;
                     if (bid == config.Config.Inst.BuildingIds.CastleId)
                     {
@@ -91,7 +91,7 @@ public class BuildingControl : MonoBehaviour
 
                     // Guards against more change levels than offsets; for example with three
                     // offsets and index 4 the first offset is used.
-                    if (levelTextOffsetArray.Length < levelTextOffsetArrayIndex + 1)
+                    if (levelTextOffsetArrayIndex < 0 || levelTextOffsetArray.Length < levelTextOffsetArrayIndex + 1)
                     {
                         levelText.transform.position = transform.position + levelTextOffsetArray[0];
                     }
