@@ -51,6 +51,11 @@ public class CameraControl : MonoBehaviour
     /// </summary>
     bool doMove = false;
 
+    /// <summary>
+    /// Set while a drag moves the placed object, so its release gives the camera no momentum.
+    /// </summary>
+    private bool movedPlacement = false;
+
     private void Awake()
     {
         UIManager = GameSystem.Inst.GetManager<manager.UIManager>();
@@ -113,7 +118,8 @@ public class CameraControl : MonoBehaviour
             _enableMainUI(false);
 
             // In placement mode a drag that moves the placed object does not pan the camera.
-            if (!_movePlacement(gesture.Position.x, gesture.Position.y))
+            movedPlacement = _movePlacement(gesture.Position.x, gesture.Position.y);
+            if (!movedPlacement)
             {
                 Vector3 target = Camera.main.transform.position + _deltaCameraVector(gesture.DeltaPosition.x, gesture.DeltaPosition.y);
                 //相机移动范围做限制
@@ -140,7 +146,8 @@ public class CameraControl : MonoBehaviour
 
             // Momentum is the release velocity converted into a world vector the same way as drag
             // deltas.
-            cameraVelocity = _deltaCameraVector(gesture.Velocity.x, gesture.Velocity.y);
+            cameraVelocity = movedPlacement ? Vector3.zero : _deltaCameraVector(gesture.Velocity.x, gesture.Velocity.y);
+            movedPlacement = false;
             doMove = true;
         }
     }
@@ -393,6 +400,8 @@ public class CameraControl : MonoBehaviour
                 {
                     UIManager.ResetWorldUIPosition();
                 }
+                if (callback != null)
+                    callback();
             }
             else
             {
