@@ -218,9 +218,9 @@ public class ChatCommon
                 break;
             case nornera.proto.ChatType.REPORT:
                 {
-                    // Report text depends on the location; chatData.report is read without a null
-                    // check, so REPORT messages need it set.
-                    if (chatData.location != null)
+                    // Report text depends on the location and the report; without either the
+                    // message stays empty.
+                    if (chatData.location != null && chatData.report != null)
                     {
                         if (chatData.report.reportType == nornera.proto.ReportMessage.ReportType.ATTACK)
                         {
