@@ -857,9 +857,9 @@ public class CitySceneLogic : MonoBehaviour
             {
                 var land = config.Config.Inst.LandHash[landId];
 
-                // This break ends the scan of every remaining land, not just this one, so any land
-                // listed after one with an empty AllowBuildings is never rechecked.
-                if (string.IsNullOrEmpty(land.AllowBuildings)) break;
+                // A land with an empty AllowBuildings is skipped, and the scan goes on with the
+                // next land.
+                if (string.IsNullOrEmpty(land.AllowBuildings)) continue;
 
                 var allowBuildings = land.AllowBuildings.Split(',');
                 LandControl.LOCK_TYPE lockType = LandControl.LOCK_TYPE.NONE;
@@ -983,7 +983,7 @@ public class CitySceneLogic : MonoBehaviour
         foreach (var building in data.Data.Inst.Buildings)
         {
             GameObject landObject;
-            if (landObjectDict.TryGetValue(building.land, out landObject))
+            if (building.land != null && landObjectDict.TryGetValue(building.land, out landObject))
             {
                 if (landObject != null)
                 {
