@@ -156,6 +156,9 @@ public class DragonCommon
 			return false;
 		}
 		// auraIds is a comma list of skill instance ids; every entry must parse as an int.
+		if (string.IsNullOrEmpty(dragon.auraIds)) {
+			return false;
+		}
 		string[] tempAurid = dragon.auraIds.Split(',');
 		foreach (var idStr in tempAurid) {
 			int idInt = int.Parse (idStr);
