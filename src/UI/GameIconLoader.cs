@@ -14,6 +14,8 @@ namespace UI
         /// lifetime.
         /// </summary>
         private static Dictionary<string, UnityEngine.Object[]> texturePackDict = new Dictionary<string, UnityEngine.Object[]>();
+
+        private NTexture ownTexture;
    
 
         public GameIconLoader()
@@ -38,7 +40,7 @@ namespace UI
                 string atlasName = v[v.Length - 2];
                 string spriteName = v[v.Length - 1];
                 string resPath = string.Empty;
-                for (int i = 0; i < v.Length - 1; i++)
+                for (int i = 0; i < v.Length - 2; i++)
                 {
                     if (resPath.Equals(string.Empty))
                     {
@@ -64,7 +66,8 @@ namespace UI
                     Color[] pix = sprite.texture.GetPixels(Mathf.CeilToInt(sprite.rect.x), Mathf.CeilToInt(sprite.rect.y), Mathf.CeilToInt(sprite.rect.width), Mathf.CeilToInt(sprite.rect.height));
                     oldUITexture.SetPixels(pix);
                     oldUITexture.Apply();
-                    onExternalLoadSuccess(new NTexture(oldUITexture));
+                    ownTexture = new NTexture(oldUITexture);
+                    onExternalLoadSuccess(ownTexture);
                 }
                 else
                 {
@@ -117,7 +120,8 @@ namespace UI
                 Texture2D onlineTexture = new Texture2D(1, 1, TextureFormat.ARGB32, false);
                 byte[] bytes = File.ReadAllBytes(tmp);
                 onlineTexture.LoadImage(bytes);
-                onExternalLoadSuccess(new NTexture(onlineTexture));
+                ownTexture = new NTexture(onlineTexture);
+                onExternalLoadSuccess(ownTexture);
                 return;
             }
             base.LoadExternal();
@@ -125,9 +129,13 @@ namespace UI
 
         protected override void FreeExternal(NTexture texture)
         {
-            // Only lowers the reference count; textures made here are not destroyed by this
-            // method.
+            // Lowers the reference count; textures made by this loader are also destroyed here.
             texture.refCount--;
+            if (texture == ownTexture)
+            {
+                ownTexture = null;
+                UnityEngine.Object.Destroy(texture.nativeTexture);
+            }
         }
 
         private void OnLoadSuccess(NTexture nTexture)

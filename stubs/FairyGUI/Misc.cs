@@ -41,8 +41,11 @@ namespace FairyGUI
     public class NTexture
     {
         public int refCount;
+        readonly Texture _nativeTexture;
 
-        public NTexture(Texture texture) { }
+        public NTexture(Texture texture) { _nativeTexture = texture; }
+
+        public Texture nativeTexture { get { return _nativeTexture; } }
     }
 
     public class NAudioClip
