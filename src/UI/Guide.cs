@@ -1452,6 +1452,7 @@ namespace UI
             {
                 GameNotification.Inst.RemoveObserver(_notificationForceCheck);
                 GameNotification.Inst.RemoveObserver(_notificationTriggerCheck);
+                FairyGUI.Timers.inst.Remove(this._checkTimeTick);
                 ui.Dispose();
                 ui = null;
                 // Clearing the instance makes the next Inst call build a fresh layer and
@@ -1531,6 +1532,11 @@ namespace UI
                     // rather than resuming inside it, which is why the max step's nextStepId is
                     // used.
                     currentGuideId = guideDict[maxSid].nextStepId;
+                    if (currentGuideId == null)
+                    {
+                        CloseGuide();
+                        return;
+                    }
                     Trig(true);
                 }
                 else 
