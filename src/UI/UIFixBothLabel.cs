@@ -11,7 +11,7 @@ namespace UI
 	public class UIFixBothLabel : GLabel
 	{
         private float tempMaxWidth;
-        private GRichTextField titleObj, heightTitleObj;
+        private GTextField titleObj, heightTitleObj;
 
 		public UIFixBothLabel()
 		{
@@ -21,7 +21,7 @@ namespace UI
 		public override void ConstructFromXML(XML cxml)
 		{
 			base.ConstructFromXML(cxml);
-            titleObj = GetChild("heightTitle") as GRichTextField;
+            titleObj = GetChild("title") as GTextField;
             heightTitleObj = GetChild("heightTitle") as GRichTextField;
         }
 
