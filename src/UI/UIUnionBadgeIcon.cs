@@ -107,10 +107,10 @@ namespace UI
         {
             totem.y = totemInitY;
             Dictionary<string, float> d;
-            if (backTotemOffsetYDict.TryGetValue(shapeId, out d))
+            if (shapeId != null && backTotemOffsetYDict.TryGetValue(shapeId, out d))
             {
                 float offset = 0f;
-                if (d.TryGetValue(totemId, out offset))
+                if (totemId != null && d.TryGetValue(totemId, out offset))
                 {
                     // For example, an offset of −6 at width 85 gives y = initY − 3.
                     totem.y = totemInitY + offset * this.width / 170f;
