@@ -363,6 +363,10 @@ namespace UI
                     }
                     else
                     {
+                        if (transition.playing)
+                        {
+                            transition.Stop();
+                        }
                         ReportNetError(resp.code);
                     }
                 });
@@ -386,15 +390,18 @@ namespace UI
             }
 
             /// <summary>
-            /// UNION and UNION_CASTLE events redraw with own-alliance data even when another
-            /// alliance is shown.
+            /// UNION events redraw own-alliance data only while the player's own alliance is
+            /// shown.
             /// </summary>
             protected override void HandleDataChange(DataType dataType)
             {
                 switch (dataType)
                 {
                     case DataType.UNION:
-                        RegisterDataHandler(SetMyUnion);
+                        if (_unionId == Data.Inst.User.unionId)
+                        {
+                            RegisterDataHandler(SetMyUnion);
+                        }
                         break;
                     case DataType.UNION_CASTLE:
                         RegisterDataHandler(SetMyUnionCastle);
