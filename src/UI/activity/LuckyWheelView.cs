@@ -45,7 +45,7 @@ namespace UI.activity
             UI.oneTimesButton.GetChild("value").asTextField.Set(1);
             (UI.wheelIcon as UIThingIcon).InitWithTid(Config.Inst.GoodsIds.WheelCoinsGoodsId);
             // The server refresh runs only on the first open of a new UTC day. The wheel is filled
-            // after the reply, and only if this view is still the current one.
+            // after the reply, in the wheel view that is current at that time, if any.
             if (!GameUtils.TodayUTC().Equals(Data.Inst.UserPersonalData.wheelRefreshDay))
             {
                 AutoRefreshWheelReq req = new AutoRefreshWheelReq();
@@ -59,8 +59,8 @@ namespace UI.activity
                         LuckyWheelView view = UIManager.GetCurrentView<LuckyWheelView>();
                         if (view != null)
                         {
-                            InitWheelData();
-                            _startIdleAnimation();
+                            view.InitWheelData();
+                            view._startIdleAnimation();
                         }
                     }
                 });
@@ -607,9 +607,11 @@ namespace UI.activity
 
         private void _loadRareSpineEffect()
         {
-            // Called on every InitData, so each refresh adds another Spine wrapper to spineHolder.
-            // Only the latest one is toggled.
-            spineGoWrapper = SpineManager.Inst.AddSpine2UI(spineHolder, "Spines/WheelRareItem", Vector3.one * 100, new Vector3(40, -41.5f, 0));
+            // Called on every InitData. The Spine wrapper is created once and then reused.
+            if (spineGoWrapper == null)
+            {
+                spineGoWrapper = SpineManager.Inst.AddSpine2UI(spineHolder, "Spines/WheelRareItem", Vector3.one * 100, new Vector3(40, -41.5f, 0));
+            }
         }
 
         public void OnlyShowNumber(string thingId, int number)
