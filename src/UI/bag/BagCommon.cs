@@ -403,10 +403,10 @@ public class BagCommon
         int maxTimes = cfgShop.Limit;
         if (cfgShop.DailyLimit > 0)
         {
-            maxTimes = Mathf.Min(maxTimes, cfgShop.DailyLimit);
+            maxTimes = cfgShop.Limit > 0 ? Mathf.Min(maxTimes, cfgShop.DailyLimit) : cfgShop.DailyLimit;
         }
         // Every cap below starts from Limit; when DailyLimit is set, the starting cap is whichever
-        // of the two is smaller.
+        // of the two is smaller, or DailyLimit alone when Limit is 0.
         GoodsShopLog shopLog = Data.Inst.GoodsShopLogBySid(sid);
         if (shopLog != null)
         {
@@ -431,7 +431,10 @@ public class BagCommon
                     maxTimes = cfgShop.DailyLimit;
                 }
             }
-            maxTimes = Mathf.Min(maxTimes, surplusTimes);
+            if (cfgShop.Limit > 0)
+            {
+                maxTimes = Mathf.Min(maxTimes, surplusTimes);
+            }
         }
         return maxTimes;
     }
