@@ -221,6 +221,10 @@ namespace UI.blacksmith
                     {
                         _preArmorId = preArmor.id;
                     }
+                    else
+                    {
+                        _preArmorId = 0;
+                    }
                 }
             }
             else
