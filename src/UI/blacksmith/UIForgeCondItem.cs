@@ -48,8 +48,7 @@ namespace UI.blacksmith
             curVal.visible = exchange;
             needVal.visible = exchange;
             nornera.proto.Armor curArmor = global::data.Data.Inst.ArmorById(_armorId);
-            // ownNumber is refreshed only when the given armour id is owned; otherwise it keeps
-            // whatever this slot last held.
+            // ownNumber is counted only when the given armour id is owned; otherwise it is zero.
             if (curArmor != null)
             {
                 armorThing.InitWithArmor(curArmor);
@@ -59,6 +58,7 @@ namespace UI.blacksmith
             else
             {
                 armorThing.InitWithAid(aid, false);
+                ownNumber = 0;
             }
             ControlState();
             // Tapping does one of three things: show info when the need is met, pick another copy
