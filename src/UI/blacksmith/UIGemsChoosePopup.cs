@@ -95,8 +95,9 @@ namespace UI.blacksmith
             gemsList.numItems = _tempGems.Count;
 
             // Simulating a click on the first item shows its stats and sets gemId before OK can be
-            // pressed; an empty list would throw here.
-            gemsList.GetChildAt(0).onClick.Call();
+            // pressed; it is skipped when the list is empty.
+            if (gemsList.numChildren > 0)
+                gemsList.GetChildAt(0).onClick.Call();
         }
 
         void RenderGemsListItem(int index, GObject obj)
