@@ -131,7 +131,7 @@ namespace UI.building
 						diffValue = config.Config.Inst.Constants.ResourceFullTime * produceRate;
 					} else if (field.Equals (uKeys.ProtectionStorageId)) {
 						List<nornera.proto.Building> warehouses = data.Data.Inst.GetBuildingsByBid (config.Config.Inst.BuildingIds.WarehouseId);
-						if (warehouses.Count > 0) {
+						if (warehouses.Count > 0 && warehouses [0].level > 0) {
 							float baseValue = float.Parse (benefitData.value.ToString ());
 							// The list is indexed from level 1, so level minus 1; only the first
 							// warehouse counts.
