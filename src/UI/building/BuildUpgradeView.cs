@@ -441,7 +441,7 @@ namespace UI.building
             }
 
             // The finger is cleared after 4 seconds, once.
-            Timers.inst.Add(4, 1, delegate(object param) { ClearFinger(); });
+            Timers.inst.Add(4, 1, delegate(object param) { ClearFinger(); item.scaleX = 1f; });
 
             
 
