@@ -92,14 +92,15 @@ namespace UI.building
            }
         }
 
-        // List.Sort is not stable, so ties are ordered by position in the list; IndexOf makes this
+        // List.Sort is not stable, so ties are ordered by original position in the list; IndexOf makes this
         // quadratic in the list size.
+        List<AllowBuildingInfo> originalOrder=new List<AllowBuildingInfo>(allowBuildingList);
         allowBuildingList.Sort((AllowBuildingInfo a,AllowBuildingInfo b)=>{
           var result= -a.canBuild.CompareTo(b.canBuild);
           if(result==0)
           {
-            int indexOfA=allowBuildingList.IndexOf(a);
-            int indexOfB=allowBuildingList.IndexOf(b);
+            int indexOfA=originalOrder.IndexOf(a);
+            int indexOfB=originalOrder.IndexOf(b);
             result=indexOfA.CompareTo(indexOfB);
           }
           return result;
