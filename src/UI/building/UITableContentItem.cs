@@ -16,6 +16,7 @@ namespace UI.building
         private List<string> levelData;
         private string[] titleNames;
         private GTextField temp;
+        private List<GTextField> createdTexts = new List<GTextField>();
 
         public Controller lineNumber;
         public const string URL = "ui://ckpnh6tddrj0p";
@@ -35,6 +36,12 @@ namespace UI.building
         }
         void createText(float titleWidth)
         {
+            for (int k = 0; k < createdTexts.Count; k++)
+            {
+                createdTexts[k].RemoveFromParent();
+                createdTexts[k].Dispose();
+            }
+            createdTexts.Clear();
             float addx = 12;
             int nameNum = titleNames.Length;
             if (nameNum > 0)
@@ -48,6 +55,7 @@ namespace UI.building
                 text.SetXY(addx + this.getLabelWidth(titleNames[0]) / 2, 15);
                 text.text = level.ToString();
                 this.AddChild(text);
+                createdTexts.Add(text);
                 // Moves past the first column, its 2 px divider and 10 px, matching where
                 // UITableTitleHead starts its second heading.
                 addx += this.getLabelWidth(titleNames[0]) + 2 + 10;
@@ -87,6 +95,7 @@ namespace UI.building
                         cell.textFormat.color = UICommon.Inst.GetColorByVaule("#64503A");
                         cell.SetPivot(0.5f, 0, true);
                         cell.SetXY(addx + titleWidth / 2, 15);
+                        createdTexts.Add(cell);
                     }
                     cell.text = textstr;
                     this.AddChild(cell);
