@@ -75,7 +75,9 @@ namespace UI.components
                 }
                 if (endCallback != null)
                 {
-                    endCallback();
+                    System.Action end = endCallback;
+                    endCallback = null;
+                    end();
                 }
             }
             else
@@ -126,7 +128,9 @@ namespace UI.components
                 }
                 if (endCallback != null)
                 {
-                    endCallback();
+                    System.Action end = endCallback;
+                    endCallback = null;
+                    end();
                 }
             }
         }
