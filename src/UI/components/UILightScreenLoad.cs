@@ -110,6 +110,7 @@ namespace UI.components
 		{
 			this.visible = true;
 			this.spine.SetActive(true);
+			this.animation.state.Complete -= new Spine.AnimationState.TrackEntryDelegate (this._closeSpineCompleteEvent);
 			this.animation.state.Complete += new Spine.AnimationState.TrackEntryDelegate (this._openSpineCompleteEvent);
 			// The singleton is reused, so it is added to the root only on the first Open or after
 			// it has been removed.
