@@ -106,10 +106,10 @@ namespace UI.components
                         posY = posY + target.actualHeight / 2 - height / 2;
                     }
 				}
-				// The arrow moves down by however far the box shifted, so it still points at the
-				// target's centre. Example: box moved up 30, target height 40 and arrow height 20
+				// The arrow moves against the box's shift (down when the box moved up), so it still
+				// points at the target's centre. Example: box moved up 30, target height 40 and arrow height 20
 				// give arrow.y = 30+20-10 = 40.
-				var arrowOffset = Mathf.Abs (posY - pos.y);
+				var arrowOffset = pos.y - posY;
 				arrow.y =  arrowOffset + target.actualHeight / 2 - arrow.height / 2;
 				SetXY(posX, posY);
 			}
