@@ -60,6 +60,7 @@ namespace UI.components
             // -1 means no drag cap; SetLimitNumber sets a cap of 0 or more.
             _limitNumber = -1;
             _hideMax = hideMax;
+            _callAction = false;
             SetMaxNumber(maxValue);
             Number = initValue;
             _numberChangeAction = numberAction;
@@ -86,7 +87,7 @@ namespace UI.components
         public void SetMaxNumber(int maxValue)
         {
             countSlider.max = Mathf.Max(maxValue, 1);
-            if (MaxNumber != maxValue)
+            if (MaxNumber != maxValue || !_initHander)
             {
                 MaxNumber = maxValue;
                 if (!_hideMax)
