@@ -31,8 +31,9 @@ namespace UI.components
 
             int price = 0;
             // Only the first selling shop entry is used for price and purchase; with none, the
-            // price stays 0 and sid keeps any earlier value.
+            // price stays 0 and sid is cleared.
             var sids = BagCommon.Inst.GoodsSellingSids(gid, isUnionShop);
+            sid = null;
             if (sids.Count > 0)
             {
                 sid = sids[0];
