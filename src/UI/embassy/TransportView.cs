@@ -382,8 +382,13 @@ namespace UI.embassy {
                     if (!string.IsNullOrEmpty(exceptTag) && !item.Tag.Equals(exceptTag)) {
                         // The overshoot is taken from the other rows in proportion to their size,
                         // rounding up, and the edited row stays as it is. If those rows are all
-                        // zero, exceptTagResource is 0 here.
-                        item.Number = item.Number - Mathf.CeilToInt(exceedNumber * (item.Number * 1f) / exceptTagResource);
+                        // zero, the overshoot is taken from the edited row instead.
+                        if (exceptTagResource > 0) {
+                            item.Number = item.Number - Mathf.CeilToInt(exceedNumber * (item.Number * 1f) / exceptTagResource);
+                        }
+                    }
+                    else if (!string.IsNullOrEmpty(exceptTag) && exceptTagResource == 0) {
+                        item.Number = item.Number - exceedNumber;
                     }
                 }
             }
