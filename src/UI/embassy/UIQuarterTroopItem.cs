@@ -69,11 +69,11 @@ namespace UI.embassy
             // Uses the same "id,count" pair format as EmbassyView.CalculateTroopsSoldiers; for
             // example "5,100,7,50" gives two entries and a total of 150.
             int soldierTotal = 0;
+            // The list is replaced for every troop, so a recycled row never keeps the breakdown
+            // from its previous troop.
+            _soldierDictList = new List<Dictionary<string, object>>();
             if (!string.IsNullOrEmpty(targetTroops.soldiers))
             {
-                // The list is only replaced when soldiers is non-empty; otherwise this recycled
-                // row keeps the breakdown from its previous troop.
-                _soldierDictList = new List<Dictionary<string, object>>();
                 string[] soldierIds = targetTroops.soldiers.Split(',');
                 for (int i = 0; i < (soldierIds.Length / 2); i++)
                 {
@@ -98,7 +98,8 @@ namespace UI.embassy
                 TimeProgress();
             }
             // Rows start expanded whenever they have a breakdown to show.
-            IsExtend = _soldierDictList != null && _soldierDictList.Count > 0;
+            _isExtend = _soldierDictList != null && _soldierDictList.Count > 0;
+            SetExtend();
             this.sendBackButton.onClick.Set((EventContext context) =>
             {
                 // Stops the tap from also reaching the list's item click, which would toggle the
