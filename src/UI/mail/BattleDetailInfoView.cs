@@ -228,7 +228,7 @@ namespace UI.mail
             else if (side.players.Count > 0)
             {
                 System.Collections.Generic.List<SoldierInfo> sList = new System.Collections.Generic.List<SoldierInfo>();
-                side.players[0].playerSoldiers.ForEach(x => { sList.Add(new SoldierInfo(x.sid, x.original, x.wounded, x.survive, 0)); });
+                side.players[0].playerSoldiers.ForEach(x => { sList.Add(new SoldierInfo(x.sid, x.original, x.wounded, (report.mapType == BattleReport.MapType.MAP_TYPE_BARBARIAN && type == Type.ATTACK) ? x.battleSurvive : x.survive, 0)); });
                 SortSoldier(sList);
 
                 BattleDetail detail = new BattleDetail(sList, type, enemyLose, side.players[0], type == Type.ATTACK);
