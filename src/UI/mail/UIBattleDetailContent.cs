@@ -119,6 +119,7 @@ namespace UI.mail
                 // gives a monster icon built from that ID and level.
                 if (config.Config.Inst.SoldierHash.Contains(info.id))
                 {
+                    item.typeState.selectedIndex = 0;
                     UISoldierIcon icon = item.soldierIcon as UISoldierIcon;
                     icon.InitWithSid(info.id);
                 }
