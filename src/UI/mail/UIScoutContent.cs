@@ -104,6 +104,7 @@ namespace UI.mail
 			scrollPane.ScrollTop(true);
 			outLineMail = mail;
 			report = resp.scoutReport[0];
+			_location = null;
 			InitUIFromOutlineInfo();
 			SetContent(report);
 		}
@@ -114,6 +115,7 @@ namespace UI.mail
 			myLevel = _report.watchtowerLevel;
 			scrollPane.ScrollTop(true);
 			report = _report;
+			_location = null;
 			reportTime = time;
 			InitUIFromOutlineInfo();
 			SetContent(report);
