@@ -171,7 +171,7 @@ namespace UI.main
             {
                 return;
             }
-            // Throws if the stage is empty or unknown, since the hash lookup has no fallback.
+            // Throws if the stage is unknown, since the hash lookup has no fallback.
             ChallengeStage currstage = Config.Inst.ChallengeStageHash[Data.Inst.UserChallengeLog.stage];
             // Converts the stored exp into seconds of idle time at the stage's hourly rate; e.g.
             // 500 stored at 1000 per hour is 1800 s. With integer fields the division truncates
@@ -204,8 +204,8 @@ namespace UI.main
             }
         }
         /// <summary>
-        /// The red dot runs first, so an empty stage throws before _initStage's fallback is
-        /// reached.
+        /// The red dot runs first and skips an empty stage, which _initStage's fallback then
+        /// handles.
         /// </summary>
         protected override void SetData()
         {
