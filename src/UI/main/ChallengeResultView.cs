@@ -120,8 +120,8 @@ namespace UI.main
             UI.closeButton.onClick.Set(delegate ()
             {
                 WarSceneLogic.warParams.clearOnDestroy = true;
-                // Indexes the last round, so this throws on an empty result list.
-                ChallengeSceneLogic.fromWarVictory = _challengeResults[_challengeResults.Count() - 1].warResult;
+                // Uses the last round's result, or false on an empty result list.
+                ChallengeSceneLogic.fromWarVictory = _challengeResults.Count() > 0 && _challengeResults[_challengeResults.Count() - 1].warResult;
                 UICommon.Inst.GotoChallenge();
             });
 
@@ -335,7 +335,7 @@ namespace UI.main
             float nowActionTime = Mathf.Clamp(actionTime * nowIntervalExp / intervalExp, 1.0f, 2.0f);
 
 
-            DOTween.To(() => numPro, x => numPro = x, nowIntervalExp, nowActionTime).OnUpdate(() =>
+            DOTween.To(() => numPro, x => numPro = x, nowIntervalExp, nowActionTime).SetTarget(this).OnUpdate(() =>
             {
                 UI.expPb.value = numPro;
                 UIUitls.Set(UI.expProcessLabel, GameUtils.FormatThousandNumber(numPro) + "/" + GameUtils.FormatThousandNumber(intervalExp));
@@ -356,7 +356,7 @@ namespace UI.main
                 UI.expPb.max = intervalExp;
                 // Clamp's lower bound 1 exceeds the upper bound when actionTimeEach is 1.
                 float temp = Mathf.Clamp(actionTimeEach * nowIntervalExp / intervalExp, 1.0f, actionTimeEach);
-                DOTween.To(() => numPro, x => numPro = x, nowIntervalExp, temp).OnUpdate(() =>
+                DOTween.To(() => numPro, x => numPro = x, nowIntervalExp, temp).SetTarget(this).OnUpdate(() =>
                 {
                     UI.expPb.value = numPro;
                     UIUitls.Set(UI.expProcessLabel, GameUtils.FormatThousandNumber(numPro) + "/" + GameUtils.FormatThousandNumber(intervalExp));
@@ -379,7 +379,7 @@ namespace UI.main
                 }
 
                 UI.expPb.max = intervalLastExp;
-                DOTween.To(() => numPro, x => numPro = x, intervalLastExp, actionTimeEach).OnUpdate(() =>
+                DOTween.To(() => numPro, x => numPro = x, intervalLastExp, actionTimeEach).SetTarget(this).OnUpdate(() =>
                 {
                     UI.expPb.value = numPro;
                     UIUitls.Set(UI.expProcessLabel, GameUtils.FormatThousandNumber(numPro) + "/" + GameUtils.FormatThousandNumber(intervalLastExp));
@@ -399,8 +399,8 @@ namespace UI.main
         public override void Dispose()
         {
             base.Dispose();
-            // Kills only tweens whose target is this view. These tweens were made with DOTween.To
-            // and no SetTarget, so nothing shown ties them to this view.
+            // Kills only tweens whose target is this view. The exp bar tweens are tied to this
+            // view with SetTarget.
             DOTween.Kill(this);
         }
     }
