@@ -139,9 +139,10 @@ namespace UI.main{
                     delegate(EventContext context) {
                         UICommonReward common = ((context.data as UIRewardItem).reward as UICommonReward);
                         float maxX = _scrollPosX + UI.rewardsList.scrollPane.viewWidth;
+                        float commonX = (context.data as GObject).x + common.x;
                         // A reward counts as off-screen when its right edge passes the visible
                         // width or its left edge lies before the remembered scroll offset.
-                        if((common.x + common.width > maxX) || common.x < _scrollPosX){
+                        if((commonX + common.width > maxX) || commonX < _scrollPosX){
                             _rewardNeedScrollOnClick = true;
                             _rewardTidOnClick = common.CommonId;
                             _rewardObjOnClick = common;
