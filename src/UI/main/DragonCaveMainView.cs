@@ -385,12 +385,9 @@ namespace UI.main
                 config.Config.Inst.TreasurePackHashList.Contains(treasurePackId))
             {
                 List<config.TreasurePack> configPackages = config.Config.Inst.TreasurePackHashList[treasurePackId].Array;
-                // Treasure-pack items are added to whatever is already pending rather than
-                // replacing it.
-                if(_addThingList == null)
-                {
-                    _addThingList = new List<ThingInfo>();
-                }
+                // Treasure-pack items form a fresh batch, since earlier batches are already
+                // shown and stored.
+                _addThingList = new List<ThingInfo>();
                 foreach (var c in configPackages)
                 {
                     ThingInfo tf = new ThingInfo();
@@ -426,11 +423,11 @@ namespace UI.main
             }
 
             // Trims the oldest stored drops so that, after the new items are appended, the history
-            // holds at most 8. Example: 6 stored plus 4 new gives removeCount 2, leaving 4 old and
-            // 4 new.
+            // holds at most 8, unless the new batch alone exceeds 8. Example: 6 stored plus 4 new
+            // gives removeCount 2, leaving 4 old and 4 new.
             if (_dropThingList.Count + _addThingList.Count > 8)
             {
-                int removeCount = _dropThingList.Count - (8 - _addThingList.Count);
+                int removeCount = Mathf.Min(_dropThingList.Count, _dropThingList.Count - (8 - _addThingList.Count));
                 if (removeCount > 0)
                 {
                     for (int i = removeCount - 1; i >= 0; i--)
