@@ -418,6 +418,7 @@ namespace UI.main
 
         IEnumerator InitConfig(){
             bool configComplete = false;
+            bool retry = false;
             yield return _readConfig();
             try
             {
@@ -459,8 +460,16 @@ namespace UI.main
                     // Decompressing and parsing the config runs on a worker thread; configComplete
                     // is the only signal back to the polling loop below.
                     var thread = new Thread(() => {
-                        global::config.Config.Inst.Read(Decompress(this.config), Decompress(configI18n));
-                        global::config.Config.Inst.InitCustom();
+                        try
+                        {
+                            global::config.Config.Inst.Read(Decompress(this.config), Decompress(configI18n));
+                            global::config.Config.Inst.InitCustom();
+                        }
+                        catch (Exception ex)
+                        {
+                            LogUtils.E(ex);
+                            retry = true;
+                        }
                         configComplete = true;
                     });
                     thread.Start();
@@ -470,10 +479,16 @@ namespace UI.main
                 LogUtils.E(e);
                 PlayerPrefs.DeleteKey("config");
                 PlayerPrefs.DeleteKey("config_" + locale);
-                InitConfig();
+                retry = true;
+                configComplete = true;
             }
             while (!configComplete){
                 yield return null;
+            }
+            if (retry){
+                PlayerPrefs.DeleteKey("config");
+                PlayerPrefs.DeleteKey("config_" + locale);
+                yield return InitConfig();
             }
         }
 
