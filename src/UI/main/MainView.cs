@@ -650,6 +650,7 @@ namespace UI.main
             findRecommendTask();
             if (recommendTask != null)
             {
+                UI.recommendTask.visible = true;
                 nornera.proto.Task tempTask = quest.QuestCommon.Inst.GetClaimTask(recommendTask);
                 if (tempTask != null)
                 {
@@ -672,8 +673,7 @@ namespace UI.main
             }
             else
             {
-                // With no recommended task the panel is hidden. Nothing in the shown code makes it
-                // visible again.
+                // With no recommended task the panel is hidden until a later refresh finds one.
                 UI.recommendTask.visible = false;
             }
         }
