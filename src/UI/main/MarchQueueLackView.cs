@@ -49,11 +49,12 @@ namespace UI.main
             {
                 nobilityes.Add(o.Value);
             }
-            // Ids are compared as strings, so the order is ordinal, not numeric. "10" sorts before
-            // "9", which decides which rank counts as the next one.
+            // Ids are compared by length first and then as strings, so numeric ids sort in numeric
+            // order. "9" sorts before "10", which decides which rank counts as the next one.
             nobilityes.Sort((a, b) =>
             {
-                return string.Compare(a.Id, b.Id);
+                int byLength = a.Id.Length.CompareTo(b.Id.Length);
+                return byLength != 0 ? byLength : string.Compare(a.Id, b.Id);
             });
             for (int i = 0; i < nobilityes.Count; i++)
             {
