@@ -85,7 +85,7 @@ namespace UI.main
                 var sid = _sidList[index];
                 var atkSoldiers = new BattleSoldier();
                 // TryGetValue overwrites the new object with null when the side lacks that type,
-                // and the statistics item then leaves that side's labels untouched.
+                // and the statistics item then clears that side's labels.
                 this._myStatisticsDict.TryGetValue(sid, out atkSoldiers);
                 var defSoldiers = new BattleSoldier();
                 this._otherStatisticsDict.TryGetValue(sid, out defSoldiers);

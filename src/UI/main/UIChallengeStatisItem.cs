@@ -56,11 +56,21 @@ namespace UI.main
                 UIUitls.Set(this.atkTotalLabel, atkSoldiers.original);
                 UIUitls.Set(this.atkDieLabel, atkSoldiers.original - atkSoldiers.survive);
             }
+            else
+            {
+                this.atkTotalLabel.text = string.Empty;
+                this.atkDieLabel.text = string.Empty;
+            }
             if (defSoldiers != null)
             {
                 curSid = defSoldiers.configId;
                 UIUitls.Set(this.defTotalLabel, defSoldiers.original);
                 UIUitls.Set(this.defDieLabel, defSoldiers.original - defSoldiers.survive);
+            }
+            else
+            {
+                this.defTotalLabel.text = string.Empty;
+                this.defDieLabel.text = string.Empty;
             }
             (soldierIcon as UISoldierIcon).InitWithSid(curSid);
         }
