@@ -109,9 +109,9 @@ namespace UI.main
                 queueRallytask = global::data.Data.Inst.RallyTaskById(troopsQueue.rallyTaskId);
                 if (queueRallytask != null && queueRallytask.state == RallyTask.RallyState.STATE_MARCH)
                 {
-                    // This reads troopsRallyTask, which is only set in the rally-stay branch of
-                    // InitWithTroops; other paths leave it null.
-                    manager.UIManager.Inst.OpenFull<UI.mass.RallyTroopsSpeedView>(new Params { { "queueId", troopsRallyTask.troopsId } });
+                    // This reads the rally looked up above, since troopsRallyTask is only set in
+                    // the rally-stay branch of InitWithTroops; other paths leave it null.
+                    manager.UIManager.Inst.OpenFull<UI.mass.RallyTroopsSpeedView>(new Params { { "queueId", queueRallytask.troopsId } });
                 }
                 else if (troopsQueue.state == Troops.TroopState.STATE_STAY && troopsQueue.task == Troops.TroopTask.TASK_DIGG)
                 {
