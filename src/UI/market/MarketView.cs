@@ -97,14 +97,13 @@ namespace UI.market
         }
 
         /// <summary>
-        /// Shared renderer for both shop lists. The selected tab decides which cached list the
-        /// index is read from.
+        /// Shared renderer for both shop lists. The list that owns the item decides which cached
+        /// list the index is read from.
         /// </summary>
         private void RenderThingListItem(int index, GObject obj)
         {
             UIThingItem item = (UIThingItem)obj;
-            var selectTab = UI.tabType.selectedPage;
-            if (selectTab.Equals("normal"))
+            if (obj.parent == UI.thingsList)
             {
                 var mkt = _tempMarkets[index];
                 if (mkt != null)
@@ -112,7 +111,7 @@ namespace UI.market
                     item.InitNormalData(mkt);
                 }
             }
-            else if (selectTab.Equals("advance"))
+            else if (obj.parent == UI.advThingsList)
             {
                 var mkt = _tempAdvanceMarkets[index];
                 if (mkt != null)
