@@ -69,7 +69,7 @@ namespace UI.mass
             {
                 // initiateUserInfo is only filled by the user-info response in AfterData, so the
                 // join button relies on that response having arrived first.
-                if (!TroopsCommon.Inst.CheckTroopsQueueAndFaraway(initiateUserInfo.xy)) return;
+                if (initiateUserInfo == null || !TroopsCommon.Inst.CheckTroopsQueueAndFaraway(initiateUserInfo.xy)) return;
 
                 // The server's rally capacity is checked here so a full rally is refused before
                 // the march screen opens. The server's own error code is reused for the message.
