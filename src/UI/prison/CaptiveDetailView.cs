@@ -16,6 +16,7 @@ namespace UI.prison
         private UserInfo _userInfo;                                         //俘虏的用户信息 
 
         private Prisoner dataPrisoner;
+        private float _prisonerNameY;
 
         protected override UICaptiveDetail InitUI()
         {
@@ -126,6 +127,7 @@ namespace UI.prison
             // Read here rather than in SetData because SetData runs again on every prisoner data
             // change and relies on this uid.
             _prisonerUid = ViewParam.GetInt("prisonerUid");
+            _prisonerNameY = UI.prisonerName.y;
             (UI.crystalIcon as UIResourceIcon).InitWithRid(config.Config.Inst.ResourceIds.CrystalId);
         }
 
@@ -174,6 +176,7 @@ namespace UI.prison
                 UIUitls.Set(UI.prisonerName, GameUtils.FormatTagAndName(_userInfo.unionTag, _userInfo.userName));
                 // Shorter names are moved down by half the unused height to sit centred in the
                 // original box, e.g. initHeight 40 and textHeight 20 moves it down 10.
+                UI.prisonerName.y = _prisonerNameY;
                 if (UI.prisonerName.textHeight < UI.prisonerName.initHeight)
                 {
                     UI.prisonerName.y += (UI.prisonerName.initHeight - UI.prisonerName.textHeight) / 2;
