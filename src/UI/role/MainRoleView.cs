@@ -263,7 +263,7 @@ namespace UI.role
                                 for (int i = 0; i < gem_buffs.Length; i++)
                                 {
                                     string buff = gem_buffs[i];
-                                    float value = float.Parse(gem_values[i]);
+                                    float value = float.Parse(gem_values[i], System.Globalization.CultureInfo.InvariantCulture);
                                     if (allBuffs.ContainsKey(buff))
                                     {
                                         allBuffs[buff] += value;
