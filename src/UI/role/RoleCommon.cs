@@ -1568,7 +1568,7 @@ namespace UI.role
                         excludeArray[i] = npcTipIds[i];
                     }
 
-                    npcTipIds = new string[paramLen];
+                    npcTipIds = new string[Config.Inst.NPCTipHash.Keys().Count];
                     int pos = 0;
                     foreach (var kvp in Config.Inst.NPCTipHash.Dict)
                     {
@@ -1582,8 +1582,8 @@ namespace UI.role
                             }
                         }
 
-                        // Given ids that are not configured still take a slot in paramLen, so the
-                        // array can end with null entries.
+                        // The array has a slot for every configured tip, so it ends with null
+                        // entries for the excluded ones.
                         if (notFind)
                         {
                             npcTipIds[pos] = kvp.Key;
