@@ -325,6 +325,7 @@ namespace UI.role
             UIArmorItem[] armors = new UIArmorItem[] { UI.weapon, UI.helmet, UI.clothes, UI.boots, UI.trousers, UI.accessory };
             for(int i = 0; i < armors.Length; i++)
             {
+                armors[i].armorState.SetSelectedPage("empty");
                 foreach (nornera.proto.Armor armor in _roleUserInfo.armors)
                 {
                     config.Armor armorConfig = Config.Inst.ArmorHash[armor.aid];
