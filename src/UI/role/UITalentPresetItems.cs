@@ -90,9 +90,11 @@ namespace UI.role{
 			setButton.onClick.Set(() => {
 				Params battalionParams = new Params();
 				if (typeControl.selectedPage.Equals("battalion")) {
-					// battalionSaver may be null after InitBattalionData, and then reading id here
-					// throws.
-					battalionParams["saverId"] = battalionSaver.id;
+					// battalionSaver may be null after InitBattalionData, and then no saverId is
+					// passed.
+					if (battalionSaver != null) {
+						battalionParams["saverId"] = battalionSaver.id;
+					}
 					manager.UIManager.Inst.OpenFull<mass.FormationSetView>(battalionParams);
 				} else {
 					battalionParams["group"] = _group;
@@ -117,7 +119,9 @@ namespace UI.role{
 				Params sendParams = new Params();
 				if (typeControl.selectedPage.Equals("battalion")) {
 					changNameParams["type"] = (int)CommandType.SET_BATTALION_SAVER_NAME;
-					sendParams["saverId"] = battalionSaver.id;
+					if (battalionSaver != null) {
+						sendParams["saverId"] = battalionSaver.id;
+					}
 				} else {
 					changNameParams["type"] = (int)CommandType.SET_TALENT_MEMORY_NAME;
 					sendParams["talentGroup"] = _group;
