@@ -97,11 +97,13 @@ namespace UI.set
                 UIUitls.Set(unionRankTxt, "999+");
             }
             (unionBadge as UIUnionBadgeIcon).InitWithUnionInfo(info);
-            // The language text is set only for a known code; otherwise it keeps whatever the row
-            // showed before, which can be left over when the row is reused.
+            // The language text is set only for a known code; otherwise it is cleared so a reused
+            // row shows nothing left over.
             if(!string.IsNullOrEmpty(info.language) && 
                 config.Config.Inst.UnionLanguageHash.Contains(info.language))
                 UIUitls.Set(languageTxt, config.Config.Inst.UnionLanguageHash[info.language].Name);
+            else
+                UIUitls.Set(languageTxt, string.Empty);
             if (type.Contains("Kill"))
             {
                 UIUitls.Set(countTxt, GameUtils.FormatThousandNumber(info.troopsKilled));
