@@ -178,7 +178,7 @@ namespace UI.technology
 
                     // Connections look only at the previous column, so a prerequisite placed two
                     // or more columns back draws no line.
-                    if (lastLinePoses.Count > 0)
+                    if (techId != "0" && lastLinePoses.Count > 0)
                     {
                         // 从第二列开始才有下面的代码
                         var extraParent = Config.Inst.TechnologyUpgradeHashList[techId][0].TechConds;
