@@ -70,9 +70,9 @@ namespace UI.technology
             TimeProgress();
             ControlStateShow();
 
-            // Add rather than Set: calling this twice on one row stacks handlers, and one tap
-            // would then open the speed view more than once.
-            speedButton.onClick.Add(() =>
+            // Set rather than Add: calling this twice on one row replaces the handler, so one tap
+            // opens the speed view only once.
+            speedButton.onClick.Set(() =>
             {
                 Params parems = new Params();
                 parems.Add("queueId", queueTechId);
