@@ -1,6 +1,7 @@
 using data;
 using FairyGUI;
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 
@@ -15,6 +16,11 @@ namespace UI.union
         /// Y offset for each column position index % 4; this assumes a grid of four columns.
         /// </summary>
         float[] offsetY = new float[] { 140, 2, 160, 15 };
+
+        /// <summary>
+        /// x of each item right after its second-column shift was applied.
+        /// </summary>
+        Dictionary<GObject, float> shiftedX = new Dictionary<GObject, float>();
 
         protected override UIBarbarianGoods InitUI()
         {
@@ -66,11 +72,18 @@ namespace UI.union
                 id = Data.Inst.BarbarianGoodss[index].id;
             }
             Item.InitWithData(index, id);
-            // The second column is shifted right; x is added to, not set, so it builds up if the
-            // same object is rendered again.
+            // The second column is shifted right; a shift still in place from an earlier render
+            // is taken back first so it does not build up.
+            float lastX;
+            if (shiftedX.TryGetValue(Item, out lastX) && Item.x == lastX)
+            {
+                Item.x -= 23;
+            }
+            shiftedX.Remove(Item);
             if (index % 4 == 1)
             {
                 Item.x += 23;
+                shiftedX[Item] = Item.x;
             }
             Item.y = offsetY[index % 4];
             Item.visible = true;
