@@ -78,8 +78,7 @@ namespace UI.union
                 _tempUnionPos = new User.UnionPos[] { };
             }
 
-            // Created once per open; the name lookup is only ever added to or overwritten, so
-            // stale names from an earlier load can remain searchable.
+            // Created once per open; the name lookup is cleared and refilled on every load.
             _tempApplyOfficerMembers = new List<UserInfo>();
             memberDic = new Dictionary<string, UserInfo>();
         }
@@ -125,6 +124,8 @@ namespace UI.union
             {
                 _tempMembersList.Clear();
             }
+
+            memberDic.Clear();
 
             foreach (nornera.proto.UserInfo info in userInfos)
             {
@@ -305,17 +306,15 @@ namespace UI.union
 
                 if (searchList.Count > 0)
                 {
-                    // Members holding an office sort first, then higher unionPos before lower;
-                    // when both hold an office the comparer returns -1 either way, so their
-                    // relative order is not stable.
+                    // Members holding an office sort first, then higher unionPos before lower.
                     searchList.Sort(delegate (nornera.proto.UserInfo x, nornera.proto.UserInfo y)
                     {
-                        if((int)x.unionOfficer != 0)
+                        if((int)x.unionOfficer != 0 && (int)y.unionOfficer == 0)
                         {
                             return -1;
                         }
 
-                        if ((int)y.unionOfficer != 0)
+                        if ((int)y.unionOfficer != 0 && (int)x.unionOfficer == 0)
                         {
                             return 1;
                         }
