@@ -112,11 +112,11 @@ namespace UI.union
             {
                 list.scrollPane.ScrollRight(diff, true);
             }
-            else
+            else if (diff < 0)
             {
-                // Scrolling left goes one step further than the right-hand case; e.g. midIndex 2
-                // and child 1 gives diff -1, scrolling 2.
-                list.scrollPane.ScrollLeft((-diff) + 1, true);
+                // Scrolling left mirrors the right-hand case; e.g. midIndex 2
+                // and child 1 gives diff -1, scrolling 1.
+                list.scrollPane.ScrollLeft(-diff, true);
             }
         }
 
