@@ -130,8 +130,8 @@ namespace UI.union
                     }
                     else if (userInfo == null)
                     {
-                        // The appoint handler in the "appoint" option reads userInfo.uid, but this
-                        // page is only chosen when userInfo is null, so that click would throw.
+                        // This page is only chosen when userInfo is null, so its click opens the
+                        // member chooser instead of appointing a member directly.
                         typeControl.SetSelectedPage("appoint");
                     }
                     else
@@ -282,7 +282,7 @@ namespace UI.union
             // 默认空白什么都不处理
             if (this.typeControl.selectedPage.Equals("appoint"))
             {
-                if (optionType == "appoint")
+                if (optionType == "appoint" && userInfo != null)
                 {
                     this.appointButton.onClick.Set(context =>
                     {
