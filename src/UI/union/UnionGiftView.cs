@@ -250,7 +250,7 @@ namespace UI.union
                 // BinarySearch depends on UserUnionGifts being ordered the way SearchCompare
                 // expects.
                 int index = Data.Inst.UserUnionGifts.BinarySearch(temp, new SearchCompare());
-                if (index >= 0 && index < _tempUnionGifts.Count)
+                if (index >= 0 && index < Data.Inst.UserUnionGifts.Count)
                 {
                     _tempUnionGifts[i] = Data.Inst.UserUnionGifts[index];
                 }
