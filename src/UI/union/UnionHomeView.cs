@@ -291,6 +291,10 @@ namespace UI.union
                 }
                 else
                 {
+                    if (transiton.playing)
+                    {
+                        transiton.Stop();
+                    }
                     ReportNetError(resp.code);
                 }
             });
