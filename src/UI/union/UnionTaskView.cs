@@ -98,19 +98,14 @@ namespace UI.union
                     string[] num = lastVortex.Numbers.Split(',');
 
                     int tempNum = 0;
-                    // The loop runs over tids, so Numbers needs at least as many entries as
-                    // ThingIds or num[i] throws.
-                    for (int i = 0; i < tids.Length; i++)
+                    // The loop runs over the entries present in both lists.
+                    for (int i = 0; i < tids.Length && i < num.Length; i++)
                     {
-                        // An empty id is skipped but its count is still added, which can shift the
-                        // two lists out of step.
-                        if (!string.IsNullOrEmpty(tids[i]))
+                        // An entry with an empty id or an empty count is skipped in both lists, so
+                        // the two lists stay in step.
+                        if (!string.IsNullOrEmpty(tids[i]) && !string.IsNullOrEmpty(num[i]))
                         {
                             thingIdList.Add(tids[i]);
-                        }
-
-                        if (!string.IsNullOrEmpty(num[i]))
-                        {
                             // A count that fails to parse adds 0, since TryParse sets tempNum to 0
                             // on failure.
                             int.TryParse(num[i], out tempNum);
