@@ -51,11 +51,12 @@ namespace UI.watchtower
             });
             UI.locationLabel.onClick.Set(() =>
             {
+                if (_response == null) return;
                 UICommon.Inst.GotoMap(_response.XY, data.Data.Inst.City.kingdom, false, false);
             });
             UI.enemyIcon.onClick.Set(() =>
             {
-                if (_response.uid > 0)
+                if (_response != null && _response.uid > 0)
                 {
                     var param = new Params
                     {
@@ -372,7 +373,7 @@ namespace UI.watchtower
                 // A response that is not accurate puts "～" in front of every count to mark it as
                 // an estimate.
                 var sumVague = response.accurate ? string.Empty : "～";
-                UI.soldierList.RemoveChildrenToPool();
+                UI.attackContent.soldierList.RemoveChildrenToPool();
                 if (response.soldiers.Count > 0)
                 {
                     UI.attackContent.soldierState.SetSelectedPage("show");
