@@ -58,7 +58,7 @@ namespace UI.world
                     this.ReportNetError(RetCode.STAMINA_SHORTAGE);
                     this.ShowFingerWhenLack();
                 } else {
-                    if (!TroopsCommon.Inst.CheckTroopsQueueAndFaraway(this._monsterInfo.xy)) {
+                    if (!TroopsCommon.Inst.CheckTroopsQueueAndFaraway(ViewParam.GetInt ("xy"))) {
                         return;
                     }
                     // A single attack always marches with a boost of 1.
@@ -73,7 +73,7 @@ namespace UI.world
                     this.ReportNetError(RetCode.STAMINA_SHORTAGE);
                     this.ShowFingerWhenLack();
                 } else {
-                    if (!TroopsCommon.Inst.CheckTroopsQueueAndFaraway(this._monsterInfo.xy)) {
+                    if (!TroopsCommon.Inst.CheckTroopsQueueAndFaraway(ViewParam.GetInt ("xy"))) {
                         return;
                     }
                     viewParams ["huntDmgBoost"] = this._huntDmgBoost;
