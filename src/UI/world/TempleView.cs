@@ -53,18 +53,20 @@ namespace UI.world
 		}
 
 		/// <summary>
-		/// The handlers read _templeInfo when clicked, so a click before the response arrives meets
-		/// a null field.
+		/// The handlers read _templeInfo when clicked, so appoint, award and announce ignore a click
+		/// before the response arrives.
 		/// </summary>
 		protected override void Handle()
 		{
 			UI.appointButton.onClick.Set(() => {
+				if (_templeInfo == null) return;
 				Params param = new Params();
 				param.Add("kingdom", _templeInfo.kingdom);
 				UIManager.OpenFull<TempleAppointView>(param);
 			});
 
 			UI.awardButton.onClick.Set(() => {
+				if (_templeInfo == null) return;
 				Params param = new Params();
 				param.Add("inProtected", _capitalTempleInProtect);
 				param.Add("kingdom", _templeInfo.occupierUserKingdom);
@@ -78,6 +80,7 @@ namespace UI.world
 			});
 			
 			UI.announceButton.onClick.Set(() => {
+				if (_templeInfo == null) return;
 				Params param = new Params();
 				param.Add("type", "kingdomAnnounce");
 				param.Add("kingdom", _templeInfo.kingdom);
