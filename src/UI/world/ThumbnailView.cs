@@ -77,7 +77,10 @@ namespace UI.world
                     {
                         memberSquence.Kill(true);
                     }
-                    memberSquence = ShowAni(memberList, 0.1f);
+                    if (memberList != null)
+                    {
+                        memberSquence = ShowAni(memberList, 0.1f);
+                    }
                 }
                 else
                 {
