@@ -67,8 +67,8 @@ namespace UI.world
 			set {
 				_endTime = value;
 				nameTxtBg.visible = true;
-				// Shown at once, then refreshed every second with no repeat limit. Once the time
-				// has passed, the label keeps its last text.
+				// Shown at once, then refreshed every second until the time has passed. After
+				// that, the label keeps its last text.
 				_setOnlyLeftTime(null);
 				Timers.inst.Add(1, 0, _setOnlyLeftTime);
 			}
@@ -93,6 +93,8 @@ namespace UI.world
 			if (leftTime >= 0) {
 				string timeStr = GameUtils.FormatLeftTime(leftTime);
 				nameTxtNoBlood.text = timeStr;
+			} else {
+				Timers.inst.Remove(_setOnlyLeftTime);
 			}
 		}
 
@@ -128,6 +130,7 @@ namespace UI.world
 				// title after disposal.
 				_sequence.Kill(true);
 			}
+			Timers.inst.Remove(_setOnlyLeftTime);
 			base.Dispose();
 		}
 	}
