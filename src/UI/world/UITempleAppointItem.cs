@@ -76,6 +76,9 @@ namespace UI.world
 					// Dismissal is never offered here, even with privilege.
 					type.SetSelectedPage("check");
 					onClick.Set(()=>{
+						// The handler stays when the row is initialised again, so a vacant
+						// title opens nothing.
+						if (vassalUid == 0) return;
 						var tempView = UIManager.Inst.GetCurrentView<TempleAppointView>();
 						// When the view was opened for a target role, all views close first so
 						// role info replaces them.
