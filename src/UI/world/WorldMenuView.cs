@@ -136,6 +136,7 @@ namespace UI.world
         {
             //数据传递并处理
             isTroops = false;
+            DOTween.Kill(UI.resNumber);
             elementInfo = ViewParam.GetObject("elementInfo");
             xy = ViewParam.GetInt("xy");
             kingdom = ViewParam.GetString("kingdom");
@@ -676,6 +677,7 @@ namespace UI.world
                 mb.InitWithMenu(_menuId);
                 _checkMenuIconState(mb, _menuId);
                 WorldSceneLogic sceneLogic = ObjectUtils.WorldSceneLogic();
+                _gobject.enabled = true;
                 // Outside the player's own kingdom, only ids in commonMenuIdArr stay enabled.
                 // Other buttons are shown but disabled.
                 if(sceneLogic != null && (!sceneLogic.InMyKingdom()))
