@@ -479,12 +479,13 @@ public class WorldSceneLogic : MonoBehaviour {
         if (this.selectedTroopsObject != null)
         {
             // Reopens the troop menu after another menu hid it, if a jump asked for it.
-            if (menuView.Show == false && jumpToTroopsMenuShow == true)
+            if (menuView != null && menuView.Show == false && jumpToTroopsMenuShow == true)
             {
                 _showTroopsMenu(this.selectedTroopsObject.transform.position);
                 jumpToTroopsMenuShow = false;
             }
-            menuView.ResetXy(this.selectedTroopsObject.transform.position, -1);
+            if (menuView != null)
+                menuView.ResetXy(this.selectedTroopsObject.transform.position, -1);
             this.CameraPosition(this.selectedTroopsObject.transform.position);
         }
         else if (menuView != null && menuView.IsTroops)
