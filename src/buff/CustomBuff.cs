@@ -21,7 +21,7 @@ namespace buff
 		}
 
         /// <summary>
-        /// Adds raw values whatever the type, so debuffs count as increases too; the sum is floored
+        /// Adds buff values and subtracts debuff values; the sum is floored
         /// at 0, and heroId 0 gives 0.
         /// </summary>
         private float HeroBuffValue(int heroId, params string[] buffIds)
@@ -48,7 +48,7 @@ namespace buff
                                 break;
                             case "percentDeBuff":
                             case "valueDeBuff":
-                                value += dval;
+                                value -= dval;
                                 break;
                         }
                     }
