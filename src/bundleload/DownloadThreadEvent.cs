@@ -130,6 +130,7 @@ namespace bundleload
                 return false;
             }
             FileStream fileStream = null;
+            HttpWebResponse response = null;
             try
             {
                 bool isFileSame = false;
@@ -199,10 +200,17 @@ namespace bundleload
                         _currentLength = 0;
                     }
                     request.Timeout = 10000;
-                    HttpWebResponse response = request.GetResponse() as HttpWebResponse;
+                    response = request.GetResponse() as HttpWebResponse;
                     Debug.Log("request.GetResponse() " + response.StatusCode);
                     if (response.StatusCode == HttpStatusCode.OK || (isRetryDown && response.StatusCode == HttpStatusCode.PartialContent))
                     {
+                        if (isRetryDown && response.StatusCode == HttpStatusCode.OK)
+                        {
+                            fileStream.SetLength(0);
+                            fileStream.Position = 0;
+                            _currentLength = 0;
+                            MD5Managed.Initialize();
+                        }
                         using (Stream responseStream = response.GetResponseStream())
                         {
                             long totalLength = response.ContentLength + _currentLength;
@@ -311,6 +319,11 @@ namespace bundleload
                 {
                     fileStream.Close();
                     fileStream = null;
+                }
+                if (response != null)
+                {
+                    response.Close();
+                    response = null;
                 }
 
             }
