@@ -376,16 +376,18 @@ namespace controller
         public void SpeedUpRecruitWithBuyFunc(Params _params)
         {
             int _recruitId = _params.GetInt("recruitId");
-            // Here sid is used both as a ShopHash key for the price and as a SoldierHash key for
-            // the tip name, so it has to exist in both tables.
+            // Here sid is the shop item id, used as a ShopHash key for the price. The tip name
+            // comes from the queue's own soldier sid.
             string _sid = _params.GetString("sid");
 
             int _count = 0;
+            string _soldierSid = string.Empty;
 
             SoldierRecruit _soldierRecruit = data.Data.Inst.SoldierRecruits.Find(obj => obj.id == _recruitId);
             if (_soldierRecruit != null)
             {
                 _count = _soldierRecruit.count;
+                _soldierSid = _soldierRecruit.sid;
             }
 
             if (_recruitId > 0)
@@ -414,9 +416,9 @@ namespace controller
 
                             if (_response.code == RetCode.SUCCESS)
                             {
-                                if (!__hasThisQueue(_recruitId))
+                                if (!__hasThisQueue(_recruitId) && config.Config.Inst.SoldierHash.Contains(_soldierSid))
                                 {
-                                    string _soldierName = config.Config.Inst.SoldierHash[_sid].Name;
+                                    string _soldierName = config.Config.Inst.SoldierHash[_soldierSid].Name;
 
                                     UIManager.PlainTips(Locale.Text(LocaleKey.Recruit_succTip, _soldierName, _count), GameTips.TIPSICON.NORMAL);
                                 }
