@@ -150,7 +150,7 @@ namespace controller
                 }
 
                 // Updates to the view are paused during the request so the star animation is not
-                // overwritten. They resume in both success branches, but not on error.
+                // overwritten. They resume in both success branches and on error.
                 var heroView = GetCurrentView<HeroDetailView>();
                 if (heroView != null)
                 {
@@ -196,6 +196,10 @@ namespace controller
                     }
                     else
                     {
+                        if (heroView != null)
+                        {
+                            heroView.Updatable = true;
+                        }
                         ReportNetError(resp.code);
                     }
                 });
