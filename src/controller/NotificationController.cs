@@ -417,10 +417,11 @@ namespace controller
 		{
 
 			ChatNotify resp = ProtoUtils.ParseFrom<ChatNotify>(pbByteArray);
-			// GameObject.Find returns null when no "UIPanel" exists, and calling GetComponent on
-			// it then throws; which of the city or world UI is present decides where the message
+			// GameObject.Find returns null when no "UIPanel" exists, and both scene UIs are then
+			// skipped; which of the city or world UI is present decides where the message
 			// goes.
-			CitySceneUI citySceneUI = GameObject.Find ("UIPanel").GetComponent<CitySceneUI> ();
+			GameObject uiPanel = GameObject.Find ("UIPanel");
+			CitySceneUI citySceneUI = uiPanel != null ? uiPanel.GetComponent<CitySceneUI> () : null;
 			if (citySceneUI != null && citySceneUI.ui != null)
 			{
 				LogUtils.D("------------chat in citySceneUI");
@@ -430,7 +431,7 @@ namespace controller
 				main.ChatMsgNotify (resp.chatChannel, resp.chatMessage);
 			}
 
-			WorldSceneUI worldSceneUI = GameObject.Find ("UIPanel").GetComponent<WorldSceneUI> ();
+			WorldSceneUI worldSceneUI = uiPanel != null ? uiPanel.GetComponent<WorldSceneUI> () : null;
 			if (worldSceneUI != null && worldSceneUI.ui != null)
 			{
 				LogUtils.D("------------chat in worldSceneUI");
@@ -453,13 +454,14 @@ namespace controller
 			// red dot methods.
 			LocalCache.Inst.UpdateUnreadMail(resp.unreadMail);
 			LocalCache.Inst.UpdateAllianceLazyRedDot(resp.unionDiplomacy);
-			CitySceneUI citySceneUI = GameObject.Find ("UIPanel").GetComponent<CitySceneUI> ();
+			GameObject uiPanel = GameObject.Find ("UIPanel");
+			CitySceneUI citySceneUI = uiPanel != null ? uiPanel.GetComponent<CitySceneUI> () : null;
 			if (citySceneUI != null && citySceneUI.ui != null)
 			{
 				UI.main.MainView main = (UI.main.MainView)citySceneUI.ui;
 				main.UpdateLazyNotifyData();
 			}
-			WorldSceneUI worldSceneUI = GameObject.Find ("UIPanel").GetComponent<WorldSceneUI> ();
+			WorldSceneUI worldSceneUI = uiPanel != null ? uiPanel.GetComponent<WorldSceneUI> () : null;
 			if (worldSceneUI != null && worldSceneUI.ui != null)
 			{
 				UI.main.WorldMainView main = (UI.main.WorldMainView)worldSceneUI.ui;
