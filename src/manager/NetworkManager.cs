@@ -179,7 +179,14 @@ namespace manager
             lastMsgId = msgId;
             // Only one handler per message id is kept; a newer request replaces the older one's
             // handler.
-            netMsgHandlerDict[msgId] = netMsgHandlerFunc;
+            if (netMsgHandlerFunc != null)
+            {
+                netMsgHandlerDict[msgId] = netMsgHandlerFunc;
+            }
+            else
+            {
+                netMsgHandlerDict.Remove(msgId);
+            }
             SocketData socketData = SocketData.BuildWithPbData(msgId, pbBytes);
             socketClient.Write(socketData);
             if (notIgnoreRequest)
