@@ -1320,10 +1320,10 @@ namespace manager
 			upgradeConfirm.Center();
 			GRoot.inst.modalLayer.visible = true;
 			WindowShowAnimation(upgradeConfirm, null);
-			// Handlers are added each time the dialog is shown on the reused instance. Yes closes
+			// Handlers are replaced each time the dialog is shown on the reused instance. Yes closes
 			// the dialog only when upgradeAfterClose is set; otherwise it stays open after the
 			// action.
-			upgradeConfirm.yesBtn.onClick.Add((EventContext closeMe) =>
+			upgradeConfirm.yesBtn.onClick.Set((EventContext closeMe) =>
 			{
 				if (upgradeAction != null)
 				{
@@ -1338,7 +1338,7 @@ namespace manager
 					upgradeConfirm = null;
 				}
 			});
-			upgradeConfirm.noBtn.onClick.Add(() =>
+			upgradeConfirm.noBtn.onClick.Set(() =>
 			{
 				if (noAction != null)
 				{
