@@ -264,10 +264,13 @@ namespace war
             for (int i = 0; i < members.Length; i++)
             {
                 var m = members[i];
-                if (!m.isDie && m.AttackDone())
+                if (!m.isDie)
                 {
                     ok++;
-                    return true;
+                    if (m.AttackDone())
+                    {
+                        return true;
+                    }
                 }
             }
             return ok <= 0;
