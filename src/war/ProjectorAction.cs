@@ -52,6 +52,7 @@ namespace war
 			
 			if (_sender.isAttackWall)
 			{
+				target											= null;
 				wallAction										= logic.wallAction;
 				// Against the wall the aim keeps the arrow's own x and only takes the target's z,
 				// one unit above the spawn height.
@@ -60,6 +61,7 @@ namespace war
 			}
 			else
 			{
+				wallAction										= null;
 				target 											= sender.target;
 				if (target != null)
 				{
