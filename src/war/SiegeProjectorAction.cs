@@ -174,6 +174,7 @@ namespace war
 			}
 			else
 			{
+				wallAction									= null;
 				targetPosition 								= new Vector3(sender.TargetPosition.x, 
 				                                                          0f,
 				                                  				  		  sender.TargetPosition.z);
