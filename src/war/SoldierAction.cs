@@ -421,9 +421,9 @@ public class SoldierAction : MonoBehaviour {
 					if (stype == "master" || stype == "siege" || soldier.group.IsMonster) {
 						adjustTarget = target == null || isMinBeTargetNum || (isSameTargetNum && isMinDistance);
 					} else if (soldier.stype == "master" || soldier.stype == "siege") {
-						adjustTarget = target == null || isMinBeTargetNum || isMaxZDistance;
+						adjustTarget = target == null || isMinBeTargetNum || (isSameTargetNum && isMaxZDistance);
 					} else {
-						adjustTarget = target == null || isMinBeTargetNum || isMinZDistance;
+						adjustTarget = target == null || isMinBeTargetNum || (isSameTargetNum && isMinZDistance);
 					}
 					if (adjustTarget) {
 						target = soldier;
