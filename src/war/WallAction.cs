@@ -212,11 +212,14 @@ public class WallAction : MonoBehaviour {
 				projector.transform.parent = projectors.transform;
 				action.Send(this, target);
 			};
-			// One look-at tween per cannon is kept alive and restarted. The new OnComplete
-			// replaces the old callback, but the stored look-at point is the first target's.
+			// One look-at tween per cannon is kept alive and restarted. Within one volley a further
+			// target's callback is added to the pending one, but the stored look-at point is the
+			// first target's.
 			if (_lookAtTweeners[index] == null) {
 				_lookAtTweeners[index] = cannon.transform.DOLookAt(new Vector3(targetPoint.x, cannon.transform.position.y, targetPoint.z), 0.5f).SetAutoKill(false);
 				_lookAtTweeners[index].OnComplete(callback);
+			} else if (_lookAtTweeners[index].IsPlaying()) {
+				_lookAtTweeners[index].OnComplete(_lookAtTweeners[index].onComplete + callback);
 			} else {
 				_lookAtTweeners[index].OnComplete(callback).Restart();
 			}
