@@ -164,11 +164,10 @@ namespace UI.mass
             //集结士兵总数
             //拆分soldier数据
             totalNumber = 0;
-            // When soldiers is empty, soldierDict keeps whatever an earlier Init set, so a reused
-            // row can still list old soldiers.
+            // soldierDict is replaced on every Init, so a reused row never lists old soldiers.
+            soldierDict = new Dictionary<string, int>();
             if (!string.IsNullOrEmpty(rallyTroops.soldiers))
             {
-                soldierDict = new Dictionary<string, int>();
                 string[] arr = rallyTroops.soldiers.Split(',');
                 for (int i = 0; i < arr.Length / 2; i++)
                 {
