@@ -57,8 +57,9 @@ namespace UI.components
             _minNumber = minValue;
             _hideMax = hideMax;
             // Max is set before Number so the initial value is clamped against the new range; the
-            // change action is attached afterwards, so this first assignment never calls the new
-            // action.
+            // earlier change action is cleared and the new one attached afterwards, so this first
+            // assignment calls no action.
+            _numberChangeAction = null;
             SetMaxNumber(maxValue);
             Number = initValue;
             _numberChangeAction = numberAction;
@@ -78,7 +79,7 @@ namespace UI.components
             // The slider max is kept at least 1 so a zero max never yields an empty slider range;
             // MaxNumber itself still keeps 0.
             countSlider.max = Mathf.Max(maxValue, 1);
-            if (MaxNumber != maxValue)
+            if (MaxNumber != maxValue || !_initHander)
             {
                 MaxNumber = maxValue;
                 if (!_hideMax)
