@@ -79,6 +79,7 @@ namespace UI.mail
             // An empty report is set first so that Handle's replay and detail closures have an
             // object to read even when the request failed.
             report = new BattleReport();
+            _location = null;
             if (resp.code == RetCode.SUCCESS)
             {
                 // Only the first report of the response is shown. An empty list throws before the
@@ -103,6 +104,7 @@ namespace UI.mail
         public void InitShareData(BattleReport _report, int shareUid, int shareGroupId, int time)
         {
             report = _report;
+            _location = null;
             reportTime = time;
             this.InitUIData(shareUid, shareGroupId);
             this.Handle();
@@ -111,8 +113,8 @@ namespace UI.mail
         }
 
         /// <summary>
-        /// Built lazily from the first report seen and then cached; a later InitData call keeps the
-        /// old location.
+        /// Built lazily from the report and then cached; InitData and InitShareData clear it for the
+        /// next report.
         /// </summary>
         public LocationMessage Location
         {
