@@ -346,6 +346,32 @@ namespace Game.Tests {
             Assert.Equal( "none", view.UI.stateControl.selectedPage );
         }
 
+        // J36: of two reinforcements listed, each row open on its soldiers, the first sent back; the row left shows the second's soldiers
+        [Fact]
+        public void TheRowLeftAfterASendBackShowsItsOwnSoldiers() {
+            using OtherPlayer friend = Friend();
+            using OtherPlayer second = new OtherPlayer( "second" );
+            Account me = Player.Account;
+            lock ( GameServer.Program.Gate ) {
+                Barracks.AddSoldiers( second.Account, "13000001", 300, 0, new Changes() );
+                second.Account.UserListData.buildings.Add( new Building { id = second.Account.NewId(), bid = "embassy", land = "land_plot8", level = 1 } );
+                Alliances.Join( second.Account, Alliances.Of( friend.Account ), User.UnionPos.UNION_POS_R1, new Changes() );
+            }
+            foreach ( var ( p, n ) in new[] { ( friend, 600 ), ( second, 300 ) } ) {
+                Assert.Equal( RetCode.SUCCESS, p.Request<CommonResp>( MsgId.ID_MARCH_TROOPS, Reinforce( me, n ) ).code );
+                lock ( GameServer.Program.Gate ) p.Account.UserListData.troopss.Single().endTime = 0;
+                Assert.True( Player.Until( () => Data.Inst.TargetTroopss.Count == ( n == 600 ? 1 : 2 ) ), "no reinforcement" );
+            }
+            UIManager.Inst.OpenFull<UI.embassy.EmbassyView>();
+            UI.embassy.EmbassyView view = View<UI.embassy.EmbassyView>();
+            Func<string> soldiers = () => ( (UI.components.UITroopsSoldierItem)( (UI.embassy.UIQuarterTroopItem)view.UI.troopList.GetChildAt( 0 ) ).soldierList.GetChildAt( 0 ) ).soldierCount.text;
+            Assert.Equal( "600", soldiers() );
+            Click( "Embassy/troopList/0/sendBackButton" );
+            Yes();
+            Assert.True( Player.Until( () => Data.Inst.TargetTroopss.Count == 1 && view.UI.troopList.numChildren == 1 ), "not sent back" );
+            Assert.Equal( "300", soldiers() );
+        }
+
         // J36: the supply view's request button opens the publish window whose button asks the alliance (1154); the request
         // shows in the list; a second one while it lasts only shows its tip; the cancel button (1155, confirmed) takes it back
         [Fact]
