@@ -374,7 +374,7 @@ namespace UI.building
                 else if(bid == Config.Inst.BuildingIds.WarehouseId)
                 {
                     var buildings = Data.Inst.GetBuildingsByBid(Config.Inst.BuildingIds.WarehouseId);
-                    if (buildings.Count > 0)
+                    if (buildings.Count > 0 && buildings [0].level > 0)
                     {
                         var treasureNum = Data.Inst.Treasures.Count;
                         // The upgrade table is zero-based by level, so level 1 reads entry 0. Only
