@@ -204,7 +204,7 @@ namespace UI.role
             if (bid == usi.WarehouseCapacityId)
             {
                 var bList = global::data.Data.Inst.GetBuildingsByBid(Config.Inst.BuildingIds.WarehouseId);
-                if (bList.Count > 0)
+                if (bList.Count > 0 && bList[0].level > 0)
                 {
                     var wh = config.Config.Inst.WarehouseUpgradeList[bList[0].level - 1];
                     v = BuildingBuff.Inst.WarehouseCapacity(wh.ProtectionStorage);
