@@ -99,6 +99,23 @@ namespace Game.Tests {
             return other;
         }
 
+        // J29: a member of Knights views another alliance's info (Wolves); a change of Knights (the other member leaves) leaves
+        // the screen on Wolves
+        [Fact]
+        public void AnotherAlliancesInfoStaysWhenTheOwnChanges() {
+            using var other = KnightsWithTheOther();
+            using var third = new OtherPlayer( "third" );
+            CreateUnionResp wolves = third.Request<CreateUnionResp>( MsgId.ID_CREATE_UNION, new CreateUnionReq { unionName = "Wolves", unionTag = "WLF", language = "en" } );
+            Assert.Equal( RetCode.SUCCESS, wolves.code );
+            UnionInfoView info = UIManager.Inst.OpenFull<UnionInfoView>( new Params { { "unionId", wolves.unionData.union.unionId } } );
+            Assert.True( Player.Until( () => info.UI.unionNameLabel.text == "[WLF]Wolves" ) );
+
+            Assert.Equal( RetCode.SUCCESS, other.Request<CommonResp>( MsgId.ID_LEAVE_UNION, new LeaveUnionReq() ).code );
+            Assert.True( Player.Until( () => Data.Inst.Union.member == 1 ) );
+            for ( int i = 0; i < 10; i++ ) EngineLoop.Frame( 1 / 30f );
+            Assert.Equal( "[WLF]Wolves", info.UI.unionNameLabel.text );
+        }
+
         // J30: the leader promotes the other player (the member list's rank-1 row, its menu's promote button; the list then shows
         // the member among rank 2) and writes the announcement through the home view's board and the words view; both see it. A demotion below
         // rank 1 is refused with its tip and changes nothing
