@@ -277,6 +277,19 @@ namespace Game.Tests {
         }
 
         [Fact]
+        public void MarketTabTappedBeforeTheOffersCome() {
+            Player.ReachTheCity( a => Level( a, "castle", 5 ) );
+            var market = UIManager.Inst.OpenWindow<UI.market.MarketView>();
+            // the advanced tab tapped at once: the first offers of both markets come while it shows
+            market.UI.GetChild( "n6" ).onClick.Call();
+            Assert.True( Player.Until( () => market.UI.thingsList.numItems == 6 && market.UI.advThingsList.numItems == 6 ) );
+            Frames();
+            // each list shows its own market's offers
+            Assert.Equal( Data.Inst.Markets.OrderBy( m => m.seq ).Select( m => m.id ), market.UI.thingsList.GetChildren().Cast<UI.market.UIThingItem>().Select( i => i.marketId ) );
+            Assert.Equal( Data.Inst.AdvanceMarkets.OrderBy( m => m.seq ).Select( m => m.id ), market.UI.advThingsList.GetChildren().Cast<UI.market.UIThingItem>().Select( i => i.marketId ) );
+        }
+
+        [Fact]
         public void J10FuseATreasure() {
             Player.ReachTheCity( a => Things.Give( a, "goldenChalice", 6, null ) );
             var view = UIManager.Inst.OpenFull<UI.warehouse.TreasureView>();
