@@ -96,7 +96,7 @@ public class BlacksmithCommon
                                     isNew = true;
                                     // A gem buff matching an add-on buff is added to it, e.g. an
                                     // add-on 5 plus a gem 3 gives 8.
-                                    item["effectValue"] = (float)item["effectValue"] + float.Parse(tempEffects[j]);
+                                    item["effectValue"] = (float)item["effectValue"] + float.Parse(tempEffects[j], System.Globalization.CultureInfo.InvariantCulture);
                                     break;
                                 }
                             }
@@ -106,7 +106,7 @@ public class BlacksmithCommon
                             {
                                 Dictionary<string, object> dic = new Dictionary<string, object>();
                                 dic["buff"] = tempBuffs[j];
-                                dic["effectValue"] = float.Parse(tempEffects[j]);
+                                dic["effectValue"] = float.Parse(tempEffects[j], System.Globalization.CultureInfo.InvariantCulture);
                                 newList.Add(dic);
                             }
                         }
