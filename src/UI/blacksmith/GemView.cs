@@ -207,7 +207,7 @@ namespace UI.blacksmith
                 for (int i = 0; i < buffs.Length; i++)
                 {
                     UI.components.UICommonAttrLabel attr = UI.gemAttrList.AddItemFromPool() as UI.components.UICommonAttrLabel;
-                    attr.InitWithAttr(buffs[i], float.Parse(effectValues[i]));
+                    attr.InitWithAttr(buffs[i], float.Parse(effectValues[i], System.Globalization.CultureInfo.InvariantCulture));
                 }
             }
         }
