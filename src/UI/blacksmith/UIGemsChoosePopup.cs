@@ -72,7 +72,7 @@ namespace UI.blacksmith
                         for (int i = 0; i < buffs.Length; i++)
                         {
                             UICommonAttrLabel attr = attrsList.AddItemFromPool() as UICommonAttrLabel;
-                            attr.InitWithAttr(buffs[i], float.Parse(effectValues[i]));
+                            attr.InitWithAttr(buffs[i], float.Parse(effectValues[i], System.Globalization.CultureInfo.InvariantCulture));
                             attr.SetLabelColor(Color.white);
                         }
                     }
