@@ -599,12 +599,12 @@ namespace UI.role {
                             if (dic.ContainsKey(buffs[i])) {
                                 Buff b = dic[buffs[i]];
                                 // An EffectValues list shorter than Buffs makes effs[i] throw.
-                                if (float.TryParse(effs[i], out f)) {
+                                if (float.TryParse(effs[i], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out f)) {
                                     b.value += f;
                                 }
                             }
                             else {
-                                if (float.TryParse(effs[i], out f)) {
+                                if (float.TryParse(effs[i], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out f)) {
                                     Buff b = new Buff(f, afterArmor,buffs[i]);
                                     dic.Add(buffs[i],b);
                                 }
