@@ -171,6 +171,23 @@ namespace Game.Tests {
             Assert.True( Player.Until( () => other.Account.UserData.user.unionOfficer == User.UnionOfficer.UNION_OFFICER_NONE ) );
         }
 
+        // J30: the leader's appoint list reloads when its keyword is cleared: a member who left meanwhile is no longer offered,
+        // so with nobody left to appoint it shows its empty page
+        [Fact]
+        public void TheAppointListForgetsAMemberWhoLeft() {
+            using var other = KnightsWithTheOther();
+            Type( "click UnionHome/memberButton", "wait 1" );
+            UnionMemberView members = Opened<UnionMemberView>();
+            Assert.True( Player.Until( () => members.UI.memberGroupList.numItems == 6 && ( (UIMemberGroup)members.UI.memberGroupList.GetChildAt( 1 ) ).memberList.numItems == 4 ) );
+            Type( "click UnionMember/memberGroupList/1/memberList/1/appointButton", "wait 1" );
+            CommonMemberView appoint = Opened<CommonMemberView>();
+            Assert.True( Player.Until( () => appoint.UI.memberGroupList.numItems == 5 && appoint.UI.showState.selectedPage == "normal" ) );
+            Assert.Equal( RetCode.SUCCESS, other.Request<CommonResp>( MsgId.ID_LEAVE_UNION, new LeaveUnionReq() ).code );
+            Assert.True( Player.Until( () => Data.Inst.Union.member == 1 ) );
+            Type( "type CommonMember/keywordInput o", "type CommonMember/keywordInput", "wait 1" );
+            Assert.True( Player.Until( () => appoint.UI.showState.selectedPage == "noAppoint" ) );
+        }
+
         // J31: the other player asks help on its castle upgrade; the leader's help (help view, help all) takes unionHelpTime off
         // its timer, earns coins and pushes 1602. Both donate to the alliance-size technology (the donate view's button; the other
         // by 1576): the day's donation task (2) is done and fills the big gift's key, so each member gets a silver chest; the player
