@@ -171,9 +171,12 @@ namespace UI.union
                     }
                 }
                 else
+                {
+                    com.translating = false;
                     ReportNetError(resp.code);
-                // The list is refreshed on failure too, but a failed request leaves translating
-                // true, so the early return above blocks any retry for that entry.
+                }
+                // The list is refreshed on failure too; translating is cleared, so the entry can
+                // be translated again.
                 UI.diplomacyList.RefreshVirtualList();
             });
         }
