@@ -264,8 +264,9 @@ namespace controller
                         else
                         {
                             ReportNetError(resp.code);                                
-                            // On failure the list is redrawn again; the translating flag itself is
-                            // not reset here.
+                            // On failure the translating flag is cleared and the list redrawn, so
+                            // the mail can be translated again.
+                            traMail.translating = false;
                             view.UI.mailContent.contentList.RefreshVirtualList();
                         }
                     });
