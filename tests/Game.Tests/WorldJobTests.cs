@@ -104,6 +104,20 @@ namespace Game.Tests {
 
         }
 
+        // J34: an attack tapped as soon as the monster's info opens, before its 4119 reply, opens the march to the tapped cell
+        [Fact]
+        public void AnAttackTappedBeforeTheMonsterInfoArrivesOpensTheMarch() {
+            Player.ReachTheCity( Ready );
+            int monsterXy = AGoblinNear( Player.Account );
+            EnterTheWorld();
+            Assert.True( Player.Until( () => GameObject.Find( "Monster_" + monsterXy ) != null, 20 ), "no monster on the map " + monsterXy );
+            lock ( GameServer.Program.Gate ) { // the server answers 4119 only after the tap on attack
+                Assert.StartsWith( "tapped Monster_" + monsterXy, Commands.Run( "tap Monster_" + monsterXy ) );
+                UIManager.Inst.GetCurrentView<MonsterInfoView>().UI.attackBtn.onClick.Call();
+            }
+            Assert.NotNull( March() );
+        }
+
         // J33: after a search (the kingdom as the search writes it, "001", as the city's) the world is still the player's
         // kingdom: a monster there keeps its attack, is bookmarked as an enemy and attacked; the bookmark list shows it
         // under "all" and the enemies tab, none under the marks
