@@ -142,6 +142,23 @@ namespace Game.Tests {
             Assert.Equal( power - 3, Data.Inst.UserPower.power ); // what the confirm said
         }
 
+        // a speed-up bought with diamonds (none owned) that finishes the queue: the tip names the queue's soldiers, not the shop item
+        [Fact]
+        public void J3_ABoughtSpeedUpThatFinishesTheQueueNamesItsSoldiers() {
+            ReachTheCity( a => a.UserListData.goodss.RemoveAll( g => g.gid == "speedup1m" ) );
+            BarracksView view = Open<BarracksView>( new Params { { "buildingId", BuildingOf( "11000017" ).id } } );
+            view.UI.numberSlider.Number = 20;
+            Commands.Run( "click Military/recruitButton" );
+            Assert.True( Player.Until( () => Data.Inst.SoldierRecruits.Count == 1 ) );
+            Commands.Run( "click Military/speedButton" );
+            Assert.True( Player.Until( () => UIManager.Inst.GetCurrentView<TrainSpeedView>() != null && UIManager.Inst.GetCurrentView<TrainSpeedView>().UI.goodsList.numChildren > 1 ) );
+            GList goods = UIManager.Inst.GetCurrentView<TrainSpeedView>().UI.goodsList;
+            int i = Enumerable.Range( 0, goods.numChildren ).Single( n => ( goods.GetChildAt( n ) as UI.components.UISpeedUpGoodsItem )?.Gid == "speedup1m" );
+            Assert.Equal( "clicked SpeedUp/goodsList/" + i + "/buyUseButton", Commands.Run( "click SpeedUp/goodsList/" + i + "/buyUseButton" ) );
+            Assert.True( Player.Until( () => Data.Inst.SoldierRecruits.Count == 0 && Tips().Any( t => t.EndsWith( " trained." ) ) ) );
+            Assert.Contains( "Recruit Infantry x20 trained.", Tips() );
+        }
+
         [Fact]
         public void J4_HealingTheWoundedRunsAHealQueueAndItsCollectionReturnsThemToTheSoldiers() {
             ReachTheCity();
