@@ -239,8 +239,9 @@ namespace UI.main
                     {
                         UICommonReward reward = (context.data as UIRewardItem).reward as UICommonReward;
                         float maxWidthVisible = _scrollPosX + UI.rewardsList.scrollPane.viewWidth;
+                        float rewardX = (context.data as GObject).x + reward.x;
                         // 是否可见
-                        if (reward.x + reward.width > maxWidthVisible || reward.x < _scrollPosX)
+                        if (rewardX + reward.width > maxWidthVisible || rewardX < _scrollPosX)
                         {
                             _rewardNeedScrollOnClick = true;
                             _rewardTidOnClick = reward.CommonId;
