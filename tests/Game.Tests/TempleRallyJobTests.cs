@@ -295,6 +295,31 @@ namespace Game.Tests {
             lock ( GameServer.Program.Gate ) Assert.Null( World.At( l.UserData.city.kingdom, b.xy ) );
         }
 
+        // J35: the player's rally on a barbarian, launched, marches; its row in the world's troop list opens the rally's speed-up
+        [Fact]
+        public void ALaunchedRallysRowOpensTheRallySpeedUp() {
+            using var friend = new OtherPlayer( "friend" );
+            Assert.Equal( RetCode.SUCCESS, friend.Request<CreateUnionResp>( MsgId.ID_CREATE_UNION, new CreateUnionReq { unionName = "Wolves", unionTag = "WLF", language = "en" } ).code );
+            Player.ReachTheCity( a => {
+                a.UserListData.tasks.Add( new nornera.proto.Task { id = a.NewId(), tid = GameServer.Program.Tables["TaskIds"]["renameId"].ToString() } );
+                a.UserListData.buildings.Add( new Building { id = a.NewId(), bid = "rallyPoint", land = "land_plot8", level = 1 } );
+                Alliances.Join( a, Alliances.Of( friend.Account ), User.UnionPos.UNION_POS_R1, new Changes() );
+            } );
+            Account me = Player.Account;
+            int xy = World.Xy( World.X( me.UserData.city.xy ) + 20, World.Y( me.UserData.city.xy ) );
+            lock ( GameServer.Program.Gate ) World.Of( me.UserData.city.kingdom ).Elements[xy] = new WorldBarbarian { id = World.NewId(), xy = xy, level = 1, endTime = GameServer.Program.Now() + 3600 };
+            ControllerManager.Inst.SendCommand( CommandType.START_MARCH, new Params { { "kingdom", me.UserData.city.kingdom }, { "targetXy", xy }, { "task", MarchTroopReq.TroopTask.TASK_RALLY }, { "rallyTimeId", "rally5" }, { "soldiers", "13000001,10" } } );
+            Assert.True( Player.Until( () => Data.Inst.Troopss.Count == 1 && Data.Inst.RallyTasks.Count == 1 ) );
+            lock ( GameServer.Program.Gate ) me.UnionListData.rallyTasks.Single().stateEndTime = 0;
+            Assert.True( Player.Until( () => Data.Inst.Troopss[0].state == Troops.TroopState.STATE_MARCH && Data.Inst.RallyTasks[0].state == RallyTask.RallyState.STATE_MARCH ) );
+            LocalData.Inst.SetRoleRenamed();
+            LocalData.Inst.HasMapIntroduced = 1;
+            ( (UI.main.UIMain)(object)GameObject.Find( "UIPanel" ).GetComponent<UIPanel>().ui ).sceneSwitchButton.onClick.Call();
+            Assert.True( Player.Until( () => UIManager.Inst.WorldMainView != null && UIManager.Inst.WorldMainView.UI.troopsExtendCom.troopsQueueList.numChildren == 1, 30 ), "no troop row" );
+            ( (UI.main.UITroopQueueItem)UIManager.Inst.WorldMainView.UI.troopsExtendCom.troopsQueueList.GetChildAt( 0 ) ).accButton.onClick.Call();
+            Assert.Equal( Data.Inst.Troopss[0].id, View<UI.mass.RallyTroopsSpeedView>().QueueId );
+        }
+
         static void Yes() {
             Player.Until( () => false, 1 );
             UI.components.UIConfirm c = Enumerable.Range( 0, GRoot.inst.numChildren ).Select( i => GRoot.inst.GetChildAt( i ) ).OfType<UI.components.UIConfirm>().LastOrDefault();
