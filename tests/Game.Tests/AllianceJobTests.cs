@@ -99,6 +99,23 @@ namespace Game.Tests {
             return other;
         }
 
+        // J29: a member of Knights views another alliance's info (Wolves); a change of Knights (the other member leaves) leaves
+        // the screen on Wolves
+        [Fact]
+        public void AnotherAlliancesInfoStaysWhenTheOwnChanges() {
+            using var other = KnightsWithTheOther();
+            using var third = new OtherPlayer( "third" );
+            CreateUnionResp wolves = third.Request<CreateUnionResp>( MsgId.ID_CREATE_UNION, new CreateUnionReq { unionName = "Wolves", unionTag = "WLF", language = "en" } );
+            Assert.Equal( RetCode.SUCCESS, wolves.code );
+            UnionInfoView info = UIManager.Inst.OpenFull<UnionInfoView>( new Params { { "unionId", wolves.unionData.union.unionId } } );
+            Assert.True( Player.Until( () => info.UI.unionNameLabel.text == "[WLF]Wolves" ) );
+
+            Assert.Equal( RetCode.SUCCESS, other.Request<CommonResp>( MsgId.ID_LEAVE_UNION, new LeaveUnionReq() ).code );
+            Assert.True( Player.Until( () => Data.Inst.Union.member == 1 ) );
+            for ( int i = 0; i < 10; i++ ) EngineLoop.Frame( 1 / 30f );
+            Assert.Equal( "[WLF]Wolves", info.UI.unionNameLabel.text );
+        }
+
         // J30: the leader promotes the other player (the member list's rank-1 row, its menu's promote button; the list then shows
         // the member among rank 2) and writes the announcement through the home view's board and the words view; both see it. A demotion below
         // rank 1 is refused with its tip and changes nothing
@@ -152,6 +169,23 @@ namespace Game.Tests {
             Assert.True( Player.Until( () => ( slot = (UIMemberItem)( (UIMemberGroup)members.UI.memberGroupList.GetChildAt( 1 ) ).memberList.GetChildAt( 1 ) ).MemberUid == other.Account.Uid && slot.typeControl.selectedPage == "dismiss" ) );
             Type( "click UnionMember/memberGroupList/1/memberList/1/dismissButton", "wait 1" );
             Assert.True( Player.Until( () => other.Account.UserData.user.unionOfficer == User.UnionOfficer.UNION_OFFICER_NONE ) );
+        }
+
+        // J30: the leader's appoint list reloads when its keyword is cleared: a member who left meanwhile is no longer offered,
+        // so with nobody left to appoint it shows its empty page
+        [Fact]
+        public void TheAppointListForgetsAMemberWhoLeft() {
+            using var other = KnightsWithTheOther();
+            Type( "click UnionHome/memberButton", "wait 1" );
+            UnionMemberView members = Opened<UnionMemberView>();
+            Assert.True( Player.Until( () => members.UI.memberGroupList.numItems == 6 && ( (UIMemberGroup)members.UI.memberGroupList.GetChildAt( 1 ) ).memberList.numItems == 4 ) );
+            Type( "click UnionMember/memberGroupList/1/memberList/1/appointButton", "wait 1" );
+            CommonMemberView appoint = Opened<CommonMemberView>();
+            Assert.True( Player.Until( () => appoint.UI.memberGroupList.numItems == 5 && appoint.UI.showState.selectedPage == "normal" ) );
+            Assert.Equal( RetCode.SUCCESS, other.Request<CommonResp>( MsgId.ID_LEAVE_UNION, new LeaveUnionReq() ).code );
+            Assert.True( Player.Until( () => Data.Inst.Union.member == 1 ) );
+            Type( "type CommonMember/keywordInput o", "type CommonMember/keywordInput", "wait 1" );
+            Assert.True( Player.Until( () => appoint.UI.showState.selectedPage == "noAppoint" ) );
         }
 
         // J31: the other player asks help on its castle upgrade; the leader's help (help view, help all) takes unionHelpTime off

@@ -72,7 +72,7 @@ namespace UI.blacksmith
                         for (int i = 0; i < buffs.Length; i++)
                         {
                             UICommonAttrLabel attr = attrsList.AddItemFromPool() as UICommonAttrLabel;
-                            attr.InitWithAttr(buffs[i], float.Parse(effectValues[i]));
+                            attr.InitWithAttr(buffs[i], float.Parse(effectValues[i], System.Globalization.CultureInfo.InvariantCulture));
                             attr.SetLabelColor(Color.white);
                         }
                     }
@@ -95,8 +95,9 @@ namespace UI.blacksmith
             gemsList.numItems = _tempGems.Count;
 
             // Simulating a click on the first item shows its stats and sets gemId before OK can be
-            // pressed; an empty list would throw here.
-            gemsList.GetChildAt(0).onClick.Call();
+            // pressed; it is skipped when the list is empty.
+            if (gemsList.numChildren > 0)
+                gemsList.GetChildAt(0).onClick.Call();
         }
 
         void RenderGemsListItem(int index, GObject obj)
