@@ -1,4 +1,4 @@
-// Stand-in for the game server: the academy (J5). Researching a technology's next level costs its
+// Stand-in for the game server: the academy. Researching a technology's next level costs its
 // TechnologyUpgrade row's resources and time (with the research speed buffs TechnologyBuff applies), needs the
 // row's buildings and technologies at their levels, and runs in the one research queue, or at once for
 // diamonds. A finished level adds its effectValue over the last one to the account's buff of the Technology

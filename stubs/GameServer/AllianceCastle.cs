@@ -1,4 +1,4 @@
-// Stand-in for the game server: the alliance fortress and vortex on the world map (J32). The fortress (1608)
+// Stand-in for the game server: the alliance fortress and vortex on the world map. The fortress (1608)
 // needs the createUnionCastle privilege, Constants.createUnionCastleNeedPower and createUnionCastleNeedMember,
 // and four free cells (xy, xy-1, xy-1000, xy-1001, as a city stands); its level is 1 plus the fortress
 // technologies' levels, its territory the square of the UnionCastleLevel row's radiationRadius around it. The vortex

@@ -1,4 +1,4 @@
-// Stand-in for the game server: what alliance members do for each other (J31). Help: a member's building
+// Stand-in for the game server: what alliance members do for each other. Help: a member's building
 // upgrade or research is posted (1600); each other member's help (1601) takes Constants.unionHelpTime seconds
 // off its timer, up to maxHelpNumber helpers (Constants.unionHelpNumber with the unionHelp buff), pays the helper
 // Constants.unionHelpUnionCoins alliance coins (up to unionHelpUnionCoinsLimit a day) and pushes 1602 to the asker.

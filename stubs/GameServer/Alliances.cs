@@ -1,4 +1,4 @@
-// Stand-in for the game server: the alliance registry shared by all accounts (J29, J30). An alliance's blocks
+// Stand-in for the game server: the alliance registry shared by all accounts. An alliance's blocks
 // (UnionData, UnionListData) are the very objects its members' accounts hold, so the login snapshot and the
 // on-demand union data show them; a change goes to the acting player before its reply and to the other online
 // members as a push (union blocks 36/37/38, 1555 when a player joins, 1553 when one is put out).
@@ -359,7 +359,7 @@ namespace GameServer
             }
         }
 
-        // ---- J29 ----
+        // ---- finding, creating, joining and leaving ----
 
         static UnionInfo Info(Alliance al, Account viewer)
         {
@@ -565,7 +565,7 @@ namespace GameServer
             s.Reply(MsgId.ID_ACCEPT_INVITE, new AcceptInviteResp { code = RetCode.SUCCESS, unionData = al.Data, unionListData = al.Lists }, c);
         }
 
-        // ---- J30 ----
+        // ---- members, ranks, officers and settings ----
 
         /// <summary>1540: the profiles of the members of the player's alliance (or of the one asked).</summary>
         static void LoadMembers(Session s, byte[] body)

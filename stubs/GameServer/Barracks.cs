@@ -1,4 +1,4 @@
-// Stand-in for the game server: the barracks (J3). A recruit costs the Soldier row's resources and time for
+// Stand-in for the game server: the barracks. A recruit costs the Soldier row's resources and time for
 // each soldier (with the buffs BarracksCommon applies), holds at most the barracks level's trainingLimit
 // (BarrackUpgrade, trainingLimit buff), one queue a barracks; its soldiers are collected once its time is up,
 // or at once for diamonds (the finish-now price of the time and of the resources lacking). A cancel gives back

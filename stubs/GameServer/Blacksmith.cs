@@ -1,4 +1,4 @@
-// Stand-in for the game server: the blacksmith (J6). Forging an armour takes its ArmorForge recipe's
+// Stand-in for the game server: the blacksmith. Forging an armour takes its ArmorForge recipe's
 // materials (and, for an upgrade, the armour it is forged from: the Armor row's forgeArmor) and the Armor row's
 // time (forge speed buff), one forge at a time, or is done at once for diamonds; the armour's quality is its
 // Armor row's. Materials and gems fuse combineNum / combinedNum into one of the next (nextMaterial, nextGemId)

@@ -1,4 +1,4 @@
-// Stand-in for the game server: the castle (J7). Officers: a hero sits in one slot (CastlePositionUnlock
+// Stand-in for the game server: the castle. Officers: a hero sits in one slot (CastlePositionUnlock
 // position+index, unlocked by its building's level) at a time; a post whose work is running (CastleCommon.
 // CheckAppointPositionIdle) keeps the officers it has. An officer's effects (CastleCommon.PositionEffect: the
 // post's buff by the hero's develop or assist attribute, the hero's skills of that post) are added to the

@@ -1,4 +1,4 @@
-// Stand-in for the game server: challenge mode (J39). The stage to fight is the one after the account's
+// Stand-in for the game server: challenge mode. The stage to fight is the one after the account's
 // cleared stage (UserChallengeLog.stage; the initial stage when none); its ChallengeStageTroops rows are its
 // rounds, fought in turn by the battle rule (Battle.cs) with the player's chosen hero, dragon and soldiers.
 // A won stage becomes the cleared one and gives its complete things; the fallen soldiers are lost either way.

@@ -1,4 +1,4 @@
-// Stand-in for the game server: the city boosts (J13) that using a goods item sets, as CityBuffView counts them
+// Stand-in for the game server: the city boosts that using a goods item sets, as CityBuffView counts them
 // down: a buff goods (directUseType "buff") gives the temporary goods buff effectHash at effectValue for
 // effectTime seconds a goods; a shield (indirectUseType "protect") or anti-scout goods (indirectUseType
 // "antiScout") runs the city's protect or anti-scout time on by effectTime seconds a goods.

@@ -1,4 +1,4 @@
-// Stand-in for the game server: the dragons (J20) and the evil dragon of the dragon cave (J21). A dragon is recruited
+// Stand-in for the game server: the dragons and the evil dragon of the dragon cave. A dragon is recruited
 // at its Dragon row's unlockCastleLevel for unlockDragonSoul and its unlockGoods; it levels up for the dragon soul and
 // crystal of DragonUpgrade[gid][level], and each level reaching a DragonAuraUnlock row's unlockLevel opens that aura
 // (a DragonSkill at level 1). Auras level up for DragonAuraUpgrade obsidian; an active aura is activated once its

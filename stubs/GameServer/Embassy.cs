@@ -1,4 +1,4 @@
-// Stand-in for the game server: transport to an alliance member and the watchtower (J36). A transport (1156) takes the
+// Stand-in for the game server: transport to an alliance member and the watchtower. A transport (1156) takes the
 // resources from the city and marches them (Constants.transportTimeRate a cell, the transport speed buffs) to the
 // member's city, who gets them less the sender's embassy transportTax percent (EmbassyUpgrade of its level; the net
 // within its transportLimit with the transport capacity buff, as TransportView counts it); both get a transport

@@ -1,4 +1,4 @@
-// Stand-in for the game server: activities (J23). Event points: what the other jobs do counts, by the
+// Stand-in for the game server: activities. Event points: what the other jobs do counts, by the
 // EventPointRule (unitPoint per unitValue) of the rules in the running events' EventPointCategory list, into
 // the account's UserPointEvent; each EventPointAward step of the event's list for the castle level (key 0 for
 // every level, as the client reads it) pays its things once reached. 579 claims a special event's award

@@ -1,13 +1,13 @@
-// Stand-in for the game server: what a march does at another player's city (J34). A city battle is the battle rule
+// Stand-in for the game server: what a march does at another player's city. A city battle is the battle rule
 // between the troop (hero, dragon) and the city's soldiers with its wall; the fallen of both sides are wounded into
-// their hospitals as far as these hold them (the rest die); the wall loses what the battle took (J8). The alliance
-// members' reinforcements stationed in the city (J36) defend it with its soldiers: their wounded go to their owners'
+// their hospitals as far as these hold them (the rest die); the wall loses what the battle took. The alliance
+// members' reinforcements stationed in the city defend it with its soldiers: their wounded go to their owners'
 // hospitals, the survivors stay (none left, the troop goes home) and each owner gets the defence report. A won battle
 // loots each city resource beyond the warehouse's protectionStorage, the survivors' carry shared evenly over the
-// five, and takes the lord of a castle at Constants.captureMinCastleLevel or above to the attacker's prison (J11) when the attacker has one. Both players get a battle
-// report with the replay (J27). A scout writes the city's soldiers, reinforcements (players and soldiers), wall and resources into the scouter's report
+// five, and takes the lord of a castle at Constants.captureMinCastleLevel or above to the attacker's prison when the attacker has one. Both players get a battle
+// report with the replay. A scout writes the city's soldiers, reinforcements (players and soldiers), wall and resources into the scouter's report
 // and a be-scouted report to the city; a shield or an anti-scout on the city fails it, both reports giving the reason. An attack
-// or scout ends the actor's protection, a running one with fury for its castle level's FuryLastTime (J13). A barbarian fights with its Barbarian row's units (Monster rows with their
+// or scout ends the actor's protection, a running one with fury for its castle level's FuryLastTime. A barbarian fights with its Barbarian row's units (Monster rows with their
 // WorldMonster row of the barbarian's level: the report's monsters and the replay's configIds); beaten, it leaves the map
 // and the attacker gets a relic (BarbarianGoods) drawn from the row's relicPack, unless the relic fields
 // (barbarianGoodsInitialField and the alliance's technology) are full; the battle report with the replay.

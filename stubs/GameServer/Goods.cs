@@ -1,9 +1,9 @@
-// Stand-in for the game server: the bag and the goods shops (J17). Buying takes Shop.price diamonds (UnionShop.price
+// Stand-in for the game server: the bag and the goods shops. Buying takes Shop.price diamonds (UnionShop.price
 // alliance coins) a purchase, within the row's time window and its daily and total limits (GoodsShopLog), and gives
 // Shop.number goods a purchase. Using a goods applies its Goods row: directUseType "thing" gives effectValue of the
 // thing effectHash (resources, stamina, VIP points, arrows, ...), "chest" draws one thing of each thingGroup of its
-// TreasurePack rows by their probability weights; buffs, shields and anti-scout goods are city boosts (CityBoosts,
-// J13); speed-ups and teleports are used by the requests of their own jobs (queues, TRANSFER).
+// TreasurePack rows by their probability weights; buffs, shields and anti-scout goods are city boosts
+// (CityBoosts); speed-ups and teleports are used by the requests of their own jobs (queues, TRANSFER).
 using System;
 using System.Collections.Generic;
 using LitJson;

@@ -1,4 +1,4 @@
-// Stand-in for the game server: the heroes (J15). A hero is summoned from Constants.summonNeedFragmentNum of its
+// Stand-in for the game server: the heroes. A hero is summoned from Constants.summonNeedFragmentNum of its
 // fragments, levels up for the hero soul of HeroUpgrade[hid][level] up to the level of the HeroUpgrade rows and the
 // user level's heroLevelLimit (UserUpgrade), gains sub-stars for the fragments of HeroUpSubStar (a full set of
 // sub-stars raises the star, up to the HeroUpStar rows), raises its quality for Hero.qualityUpgradeNum of the

@@ -1,4 +1,4 @@
-// Stand-in for the game server: the hospital (J4). Healing the chosen wounded costs the Soldier rows'
+// Stand-in for the game server: the hospital. Healing the chosen wounded costs the Soldier rows'
 // resources times the Constants' healResourceRate and their time times healTimeRate (only soldiers above one
 // star take time), with the buffs HospitalCommon applies; one heal queue; the healed are collected once its
 // time is up, or at once for diamonds. A cancel returns the wounded and stopHealReturnRatio percent of the

@@ -1,4 +1,4 @@
-// Stand-in for the game server: the lord (J18) and the lord captured or killed (J19). Armour: a forged piece is worn
+// Stand-in for the game server: the lord and the lord captured or killed. Armour: a forged piece is worn
 // when the lord's level meets its Armor.userLevelLimit, in place of the piece of its position; presets (ArmorMemory)
 // keep a piece a position and dress the lord with them; clearing one takes a GoodsIds.clearEquipmentMemoryGoodsId.
 // Talents: a talent group has UserUpgrade[level].talentPoint points plus the talentPoint buff, a talent rises to

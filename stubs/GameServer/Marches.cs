@@ -1,4 +1,4 @@
-// Stand-in for the game server: marches on the world map (J34). A march leaves the city with the chosen soldiers
+// Stand-in for the game server: marches on the world map. A march leaves the city with the chosen soldiers
 // (taken from the city), takes ceil(distance / speed) seconds as TroopsCommon.CalcTroopsMarchTime counts it (the
 // slowest soldier's Soldier.speed / Constants.marchTimeRate with the march speed buffs; a scout takes
 // distance x scoutTimeRate), and arrives on the server's clock: a monster is fought (the battle rule; it fights as

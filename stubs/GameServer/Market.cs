@@ -1,4 +1,4 @@
-// Stand-in for the game server: the market (J9). Its Constants.marketThingNumber offers are drawn by weight from
+// Stand-in for the game server: the market. Its Constants.marketThingNumber offers are drawn by weight from
 // the server's "Market" rows (a thing for a city resource) and the advanced market's from the "AdvanceMarket" rows
 // (a thing for a thing), each row at most once. A refresh draws anew every unlocked offer: the market's is free
 // once Constants.refreshMarketCoolDown has passed since the last; the advanced market's is free once

@@ -1,4 +1,4 @@
-// Stand-in for the game server: nobility (J26). 1120 raises the account to the next rank of the Nobility
+// Stand-in for the game server: nobility. 1120 raises the account to the next rank of the Nobility
 // chain when its power reaches the rank's power and it holds the NobilityUpgrade things of that rank, which
 // the rise takes.
 using System;

@@ -1,4 +1,4 @@
-// Stand-in for the game server: the prison and the altar (J11, J12). A lord taken in a city battle (Capture) waits
+// Stand-in for the game server: the prison and the altar. A lord taken in a city battle (Capture) waits
 // for execution PrisonUpgrade.killWaitingTime of the prison level (KILL_WAIT), then may be killed (COULD_KILL); one
 // complete-kill goods kills at once. A captor without the castle level Constants.killMinCastleLevel or an altar
 // holds the lord only until that time (ESCAPE_WAIT), when the lord goes home. Killing writes the kill logs of

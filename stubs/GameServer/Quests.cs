@@ -1,4 +1,4 @@
-// Stand-in for the game server: quests (J22). Task progress: each statistic the Task table names
+// Stand-in for the game server: quests. Task progress: each statistic the Task table names
 // (finishHash, or finishHash-finishHashSubField, as the client's UserTaskStatistics sid) counts what the
 // other jobs do; a task whose statistic reaches its finishValue becomes a finished Task entry, which
 // 566 claims for its TaskAward things and its power. Timed tasks (560-565) are in TimeTasks.

@@ -1,4 +1,4 @@
-// Stand-in for the game server: rallies and battalion presets (J35). Presets: as many as the battalionSaver
+// Stand-in for the game server: rallies and battalion presets. Presets: as many as the battalionSaver
 // technology's effectValue at the account's level (kept in step by the tick); 4160 stores a hero, dragon and soldiers
 // (owned ones), 4161 a name. A rally on a city of another alliance shows that alliance a reinforce task (its
 // assist tab): 1175 the attacked member's embassy room and the rally's leader, 1176 the troops stationed there.

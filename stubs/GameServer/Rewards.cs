@@ -1,4 +1,4 @@
-// Stand-in for the game server: the city's free rewards (J14). The relief supply (ReliefResource, set aside for the
+// Stand-in for the game server: the city's free rewards. The relief supply (ReliefResource, set aside for the
 // city when a battle plunders it: what was taken, through MilitaryBuff.ReliefResource, the account's reliefResource
 // buff on each amount) is collected into the city's resources and the one-hour heal and train speed-up goods. The
 // online pack is drawn by weight from the server's "OnlinePack" rows (a thing (resources, goods, treasure fragments), its number and the seconds until

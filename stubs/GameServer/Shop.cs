@@ -1,4 +1,4 @@
-// Stand-in for the game server: purchases and the month card (J25). Billing is a stand-in that never
+// Stand-in for the game server: purchases and the month card. Billing is a stand-in that never
 // completes a purchase, so no receipt is one of a completed order: 352 refuses every verification and
 // grants nothing. 580 pays the month card's daily award (UserPersonalData.monthDailyAwards,
 // "diamonds;thingIds;numbers") once a UTC day while the account holds days of it.

@@ -1,4 +1,4 @@
-// Stand-in for the game server: the summon statue (J16). Each call draws things with System.Random over the
+// Stand-in for the game server: the summon statue. Each call draws things with System.Random over the
 // probability weights of NormalHeroProbability (normal calls) or AdvanceHeroProbability (advanced calls) and gives
 // them. A normal call is free Constants.normalCallTimes a day once Constants.normalCallCoolDown has passed since the
 // last free one (HeroCallLog), else it takes a GoodsIds.normalCallGoodsId goods; an advanced call takes an

@@ -1,4 +1,4 @@
-// Stand-in for the game server: kingdom temples and the king's powers (J37). A temple of the Temple table is taken
+// Stand-in for the game server: kingdom temples and the king's powers. A temple of the Temple table is taken
 // by a march (TASK_OCCUPY_TEMPLE; a new map's temples are in contest, STATE_FIGHT, as the client offers the attack
 // only then): the troop fights the troops stationed there by the battle rule; the winner
 // stays, and once its side has held the temple for the OccupationTime of the TempleOccupationTime stage reached

@@ -1,4 +1,4 @@
-// Stand-in for the game server: timed tasks (J22). The domestic ("interior") and alliance ("union")
+// Stand-in for the game server: timed tasks. The domestic ("interior") and alliance ("union")
 // missions are rolled by the TimeTask weights up to the number the Constants and the VIP level allow, each
 // with a resource row (TimeTaskResourceAward of its quality) and a thing (TimeTaskThingAward); one of a
 // kind runs at a time for its TimeTask time; the claim pays the row times the castle level's

@@ -1,4 +1,4 @@
-// Stand-in for the game server: the warehouse's treasures (J10). Treasure.fragmentNumber fragments fuse into a
+// Stand-in for the game server: the warehouse's treasures. Treasure.fragmentNumber fragments fuse into a
 // treasure, one a dig queue (WarehouseUpgrade.treasureQueueNum of the warehouse level), hidden on a free cell near
 // the city until Treasure.disappearTime seconds have passed (a treasure that no troop digs then disappears, logged).
 // The detail of a treasure tells the dig of its troop (Treasure.troopsId, set while it digs), naming another player

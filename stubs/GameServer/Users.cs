@@ -1,6 +1,6 @@
-// Stand-in for the game server: players' profiles, rankings and settings (J40, J41). A profile is read from the
+// Stand-in for the game server: players' profiles, rankings and settings. A profile is read from the
 // player's account; rankings are computed from all accounts; settings are kept in the account. The statistics
-// (J18, J40) count each battle between players and the loot of a won city battle.
+// count each battle between players and the loot of a won city battle.
 using System;
 using System.Collections.Generic;
 using nornera.proto;

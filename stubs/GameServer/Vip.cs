@@ -1,4 +1,4 @@
-// Stand-in for the game server: VIP (J26). The account's VIP level follows its vipPoint by the
+// Stand-in for the game server: VIP. The account's VIP level follows its vipPoint by the
 // UserVipLevel table: the level is the highest row index whose vipPoint the account holds.
 using nornera.proto;
 

@@ -1,4 +1,4 @@
-// Stand-in for the game server: the city wall (J8), as WallDefenceView computes its health. Burning (STATE_FIRE) it
+// Stand-in for the game server: the city wall, as WallDefenceView computes its health. Burning (STATE_FIRE) it
 // loses hourRate an hour from stateStartTime until fireEndTime; broken (STATE_BROKEN) it gets back hourRate an hour
 // (Constants.wallRepairHourRate with the wallRepairSpeedRate buffs, BuildingBuff.WallRepairSpeed) until whole again
 // (STATE_NORMAL): that is the repair's wait. Repairing at once costs CommonBuff.wallHealthDiamondExchange diamonds

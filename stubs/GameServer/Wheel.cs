@@ -1,4 +1,4 @@
-// Stand-in for the game server: the lucky wheel (J24). The account's wheel (UserPersonalData) holds one
+// Stand-in for the game server: the lucky wheel. The account's wheel (UserPersonalData) holds one
 // row of its Wheel group for each position, drawn by the rows' probability weights; a play draws among the
 // wheel's rows by the same weights (a row marked onlyOnce, once won, is out until the next refresh) and pays
 // the thing. One free play a day (with the daily refresh, 568), else a wheel coin, or

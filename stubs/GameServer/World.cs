@@ -1,4 +1,4 @@
-// Stand-in for the game server: the world map of each kingdom (J33). Besides the accounts' cities and treasures it
+// Stand-in for the game server: the world map of each kingdom. Besides the accounts' cities and treasures it
 // holds resource mines, monsters, barbarians and the temples of the Temple table, each on its cells (a city, monster and temple
 // cover four: xy, xy-1, xy-1000, xy-1001, with xy = (x-1)*1000 + (y-1)). The map is laid out in blocks of 20x20
 // cells when a player first looks at one: in each block every MonsterRefresh row puts its number of monsters of

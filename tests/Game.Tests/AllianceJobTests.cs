@@ -15,7 +15,7 @@ using Xunit;
 using Xunit.Abstractions;
 
 namespace Game.Tests {
-    // J29-J32 alliances: the launcher's player through the views' buttons (typed commands), the other player a second socket client
+    // alliances: the launcher's player through the views' buttons (typed commands), the other player a second socket client
     public class AllianceJobTests : IDisposable {
         readonly ITestOutputHelper output;
 
@@ -53,7 +53,7 @@ namespace Game.Tests {
 
         static Alliance Mine { get { return Alliances.Of( Player.Account ); } }
 
-        // J29: a name another alliance has is refused with its tip and nothing paid; the player creates "Knights" [KNT] through
+        // a name another alliance has is refused with its tip and nothing paid; the player creates "Knights" [KNT] through
         // the guide and create views (200 diamonds); the other player leaves its own alliance (the last member: it goes), finds
         // Knights by search and joins at once (free entry): the player sees the member count grow (1555)
         [Fact]
@@ -99,7 +99,7 @@ namespace Game.Tests {
             return other;
         }
 
-        // J30: the leader promotes the other player (the member list's rank-1 row, its menu's promote button; the list then shows
+        // the leader promotes the other player (the member list's rank-1 row, its menu's promote button; the list then shows
         // the member among rank 2) and writes the announcement through the home view's board and the words view; both see it. A demotion below
         // rank 1 is refused with its tip and changes nothing
         [Fact]
@@ -131,7 +131,7 @@ namespace Game.Tests {
             Assert.Equal( User.UnionPos.UNION_POS_R1, other.Account.UserData.user.unionPos );
         }
 
-        // J30: the officer group shows the four posts' slots: the other player applies for the instructor's post (1606); the
+        // the officer group shows the four posts' slots: the other player applies for the instructor's post (1606); the
         // leader's slot opens the appoint list, whose applicants' group holds the other, and appoints it (1544, 1607); the slot
         // then shows it with the dismiss button, which takes the post back (1545)
         [Fact]
@@ -154,7 +154,7 @@ namespace Game.Tests {
             Assert.True( Player.Until( () => other.Account.UserData.user.unionOfficer == User.UnionOfficer.UNION_OFFICER_NONE ) );
         }
 
-        // J31: the other player asks help on its castle upgrade; the leader's help (help view, help all) takes unionHelpTime off
+        // the other player asks help on its castle upgrade; the leader's help (help view, help all) takes unionHelpTime off
         // its timer, earns coins and pushes 1602. Both donate to the alliance-size technology (the donate view's button; the other
         // by 1576): the day's donation task (2) is done and fills the big gift's key, so each member gets a silver chest; the player
         // opens it in the gift view. Helping again with nothing to help is refused with its tip
@@ -200,7 +200,7 @@ namespace Game.Tests {
         }
 
 
-        // J32: the castle button with too few members shows the fortress alert and sends nothing; with ten members and the power,
+        // the castle button with too few members shows the fortress alert and sends nothing; with ten members and the power,
         // it goes to the world map in placement mode; the placement menu's confirm at the cell it shows places the fortress with its territory (a tap on it shows its menu, whose View opens its info): both players have
         // it, the other sees it in 4098 and got the 4099 change. Then the other player leaves: the member count drops
         [Fact]

@@ -16,7 +16,7 @@ using Xunit;
 using BState = nornera.proto.Building.BuildingState;
 
 namespace Game.Tests {
-    // J1-J2: buildings and collecting, through the views' buttons against the in-process server stand-in
+    // buildings and collecting, through the views' buttons against the in-process server stand-in
     public class BuildingJobTests : IDisposable {
         public BuildingJobTests() {
             EngineLoop.Reset();

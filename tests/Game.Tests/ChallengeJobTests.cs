@@ -14,7 +14,7 @@ using war;
 using Xunit;
 
 namespace Game.Tests {
-    // J39 challenge mode and the one battle rule (stubs/GameServer/Battle.cs) it rests on
+    // challenge mode and the one battle rule (stubs/GameServer/Battle.cs) it rests on
     public class ChallengeJobTests : IDisposable {
         public ChallengeJobTests() {
             EngineLoop.Reset();

@@ -15,7 +15,7 @@ using Xunit;
 using Server = GameServer.Program;
 
 namespace Game.Tests {
-    // J7-J14 (castle, wall, market, treasures, prison, altar, city boosts, relief / online / sign-in) through the views' buttons
+    // the city's jobs (castle, wall, market, treasures, prison, altar, city boosts, relief / online / sign-in) through the views' buttons
     public class CityJobTests : IDisposable {
         public CityJobTests() {
             EngineLoop.Reset();
@@ -152,7 +152,7 @@ namespace Game.Tests {
             Assert.Equal( diamonds - 13, Player.Account.UserData.user.diamond );
         }
 
-        // J8: a second player's attack wins against the city (its soldiers away): the wall burns as the Constants say; the
+        // a second player's attack wins against the city (its soldiers away): the wall burns as the Constants say; the
         // defence view's extinguisher, bought and used there, puts the fire out and the wall repairs itself (or is whole)
         [Fact]
         public void J8AWallSetOnFireByALostDefenceIsPutOut() {
@@ -438,7 +438,7 @@ namespace Game.Tests {
             Assert.True( Player.Until( () => a.UserListData.prisoners.Count == 0, 5 ) );
         }
 
-        // J19 rule: a won city battle takes the lord to the winner's prison only from the castle level captureMinCastleLevel
+        // a won city battle takes the lord to the winner's prison only from the castle level captureMinCastleLevel
         [Fact]
         public void ACityBattleTakesTheLordFromTheCaptureCastleLevel() {
             Account captor = Server.Accounts.Create( "captor-" + Guid.NewGuid(), "en", Server.Now() );
@@ -460,7 +460,7 @@ namespace Game.Tests {
             }
         }
 
-        // J13: a build boost and a shield bought in the bag's shop and used by its use button (545): the ends CityBuffView
+        // a build boost and a shield bought in the bag's shop and used by its use button (545): the ends CityBuffView
         // counts down; the anti-scout bought and used on the boost list; its fury row opens the fury view
         [Fact]
         public void J13UseABoostItemFromTheBag() {

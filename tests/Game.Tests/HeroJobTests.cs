@@ -12,7 +12,7 @@ using UnityEngine;
 using Xunit;
 
 namespace Game.Tests {
-    // J15–J21 (heroes, summon, bag and shop, lord, captured lord, dragons, evil dragon) through the views' buttons against the server stand-in
+    // the hero jobs (heroes, summon, bag and shop, lord, captured lord, dragons, evil dragon) through the views' buttons against the server stand-in
     public class HeroJobTests : IDisposable {
         public HeroJobTests() {
             EngineLoop.Reset();
@@ -44,7 +44,7 @@ namespace Game.Tests {
             return UI.UICommon.Inst.GetGoodsOwnCount( gid );
         }
 
-        // J16: the statue's free call draws from NormalHeroProbability; the token call takes the summon token
+        // the statue's free call draws from NormalHeroProbability; the token call takes the summon token
         [Fact]
         public void TheStatueSummonsOnceFreeAndOnceForAToken() {
             Player.ReachTheCity();
@@ -71,7 +71,7 @@ namespace Game.Tests {
             Assert.Equal( 2, Data.Inst.HeroCallLog.luck );
         }
 
-        // J17: the shop tab buys a food pack for its Shop price; the bag tab uses it for 1000 food; a teleport shows on the
+        // the shop tab buys a food pack for its Shop price; the bag tab uses it for 1000 food; a teleport shows on the
         // bag's military tab; the resource view sells the other resources' packs
         [Fact]
         public void TheShopSellsAFoodPackAndTheBagUsesIt() {
@@ -140,7 +140,7 @@ namespace Game.Tests {
             Assert.Equal( packs, Goods( "foodPack" ) );
         }
 
-        // J18: the weapon's change view wears the sword (its buff the account's); the talent's detail sets a point; the rename card's view renames the lord (a taken name refused by the check)
+        // the weapon's change view wears the sword (its buff the account's); the talent's detail sets a point; the rename card's view renames the lord (a taken name refused by the check)
         [Fact]
         public void TheLordWearsArmourSetsATalentAndIsRenamed() {
             GameServer.Program.Accounts.Create( "someone-else", "en", GameServer.Program.Now() ).UserData.user.name = "Mordred";
@@ -188,7 +188,7 @@ namespace Game.Tests {
             Assert.Equal( 0, Goods( config.Config.Inst.GoodsIds.ChangeNameGoodsId ) );
         }
 
-        // J19: a captured lord cannot pay a ransom beyond his crystal; he takes the poison (one vial a day of wait left), then revives with a feather
+        // a captured lord cannot pay a ransom beyond his crystal; he takes the poison (one vial a day of wait left), then revives with a feather
         // before his revive time (UserUpgrade killWaitTime) is over
         [Fact]
         public void ACapturedLordDiesAndRevives() {
@@ -224,7 +224,7 @@ namespace Game.Tests {
             Assert.Equal( 0, Goods( "reviveGoods" ) );
         }
 
-        // J20: the dragon's detail levels it for DragonUpgrade soul and crystal; the tribute's amount view pays dragon meat for soul and obsidian
+        // the dragon's detail levels it for DragonUpgrade soul and crystal; the tribute's amount view pays dragon meat for soul and obsidian
         [Fact]
         public void TheDragonLevelsUpAndTakesTribute() {
             Player.ReachTheCity();
@@ -257,7 +257,7 @@ namespace Game.Tests {
             Assert.Equal( 2, Player.Account.UserListData.dragons.Find( d => d.gid == "ember" ).level );
         }
 
-        // J21: in the dragon cave a tap on the evil dragon shoots (free attacks first); the battle takes its health, the drop comes from its awardPack
+        // in the dragon cave a tap on the evil dragon shoots (free attacks first); the battle takes its health, the drop comes from its awardPack
         [Fact]
         public void TheEvilDragonIsShotAndDrops() {
             Player.ReachTheCity( a => a.UserData.userResource.elvenArrow = 5 );
@@ -397,7 +397,7 @@ namespace Game.Tests {
                 .OfType<T>().First( match );
         }
 
-        // J15: a new account's first hero leads; the lord's leader button opens the change view, where gawain chosen leads (1044)
+        // a new account's first hero leads; the lord's leader button opens the change view, where gawain chosen leads (1044)
         [Fact]
         public void AnotherHeroLeadsTheTroops() {
             Player.ReachTheCity( a => a.UserListData.heros.Add( Heroes.NewHero( a, "gawain" ) ) );
@@ -411,7 +411,7 @@ namespace Game.Tests {
             Assert.Equal( "gawain", Player.Account.UserData.userRole.leader );
         }
 
-        // J15: the hero list's arthur opens its detail; "upgrade" levels it for the HeroUpgrade soul, the star tab's button fills a
+        // the hero list's arthur opens its detail; "upgrade" levels it for the HeroUpgrade soul, the star tab's button fills a
         // sub-star for shards, the quality view's button turns it gold
         [Fact]
         public void AHeroLevelsUpGainsASubStarAndTurnsGold() {

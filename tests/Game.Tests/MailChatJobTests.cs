@@ -74,7 +74,7 @@ namespace Game.Tests {
         }
     }
 
-    // J27 mail and reports, J28 chat: the launcher's player through the views' buttons, another player as a second socket client
+    // mail and reports, and chat: the launcher's player through the views' buttons, another player as a second socket client
     public class MailChatJobTests : IDisposable {
         public MailChatJobTests() {
             EngineLoop.Reset();

@@ -14,7 +14,7 @@ namespace Game.Tests {
             get { return GameServer.Program.Accounts.Get( Data.Inst.User.uid ); }
         }
 
-        // the buildings a player has past the tutorial (J42) and then built through J1, which the job tests use: bid, land, level
+        // the buildings a player has past the tutorial and then built through the building menu, which the job tests use: bid, land, level
         static readonly string[,] Built = {
             { "11000011", "10000026", "2" }, { "11000012", "10000031", "2" }, { "11000013", "10000039", "1" }, { "11000017", "10000018", "2" },
             { "hospital", "land_plot2", "1" }, { "academy", "land_plot3", "1" }, { "warehouse", "land_plot4", "1" },

@@ -14,7 +14,7 @@ using UnityEngine;
 using Xunit;
 
 namespace Game.Tests {
-    // J3–J6: barracks, hospital, academy and blacksmith through their views' buttons against the server stand-in's rules
+    // barracks, hospital, academy and blacksmith through their views' buttons against the server stand-in's rules
     public class ProductionJobTests : IDisposable {
         public ProductionJobTests() {
             EngineLoop.Reset();

@@ -17,7 +17,7 @@ using UnityEngine.SceneManagement;
 using Xunit;
 
 namespace Game.Tests {
-    // J40 profiles and rankings, J41 settings and account, J43 notifications (stubs/GameServer/Users.cs)
+    // profiles and rankings, settings and account, notifications (stubs/GameServer/Users.cs)
     public class ProfileJobTests : IDisposable {
         public ProfileJobTests() {
             EngineLoop.Reset();
@@ -100,7 +100,7 @@ namespace Game.Tests {
             Assert.Equal( "+321", Text( "Statistics/statisticsList/0/detailList/0/buffValue" ) );
         }
 
-        // J18/J40 the power's parts (typed clicks: head → role → statistics, then the ranking): the server counts the soldiers
+        // the power's parts (typed clicks: head → role → statistics, then the ranking): the server counts the soldiers
         // in the city at their Soldier power (200 + 100 at 1), the farming research's level row (20), the heroes as HeroCommon
         // reckons them, the dragon as DragonCommon does (ember's level 1, 200, and its flame aura's, 100), the lord's level row
         // (50); the statistics list each part, the ranking their sum
@@ -159,7 +159,7 @@ namespace Game.Tests {
         // typed clicks: settings → notifications: the two kinds with their settings; unchecking "shield ended" keeps it off
         // on the server (4164); the blacklist shows the blocked player (529); the account shows the game id, no Facebook
         // buttons (never initialised, not clickable), and the bind window only its own failure; the castle's upgrade to 6 offers the rating, whose
-        // five stars give the award once (4165); the lord's buff statistics (J18)
+        // five stars give the award once (4165); the lord's buff statistics
         [Fact]
         public void J41NotificationsBlacklistAccountAndRating() {
             Account other = Other( 100 );

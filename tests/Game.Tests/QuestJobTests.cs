@@ -11,7 +11,7 @@ using UnityEngine;
 using Xunit;
 
 namespace Game.Tests {
-    // J22-J26: quests and timed tasks, events, the lucky wheel, the shop and month card, VIP and nobility
+    // quests and timed tasks, events, the lucky wheel, the shop and month card, VIP and nobility
     public class QuestJobTests : IDisposable {
         public QuestJobTests() {
             EngineLoop.Reset();
@@ -139,7 +139,7 @@ namespace Game.Tests {
             Assert.Contains( Data.Inst.Tasks, t => t.tid == "4" && !t.receiveAward );
         }
 
-        // a farm upgrade (J1's views) earns building power points in the start's event: its first step pays at once and
+        // a farm upgrade (the building views) earns building power points in the start's event: its first step pays at once and
         // the event's view shows them; the nobility event's award of the rank held is claimed, the next rank's is refused
         [Fact]
         public void EventPointsFromABuildingUpgradeAndANobilityAwardClaimed() {

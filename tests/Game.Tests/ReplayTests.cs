@@ -10,7 +10,7 @@ using war;
 using Xunit;
 
 namespace Game.Tests {
-    // J38: a battle replay (WarScene) as a report hands it, played through the soldiers' animation events
+    // a battle replay (WarScene) as a report hands it, played through the soldiers' animation events
     public class ReplayTests : IDisposable {
         public ReplayTests() {
             ForgetTransitions();

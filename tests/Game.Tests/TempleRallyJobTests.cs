@@ -12,7 +12,7 @@ using UI.world;
 using Xunit;
 
 namespace Game.Tests {
-    // J37 the king's powers from the temple's views; J35 battalion presets and rallies; J36 embassy and resource requests
+    // the king's powers from the temple's views; battalion presets and rallies; embassy and resource requests
     public class TempleRallyJobTests : IDisposable {
         public TempleRallyJobTests() {
             EngineLoop.Reset();
@@ -54,7 +54,7 @@ namespace Game.Tests {
             }
         }
 
-        // J37: the temple shows its king; the decree view's button buys the harvest decree (diamonds, the kingdom buff);
+        // the temple shows its king; the decree view's button buys the harvest decree (diamonds, the kingdom buff);
         // the announcement goes to the kingdom's chat; worship below the castle level only shows its tip
         [Fact]
         public void TheKingDecreesAndAnnouncesFromTheTemple() {
@@ -80,7 +80,7 @@ namespace Game.Tests {
             Assert.Equal( 400, Things.Count( me, "diamond" ) );
         }
 
-        // J35: the presets view lists the technology's presets; a preset's set button opens the formation; saving without
+        // the presets view lists the technology's presets; a preset's set button opens the formation; saving without
         // soldiers shows the tip; with soldiers typed in it is stored (4160), and renamed (4161)
         [Fact]
         public void ABattalionPresetIsSavedAndRenamed() {
@@ -112,7 +112,7 @@ namespace Game.Tests {
             Player.Until( () => ( said += Launcher.Screen.Announce() ) == null, 1 );
         }
 
-        // J37 rules: one title a player and one holder a title (the king's never given), taken back; a largess once a
+        // one title a player and one holder a title (the king's never given), taken back; a largess once a
         // player up to its number; a player without a title has no privilege
         [Fact]
         public void TitlesAndLargessFollowTheirLimits() {
@@ -155,7 +155,7 @@ namespace Game.Tests {
             return a.UserListData.troopss.Count == 0;
         }
 
-        // J37 rules: a troop on a free temple stays and starts the stage's occupation time; recalled, the count stops; an
+        // a troop on a free temple stays and starts the stage's occupation time; recalled, the count stops; an
         // attacker beaten by the garrison goes home (reports to both); held for the time, the temple is taken (king)
         [Fact]
         public void ATempleIsOccupiedByMarch() {
@@ -188,7 +188,7 @@ namespace Game.Tests {
             Assert.Contains( a.UserListData.userVassalTitles, v => v.tid == "king" );
         }
 
-        // J37: a member taps its alliance's temple by the name `screen` prints; the garrison view's reinforce button marches
+        // a member taps its alliance's temple by the name `screen` prints; the garrison view's reinforce button marches
         // there (4112 TASK_REINFORCE to the temple) and the troop joins the garrison the view lists; while no alliance holds
         // the temple such a march is refused
         [Fact]
@@ -232,7 +232,7 @@ namespace Game.Tests {
             Assert.True( Player.Until( () => view.UI.troopList.numItems == 2 ), "not in the garrison" );
         }
 
-        // J35 rules: a rally (4112) waits its RallyTime at the leader's city, the alliance sees it; a member joins (1169, 1171
+        // a rally (4112) waits its RallyTime at the leader's city, the alliance sees it; a member joins (1169, 1171
         // lists both); a join beyond the capacity fails; at the launch both troops march as one (1174) on the target city,
         // fight once and both come home; a second rally is cancelled (1170) and its troops are home at once
         [Fact]
@@ -324,7 +324,7 @@ namespace Game.Tests {
             return march;
         }
 
-        // J36: a member's reinforcement beyond the embassy's room is refused; within it, it marches and stays in the city:
+        // a member's reinforcement beyond the embassy's room is refused; within it, it marches and stays in the city:
         // EmbassyView lists it with the room taken; its row's send-back button (1152, confirmed) sends it home
         [Fact]
         public void AMembersReinforcementStaysAndIsSentBack() {
@@ -346,7 +346,7 @@ namespace Game.Tests {
             Assert.Equal( "none", view.UI.stateControl.selectedPage );
         }
 
-        // J36: the supply view's request button opens the publish window whose button asks the alliance (1154); the request
+        // the supply view's request button opens the publish window whose button asks the alliance (1154); the request
         // shows in the list; a second one while it lasts only shows its tip; the cancel button (1155, confirmed) takes it back
         [Fact]
         public void AResourceRequestIsPublishedAndCancelled() {
@@ -371,7 +371,7 @@ namespace Game.Tests {
             Assert.Empty( friend.Account.UnionListData.resourceNeeds );
         }
 
-        // J35/J36 rules: a rally on a member's city shows its alliance a reinforce task (1175: the member's embassy room, the
+        // a rally on a member's city shows its alliance a reinforce task (1175: the member's embassy room, the
         // rally's leader); the member's guests are listed (1176) and the alliance told (1177); a second troop of one player
         // is refused; the host sends all home (1153); the task goes with the rally; a transport reaching a request counts a help
         // and lowers what it still needs; a reinforcement defends the host's city

@@ -8,7 +8,7 @@ using UnityEngine;
 using Xunit;
 
 namespace Game.Tests {
-    // J42 the forced tutorial (src/UI/Guide.cs, GuideDataRepo) of a new account, whose city (StartCity) holds what it has
+    // the forced tutorial (src/UI/Guide.cs, GuideDataRepo) of a new account, whose city (StartCity) holds what it has
     // before the tutorial; each step saved (259) in the account's guides
     public class TutorialJobTests : IDisposable {
         public TutorialJobTests() {

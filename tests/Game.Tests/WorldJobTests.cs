@@ -18,7 +18,7 @@ using UnityEngine.SceneManagement;
 using Xunit;
 
 namespace Game.Tests {
-    // J33-J37 the world map: the launcher's player through the views' buttons and taps, another player as a second socket client
+    // the world map: the launcher's player through the views' buttons and taps, another player as a second socket client
     public class WorldJobTests : IDisposable {
         public WorldJobTests() {
             EngineLoop.Reset();
@@ -71,7 +71,7 @@ namespace Game.Tests {
             }
         }
 
-        // J33/J34: the world shows a monster near the city; a tap opens its info, attack opens the march; the troop goes, fights
+        // the world shows a monster near the city; a tap opens its info, attack opens the march; the troop goes, fights
         // by the battle rule, comes home with the monster's pack and the hunt report; the map saw the march; without stamina the tip
         [Fact]
         public void AMonsterTappedOnTheMapIsHuntedAndTheTroopComesBackWithAReport() {
@@ -104,7 +104,7 @@ namespace Game.Tests {
 
         }
 
-        // J33: after a search (the kingdom as the search writes it, "001", as the city's) the world is still the player's
+        // after a search (the kingdom as the search writes it, "001", as the city's) the world is still the player's
         // kingdom: a monster there keeps its attack, is bookmarked as an enemy and attacked; the bookmark list shows it
         // under "all" and the enemies tab, none under the marks
         [Fact]
@@ -155,7 +155,7 @@ namespace Game.Tests {
             return march;
         }
 
-        // J34: another player's city shows its castle's new level on the map, is scouted then attacked; they see the march at them,
+        // another player's city shows its castle's new level on the map, is scouted then attacked; they see the march at them,
         // their fallen go to their hospital as far as it has room, their resources beyond the warehouse's protection are carried
         // home; both get the battle report with the replay
         [Fact]
@@ -204,7 +204,7 @@ namespace Game.Tests {
             Assert.Equal( food + theirFood - them.UserData.city.food, Data.Inst.City.food );
             Assert.Contains( Mails.Box( me ), g => g.MailTypeId == "battleAttackerReport" && ( (BattleReport)g.Reports[0] ).win && g.Rounds.Count == 1 && g.FromWhere == them.UserData.user.name );
             Assert.Contains( Mails.Box( them ), g => g.MailTypeId == "battleDefenderReport" && g.FromWhere == me.UserData.user.name );
-            // the statistics (J18/J40): the battle's kills, the wounded their report shows and the win pushed to the player, the loss on theirs
+            // the statistics: the battle's kills, the wounded their report shows and the win pushed to the player, the loss on theirs
             Assert.Equal( 20, Data.Inst.UserDataStatistics.troopsKilled );
             Assert.Equal( 5, Data.Inst.UserDataStatistics.enemyWounded );
             Assert.Equal( 1, Data.Inst.UserDataStatistics.win );
@@ -218,7 +218,7 @@ namespace Game.Tests {
             c.yesBtn.onClick.Call();
         }
 
-        // J34/J13: the protected player's scout of a city under an anti-scout: the confirm, the scout ends the protection, the
+        // the protected player's scout of a city under an anti-scout: the confirm, the scout ends the protection, the
         // failed report shows its reason and the city's owner reads why; a scout of a shielded city fails for the shield
         [Fact]
         public void AScoutOfACityUnderAnAntiScoutOrAShieldFailsWithItsReason() {
@@ -257,7 +257,7 @@ namespace Game.Tests {
             Assert.Equal( ( false, Reason.TARGET_UNDER_PROTECT, 0 ), ( shielded.success, shielded.reason, shielded.soldiers.Count ) );
         }
 
-        // J34/J13: the protected player's attack: the confirm names the fury's minutes (FuryLastTime of castle level 3), the
+        // the protected player's attack: the confirm names the fury's minutes (FuryLastTime of castle level 3), the
         // battle ends the protection and gives fury; the boost list counts it down, the fury view is active
         [Fact]
         public void AProtectedPlayersAttackEndsTheProtectionAndGivesFury() {
@@ -288,7 +288,7 @@ namespace Game.Tests {
             Assert.Equal( ( "true", 3 ), ( view.UI.active.selectedPage, view.UI.lastTimeList.numItems ) );
         }
 
-        // J27: on the world map a new mail's tip, then the mail opened by a typed click lists it: five times
+        // on the world map a new mail's tip, then the mail opened by a typed click lists it: five times
         [Fact]
         public void TheMailOpensFromTheWorldMapAfterANewMailsTip() {
             Player.ReachTheCity( Ready );
@@ -312,7 +312,7 @@ namespace Game.Tests {
             }
         }
 
-        // J34: a mine tapped on the map, its menu's collect opens the march; the troop gathers at the mine's WorldResource speed
+        // a mine tapped on the map, its menu's collect opens the march; the troop gathers at the mine's WorldResource speed
         // up to what is left, comes home and the food is in the city with a gathering report
         [Fact]
         public void AMineIsGatheredAndItsResourcesComeHome() {
@@ -336,7 +336,7 @@ namespace Game.Tests {
             Assert.Contains( Mails.Box( me ), g => g.MailTypeId == "collectReport" && g.FromWhere.EndsWith( GameUtils.xy2String( mineXy ) ) ); // "Gathered at #k X: Y:"
         }
 
-        // J34 rule: a gatherer's load is its soldiers' carry or what the mine has left, whichever is less, gathered at the mine
+        // a gatherer's load is its soldiers' carry or what the mine has left, whichever is less, gathered at the mine
         // level's WorldResource collectSpeed; it comes home with it
         [Fact]
         public void AGathererLoadsItsCarryOrWhatIsLeftAtTheMinesSpeed() {
@@ -366,9 +366,9 @@ namespace Game.Tests {
             Assert.Equal( 20, full.collectedNumber );
         }
 
-        // J33/J34 rules: a barbarian's units are its Barbarian row's Monster units, its power (4120) their WorldMonster power; 100
+        // a barbarian's units are its Barbarian row's Monster units, its power (4120) their WorldMonster power; 100
         // soldiers beat its 30 and bring a relic, the beaten barbarian leaves its cell; one soldier loses, nothing is won, the
-        // barbarian stays; the reports' monsters and replay are those units, the player's mail shows the reports (J27)
+        // barbarian stays; the reports' monsters and replay are those units, the player's mail shows the reports
         [Fact]
         public void ABarbarianFightsWithItsRowsUnits() {
             Player.ReachTheCity( a => { a.UserData.user.nobility = "2"; a.UserListData.soldiers.Find( x => x.sid == "13000001" ).count = 101; } );
@@ -416,7 +416,7 @@ namespace Game.Tests {
             Assert.Contains( Enumerable.Range( 0, front.childCount ), i => front.GetChild( i ).name == "Orc_L(Clone)" );
         }
 
-        // J33 rules: a block's monsters, barbarians and mines from MonsterRefresh, Barbarian and WorldResource on free cells, none in a temple's forbidden
+        // a block's monsters, barbarians and mines from MonsterRefresh, Barbarian and WorldResource on free cells, none in a temple's forbidden
         // square; the same cells asked again give the same elements; a used-up monster is placed again in its block
         [Fact]
         public void TheMapIsLaidOutFromTheTables() {
@@ -434,7 +434,7 @@ namespace Game.Tests {
             Assert.Equal( new[] { 1, 2 }, one.worldBarbarians.Select( b => b.level ).OrderBy( l => l ) ); // a Barbarian row's number each
         }
 
-        // J36 rules: resources sent to an alliance member arrive less the sender's embassy tax (EmbassyUpgrade 0.1 percent), the
+        // resources sent to an alliance member arrive less the sender's embassy tax (EmbassyUpgrade 0.1 percent), the
         // carrier comes home empty, both get a transport report; to a player of no alliance the transport is refused and nothing moves
         [Fact]
         public void ATransportReachesTheMemberLessTheTax() {
@@ -456,7 +456,7 @@ namespace Game.Tests {
             Assert.Contains( Mails.Box( member.Account ), g => g.MailTypeId == "beTransportReport" && g.FromWhere == sender.Account.UserData.user.name ); // "Transport: <sender>"
         }
 
-        // J34 rules: march time is the distance over the slowest soldier's speed (marchTimeRate 1), a scout's distance x scoutTimeRate;
+        // march time is the distance over the slowest soldier's speed (marchTimeRate 1), a scout's distance x scoutTimeRate;
         // a troop's load is the soldiers' carry
         [Fact]
         public void MarchTimeAndLoadFollowTheSoldierTable() {
