@@ -61,7 +61,7 @@ namespace Game.Tests {
         }
 
         [Fact]
-        public void J7AppointAHeroAndBuyAndWearASkin() {
+        public void AppointAHeroAndBuyAndWearASkin() {
             Player.ReachTheCity();
             var officers = UIManager.Inst.OpenFull<UI.castle.AppointOfficerView>();
             Frames();
@@ -133,7 +133,7 @@ namespace Game.Tests {
         }
 
         [Fact]
-        public void J8RepairTheDamagedWall() {
+        public void RepairTheDamagedWall() {
             int start = Server.Now();
             Player.ReachTheCity( a => a.UserData.wallState = new WallState { state = WallState.StateType.STATE_BROKEN, originLoseHealth = 1250, hourRate = 10, stateStartTime = start } );
             var wall = UIManager.Inst.OpenFull<UI.wall.WallDefenceView>();
@@ -155,7 +155,7 @@ namespace Game.Tests {
         // a second player's attack wins against the city (its soldiers away): the wall burns as the Constants say; the
         // defence view's extinguisher, bought and used there, puts the fire out and the wall repairs itself (or is whole)
         [Fact]
-        public void J8AWallSetOnFireByALostDefenceIsPutOut() {
+        public void AWallSetOnFireByALostDefenceIsPutOut() {
             Player.ReachTheCity( a => a.UserListData.soldiers.ForEach( x => x.count = 0 ) );
             Account me = Player.Account;
             using var raider = new OtherPlayer( "raider" );
@@ -198,7 +198,7 @@ namespace Game.Tests {
         }
 
         [Fact]
-        public void J9RefreshLockAndBuyMarketOffers() {
+        public void RefreshLockAndBuyMarketOffers() {
             Player.ReachTheCity( a => Level( a, "castle", 5 ) );
             var market = UIManager.Inst.OpenWindow<UI.market.MarketView>();
             Assert.True( Player.Until( () => Data.Inst.Markets.Count == config.Config.Inst.Constants.MarketThingNumber ) );
@@ -277,7 +277,7 @@ namespace Game.Tests {
         }
 
         [Fact]
-        public void J10FuseATreasure() {
+        public void FuseATreasure() {
             Player.ReachTheCity( a => Things.Give( a, "goldenChalice", 6, null ) );
             var view = UIManager.Inst.OpenFull<UI.warehouse.TreasureView>();
             Frames();
@@ -344,7 +344,7 @@ namespace Game.Tests {
         }
 
         [Fact]
-        public void J11J12KillAPrisonerAndTheAltarShowsIt() {
+        public void KillAPrisonerAndTheAltarShowsIt() {
             Account captive = null;
             Player.ReachTheCity( a => captive = Captive( a, Prisoner.PrisonerState.PRISONER_STATE_COULD_KILL ) );
             Assert.Equal( UserRole.LeaderState.LEADER_STATE_KILL_WAIT, captive.UserData.userRole.leaderState );
@@ -372,7 +372,7 @@ namespace Game.Tests {
         }
 
         [Fact]
-        public void J11RansomAPrisonerAndLockItsFigure() {
+        public void RansomAPrisonerAndLockItsFigure() {
             Account captive = null;
             Player.ReachTheCity( a => captive = Captive( a, Prisoner.PrisonerState.PRISONER_STATE_KILL_WAIT ) );
             var detail = UIManager.Inst.OpenFull<UI.prison.CaptiveDetailView>( new Params { { "prisonerUid", captive.Uid } } );
@@ -463,7 +463,7 @@ namespace Game.Tests {
         // a build boost and a shield bought in the bag's shop and used by its use button (545): the ends CityBuffView
         // counts down; the anti-scout bought and used on the boost list; its fury row opens the fury view
         [Fact]
-        public void J13UseABoostItemFromTheBag() {
+        public void UseABoostItemFromTheBag() {
             Player.ReachTheCity();
             var bag = UIManager.Inst.OpenFull<UI.bag.BagStoreView>( new Params { { "type", "bag" } } );
             Frames( 30 );
@@ -506,7 +506,7 @@ namespace Game.Tests {
         }
 
         [Fact]
-        public void J14ReliefOnlineRewardAndSignIn() {
+        public void ReliefOnlineRewardAndSignIn() {
             int now = Server.Now();
             Player.ReachTheCity( a => {
                 a.UserData.reliefResource = new ReliefResource { food = 3000, wood = 2000, healSpeedupNumber = 2 };

@@ -87,7 +87,7 @@ namespace Game.Tests {
         }
 
         [Fact]
-        public void J3_TrainingSoldiersFillsTheBarracksQueueAndTheirCollectionRaisesTheSoldiers() {
+        public void TrainingSoldiersFillsTheBarracksQueueAndTheirCollectionRaisesTheSoldiers() {
             ReachTheCity();
             Building barracks = BuildingOf( "11000017" );
             BarracksView view = Open<BarracksView>( new Params { { "buildingId", barracks.id } } );
@@ -118,7 +118,7 @@ namespace Game.Tests {
         }
         // the cavalry tab's carousel: a tapped item and the arrows bring Recruit Cavalry to the centre; its detail dismisses some
         [Fact]
-        public void J3_RecruitCavalryIsChosenInTheCavalryTabAndDismissed() {
+        public void RecruitCavalryIsChosenInTheCavalryTabAndDismissed() {
             ReachTheCity();
             BarracksView view = Open<BarracksView>( new Params { { "buildingId", BuildingOf( "11000017" ).id } } );
             Commands.Run( "click Military/cavalryButton" );
@@ -143,7 +143,7 @@ namespace Game.Tests {
         }
 
         [Fact]
-        public void J4_HealingTheWoundedRunsAHealQueueAndItsCollectionReturnsThemToTheSoldiers() {
+        public void HealingTheWoundedRunsAHealQueueAndItsCollectionReturnsThemToTheSoldiers() {
             ReachTheCity();
             Building hospital = BuildingOf( "hospital" );
             HealView view = Open<HealView>( new Params { { "buildingId", hospital.id } } );
@@ -169,7 +169,7 @@ namespace Game.Tests {
         }
 
         [Fact]
-        public void J5_ResearchingATechnologyAndSpeedingItUpRaisesItsLevelAndItsBuff() {
+        public void ResearchingATechnologyAndSpeedingItUpRaisesItsLevelAndItsBuff() {
             ReachTheCity( a => a.UserListData.goodss.Add( new Goods { id = a.NewId(), gid = "speedup1h", number = 1 } ) );
             // construction needs farming: the research view's tip, nothing sent
             TechnologyResearchView view = Open<TechnologyResearchView>( new Params { { "tId", "construction" }, { "type", "research" }, { "typeId", "development" } } );
@@ -200,7 +200,7 @@ namespace Game.Tests {
         }
 
         [Fact]
-        public void J6_ForgingFromMaterialsFusingAndInlayingAGem() {
+        public void ForgingFromMaterialsFusingAndInlayingAGem() {
             ReachTheCity();
             // the start armours come with their gem slots empty ("0"), as the inlay view reads them
             Assert.All( Data.Inst.Armors, x => Assert.All( x.gems.Split( ',' ), g => Assert.Equal( "0", g ) ) );

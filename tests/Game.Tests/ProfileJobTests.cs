@@ -77,7 +77,7 @@ namespace Game.Tests {
         // typed clicks: head → role → settings → ranking, the power tab: both players, the stronger first, with the server's
         // power; the other's icon opens the profile (528) with the name and power; its menu → statistics (533)
         [Fact]
-        public void J40TheRankingAndAnotherPlayersProfile() {
+        public void TheRankingAndAnotherPlayersProfile() {
             Account other = Other( 90000 );
             other.UserData.userDataStatistics.troopsKilled = 321;
             Player.ReachTheCity( a => Castle( a, 6 ) );
@@ -105,7 +105,7 @@ namespace Game.Tests {
         // reckons them, the dragon as DragonCommon does (ember's level 1, 200, and its flame aura's, 100), the lord's level row
         // (50); the statistics list each part, the ranking their sum
         [Fact]
-        public void J18ThePowersPartsInTheStatisticsAndTheRanking() {
+        public void ThePowersPartsInTheStatisticsAndTheRanking() {
             Player.ReachTheCity( a => {
                 Castle( a, 6 );
                 a.UserListData.technologys.Add( new Technology { id = a.NewId(), tid = "farming", level = 1 } );
@@ -138,7 +138,7 @@ namespace Game.Tests {
         // typed clicks: the language list → Chinese: the server keeps the locale (534), the game reloads through the loading
         // scene into the city with the new locale; and back to English. Below castle level 6 the ranking only shows its tip.
         [Fact]
-        public void J41LanguageAndBack() {
+        public void LanguageAndBack() {
             Player.ReachTheCity();
             OpenSettings();
             Click( "MainSet/rankButton" );
@@ -161,7 +161,7 @@ namespace Game.Tests {
         // buttons (never initialised, not clickable), and the bind window only its own failure; the castle's upgrade to 6 offers the rating, whose
         // five stars give the award once (4165); the lord's buff statistics
         [Fact]
-        public void J41NotificationsBlacklistAccountAndRating() {
+        public void NotificationsBlacklistAccountAndRating() {
             Account other = Other( 100 );
             Player.ReachTheCity( a => { a.UserListData.userBlacklists.Add( new UserBlacklist { id = a.NewId(), targetUid = other.Uid } ); Castle( a, 5 ); } );
             OpenSettings();
@@ -211,7 +211,7 @@ namespace Game.Tests {
         // the shield's two reminders and the others due are scheduled through the device's notification service when the
         // game quits (OnApplicationQuit), each with its id, delay and text; a setting switched off (4164) leaves its one out
         [Fact]
-        public void J43QuittingSchedulesTheNotifications() {
+        public void QuittingSchedulesTheNotifications() {
             int now = Server.Now();
             Player.ReachTheCity( a => a.UserData.city.protectEndTime = now + 3600 );
             OpenSettings();

@@ -64,7 +64,7 @@ namespace Game.Tests {
         // stages won; the iron mine, sawmill, farm and quarry built on the lands the guide points at; each step saved (259) up to
         // 9999, then the story; after it the talent lesson (a trigger guide) fires when the lord's view opens
         [Fact]
-        public void J42ANewAccountTypesThroughTheTutorialToItsEnd() {
+        public void ANewAccountTypesThroughTheTutorialToItsEnd() {
             Player.ReachTheCity( null, true );
             Assert.Equal( 2, Player.Account.UserListData.buildings.Count );
             Assert.True( Player.Until( () => Step() == "0001" ) );
