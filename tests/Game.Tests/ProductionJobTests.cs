@@ -14,7 +14,7 @@ using UnityEngine;
 using Xunit;
 
 namespace Game.Tests {
-    // J3–J6: barracks, hospital, academy and blacksmith through their views' buttons against the server stand-in's rules
+    // barracks, hospital, academy and blacksmith through their views' buttons against the server stand-in's rules
     public class ProductionJobTests : IDisposable {
         public ProductionJobTests() {
             EngineLoop.Reset();
@@ -87,7 +87,7 @@ namespace Game.Tests {
         }
 
         [Fact]
-        public void J3_TrainingSoldiersFillsTheBarracksQueueAndTheirCollectionRaisesTheSoldiers() {
+        public void TrainingSoldiersFillsTheBarracksQueueAndTheirCollectionRaisesTheSoldiers() {
             ReachTheCity();
             Building barracks = BuildingOf( "11000017" );
             BarracksView view = Open<BarracksView>( new Params { { "buildingId", barracks.id } } );
@@ -118,7 +118,7 @@ namespace Game.Tests {
         }
         // the cavalry tab's carousel: a tapped item and the arrows bring Recruit Cavalry to the centre; its detail dismisses some
         [Fact]
-        public void J3_RecruitCavalryIsChosenInTheCavalryTabAndDismissed() {
+        public void RecruitCavalryIsChosenInTheCavalryTabAndDismissed() {
             ReachTheCity();
             BarracksView view = Open<BarracksView>( new Params { { "buildingId", BuildingOf( "11000017" ).id } } );
             Commands.Run( "click Military/cavalryButton" );
@@ -144,7 +144,7 @@ namespace Game.Tests {
 
         // a speed-up bought with diamonds (none owned) that finishes the queue: the tip names the queue's soldiers, not the shop item
         [Fact]
-        public void J3_ABoughtSpeedUpThatFinishesTheQueueNamesItsSoldiers() {
+        public void ABoughtSpeedUpThatFinishesTheQueueNamesItsSoldiers() {
             ReachTheCity( a => a.UserListData.goodss.RemoveAll( g => g.gid == "speedup1m" ) );
             BarracksView view = Open<BarracksView>( new Params { { "buildingId", BuildingOf( "11000017" ).id } } );
             view.UI.numberSlider.Number = 20;
@@ -160,7 +160,7 @@ namespace Game.Tests {
         }
 
         [Fact]
-        public void J4_HealingTheWoundedRunsAHealQueueAndItsCollectionReturnsThemToTheSoldiers() {
+        public void HealingTheWoundedRunsAHealQueueAndItsCollectionReturnsThemToTheSoldiers() {
             ReachTheCity();
             Building hospital = BuildingOf( "hospital" );
             HealView view = Open<HealView>( new Params { { "buildingId", hospital.id } } );
@@ -186,7 +186,7 @@ namespace Game.Tests {
         }
 
         [Fact]
-        public void J5_ResearchingATechnologyAndSpeedingItUpRaisesItsLevelAndItsBuff() {
+        public void ResearchingATechnologyAndSpeedingItUpRaisesItsLevelAndItsBuff() {
             ReachTheCity( a => a.UserListData.goodss.Add( new Goods { id = a.NewId(), gid = "speedup1h", number = 1 } ) );
             // construction needs farming: the research view's tip, nothing sent
             TechnologyResearchView view = Open<TechnologyResearchView>( new Params { { "tId", "construction" }, { "type", "research" }, { "typeId", "development" } } );
@@ -217,7 +217,7 @@ namespace Game.Tests {
         }
 
         [Fact]
-        public void J6_ForgingFromMaterialsFusingAndInlayingAGem() {
+        public void ForgingFromMaterialsFusingAndInlayingAGem() {
             ReachTheCity();
             // the start armours come with their gem slots empty ("0"), as the inlay view reads them
             Assert.All( Data.Inst.Armors, x => Assert.All( x.gems.Split( ',' ), g => Assert.Equal( "0", g ) ) );
