@@ -265,19 +265,19 @@ namespace bundleload {
 
         public string DownLoadMaintainUrl() {
             LocaleManager mgr = GameSystem.Inst.GetManager<LocaleManager>();
-            return (Environment.GetEnvironmentVariable("GAME_WEB") ?? "http://log-server.example:8080") + "/maintain.epicwar." + mgr.Language;
+            return (Environment.GetEnvironmentVariable("GAME_WEB") ?? "https://log-server.example:8080") + "/maintain.epicwar." + mgr.Language;
         }
 
         public string DownLoadFlistUrl() {
             if (_flistTryCount == 0) {
-                return (Environment.GetEnvironmentVariable("GAME_WEB") ?? "http://log-server.example:8080") + "/epicwar-" + TARGET_PLATFORM + ".flist";
+                return (Environment.GetEnvironmentVariable("GAME_WEB") ?? "https://log-server.example:8080") + "/epicwar-" + TARGET_PLATFORM + ".flist";
             } else {
-                return (Environment.GetEnvironmentVariable("GAME_WEB") ?? "http://cdn-server.example") + "/epicwar/epicwar-" + TARGET_PLATFORM + ".flist";
+                return (Environment.GetEnvironmentVariable("GAME_WEB") ?? "https://cdn-server.example") + "/epicwar/epicwar-" + TARGET_PLATFORM + ".flist";
             }
         }
 
         public string DownLoadZipUrl(string zipName) {
-            return (Environment.GetEnvironmentVariable("GAME_WEB") ?? "http://cdn-server.example") + "/epicwar/" + zipName;
+            return (Environment.GetEnvironmentVariable("GAME_WEB") ?? "https://cdn-server.example") + "/epicwar/" + zipName;
         }
 
         /// <summary>
