@@ -3,11 +3,13 @@ using nornera.proto;
 using network;
 using ProtoBuf;
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.IO.Compression;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Runtime.ExceptionServices;
 using System.Text;
 using System.Threading;
 using UnityEngine;
@@ -173,6 +175,55 @@ namespace Game.Tests {
                 Assert.Equal( f.id, read.msgId );
                 Assert.Equal( f.body, read.pbByteDatas );
             }
+        }
+
+        // a connection dropped in the middle of a frame: the next connection's frames are read from their first byte
+        [Fact]
+        public void SocketClientReadsANewConnectionFromItsFirstByte() {
+            JoinBare();
+            var client = new SocketClient();
+            client.ConnectServer();
+            NetworkStream stream = Accept( () => client.Connected );
+            stream.Write( Frame( 300, new byte[] { 1, 2, 3, 4, 5 } ), 0, 9 ); // the header and two of the five body bytes
+            Thread.Sleep( 100 );
+            peer.Close();
+            Assert.True( SpinWait.SpinUntil( () => !client.Connected, 5000 ), "drop not seen" );
+            client.ConnectServer();
+            stream = Accept( () => client.Connected );
+            stream.Write( Frame( 301, new byte[] { 6, 7 } ) );
+            Assert.True( SpinWait.SpinUntil( () => client.socketQueue.Count == 1, 5000 ), "frames read: " + client.socketQueue.Count );
+            SocketData read = client.socketQueue.Dequeue();
+            Assert.Equal( (short)301, read.msgId );
+            Assert.Equal( new byte[] { 6, 7 }, read.pbByteDatas );
+        }
+
+        // a frame of an unknown type: the client closes the connection, says so, and begins no read on the closed stream
+        [Fact]
+        public void SocketClientClosesOnAFrameOfUnknownType() {
+            JoinBare();
+            var client = new SocketClient();
+            client.ConnectServer();
+            NetworkStream stream = Accept( () => client.Connected );
+            bool told = false;
+            Action<Params> canConnect = p => told = true;
+            GameNotification.Inst.AddObserver( NotificationType.CANCONNECT, canConnect );
+            // a read begun on the closed stream throws on the read thread, and the retry's throw there would end the test host:
+            // the first throw is noted and its thread held
+            Exception readOnClosed = null;
+            EventHandler<FirstChanceExceptionEventArgs> onThrow = ( sender, e ) => {
+                if ( e.Exception is ObjectDisposedException && new StackTrace().ToString().Contains( "SocketClient.OnReadData" ) ) {
+                    readOnClosed = e.Exception;
+                    Thread.Sleep( Timeout.Infinite );
+                }
+            };
+            AppDomain.CurrentDomain.FirstChanceException += onThrow;
+            stream.Write( new byte[] { 5, 1, 44, 0, 0, 0, 0 } );
+            Assert.True( SpinWait.SpinUntil( () => told, 5000 ), "CANCONNECT not sent" );
+            SpinWait.SpinUntil( () => readOnClosed != null, 1000 );
+            AppDomain.CurrentDomain.FirstChanceException -= onThrow;
+            GameNotification.Inst.RemoveObserver( canConnect );
+            Assert.Null( readOnClosed );
+            Assert.False( client.Connected );
         }
 
         // a repeat of the last request (with a handler) is not sent until its reply arrives or the block runs out in frame time
