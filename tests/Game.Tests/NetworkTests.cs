@@ -187,7 +187,7 @@ namespace Game.Tests {
             stream.Write( Frame( 300, new byte[] { 1, 2, 3, 4, 5 } ), 0, 9 ); // the header and two of the five body bytes
             Thread.Sleep( 100 );
             peer.Close();
-            Assert.True( SpinWait.SpinUntil( () => !client.Connected, 5000 ), "drop not seen" );
+            Assert.True( SpinWait.SpinUntil( () => UIManager.Inst.IsReconnectConfirm, 5000 ), "drop not seen" ); // raised once the client has closed
             client.ConnectServer();
             stream = Accept( () => client.Connected );
             stream.Write( Frame( 301, new byte[] { 6, 7 } ) );
