@@ -100,6 +100,8 @@ namespace network {
                     LogUtils.D( "++++++++++++++++++++server connected" );
                     networkStream = client.GetStream();
                     client.EndConnect( asr );
+                    readerStatus = ReaderStatus.TYPE;
+                    handleBuffer.Clear();
                     BeginRead();
                     GameNotification.Inst.SendNotifiaction( NotificationType.CONNECTED );
                 }
