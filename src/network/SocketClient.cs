@@ -167,7 +167,9 @@ namespace network {
                     handleBuffer.WriteBytes( readBuffer, readLength );
                     HandleBufferToSocketData();
                     Array.Clear( readBuffer, 0, readBuffer.Length );
-                    BeginRead();
+                    if ( client != null ) {
+                        BeginRead();
+                    }
                 }
                 else {
                     LogUtils.D( "Read empty bytes error,reconnect the connection" );
