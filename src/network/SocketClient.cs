@@ -100,6 +100,8 @@ namespace network {
                     LogUtils.D( "++++++++++++++++++++server connected" );
                     networkStream = client.GetStream();
                     client.EndConnect( asr );
+                    readerStatus = ReaderStatus.TYPE;
+                    handleBuffer.Clear();
                     BeginRead();
                     GameNotification.Inst.SendNotifiaction( NotificationType.CONNECTED );
                 }
@@ -165,7 +167,9 @@ namespace network {
                     handleBuffer.WriteBytes( readBuffer, readLength );
                     HandleBufferToSocketData();
                     Array.Clear( readBuffer, 0, readBuffer.Length );
-                    BeginRead();
+                    if ( client != null ) {
+                        BeginRead();
+                    }
                 }
                 else {
                     LogUtils.D( "Read empty bytes error,reconnect the connection" );
