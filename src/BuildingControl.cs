@@ -172,6 +172,7 @@ public class BuildingControl : MonoBehaviour
 
         bool setComplete = false;
         bool endComplete = false;
+        bool hasTween = false;
 
         foreach (var render in renders)
         {
@@ -205,19 +206,19 @@ public class BuildingControl : MonoBehaviour
                 });
 
                 s.Append(whiteTween);
+                hasTween = true;
             }
         }
 
-        // Both callbacks are also invoked right after the tweens are queued, so callers get them
-        // immediately and the tween completions then see the flags set.
-        if (grayAction != null && !setComplete)
+        // Without a coloured renderer no tween calls back, so both callbacks are invoked right away.
+        if (grayAction != null && !setComplete && !hasTween)
         {
             grayAction();
             setComplete = true;
         }
 
 
-        if (endAction != null && !endComplete)
+        if (endAction != null && !endComplete && !hasTween)
         {
             endAction();
             endComplete = true;
