@@ -153,6 +153,26 @@ namespace Game.Tests {
             Assert.True( Player.Until( () => main.foodButton.GetChild( "title" ).text == GameUtils.FormatThousandNumber( Data.Inst.City.food ) ) );
         }
 
+        // a tap on the castle flashes it gray and back before taps are let through again: a second tap while it flashes
+        // does not close the menu the first one opens
+        [Fact]
+        public void ASecondTapWhileTheBuildingFlashesLeavesItsMenuOpen() {
+            Player.ReachTheCity();
+            CitySceneLogic logic = GameObject.Find( "SceneLogic" ).GetComponent<CitySceneLogic>();
+            Assert.True( Player.Until( () => !logic.ClickInterval ) );
+            Vector3 screen = Camera.main.WorldToScreenPoint( GameObject.Find( "building_" + Client( "castle" ).id ).transform.position );
+            for ( int tap = 0; tap < 2; tap++ )
+                foreach ( TouchPhase phase in new[] { TouchPhase.Began, TouchPhase.Ended } ) {
+                    Input.SetTouches( new Touch { position = new Vector2( screen.x, screen.y ), phase = phase } );
+                    EngineLoop.Frame( 1 / 30f );
+                }
+            Input.SetTouches();
+            Assert.True( logic.ClickInterval );
+            for ( int i = 0; i < 30; i++ ) EngineLoop.Frame( 1 / 30f );
+            Assert.False( logic.ClickInterval );
+            Assert.Contains( "\n  Menu UIMenu number=5\n", Launcher.Screen.Print() );
+        }
+
         // a request sent as the controllers send it; its reply's code
         static RetCode Send<T>( MsgId id, T req ) where T : ProtoBuf.IExtensible {
             RetCode? code = null;
