@@ -86,7 +86,6 @@ namespace UI.main {
                                 xyRequests.Add(xy);
                             }
                         }
-                        _isClickTrigger = true;
                     }
                 });
                 extendButton.onClick.Set(delegate(EventContext context) {
@@ -105,6 +104,7 @@ namespace UI.main {
                 });
             }
             Extend = true;
+            _isClickTrigger = true;
             TimeProgress();
             _inited = true;
         }
