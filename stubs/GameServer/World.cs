@@ -507,12 +507,13 @@ namespace GameServer
             s.Send(MsgId.ID_GET_MAP_ELEMENTS, resp);
         }
 
-        /// <summary>4100: the elements on the asked cells, without marches.</summary>
+        /// <summary>4100: the elements on the asked cells (fortresses and vortexes too), without marches and territory.</summary>
         static void GetPureMapElements(Session s, byte[] body)
         {
             GetPureMapElementsReq req = Program.Parse<GetPureMapElementsReq>(body);
             GetPureMapElementsResp resp = new GetPureMapElementsResp { code = RetCode.SUCCESS };
             Collect(req.kingdom, req.xys, resp.worldCastles, resp.worldMines, resp.worldMonsters, resp.worldTreasures, resp.worldOccupyTroops, resp.worldTemples, resp.worldBarbarians);
+            AllianceCastle.Elements(req.kingdom, req.xys, resp.worldUnionCastles, new List<WorldUnionTerritory>(), resp.worldVortexs);
             s.Send(MsgId.ID_GET_PURE_MAP_ELEMENTS, resp);
         }
 
