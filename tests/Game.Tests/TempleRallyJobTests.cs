@@ -320,6 +320,32 @@ namespace Game.Tests {
             Assert.Equal( Data.Inst.Troopss[0].id, View<UI.mass.RallyTroopsSpeedView>().QueueId );
         }
 
+        // two reinforcements out when the world first opens, the member's city's row first: both cells are asked for (4100),
+        // and the row of the fortress, below its full health, shows the fortress's build icon
+        [Fact]
+        public void BothReinforcementRowsAskForTheirCellsWhenTheWorldOpens() {
+            using var friend = new OtherPlayer( "friend" );
+            Assert.Equal( RetCode.SUCCESS, friend.Request<CreateUnionResp>( MsgId.ID_CREATE_UNION, new CreateUnionReq { unionName = "Wolves", unionTag = "WLF", language = "en" } ).code );
+            Player.ReachTheCity( a => {
+                a.UserListData.tasks.Add( new nornera.proto.Task { id = a.NewId(), tid = GameServer.Program.Tables["TaskIds"]["renameId"].ToString() } );
+                Alliances.Join( a, Alliances.Of( friend.Account ), User.UnionPos.UNION_POS_R1, new Changes() );
+                UnionCastle fortress = Alliances.Of( friend.Account ).Data.unionCastle;
+                fortress.xy = World.Xy( World.X( a.UserData.city.xy ) + 20, World.Y( a.UserData.city.xy ) );
+                fortress.kingdom = a.UserData.city.kingdom;
+                fortress.level = 1;
+                fortress.originHealth = 1;
+                Barracks.AddSoldiers( a, "13000001", 20, 0, new Changes() );
+                foreach ( int xy in new[] { friend.Account.UserData.city.xy, fortress.xy } )
+                    Marches.Leave( a, a.UserData.city.kingdom, xy, new System.Collections.Generic.List<SoldierData> { new SoldierData { sid = "13000001", number = 10 } }, 0, 0, Troops.TroopTask.TASK_REINFORCE, 3600, new Changes() );
+            } );
+            LocalData.Inst.SetRoleRenamed();
+            LocalData.Inst.HasMapIntroduced = 1;
+            ( (UI.main.UIMain)(object)GameObject.Find( "UIPanel" ).GetComponent<UIPanel>().ui ).sceneSwitchButton.onClick.Call();
+            Assert.True( Player.Until( () => UIManager.Inst.WorldMainView != null && UIManager.Inst.WorldMainView.UI.troopsExtendCom.troopsQueueList.numChildren == 2, 30 ), "no troop rows" );
+            GObject fortressRow = UIManager.Inst.WorldMainView.UI.troopsExtendCom.troopsQueueList.GetChildAt( 1 );
+            Assert.True( Player.Until( () => ( (GComponent)fortressRow ).GetChild( "icon" ).icon == UIUitls.IconPath( "TroopsTask", "build_unionCastle" ) ), "the fortress's row: " + ( (GComponent)fortressRow ).GetChild( "icon" ).icon );
+        }
+
         static void Yes() {
             Player.Until( () => false, 1 );
             UI.components.UIConfirm c = Enumerable.Range( 0, GRoot.inst.numChildren ).Select( i => GRoot.inst.GetChildAt( i ) ).OfType<UI.components.UIConfirm>().LastOrDefault();
