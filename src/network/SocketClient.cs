@@ -178,7 +178,9 @@ namespace network {
                 }
             }
             catch ( Exception e ) {
-                BeginRead();
+                if ( client != null ) {
+                    BeginRead();
+                }
                 LogUtils.D( e.Message );
             }
         }

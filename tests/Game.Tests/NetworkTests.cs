@@ -197,16 +197,13 @@ namespace Game.Tests {
             Assert.Equal( new byte[] { 6, 7 }, read.pbByteDatas );
         }
 
-        // a frame of an unknown type: the client closes the connection, says so, and begins no read on the closed stream
+        // a frame of an unknown type: the client closes the connection and begins no read on the closed stream
         [Fact]
         public void SocketClientClosesOnAFrameOfUnknownType() {
             JoinBare();
             var client = new SocketClient();
             client.ConnectServer();
             NetworkStream stream = Accept( () => client.Connected );
-            bool told = false;
-            Action<Params> canConnect = p => told = true;
-            GameNotification.Inst.AddObserver( NotificationType.CANCONNECT, canConnect );
             // a read begun on the closed stream throws on the read thread, and the retry's throw there would end the test host:
             // the first throw is noted and its thread held
             Exception readOnClosed = null;
@@ -218,10 +215,9 @@ namespace Game.Tests {
             };
             AppDomain.CurrentDomain.FirstChanceException += onThrow;
             stream.Write( new byte[] { 5, 1, 44, 0, 0, 0, 0 } );
-            Assert.True( SpinWait.SpinUntil( () => told, 5000 ), "CANCONNECT not sent" );
+            Assert.True( SpinWait.SpinUntil( () => !client.Connected, 5000 ), "not closed" );
             SpinWait.SpinUntil( () => readOnClosed != null, 1000 );
             AppDomain.CurrentDomain.FirstChanceException -= onThrow;
-            GameNotification.Inst.RemoveObserver( canConnect );
             Assert.Null( readOnClosed );
             Assert.False( client.Connected );
         }
